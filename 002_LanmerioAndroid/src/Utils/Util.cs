@@ -1,0 +1,48 @@
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Lanmerio.Android.Utils
+{
+	public static class Util
+	{
+		public static int ConvertPixelsToDp(float pixelValue)
+		{
+			DisplayMetrics metrics = GetDisplayMetrics();
+			// The float is truncated toward zero, so 3 px at density 2.0 gives 1 dp, not 1.5.
+			int dp = (int)(pixelValue / metrics.Density);
+			return dp;
+		}
+
+		public static float ConvertPixelsToDp(int pixelValue)
+		{
+			DisplayMetrics metrics = GetDisplayMetrics();
+			float dp = pixelValue / metrics.Density;
+			return dp;
+		}
+
+		/// <summary>
+		/// Truncates too: 10.5 dp at density 2.0 gives 21 px, and 0.4 dp at density 2.0 gives 0.
+		/// </summary>
+		public static int ConvertDpToPixels(float dpValue)
+		{
+			DisplayMetrics metrics = GetDisplayMetrics();
+			int px = (int)(dpValue * metrics.Density);
+			return px;
+		}
+
+		/// <summary>
+		/// GetRealMetrics covers the full physical display, system bars included; the
+		/// null-forgiving operator assumes the window service and display exist.
+		/// </summary>
+		public static DisplayMetrics GetDisplayMetrics()
+		{
+			IWindowManager? systemService = Application.Context.GetSystemService(Context.WindowService).JavaCast<IWindowManager>();
+			DisplayMetrics metrics = new DisplayMetrics();
+			systemService!.DefaultDisplay!.GetRealMetrics(metrics);
+			return metrics;
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using Lanmerio.Common.Addresses.DTO;
+
+namespace Lanmerio.Common.Addresses
+{
+    public static class SuggestionMapper
+    {
+        /// <summary>
+        /// Maps one suggestion to a delivery address. Country is always "RU" and countryIso always
+        /// null. dto.Address must be present.
+        /// </summary>
+        public static DeliveryAddress ToAddress(this SuggestionDto dto)
+        {
+            return new DeliveryAddress(
+                addressString: dto.AddressLine,
+                building: dto.Address.House,
+                coordinate: ExtractCoordinates(dto),
+                country: "RU",
+                countryIso: null,
+                region: dto.Address.Region,
+                regionFiasId: dto.Address.RegionFiasId,
+                area: dto.Address.Area,
+                areaFiasId: dto.Address.AreaFiasId.ToString(),
+                city: dto.Address.City,
+                cityFiasId: dto.Address.CityFiasId,
+                district: dto.Address.Block,
+                street: dto.Address.Street,
+                streetFiasId: dto.Address.HouseFiasId,
+                geoAccuracy: dto.Address.GeoAccuracy,
+                fiasLevel: dto.Address.FiasLevel,
+                settlementWithType: dto.Address.SettlementWithType
+            );
+        }
+
+        /// <summary>
+        /// Returns null unless both latitude and longitude are present. A lone coordinate is
+        /// dropped.
+        /// </summary>
+        private static Coordinate ExtractCoordinates(SuggestionDto dto)
+        {
+            var lat = dto.Address.GeoLat;
+            var lon = dto.Address.GeoLon;
+
+            return lat.HasValue && lon.HasValue
+                ? new Coordinate(lat.Value, lon.Value)
+                : null;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Base.Errors.Service
+{
+    /// <summary>
+    /// Maps to Domain.CancellationError in ToBaseDomainError.
+    /// </summary>
+    public class CancellationError : ServiceError
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Base.Errors.Service
+{
+    /// <summary>
+    /// ToBaseDomainError maps it to UpdateRequiredError.
+    /// </summary>
+    public class QratorError : ServiceError
+    {
+    }
+}

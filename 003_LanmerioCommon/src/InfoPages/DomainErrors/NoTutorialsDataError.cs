@@ -1,0 +1,11 @@
+using Lanmerio.Common.Base.Errors.Domain;
+
+namespace Lanmerio.Common.InfoPages.DomainErrors
+{
+    /// <summary>
+    /// Marker error with no members. Handlers tell it apart by type alone.
+    /// </summary>
+    public class NoTutorialsDataError : DomainError
+    {
+    }
+}

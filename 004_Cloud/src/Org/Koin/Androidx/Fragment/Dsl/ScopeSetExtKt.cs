@@ -1,0 +1,55 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Org.Koin.Androidx.Fragment.Dsl {
+	/// <summary>
+	/// Binds this type to the Java class by its JNI name; DoNotGenerateAcw means no Java wrapper is
+	/// generated, so the Java class must already exist.
+	/// </summary>
+	[Register ("org/koin/androidx/fragment/dsl/ScopeSetExtKt", DoNotGenerateAcw=true)]
+	public sealed class ScopeSetExtKt : global::Java.Lang.Object {
+		/// <summary>
+		/// Raw JNI handle of the Java class; _members owns it, so callers must not delete it.
+		/// </summary>
+		internal static IntPtr class_ref {
+			get {
+				return _members.JniPeerType.PeerReference.Handle;
+			}
+		}
+
+		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
+		[EditorBrowsable (EditorBrowsableState.Advanced)]
+		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
+			get { return _members; }
+		}
+
+		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
+		[EditorBrowsable (EditorBrowsableState.Advanced)]
+		protected override IntPtr ThresholdClass {
+			get { return _members.JniPeerType.PeerReference.Handle; }
+		}
+
+		[DebuggerBrowsable (DebuggerBrowsableState.Never)]
+		[EditorBrowsable (EditorBrowsableState.Advanced)]
+		protected override global::System.Type ThresholdType {
+			get { return _members.ManagedPeerType; }
+		}
+
+		/// <summary>
+		/// Called by the runtime to wrap an existing Java reference; transfer decides who owns that
+		/// reference afterwards.
+		/// </summary>
+		internal ScopeSetExtKt (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		/// <summary>
+		/// The JNI name must match the Register attribute exactly, or member lookups fail at run
+		/// time.
+		/// </summary>
+		static readonly JniPeerMembers _members =
+			new XAPeerMembers ("org/koin/androidx/fragment/dsl/ScopeSetExtKt", typeof (ScopeSetExtKt));
+	}
+}
