@@ -1,0 +1,9 @@
+// Stands in for DryIoc's IfUnresolved: what Resolve does when a service is not registered.
+namespace DryIoc
+{
+    public enum IfUnresolved
+    {
+        Throw,
+        ReturnDefault
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for Xamarin.Essentials.GeolocationAccuracy; the members the code names.
+namespace Xamarin.Essentials
+{
+    public enum GeolocationAccuracy
+    {
+        Default,
+        High
+    }
+}
