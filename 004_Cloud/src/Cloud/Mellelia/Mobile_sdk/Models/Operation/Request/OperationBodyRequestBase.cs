@@ -6,7 +6,7 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Request {
 
 	// Metadata.xml XPath class reference: path="/api/package[@name='cloud.mellelia.mobile_sdk.models.operation.request']/class[@name='OperationBodyRequestBase']"
 	[global::Android.Runtime.Register ("cloud/mellelia/mobile_sdk/models/operation/request/OperationBodyRequestBase", DoNotGenerateAcw=true)]
-	public abstract partial class OperationBodyRequestBase : global::Cloud.Mellelia.Mobile_sdk.Models.Operation.Request.OperationBodyRequestBaseInternal {
+	public abstract partial class OperationBodyRequestBase : global::Cloud.Mellelia.Mobile_sdk.Models.Operation.OperationBodyRequestBaseInternal {
 
 		/// <summary>
 		/// Handle of the Java class this binding is registered against, resolved once through the

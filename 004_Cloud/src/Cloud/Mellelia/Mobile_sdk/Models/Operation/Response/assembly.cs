@@ -28,21 +28,18 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override IntPtr ThresholdClass {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.JniPeerType.PeerReference.Handle; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override global::System.Type ThresholdType {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.ManagedPeerType; }
     }
@@ -271,7 +268,7 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
   /// no managed binding is wrapped through OperationResponseBaseInvoker.
   /// </summary>
   [global::Android.Runtime.Register ("cloud/mellelia/mobile_sdk/models/operation/response/OperationResponseBase", DoNotGenerateAcw=true)]
-  public abstract class OperationResponseBase : global::Cloud.Mellelia.Mobile_sdk.Models.Operation.Response.OperationResponseBaseInternal {
+  public abstract class OperationResponseBase : global::Cloud.Mellelia.Mobile_sdk.Models.Operation.OperationResponseBaseInternal {
     /// <summary>
     /// This keeps a separate member table from OperationResponse, so method and field lookups
     /// resolve against OperationResponseBase.
@@ -286,21 +283,18 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override IntPtr ThresholdClass {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.JniPeerType.PeerReference.Handle; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override global::System.Type ThresholdType {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.ManagedPeerType; }
     }
@@ -360,14 +354,12 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override global::System.Type ThresholdType {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.ManagedPeerType; }
     }
@@ -422,21 +414,18 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override IntPtr ThresholdClass {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.JniPeerType.PeerReference.Handle; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override global::System.Type ThresholdType {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.ManagedPeerType; }
     }
@@ -488,21 +477,18 @@ namespace Cloud.Mellelia.Mobile_sdk.Models.Operation.Response {
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override IntPtr ThresholdClass {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.JniPeerType.PeerReference.Handle; }
     }
 
     [global::System.Diagnostics.CodeAnalysis.SuppressMessage ("Security", "CA1420:UnsafeDllImport", Justification="We're looking up functions that are going to be bound to native function pointers. There are no security implications.")]
     protected override global::System.Type ThresholdType {
-      [global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
       [global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
       get { return _members.ManagedPeerType; }
     }

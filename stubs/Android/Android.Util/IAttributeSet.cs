@@ -1,0 +1,10 @@
+// Stand-in for Android.Util.IAttributeSet (Mono.Android): a view's XML attributes.
+using Android.Runtime;
+
+namespace Android.Util
+{
+    [Register("android/util/AttributeSet")]
+    public interface IAttributeSet : IJavaObject
+    {
+    }
+}
