@@ -5,7 +5,6 @@ using Lanmerio.Common.Common;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Navigation;
 using CSharpFunctionalExtensions;
-using AppError = Lanmerio.Common.Base.Errors.App;
 
 namespace Lanmerio.Common.Profile.UserCards
 {

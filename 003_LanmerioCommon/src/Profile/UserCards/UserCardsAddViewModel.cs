@@ -14,7 +14,6 @@ using Lanmerio.Common.Navigation;
 using Lanmerio.Common.Networking;
 using Lanmerio.Common.Profile.UserCards.DTO;
 using AsyncAwaitBestPractices;
-using AppError = Lanmerio.Common.Base.Errors.App;
 
 namespace Lanmerio.Common.Profile.UserCards
 {

@@ -13,7 +13,6 @@ using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Common.Product;
 using Lanmerio.Common.Profile;
 using Lanmerio.Common.Profile.UserCards.DTO;
-using AppError = Lanmerio.Common.Base.Errors.App;
 using DomainError = Lanmerio.Common.Base.Errors.Domain.DomainError;
 using ServiceError = Lanmerio.Common.Base.Errors.Service.ServiceError;
 

@@ -8,7 +8,7 @@ namespace Lanmerio.Common.Base.Errors.Service
     /// </summary>
     public class UnsuccessfulStatusCodeError : ServiceError, IUnsuccessfulStatusCodeError
     {
-        public UnsuccessfulStatusCodeError(HttpStatusCode statusCode, string? contentText)
+        public UnsuccessfulStatusCodeError(HttpStatusCode statusCode, string? contentText = null)
         {
             StatusCode = statusCode;
             if (!string.IsNullOrWhiteSpace(contentText))

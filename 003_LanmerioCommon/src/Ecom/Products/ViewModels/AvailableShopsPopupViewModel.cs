@@ -5,8 +5,6 @@ using Lanmerio.Common.Ecom.ProducModels;
 using System.Reactive.Linq;
 using System.Reactive;
 using System.Reactive.Subjects;
-using Lanmerio.Common.Ecom.Base.Rest;
-using Lanmerio.Common.Ecom.Base.Rest.Errors;
 using Lanmerio.Common.Extensions;
 using Microsoft.AppCenter.Analytics;
 using Lanmerio.Common.Types;

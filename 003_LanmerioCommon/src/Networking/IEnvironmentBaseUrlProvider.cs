@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Networking
+{
+    public interface IEnvironmentBaseUrlProvider
+    {
+        string BaseUrlForEnvironment(Environment env);
+    }
+}
