@@ -1,5 +1,8 @@
 using System;
+using System.Threading;
 using System.Threading.Tasks;
+using Lanmerio.Common.AppConfigError;
+using Lanmerio.Common.PersonalCabinet.Authorization;
 
 namespace Lanmerio.Common.Common
 {
@@ -82,10 +85,41 @@ namespace Lanmerio.Common.Common
     public interface IInfoMessageService
     {
         /// <summary>
-        /// Resolves to the ActionType of the button the user pressed.
+        /// Resolves to the button the user pressed, or null when the dialog is dismissed.
         /// </summary>
-        Task<ActionType> ShowDialogAsync(string title, string message, params AlertButton[] buttons);
+        Task<AlertButton> ShowDialogAsync(string alertTitle, string alertMessage, params AlertButton[] buttons);
 
-        void Alert(string message);
+        void Alert(string message) => ShowAlert(string.Empty, message, AlertButtons.Confirm);
+
+        void ShowAlert(string title, string message, AlertButton[] alertButtons, CancellationToken token, bool isCanceledOnTouchOutside, bool isCanceledOnBack);
+
+        void ShowAlert(string title, string message, params AlertButton[] alertButtons)
+            => ShowAlert(title, message, alertButtons, default, true, true);
+
+        /// <summary>
+        /// Resolves with the tapped button, or null when the alert is dismissed.
+        /// </summary>
+        Task<AlertButton> ShowAlertAsync(string title, string message, AlertButton[] alertButtons, CancellationToken token = default);
+
+        Task<(AlertButton, string)> ShowTextFieldAlertAsync(string title, string message, AlertButton[] buttons, CancellationToken token = default);
+
+        /// <summary>
+        /// A seconds value of 0 keeps the platform's default duration.
+        /// </summary>
+        void ShowSnackbar(string message, SnackbarImage image = SnackbarImage.Succesful, int seconds = 0);
+
+        void ShowNotImplementedMessage();
+
+        void ShowCommonError(FullscreenErrorType errorType = FullscreenErrorType.CommonError, bool closeable = true, Action onNext = null);
+
+        void ShowBlockedAccountError();
+
+        void ShowSuccessfulLogin(SuccessfulLoginViewModel.Parameter parameter);
+
+        void ShowSuccessfulSignUp(SuccessfulSignUpViewModel.Parameter parameter);
+
+        void ShowMaintenanceScreen(MaintenanceViewModel.Parameter parameter);
+
+        void ShowHomePage();
     }
 }

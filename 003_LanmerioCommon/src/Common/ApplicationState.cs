@@ -1,0 +1,8 @@
+namespace Lanmerio.Common.Common
+{
+    public enum ApplicationState
+    {
+        Active,
+        Background
+    }
+}

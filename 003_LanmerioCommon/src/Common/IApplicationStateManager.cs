@@ -1,0 +1,11 @@
+namespace Lanmerio.Common.Common
+{
+    public interface IApplicationStateManager
+    {
+        void Start();
+
+        void OnResumed();
+
+        void OnPaused();
+    }
+}

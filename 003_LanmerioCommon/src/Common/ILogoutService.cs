@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Common
+{
+    public interface ILogoutService
+    {
+        void Logout();
+
+        void RequestForLogoutDueTokenFailure();
+    }
+}

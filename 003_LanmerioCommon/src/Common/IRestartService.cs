@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Common
+{
+    public interface IRestartService
+    {
+        void Restart();
+    }
+}

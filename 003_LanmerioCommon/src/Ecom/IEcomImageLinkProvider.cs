@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Ecom
+{
+	public interface IEcomImageLinkProvider
+	{
+		string BuildLink(long? imageId);
+
+		string BuildLink(string imageId);
+	}
+}

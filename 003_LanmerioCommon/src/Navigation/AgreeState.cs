@@ -1,0 +1,19 @@
+namespace Lanmerio.Common.Navigation
+{
+    /// <summary>
+    /// The answer a question dialog resolves with.
+    /// </summary>
+    public enum AgreeState
+    {
+        None,
+        Agree,
+        Yes,
+        No,
+        Cancel,
+        OkButtonClick,
+        Approved,
+        Declined,
+        Rejected,
+        Skip
+    }
+}
