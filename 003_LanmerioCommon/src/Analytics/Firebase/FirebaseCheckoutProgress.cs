@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Analytics.Firebase
+{
+    public enum FirebaseCheckoutProgress
+    {
+        CheckoutPay
+    }
+}

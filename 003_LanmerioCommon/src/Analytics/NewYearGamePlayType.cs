@@ -1,0 +1,11 @@
+namespace Lanmerio.Common.Analytics
+{
+    /// <summary>
+    /// What the user tapped to start a New Year game.
+    /// </summary>
+    public enum NewYearGamePlayType
+    {
+        Bubble,
+        Popup
+    }
+}
