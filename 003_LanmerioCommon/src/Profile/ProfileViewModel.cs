@@ -1,5 +1,5 @@
 using Lanmerio.Common.AdminTool;
-using Lanmerio.Common.Analytics.AppAnalytics;
+using Lanmerio.Common.Analytics;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Cashback.Cache;
 using Lanmerio.Common.Common;

@@ -1,4 +1,4 @@
-using Lanmerio.Common.Analytics.AppAnalytics;
+using static Lanmerio.Common.Analytics.AppAnalytics;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
