@@ -1,4 +1,4 @@
-namespace Lanmerio.Common.Navigation
+namespace Lanmerio.Common.Common
 {
     /// <summary>
     /// The answer a question dialog resolves with.
