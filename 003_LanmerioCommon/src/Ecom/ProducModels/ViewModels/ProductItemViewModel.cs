@@ -370,7 +370,7 @@ namespace Lanmerio.Common.Ecom.ProducModels.ViewModels {
             
             if (!_userContext.Authorized) {
                 // Guests are sent to login and nothing is added; the login task is not awaited.
-                _loginManager.LoginAsync(invokeCode: true, showErrorMessage: true);
+                _loginManager.LoginAsync(displayOnboardings: false);
                 return;
             }
 

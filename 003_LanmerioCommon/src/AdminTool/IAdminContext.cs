@@ -1,0 +1,32 @@
+using System.ComponentModel;
+using System.Threading.Tasks;
+using Lanmerio.Common.AdminTool.Models;
+using Lanmerio.Common.Base.Errors.Domain;
+using CSharpFunctionalExtensions;
+
+namespace Lanmerio.Common.AdminTool
+{
+    public interface IAdminContext : INotifyPropertyChanged
+    {
+        /// <summary>
+        /// Throws while no config has been loaded; check AppConfigIsNotNull first where that can
+        /// happen.
+        /// </summary>
+        AppConfig AppConfig { get; }
+
+        bool AppConfigIsNotNull { get; }
+
+        bool ShowedTooltipThisSession { get; }
+        bool ShowedGameAnimationPopup { get; }
+        bool GamePopupDontShowFlag { get; set; }
+
+        Task<Result<AppConfig, DomainError>> SyncAppConfig();
+
+        bool IsMyOfferViewed(int id);
+
+        void OnGamePopupShown();
+        void OnGameAnimationPopupShown();
+
+        Task CleanDeinitialize();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Logs
+{
+    public enum LogType
+    {
+        UserAction,
+        ApiRequest,
+        HighPriority
+    }
+}

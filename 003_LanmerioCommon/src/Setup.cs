@@ -1,0 +1,205 @@
+using System;
+using System.Net.Http;
+using Lanmerio.Common.Addresses;
+using Lanmerio.Common.AdminTool;
+using Lanmerio.Common.Analytics.YandexAppMetrica;
+using Lanmerio.Common.Analytics.YandexAppMetrica.DataStores;
+using Lanmerio.Common.Base.Errors;
+using Lanmerio.Common.Cache;
+using Lanmerio.Common.Cashback;
+using Lanmerio.Common.Cashback.Wallet;
+using Lanmerio.Common.Common;
+using Lanmerio.Common.DependencyInjection;
+using Lanmerio.Common.DeveloperMenu;
+using Lanmerio.Common.Ecom;
+using Lanmerio.Common.Ecom.Cart;
+using Lanmerio.Common.Ecom.PriceChecker;
+using Lanmerio.Common.Ecom.Products;
+using Lanmerio.Common.Ecom.Search.Infrastructure;
+using Lanmerio.Common.Ecom.ViewModels;
+using Lanmerio.Common.Feedback;
+using Lanmerio.Common.Logs;
+using Lanmerio.Common.LoyaltyProgram.Services;
+using Lanmerio.Common.LoyaltyProgram.Services.Infrastructure;
+using Lanmerio.Common.LoyaltyProgram.Services.TransactionDetails;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetails.Repository;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration.DataProviders;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points;
+using Lanmerio.Common.Maintenance;
+using Lanmerio.Common.Navigation;
+using Lanmerio.Common.Networking;
+using Lanmerio.Common.NewYearGame;
+using Lanmerio.Common.PersonalCabinet;
+using Lanmerio.Common.PersonalCabinet.Authorization.AuthPush;
+using Lanmerio.Common.PersonalCabinet.Authorization.Managers;
+using Lanmerio.Common.PersonalCabinet.Interactors;
+using Lanmerio.Common.Processing;
+using Lanmerio.Common.Profile;
+using Lanmerio.Common.Profile.GiftCards.Infrastructure;
+using Lanmerio.Common.Recommendations;
+using Lanmerio.Common.Recommendations.API;
+using Lanmerio.Common.Reviews;
+using DryIoc;
+using Refit;
+
+namespace Lanmerio.Common
+{
+    /// <summary>
+    /// The composition root. Registrations made later replace earlier ones for Resolve, so the
+    /// platform's own registrations, made last, win.
+    /// </summary>
+    public static class Setup
+    {
+        /// <summary>
+        /// The DTOs carry Newtonsoft attributes, so every client serialises with Newtonsoft.
+        /// </summary>
+        private static readonly RefitSettings RefitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
+
+        /// <summary>
+        /// May be called once per process, because DI.Setup accepts only one container.
+        /// </summary>
+        public static IContainer DIContainer(Action<IRegistrator> platformRegistrations)
+        {
+            var container = new Container();
+
+            RegisterNetworking(container);
+            RegisterServices(container);
+            RegisterApis(container);
+
+            ViewModelRegistry.Register(container);
+            EcomDependencyRegistry.Register(container);
+            CartDependencyRegistry.Register(container);
+            CatalogDependencyRegistry.Register(container);
+            SearchDependencyRegistry.Register(container);
+            OrdersDependencyRegistry.Register(container);
+            CashbackDependencyRegistry.Register(container);
+            WalletDependencyRegistry.Register(container);
+            ProcessingDependencyRegistry.Register(container);
+            AddressDependencyRegistry.Register(container);
+            NewYearGameDependencyRegistry.Register(container);
+            DevMenuDependencyRegistry.Register(container);
+
+            platformRegistrations(container);
+
+            DI.Setup(container);
+            return container;
+        }
+
+        private static void RegisterNetworking(IRegistrator registrator)
+        {
+            registrator.Register<IEnvironmentManager, EnvironmentManager>(Reuse.Singleton);
+            registrator.Register<IPolicyProvider, PolicyProvider>(Reuse.Singleton);
+            registrator.Register<IRequestExecutor, RequestExecutor>(Reuse.Singleton);
+            registrator.Register<IHeaderInjector, HeaderInjector>(Reuse.Singleton);
+            // One handler under every client, so cookies and the platform's pinning are shared.
+            registrator.Register<CoreHttpMessageHandler>(Reuse.Singleton);
+        }
+
+        /// <summary>
+        /// RegisterMany exposes a class under all of its interfaces, wherever they are declared.
+        /// </summary>
+        private static void RegisterServices(IRegistrator registrator)
+        {
+            registrator.Register<IUserContext, UserContext>(Reuse.Singleton);
+            registrator.Register<ITokenService, TokenService>(Reuse.Singleton);
+            registrator.Register<ILogoutService, LogoutService>(Reuse.Singleton);
+            registrator.Register<AuthPushListener>(Reuse.Singleton);
+            registrator.Register<PinRetryFreezeManager>(Reuse.Singleton);
+            registrator.Register<PinInteractor>();
+            registrator.Register<AuthorizationCacheInteractor>();
+
+            registrator.Register<IAdminContext, AdminContext>(Reuse.Singleton);
+            registrator.RegisterMany<AdminToolAuthorizer>(Reuse.Singleton);
+            registrator.RegisterMany<PromotionRepository>(Reuse.Singleton);
+            registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
+            // Also one of the application state observers.
+            registrator.RegisterMany<MaintenanceManager>(Reuse.Singleton);
+
+            registrator.Register<ILogService, LogService>(Reuse.Singleton);
+            registrator.Register<IExcelService, ExcelService>(Reuse.Singleton);
+            registrator.Register<ICache, Cache.Cache>(Reuse.Singleton);
+            registrator.Register<IPersistence, Persistence>(Reuse.Singleton);
+            registrator.Register<IDataBroker, DataBroker>(Reuse.Singleton);
+            registrator.Register<IApplicationSettings, ApplicationSettings>(Reuse.Singleton);
+            registrator.Register<IApplicationStateManager, ApplicationStateManager>(Reuse.Singleton);
+            registrator.Register<IViewModelStateManager, ViewModelStateManager>(Reuse.Singleton);
+            registrator.Register<ILottieFetcher, LottieFetcher>(Reuse.Singleton);
+            // Some view models take the translator by its class, others by its interface.
+            registrator.RegisterMany<DefaultErrorTranslator>(Reuse.Singleton);
+            registrator.Register<ErrorTracker>(Reuse.Singleton);
+            registrator.RegisterMany<HeaderProvider>(Reuse.Singleton);
+            registrator.RegisterMany<ShowQtyDialog>(Reuse.Singleton);
+            registrator.Register<UrlNavigationHandler>();
+
+            // AppMetrica observes the application, ScreenDataStore the screens.
+            registrator.RegisterMany<AppMetrica>(Reuse.Singleton);
+            registrator.RegisterMany<ScreenDataStore>(Reuse.Singleton);
+            registrator.Register<StaticProductListDataStore>(Reuse.Singleton);
+            registrator.Register<ProductDetailsScreenDataStore>(Reuse.Singleton);
+            registrator.Register<ProductsListDataStore>(Reuse.Singleton);
+            registrator.Register<MetricaCsvRepository>(Reuse.Singleton);
+
+            registrator.RegisterMany<PointsTransferService>(Reuse.Singleton);
+            registrator.RegisterMany<TransactionDetailsService>(Reuse.Singleton);
+            registrator.RegisterMany<TransactionDetailsRepository>(Reuse.Singleton);
+            registrator.RegisterMany<LoyaltyProgramRequestsProvider>(Reuse.Singleton);
+            registrator.RegisterMany<LoyaltyExpirationPointsDataProvider>();
+            // Each screen loads its own contact list.
+            registrator.RegisterMany<ContactsLoader>();
+
+            registrator.RegisterMany<RecommendationApiService>(Reuse.Singleton);
+            registrator.RegisterMany<TrackingApiService>(Reuse.Singleton);
+            registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
+
+            registrator.Register<ReviewsEcomService>(Reuse.Singleton);
+            registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
+            registrator.Register<ReviewCheckAddingService>(Reuse.Singleton);
+            registrator.Register<GiftCardsService>(Reuse.Singleton);
+        }
+
+        private static void RegisterApis(IRegistrator registrator)
+        {
+            Func<IResolverContext, IEnvironmentBaseUrlProvider> adminTool = r => r.Resolve<AdminToolBaseUrlProvider>();
+            Func<IResolverContext, IEnvironmentBaseUrlProvider> ecom = r => r.Resolve<EcomBaseUrlProvider>();
+            // The retail-rocket hosts get the partner credentials added to every query.
+            Func<IResolverContext, HttpMessageHandler> partnerCredentials =
+                r => new RocketRetailRequestInterceptor(r.Resolve<IAdminContext>(), r.Resolve<CoreHttpMessageHandler>());
+
+            RegisterApi<IAdminToolApi>(registrator, adminTool);
+            RegisterApi<IAuthApi>(registrator, adminTool);
+            RegisterApi<IPromotionsApi>(registrator, adminTool);
+            RegisterApi<IPersonalCabinetApi>(registrator, adminTool);
+            RegisterApi<IFeedbackApi>(registrator, adminTool);
+            RegisterApi<ILoyaltyProgramApi>(registrator, adminTool);
+            RegisterApi<ILoyaltyProgramAdminApi>(registrator, adminTool);
+            RegisterApi<IGiftCardsApi>(registrator, adminTool);
+
+            RegisterApi<IReviewsEcomApi>(registrator, ecom);
+            RegisterApi<IFavoritesApi>(registrator, ecom);
+            RegisterApi<IPriceCheckerApi>(registrator, ecom);
+            RegisterApi<IPriceCheckerEventsApi>(registrator, ecom);
+            RegisterApi<IReviewsMneniyaApi>(registrator, _ => new ReviewsMneniyaBaseUrlProvider());
+
+            RegisterApi<IRecommendationApi>(registrator, _ => new RecommendationsUrlProvider(), partnerCredentials);
+            RegisterApi<ITrackingApi>(registrator, _ => new TrackingUrlProvider(), partnerCredentials);
+            RegisterApi<IProductPostApi>(registrator, _ => new ProductPostUrlProvider(), partnerCredentials);
+        }
+
+        /// <summary>
+        /// A singleton Refit client whose base address follows the current environment.
+        /// </summary>
+        private static void RegisterApi<TApi>(
+            IRegistrator registrator,
+            Func<IResolverContext, IEnvironmentBaseUrlProvider> baseUrlProvider,
+            Func<IResolverContext, HttpMessageHandler> messageHandler = null)
+        {
+            registrator.RegisterDelegate(r => RestService.For<TApi>(
+                    new EnvironmentHttpClient(
+                        baseUrlProvider(r),
+                        r.Resolve<IEnvironmentManager>(),
+                        messageHandler?.Invoke(r) ?? r.Resolve<CoreHttpMessageHandler>()),
+                    RefitSettings),
+                Reuse.Singleton);
+        }
+    }
+}
