@@ -29,7 +29,6 @@ using System.Reactive.Subjects;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Essentials;
-using static Lanmerio.Common.AdminTool.AppConfigModel;
 
 namespace Lanmerio.Common.Profile
 {
