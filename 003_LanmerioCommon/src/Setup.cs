@@ -53,7 +53,7 @@ namespace Lanmerio.Common
         /// <summary>
         /// The DTOs carry Newtonsoft attributes, so every client serialises with Newtonsoft.
         /// </summary>
-        private static readonly RefitSettings RefitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
+        internal static readonly RefitSettings RefitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
 
         /// <summary>
         /// May be called once per process, because DI.Setup accepts only one container.
