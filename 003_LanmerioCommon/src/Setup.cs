@@ -91,7 +91,7 @@ namespace Lanmerio.Common
             registrator.Register<IPolicyProvider, PolicyProvider>(Reuse.Singleton);
             registrator.Register<IRequestExecutor, RequestExecutor>(Reuse.Singleton);
             registrator.Register<IHeaderInjector, HeaderInjector>(Reuse.Singleton);
-            // One handler under every client, so cookies and the platform's pinning are shared.
+            // One handler under every client; it hands each request to the platform's handler.
             registrator.Register<CoreHttpMessageHandler>(Reuse.Singleton);
         }
 
