@@ -1,0 +1,6 @@
+namespace Lanmerio.Common.PersonalCabinet.DTO
+{
+    public class RecoverPasswordResponseDto : BasePersonalCabinetResponseDto
+    {
+    }
+}

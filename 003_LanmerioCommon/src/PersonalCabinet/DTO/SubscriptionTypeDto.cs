@@ -1,0 +1,13 @@
+using Newtonsoft.Json;
+
+namespace Lanmerio.Common.PersonalCabinet.DTO
+{
+    public class SubscriptionTypeDto
+    {
+        [JsonProperty("id")]
+        public int Id { get; set; }
+
+        [JsonProperty("title")]
+        public string Title { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+using Lanmerio.Common.Base.Errors.Domain;
+
+namespace Lanmerio.Common.PersonalCabinet.Errors
+{
+    public class UnregisteredUserError : DomainError
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Profile.DateOfBirthSelection.Items.Contracts
+{
+    public interface IEnablable
+    {
+        bool IsEnabled { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Profile.Enums
+{
+    public enum DateSelectorItemDatePart
+    {
+        Day,
+        Month,
+        Year
+    }
+}

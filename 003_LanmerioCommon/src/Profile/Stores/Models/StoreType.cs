@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Profile.Stores.Models
+{
+    public enum StoreType
+    {
+        None,
+        Supermarket,
+        Hypermarket
+    }
+}

@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Sms
+{
+    public interface ISmsRetrieverListener
+    {
+        void OnSmsRecieved(string sms);
+    }
+}
