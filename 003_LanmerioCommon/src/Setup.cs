@@ -51,11 +51,6 @@ namespace Lanmerio.Common
     public static class Setup
     {
         /// <summary>
-        /// The DTOs carry Newtonsoft attributes, so every client serialises with Newtonsoft.
-        /// </summary>
-        internal static readonly RefitSettings RefitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
-
-        /// <summary>
         /// May be called once per process, because DI.Setup accepts only one container.
         /// </summary>
         public static IContainer DIContainer(Action<IRegistrator> platformRegistrations)
@@ -197,8 +192,7 @@ namespace Lanmerio.Common
                     new EnvironmentHttpClient(
                         baseUrlProvider(r),
                         r.Resolve<IEnvironmentManager>(),
-                        messageHandler?.Invoke(r) ?? r.Resolve<CoreHttpMessageHandler>()),
-                    RefitSettings),
+                        messageHandler?.Invoke(r) ?? r.Resolve<CoreHttpMessageHandler>())),
                 Reuse.Singleton);
         }
     }
