@@ -584,7 +584,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 		/// </summary>
 		private void OnResendSmsTimerTick(object state)
 		{
-			MainThread.BeginInvokeOnMainThread(() =>
+			Xamarin.Essentials.MainThread.BeginInvokeOnMainThread(() =>
 			{
 				var leftTime = _cantSendSmsDueTime - DateTime.UtcNow;
 				if (leftTime > TimeSpan.Zero)
