@@ -95,8 +95,8 @@ namespace Lanmerio.Common.Base.Errors.Service
                 // swallowed so the generic path below still runs.
                 try
                 {
-                    var content = await apiEx.GetContentAsAsync<GenericError>().ConfigureAwait(false);
-                    if (content?.Error == 102)
+                    var genericError = await apiEx.GetContentAsAsync<GenericError>().ConfigureAwait(false);
+                    if (genericError?.Error == 102)
                     {
                         var logService = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<ILogService>();
                         logService.LogInfo(nameof(ApiErrorCatchExtensions), "Токен 80 истек. Логаут",LogType.ApiRequest, SystemType.PersonalAccount);
@@ -104,7 +104,7 @@ namespace Lanmerio.Common.Base.Errors.Service
                         var logoutService = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<ILogoutService>();
                         logoutService.RequestForLogoutDueTokenFailure();
                         
-                        return new UnsuccessfulStatusCodeError<GenericError>(apiEx.StatusCode, apiEx.Content, content) { Exception = ex, Message = ex.Message };
+                        return new UnsuccessfulStatusCodeError<GenericError>(apiEx.StatusCode, apiEx.Content, genericError) { Exception = ex, Message = ex.Message };
                     }
                 }
                 catch { }
