@@ -182,7 +182,7 @@ namespace Lanmerio.Common.Ecom.DTO
         /// Keeps only selections whose code and value both exist among the product's modifications
         /// and drops the rest; returns an empty list when either input is null or empty.
         /// </summary>
-        public static List<SelectedModification> Map(List<SelectedModificationDto> dtoSelected, List<ProductModificationDto> dtoModifications)
+        public static List<SelectedModification> Map(this List<SelectedModificationDto> dtoSelected, List<ProductModificationDto> dtoModifications)
         {
             if (dtoSelected.IsNullOrEmpty() || dtoModifications.IsNullOrEmpty())
             {

@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using Lanmerio.Common.Base.Errors.Domain;
+using Lanmerio.Common.Profile.Orders.Dto;
+using Lanmerio.Common.Profile.Orders.Models;
+using CSharpFunctionalExtensions;
+
+namespace Lanmerio.Common.Profile.Orders.Services
+{
+    public interface IOrdersService
+    {
+        /// <summary>
+        /// One page of the user's orders; pageIndex starts at 1.
+        /// </summary>
+        Task<Result<LinkedList<OrderListModel>, DomainError>> GetOrdersAsync(int pageIndex, int pageSize);
+
+        Task<Result<OrderModel, DomainError>> GetOrderAsync(int orderId);
+
+        Task<Result<CancelOrderResponseDto, DomainError>> CancelOrderAsync(int orderId, int reasonId, string commentary);
+    }
+}
