@@ -5,6 +5,7 @@ using Lanmerio.Common.Logs;
 using Lanmerio.Common.Profile.Orders.Enums;
 using System;
 using System.Linq;
+using ReceiveMethod = Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod;
 
 namespace Lanmerio.Common.Ecom.Address
 {

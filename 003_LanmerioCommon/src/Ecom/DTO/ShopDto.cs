@@ -4,6 +4,7 @@ using Lanmerio.Common.Json;
 using Lanmerio.Common.Profile.Orders.Enums;
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using ReceiveMethod = Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod;
 
 namespace Lanmerio.Common.Ecom.DTO
 {

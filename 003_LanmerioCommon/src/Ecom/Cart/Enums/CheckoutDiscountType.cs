@@ -1,0 +1,8 @@
+namespace Lanmerio.Common.Ecom.Cart.Enums
+{
+    public enum CheckoutDiscountType
+    {
+        Order,
+        Product
+    }
+}

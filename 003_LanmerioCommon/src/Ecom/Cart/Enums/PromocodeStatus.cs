@@ -1,0 +1,8 @@
+namespace Lanmerio.Common.Ecom.Cart.Enums
+{
+    public enum PromocodeStatus
+    {
+        Inactive,
+        Active
+    }
+}

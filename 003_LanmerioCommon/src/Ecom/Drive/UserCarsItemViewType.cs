@@ -1,0 +1,8 @@
+namespace Lanmerio.Common.Ecom.Drive
+{
+    public enum UserCarsItemViewType
+    {
+        UserCar,
+        AddNewUserCar
+    }
+}
