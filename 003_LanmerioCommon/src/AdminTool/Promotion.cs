@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Lanmerio.Common.AdminTool.DTO;
-using Lanmerio.Common.Base.Collections;
 using Lanmerio.Common.Common.Models;
 using Newtonsoft.Json;
 

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace Lanmerio.Common.Deeplinks
+{
+    public interface IBaseDeeplinkManager
+    {
+        Task ResolveDeeplink(Deeplink deeplink);
+    }
+}
