@@ -10,7 +10,6 @@ using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Base.Errors.Service;
 using Lanmerio.Common.Common;
-using Lanmerio.Common.Common.Messages;
 using Lanmerio.Common.Ecom;
 using Lanmerio.Common.Networking;
 using CSharpFunctionalExtensions;
