@@ -104,6 +104,7 @@ namespace Lanmerio.Common
             registrator.Register<AuthorizationCacheInteractor>();
 
             registrator.Register<IAdminContext, AdminContext>(Reuse.Singleton);
+            registrator.Register<IAdminToolService, AdminToolService>(Reuse.Singleton);
             registrator.RegisterMany<AdminToolAuthorizer>(Reuse.Singleton);
             registrator.RegisterMany<PromotionRepository>(Reuse.Singleton);
             registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
@@ -145,6 +146,7 @@ namespace Lanmerio.Common
             registrator.RegisterMany<RecommendationApiService>(Reuse.Singleton);
             registrator.RegisterMany<TrackingApiService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
+            registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
 
             registrator.Register<ReviewsEcomService>(Reuse.Singleton);
             registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
