@@ -51,11 +51,6 @@ namespace Lanmerio.Common
     public static class Setup
     {
         /// <summary>
-        /// The DTOs carry Newtonsoft attributes, so every client serialises with Newtonsoft.
-        /// </summary>
-        internal static readonly RefitSettings RefitSettings = new RefitSettings(new NewtonsoftJsonContentSerializer());
-
-        /// <summary>
         /// May be called once per process, because DI.Setup accepts only one container.
         /// </summary>
         public static IContainer DIContainer(Action<IRegistrator> platformRegistrations)
@@ -109,6 +104,7 @@ namespace Lanmerio.Common
             registrator.Register<AuthorizationCacheInteractor>();
 
             registrator.Register<IAdminContext, AdminContext>(Reuse.Singleton);
+            registrator.Register<IAdminToolService, AdminToolService>(Reuse.Singleton);
             registrator.RegisterMany<AdminToolAuthorizer>(Reuse.Singleton);
             registrator.RegisterMany<PromotionRepository>(Reuse.Singleton);
             registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
@@ -150,6 +146,7 @@ namespace Lanmerio.Common
             registrator.RegisterMany<RecommendationApiService>(Reuse.Singleton);
             registrator.RegisterMany<TrackingApiService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
+            registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
 
             registrator.Register<ReviewsEcomService>(Reuse.Singleton);
             registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
@@ -197,8 +194,7 @@ namespace Lanmerio.Common
                     new EnvironmentHttpClient(
                         baseUrlProvider(r),
                         r.Resolve<IEnvironmentManager>(),
-                        messageHandler?.Invoke(r) ?? r.Resolve<CoreHttpMessageHandler>()),
-                    RefitSettings),
+                        messageHandler?.Invoke(r) ?? r.Resolve<CoreHttpMessageHandler>())),
                 Reuse.Singleton);
         }
     }
