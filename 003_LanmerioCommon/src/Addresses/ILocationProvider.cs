@@ -19,6 +19,6 @@ namespace Lanmerio.Common.Addresses
         /// <summary>
         /// Returns the permission status after an optional prompt.
         /// </summary>
-        Task<PermissionStatus> GetPermissionAsync(bool askPermission);
+        Task<PermissionStatus> GetPermissionAsync(bool askPermission = true);
     }
 }

@@ -15,8 +15,8 @@ namespace Lanmerio.Common.Ecom.Cart
         /// </summary>
         public static (CartModel Cart, List<ProductOffer> OffersToRefresh) ValidateAndMap(this CartDto dto)
         {
-            var productTuples = dto.Items.Select(p => p.ToProductModel(isUnavailable: false)).ToList();
-            var itemsUnavailable = dto.ItemsUnavailable.Select(p => p.ToProductModel(isUnavailable: true)).ToList();
+            var productTuples = dto.Items.Select(p => p.ToProductModel(forUnavailable: false)).ToList();
+            var itemsUnavailable = dto.ItemsUnavailable.Select(p => p.ToProductModel(forUnavailable: true)).ToList();
 
             var cart = new CartModel(
                    productTuples.SelectNotNull(t => t.Item1),
