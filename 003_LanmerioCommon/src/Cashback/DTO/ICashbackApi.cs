@@ -1,0 +1,16 @@
+using System.Threading;
+using System.Threading.Tasks;
+using Refit;
+
+namespace Lanmerio.Common.Cashback.DTO
+{
+    /// <summary>
+    /// The payment server's cashback calls; the user is named in the JSON body.
+    /// </summary>
+    [Headers("Accept: application/json")]
+    public interface ICashbackApi
+    {
+        [Post("/cashback/balance")]
+        Task<CashbackBalanceDto> GetBalanceAsync([Body] BodyDto body, CancellationToken cancellationToken = default);
+    }
+}
