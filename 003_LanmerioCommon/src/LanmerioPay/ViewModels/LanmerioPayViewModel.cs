@@ -8,7 +8,6 @@ using Lanmerio.Common.Cashback.Cache;
 using Lanmerio.Common.Cashback.Models;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Extensions;
-using Lanmerio.Common.GoogleAnalytics;
 using Lanmerio.Common.Analytics;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.LoyaltyProgram.ViewModels;
@@ -130,7 +129,7 @@ namespace Lanmerio.Common.LanmerioPay.ViewModels
             await base.OnResumed();
             AppAnalytics.Firebase.Screen("loyalty_cashback");
 
-            _logService.LogInfo(nameof(CashbackViewModel), "Открыт экран кешбэка", LogType.UserAction, SystemType.MobileApp);
+            _logService.LogInfo("CashbackViewModel", "Открыт экран кешбэка", LogType.UserAction, SystemType.MobileApp);
 
             var balanceResult = await _cashbackManager.GetAwailableBalanceAsync();
             if (balanceResult.IsSuccess)

@@ -7,7 +7,6 @@ using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.Abstract;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard;
-using Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard.SelfRefillableBalanceCodeRequest;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration.DataProviders;
 
 namespace Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration

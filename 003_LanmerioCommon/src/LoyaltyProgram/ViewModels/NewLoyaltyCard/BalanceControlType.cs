@@ -1,4 +1,4 @@
-namespace Lanmerio.Common.LoyaltyProgram.Enums
+namespace Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard
 {
     /// <summary>
     /// What the line under the balance shows: the balance update time, or the points about to
