@@ -99,18 +99,17 @@ namespace Lanmerio.Common.LoyaltyProgram.Mappers
                 transactionId: dto.TransactionId,
                 transactionNumber: dto.TransactionNumber,
                 operationType: dto.OperationType,
-                operationDate: dto.DateOperation ?? new DateTime(1900, 1, 1),
+                operationTime: dto.DateOperation ?? new DateTime(1900, 1, 1),
                 total: dto.Total,
-                gainedPoints: dto.PointsBalances?.TotalPoints() ?? 0,
-                gainedExpressPoints: dto.PointsBalances?.TotalExpressPoints() ?? 0,
-                gainedStamps: dto.PointsBalances?.TotalStamps() ?? 0,
+                points: dto.PointsBalances?.TotalPoints() ?? 0,
+                epoints: dto.PointsBalances?.TotalExpressPoints() ?? 0,
+                stamps: dto.PointsBalances?.TotalStamps() ?? 0,
                 source: dto.Source,
                 storeExternalId: TryParseStoreExternalId(dto.StoreExternalId),
-                amountToPay: 0,
-                cardNumber: DateTime.MinValue,
-                cardId: 0,
-                comments: dto.Comments ?? string.Empty,
-                isRequestPossible: false);
+                delayedPoints: 0,
+                delayedPointsBookDate: DateTime.MinValue,
+                delayedPointsIndex: 0,
+                comments: dto.Comments ?? string.Empty);
         }
 
         /// <summary>

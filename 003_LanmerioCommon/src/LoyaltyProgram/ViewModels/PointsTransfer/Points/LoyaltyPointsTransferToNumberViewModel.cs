@@ -5,7 +5,6 @@ using Lanmerio.Common.Analytics;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Custom;
-using Lanmerio.Common.Base.ViewModels;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Extensions;
