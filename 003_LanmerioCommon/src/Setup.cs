@@ -19,6 +19,7 @@ using Lanmerio.Common.Ecom.Search.Infrastructure;
 using Lanmerio.Common.Ecom.ViewModels;
 using Lanmerio.Common.Feedback;
 using Lanmerio.Common.Logs;
+using Lanmerio.Common.LoyaltyProgram.Managers;
 using Lanmerio.Common.LoyaltyProgram.Services;
 using Lanmerio.Common.LoyaltyProgram.Services.Infrastructure;
 using Lanmerio.Common.LoyaltyProgram.Services.TransactionDetails;
@@ -135,6 +136,9 @@ namespace Lanmerio.Common
             registrator.Register<ProductsListDataStore>(Reuse.Singleton);
             registrator.Register<MetricaCsvRepository>(Reuse.Singleton);
 
+            registrator.Register<ILoyaltyManager, LoyaltyManager>(Reuse.Singleton);
+            registrator.Register<IPointsTransferManager, PointsTransferManager>(Reuse.Singleton);
+            registrator.RegisterMany<LoyaltyPointsExpirationService>(Reuse.Singleton);
             registrator.RegisterMany<PointsTransferService>(Reuse.Singleton);
             registrator.RegisterMany<TransactionDetailsService>(Reuse.Singleton);
             registrator.RegisterMany<TransactionDetailsRepository>(Reuse.Singleton);
