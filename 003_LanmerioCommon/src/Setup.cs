@@ -19,6 +19,7 @@ using Lanmerio.Common.Ecom.Search.Infrastructure;
 using Lanmerio.Common.Ecom.ViewModels;
 using Lanmerio.Common.Feedback;
 using Lanmerio.Common.Logs;
+using Lanmerio.Common.LoyaltyProgram.Managers;
 using Lanmerio.Common.LoyaltyProgram.Services;
 using Lanmerio.Common.LoyaltyProgram.Services.Infrastructure;
 using Lanmerio.Common.LoyaltyProgram.Services.TransactionDetails;
@@ -104,6 +105,7 @@ namespace Lanmerio.Common
             registrator.Register<AuthorizationCacheInteractor>();
 
             registrator.Register<IAdminContext, AdminContext>(Reuse.Singleton);
+            registrator.Register<IAdminToolService, AdminToolService>(Reuse.Singleton);
             registrator.RegisterMany<AdminToolAuthorizer>(Reuse.Singleton);
             registrator.RegisterMany<PromotionRepository>(Reuse.Singleton);
             registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
@@ -134,6 +136,9 @@ namespace Lanmerio.Common
             registrator.Register<ProductsListDataStore>(Reuse.Singleton);
             registrator.Register<MetricaCsvRepository>(Reuse.Singleton);
 
+            registrator.Register<ILoyaltyManager, LoyaltyManager>(Reuse.Singleton);
+            registrator.Register<IPointsTransferManager, PointsTransferManager>(Reuse.Singleton);
+            registrator.RegisterMany<LoyaltyPointsExpirationService>(Reuse.Singleton);
             registrator.RegisterMany<PointsTransferService>(Reuse.Singleton);
             registrator.RegisterMany<TransactionDetailsService>(Reuse.Singleton);
             registrator.RegisterMany<TransactionDetailsRepository>(Reuse.Singleton);
@@ -145,6 +150,7 @@ namespace Lanmerio.Common
             registrator.RegisterMany<RecommendationApiService>(Reuse.Singleton);
             registrator.RegisterMany<TrackingApiService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
+            registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
 
             registrator.Register<ReviewsEcomService>(Reuse.Singleton);
             registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
