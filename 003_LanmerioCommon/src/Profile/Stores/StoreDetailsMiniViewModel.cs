@@ -7,7 +7,6 @@ using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Profile.Stores.Models;
-using Lanmerio.Common.Stores;
 using CSharpFunctionalExtensions;
 using Xamarin.Essentials;
 using Location = Xamarin.Essentials.Location;
