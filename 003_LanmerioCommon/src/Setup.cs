@@ -34,6 +34,7 @@ using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Common.PersonalCabinet.Authorization.AuthPush;
 using Lanmerio.Common.PersonalCabinet.Authorization.Managers;
 using Lanmerio.Common.PersonalCabinet.Interactors;
+using Lanmerio.Common.PersonalCabinet.Errors;
 using Lanmerio.Common.Processing;
 using Lanmerio.Common.Profile;
 using Lanmerio.Common.Profile.GiftCards.Infrastructure;
@@ -98,6 +99,9 @@ namespace Lanmerio.Common
         {
             registrator.Register<IUserContext, UserContext>(Reuse.Singleton);
             registrator.Register<ITokenService, TokenService>(Reuse.Singleton);
+            registrator.Register<IPersonalCabinetService, PersonalCabinetService>(Reuse.Singleton);
+            registrator.Register<ProfileInteractor>(Reuse.Singleton);
+            registrator.Register<DefaultPersonalCabinetErrorHandler>();
             registrator.Register<ILogoutService, LogoutService>(Reuse.Singleton);
             registrator.Register<AuthPushListener>(Reuse.Singleton);
             registrator.Register<PinRetryFreezeManager>(Reuse.Singleton);
