@@ -9,6 +9,7 @@ using System.Text;
 
 namespace Lanmerio.Common.Ecom.Extensions
 {
+    using Cashback = Lanmerio.Common.Ecom.ProducModels.Cashback;
     public static class ProductExtensions
     {
         /// <summary>

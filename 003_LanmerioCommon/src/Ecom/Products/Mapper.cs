@@ -9,6 +9,7 @@ using Lanmerio.Common.Ecom.Reviews.Model;
 
 namespace Lanmerio.Common.Ecom.Products
 {
+    using Cashback = Lanmerio.Common.Ecom.ProducModels.Cashback;
     public static class Mapper
     {
         public static ProductResult Map(this ProductResultDto dto)

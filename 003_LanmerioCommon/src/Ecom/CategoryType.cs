@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Ecom
+{
+	public enum CategoryType
+	{
+		Default,
+		NewYearPartyProgram,
+		PensionerProgram
+	}
+}

@@ -1,0 +1,8 @@
+namespace Lanmerio.Common.Ecom.ProducModels
+{
+    public enum CashbackCalculationType
+    {
+        Percent,
+        Points
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Ecom.Products.Gluings
+{
+    public enum GluingValueState
+    {
+        Default,
+        Selected,
+        GrayedOut
+    }
+}

@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Ecom.Products
+{
+    public enum ProductsToLoad
+    {
+        ByCategory,
+        ByPromoOnly,
+        ByCashbackAvailable
+    }
+}
