@@ -1,6 +1,5 @@
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Ecom.Cart;
-using Lanmerio.Common.Ecom.Common.Services.AppAnalytics;
 using Lanmerio.Common.Ecom.DTO;
 using Lanmerio.Common.Ecom.Extensions;
 using Lanmerio.Common.Ecom.PriceChecker.Dto;

@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Ecom
+{
+	public interface IEcomSettings
+	{
+		bool CartOnline { get; set; }
+	}
+}

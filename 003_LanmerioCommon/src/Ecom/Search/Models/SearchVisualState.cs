@@ -1,0 +1,9 @@
+namespace Lanmerio.Common.Ecom.Search.Models
+{
+    public enum SearchVisualState
+    {
+        Content,
+        InProgress,
+        NotFound
+    }
+}
