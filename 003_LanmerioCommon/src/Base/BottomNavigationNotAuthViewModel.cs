@@ -3,12 +3,7 @@ using System.Linq;
 using System.Reactive;
 using System.Reactive.Subjects;
 using System.Threading.Tasks;
-using Lanmerio.Common.Catalog.Model;
-using Lanmerio.Common.Ecom.Category.Model;
-using Lanmerio.Common.Ecom.Facet;
-using Lanmerio.Common.Ecom.Facet.Model;
 using Lanmerio.Common.Ecom.Search.Infrastructure;
-using Lanmerio.Common.Ecom.Search.Model;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Navigation;
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lanmerio.Common.Ecom.Products.Location;
 
 namespace Lanmerio.Common.Ecom.ProducModels
 {

@@ -16,9 +16,8 @@ namespace Lanmerio.Common.Ecom.Search
     using Lanmerio.Common.Extensions;
     using Lanmerio.Common.Base;
     using Lanmerio.Common.Base.Validation;
-    using Lanmerio.Common.EBind;
+    using EBind;
     using Lanmerio.Common.Services.Cache.Abstractions;
-    using Lanmerio.Common.Ecom.Models;
     using DryIoc;
     using System;
     using Lanmerio.Common.Base.Errors.Domain;
@@ -27,8 +26,6 @@ namespace Lanmerio.Common.Ecom.Search
     using Lanmerio.Common.Ecom.ProducModels;
     using Lanmerio.Common.Ecom.ProducModels.ViewModels;
     using Lanmerio.Common.Ecom.Address.Models;
-    using Lanmerio.Common.Ecom.Categories.Models;
-    using Lanmerio.Common.Ecom.Categories.ViewModels;
     using Lanmerio.Common.Ecom.Products.ViewModels;
     using Lanmerio.Common.Ecom.Search.FilterViewModels;
     using Lanmerio.Common.Ecom.Reviews.ViewModels;
