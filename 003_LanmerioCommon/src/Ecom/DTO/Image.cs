@@ -5,6 +5,6 @@ namespace Lanmerio.Common.Ecom.DTO
      public class Image
      {
           [JsonProperty("id")]
-          public long? Id { get; set; }
+          public int? Id { get; set; }
      }
 }

@@ -60,7 +60,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels.ProductDetails
             var modification = modificationItemVm.Modification;
             // Only circle-type modifications, the colour choices, replace the shared picture list;
             // other pickers, such as size, leave pictures unchanged.
-            if (modification.ViewType == ProductModification.ModificationViewType.Circle)
+            if (modification.ViewType == ModificationValueType.Image)
             {
                 _productImages.ImageUrls = modificationValueVm.ImageUrls;
             }
