@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Networking;
