@@ -27,5 +27,8 @@ namespace Lanmerio.Common.Base
             RaisePropertyChanged(propertyName);
             return true;
         }
+
+        protected bool RaiseAndSetIfChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null) =>
+            SetProperty(ref field, value, propertyName);
     }
 }

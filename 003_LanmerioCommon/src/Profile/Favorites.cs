@@ -104,14 +104,22 @@ namespace Lanmerio.Common.Profile
         public async Task<bool> SetFavorite(int productId, bool isFavorite)
         {
             var body = new global::FavoritesDtos.AddRequestDto { ProductId = productId };
-            var success = isFavorite
-                ? await _requestExecutor
-                    .ExecuteWithToken(async (ct, token) => (await _api.AddProduct(token.Token, body, ct)).Success, TokenLevel.L80)
-                    .ConfigureAwait(false)
-                : await _requestExecutor
-                    .ExecuteWithToken(async (ct, token) => (await _api.DeleteProduct(token.Token, body, ct)).Success, TokenLevel.L80)
+            bool success;
+            if (isFavorite)
+            {
+                var added = await _requestExecutor
+                    .ExecuteWithToken((ct, token) => _api.AddProduct(token.Token, body, ct), TokenLevel.L80)
                     .ConfigureAwait(false);
-            if (success.IsFailure || !success.Value)
+                success = added.IsSuccess && added.Value?.Success == true;
+            }
+            else
+            {
+                var deleted = await _requestExecutor
+                    .ExecuteWithToken((ct, token) => _api.DeleteProduct(token.Token, body, ct), TokenLevel.L80)
+                    .ConfigureAwait(false);
+                success = deleted.IsSuccess && deleted.Value?.Success == true;
+            }
+            if (!success)
             {
                 return false;
             }

@@ -35,7 +35,7 @@ namespace Lanmerio.Common.Ecom.Products
         /// <summary>
         /// Возвращает строковое представление количества товара.
         /// </summary>
-        public static string FromProductToQty(double qty, ProductUnitType unitType, bool addDot = false, bool withFraction = true)
+        public static string FromProductToQty(this double qty, ProductUnitType unitType, bool addDot = false, bool withFraction = true)
         {
             switch (unitType)
             {
@@ -72,7 +72,7 @@ namespace Lanmerio.Common.Ecom.Products
         /// <summary>
         /// Возвращает строковое представление количества товара.
         /// </summary>
-        public static string FromProductToQtyNumber(double qty, ProductUnitType unitType)
+        public static string FromProductToQtyNumber(this double qty, ProductUnitType unitType)
         {
             switch (unitType)
             {
@@ -109,7 +109,7 @@ namespace Lanmerio.Common.Ecom.Products
         /// <summary>
         /// Возвращает строковое представление единицы измерения товара. (например: шт, кг, 100 г)
         /// </summary>
-        public static string QuantityAliasExtended(ProductUnitType unitType)
+        public static string QuantityAliasExtended(this ProductUnitType unitType)
         {
             switch (unitType)
             {

@@ -1,10 +1,10 @@
 using System.Linq;
 using System.Threading.Tasks;
-using Lanmerio.Common.Ecom;
+using Lanmerio.Common.Managers.Dialogs;
 using Lanmerio.Common.Ecom.Cart;
 using Lanmerio.Common.Ecom.Products;
 
-namespace Lanmerio.Common.Managers.Dialogs
+namespace Lanmerio.Common.Ecom
 {
     /// <summary>
     /// Before a product goes into the cart, reloads it in the active store and tells whether it
@@ -14,9 +14,9 @@ namespace Lanmerio.Common.Managers.Dialogs
     {
         private readonly IProductsRepository _productsRepository;
         private readonly IEcomContext _ecomContext;
-        private readonly Cart _cart;
+        private readonly Cart.Cart _cart;
 
-        public CheckProductUseCase(IProductsRepository productsRepository, IEcomContext ecomContext, Cart cart)
+        public CheckProductUseCase(IProductsRepository productsRepository, IEcomContext ecomContext, Cart.Cart cart)
         {
             _productsRepository = productsRepository;
             _ecomContext = ecomContext;
