@@ -6,6 +6,7 @@ using Lanmerio.Common.Networking;
 using Lanmerio.Common.PersonalCabinet.DomainModels;
 using Lanmerio.Common.PersonalCabinet.DTO;
 using CSharpFunctionalExtensions;
+using Lanmerio.Common.Extensions;
 
 namespace Lanmerio.Common.PersonalCabinet
 {

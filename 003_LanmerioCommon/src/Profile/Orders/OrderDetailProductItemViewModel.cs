@@ -54,6 +54,8 @@ namespace Lanmerio.Common.Profile.Orders
 
         public bool IsReplaced => _product.DestItemId.HasValue;
 
+        public bool IsCanceled => !IsReplaced && _product.Qty <= 0;
+
         public string NameText => _product.Name;
 
         public string Code => _product.Code;

@@ -5,6 +5,7 @@ using Lanmerio.Common.Networking;
 using Lanmerio.Common.PersonalCabinet.DomainModels;
 using Lanmerio.Common.Profile.Orders.Dto;
 using CSharpFunctionalExtensions;
+using Lanmerio.Common.Extensions;
 
 namespace Lanmerio.Common.Profile.Orders.Services
 {

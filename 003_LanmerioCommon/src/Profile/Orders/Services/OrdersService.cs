@@ -7,6 +7,7 @@ using Lanmerio.Common.PersonalCabinet.DomainModels;
 using Lanmerio.Common.Profile.Orders.Dto;
 using Lanmerio.Common.Profile.Orders.Models;
 using CSharpFunctionalExtensions;
+using Lanmerio.Common.Extensions;
 
 namespace Lanmerio.Common.Profile.Orders.Services
 {

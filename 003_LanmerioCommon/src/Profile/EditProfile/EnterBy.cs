@@ -1,0 +1,11 @@
+namespace Lanmerio.Common.Profile.EditProfile
+{
+    /// <summary>
+    /// What the user signs in with.
+    /// </summary>
+    public enum EnterBy
+    {
+        Phone,
+        Email
+    }
+}
