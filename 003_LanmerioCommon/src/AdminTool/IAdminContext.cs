@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Lanmerio.Common.AdminTool.Models;
@@ -23,6 +24,12 @@ namespace Lanmerio.Common.AdminTool
         Task<Result<AppConfig, DomainError>> SyncAppConfig();
 
         bool IsMyOfferViewed(int id);
+
+        List<ExtraPromotion> ExtraPromotions();
+
+        bool IsShowedExtraPromotion(int id);
+
+        void AddShowedExtraPromotion(int id);
 
         void OnGamePopupShown();
         void OnGameAnimationPopupShown();

@@ -11,7 +11,6 @@ using Lanmerio.Common.Extensions;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.InfoPages.Models;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase;
-using Lanmerio.Common.LoyaltyProgram.ViewModels.SocialStatus;
 using Lanmerio.Common.Logs;
 using Lanmerio.Common.Navigation;
 using Lanmerio.Common.PersonalCabinet;

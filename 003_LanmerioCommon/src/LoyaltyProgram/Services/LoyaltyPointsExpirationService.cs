@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using CSharpFunctionalExtensions;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
+using Lanmerio.Common.Extensions;
 using Lanmerio.Common.LoyaltyProgram.Mappers;
 using Lanmerio.Common.LoyaltyProgram.Models;
 using Lanmerio.Common.Networking;
