@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using Lanmerio.Common.AdminTool.Models;
 using Lanmerio.Common.AppConfigError;
+using Lanmerio.Common.Feedback.DTO;
 using Newtonsoft.Json;
 
 namespace Lanmerio.Common.AdminTool.DTO
@@ -45,5 +47,11 @@ namespace Lanmerio.Common.AdminTool.DTO
 
         [JsonProperty("loyalty")]
         public LoyaltyConfig Loyalty { get; set; }
+
+        /// <summary>
+        /// Filled on a refused request, e.g. a leading "update_required" when the app is too old.
+        /// </summary>
+        [JsonProperty("errors")]
+        public List<FeedbackErrorDto> Errors { get; set; } = new List<FeedbackErrorDto>();
     }
 }

@@ -1,8 +1,9 @@
 using System.Threading;
 using System.Threading.Tasks;
+using Lanmerio.Common.Cashback.DTO;
 using Refit;
 
-namespace Lanmerio.Common.Cashback.DTO
+namespace Lanmerio.Common.Cashback
 {
     /// <summary>
     /// The payment server's cashback calls; the user is named in the JSON body.

@@ -1,9 +1,10 @@
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
+using Lanmerio.Common.Cashback.Wallet.DTO;
 using Refit;
 
-namespace Lanmerio.Common.Cashback.Wallet.DTO
+namespace Lanmerio.Common.Cashback.Wallet
 {
     /// <summary>
     /// Wallet passes of the loyalty and cashback QR codes; the user's L80 token goes in the
