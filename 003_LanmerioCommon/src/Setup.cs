@@ -19,6 +19,11 @@ using Lanmerio.Common.Ecom.Search.Infrastructure;
 using Lanmerio.Common.Ecom.ViewModels;
 using Lanmerio.Common.Feedback;
 using Lanmerio.Common.Logs;
+using Lanmerio.Common.UniversalLinks;
+using Lanmerio.Common.SupportChat;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.Triggers;
+using Lanmerio.Common.LoyaltyProgram;
+using Lanmerio.Common.Analytics.Loymax;
 using Lanmerio.Common.LoyaltyProgram.Managers;
 using Lanmerio.Common.LoyaltyProgram.Services;
 using Lanmerio.Common.LoyaltyProgram.Services.Infrastructure;
@@ -141,6 +146,16 @@ namespace Lanmerio.Common
             registrator.Register<MetricaCsvRepository>(Reuse.Singleton);
 
             registrator.Register<ILoyaltyManager, LoyaltyManager>(Reuse.Singleton);
+            registrator.Register<ILoyaltyCardManager, LoyaltyCardManager>(Reuse.Singleton);
+            registrator.Register<ILoyaltyTriggersManager, LoyaltyTriggersManager>(Reuse.Singleton);
+            registrator.Register<ILoyaltyPersonalizedGreetingsManager, LoyaltyPersonalizedGreetingsManager>(Reuse.Singleton);
+            registrator.Register<LoymaxPushTokenService>(Reuse.Singleton);
+            registrator.Register<LastPushTokenContainer>(Reuse.Singleton);
+            registrator.Register<IUniversalLinksService, UniversalLinksService>(Reuse.Singleton);
+            registrator.Register<IFeedbackContactsProvider, FeedbackContactsProvider>(Reuse.Singleton);
+            registrator.Register<SupportChatMessageManager>(Reuse.Singleton);
+            registrator.Register<SubscriptionUpdateUseCase>();
+            registrator.Register<CheckAccountInteractor>();
             registrator.Register<IPointsTransferManager, PointsTransferManager>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyPointsExpirationService>(Reuse.Singleton);
             registrator.RegisterMany<PointsTransferService>(Reuse.Singleton);
@@ -177,6 +192,7 @@ namespace Lanmerio.Common
             RegisterApi<IFeedbackApi>(registrator, adminTool);
             RegisterApi<ILoyaltyProgramApi>(registrator, adminTool);
             RegisterApi<ILoyaltyProgramAdminApi>(registrator, adminTool);
+            RegisterApi<ILoymaxApi>(registrator, adminTool);
             RegisterApi<IGiftCardsApi>(registrator, adminTool);
 
             RegisterApi<IReviewsEcomApi>(registrator, ecom);
