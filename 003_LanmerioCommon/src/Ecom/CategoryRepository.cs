@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Ecom.DTO;
+using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Networking;
 using CSharpFunctionalExtensions;
 
