@@ -133,7 +133,6 @@ namespace Lanmerio.Common
             // Some view models take the translator by its class, others by its interface.
             registrator.RegisterMany<DefaultErrorTranslator>(Reuse.Singleton);
             registrator.Register<ErrorTracker>(Reuse.Singleton);
-            registrator.RegisterMany<HeaderProvider>(Reuse.Singleton);
             registrator.RegisterMany<ShowQtyDialog>(Reuse.Singleton);
             registrator.Register<UrlNavigationHandler>();
 
