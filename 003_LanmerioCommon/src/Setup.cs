@@ -154,6 +154,7 @@ namespace Lanmerio.Common
             registrator.Register<IFeedbackContactsProvider, FeedbackContactsProvider>(Reuse.Singleton);
             registrator.Register<SupportChatMessageManager>(Reuse.Singleton);
             registrator.Register<SubscriptionUpdateUseCase>();
+            registrator.Register<Favorites>(Reuse.Singleton);
             registrator.Register<CheckAccountInteractor>();
             registrator.Register<IPointsTransferManager, PointsTransferManager>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyPointsExpirationService>(Reuse.Singleton);
