@@ -12,6 +12,7 @@ using Lanmerio.Common.AdminTool.Models;
 using Lanmerio.Common.Analytics;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
+using Lanmerio.Common.Common.Models;
 using Lanmerio.Common.Ecom;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.PersonalCabinet;

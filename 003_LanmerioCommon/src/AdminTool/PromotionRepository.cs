@@ -19,7 +19,6 @@ using Refit;
 using UnauthorizedError = Lanmerio.Common.Base.Errors.Domain.UnauthorizedError;
 using System.Net.Http;
 using Lanmerio.Common.Extensions;
-using Lanmerio.Common.RegisteredUser;
 using Newtonsoft.Json.Linq;
 using Lanmerio.Common.Ecom.Products;
 

@@ -27,5 +27,10 @@ namespace Lanmerio.Common.Base
             RaisePropertyChanged(propertyName);
             return true;
         }
+
+        protected bool RaiseAndSetIfChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
+        {
+            return SetProperty(ref field, value, propertyName);
+        }
     }
 }

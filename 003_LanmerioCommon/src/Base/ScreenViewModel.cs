@@ -5,7 +5,7 @@ using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using AsyncAwaitBestPractices;
 using DryIoc;
-using Lanmerio.Common.Analytics;
+using Lanmerio.Common.Analytics.Firebase;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.DependencyInjection;
 using Lanmerio.Common.Navigation;
@@ -112,23 +112,29 @@ namespace Lanmerio.Common.Base
 
         private void TrackScreen()
         {
-            IViewModelStateManager stateManager;
+            Resolve<IViewModelStateManager>()?.Started(this);
+
+            // The Firebase sink is resolved here rather than through AppAnalytics, whose AppMetrica
+            // part names many screens: the base of every screen stays free of them.
+            if (ScreenName != null)
+            {
+                Resolve<CoreFirebaseAnalytics>()?.Screen(ScreenName);
+            }
+        }
+
+        /// <summary>
+        /// Null when there is no container yet (a view model used on its own) or no registration.
+        /// </summary>
+        private static T Resolve<T>()
+            where T : class
+        {
             try
             {
-                stateManager = DI.ResolverBecauseConstructorInjectionIsNotPossible
-                    .Resolve<IViewModelStateManager>(IfUnresolved.ReturnDefault);
+                return DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<T>(IfUnresolved.ReturnDefault);
             }
             catch (InvalidOperationException)
             {
-                // No container yet (a view model used on its own): there is nobody to tell.
-                stateManager = null;
-            }
-
-            stateManager?.Started(this);
-
-            if (ScreenName != null)
-            {
-                AppAnalytics.Firebase.Screen(ScreenName);
+                return null;
             }
         }
     }

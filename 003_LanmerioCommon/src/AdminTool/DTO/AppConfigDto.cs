@@ -1,5 +1,7 @@
 using Lanmerio.Common.AdminTool.Models;
 using Lanmerio.Common.AppConfigError;
+using Lanmerio.Common.InfoPages.DTO;
+using System.Collections.Generic;
 using Newtonsoft.Json;
 
 namespace Lanmerio.Common.AdminTool.DTO
@@ -45,5 +47,11 @@ namespace Lanmerio.Common.AdminTool.DTO
 
         [JsonProperty("loyalty")]
         public LoyaltyConfig Loyalty { get; set; }
+
+        /// <summary>
+        /// Errors of a refused config request (e.g. update_required); empty when the key is absent.
+        /// </summary>
+        [JsonProperty("non_field_errors")]
+        public List<InfoResponseError> Errors { get; set; } = new List<InfoResponseError>();
     }
 }

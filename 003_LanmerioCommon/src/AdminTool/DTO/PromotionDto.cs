@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Deeplinks;
-using Lanmerio.Common.Promotions;
 using Akavache;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

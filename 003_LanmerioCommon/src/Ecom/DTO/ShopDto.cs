@@ -1,6 +1,5 @@
 using Lanmerio.Common.Ecom.Replacements;
 using Lanmerio.Common.Extensions;
-using Lanmerio.Common.Json;
 using Lanmerio.Common.Profile.Orders.Enums;
 using Newtonsoft.Json;
 using System.Collections.Generic;

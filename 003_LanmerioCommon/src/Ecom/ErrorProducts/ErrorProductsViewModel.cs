@@ -2,7 +2,6 @@ using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Ecom.Cart;
 using Lanmerio.Common.Ecom.DTO;
-using Lanmerio.Common.Mvvm;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,3 @@
-using Lanmerio.Common.Utils.WeakEvents;
 using System.ComponentModel;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Ecom.ProducModels;

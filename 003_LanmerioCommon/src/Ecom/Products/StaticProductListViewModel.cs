@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Lanmerio.Common.Analytics.YandexAppMetrica.DataStores;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
-using Lanmerio.Common.Common.Lib;
 using Lanmerio.Common.Ecom.Products.ViewModels;
 using Lanmerio.Common.Ecom.ProducModels;
 using Lanmerio.Common.Ecom.ProducModels.ViewModels;

@@ -9,15 +9,12 @@ namespace Lanmerio.Common.Ecom.Search
     using System.Threading.Tasks;
     using Lanmerio.Common.Recommendations.ViewModels;
     using Lanmerio.Common.Common.Binding;
-    using Lanmerio.Common.Services.Models;
     using Lanmerio.Common.Recommendations.Models;
     using Lanmerio.Common.Recommendations;
     using Lanmerio.Common.Logs;
     using Lanmerio.Common.Extensions;
     using Lanmerio.Common.Base;
-    using Lanmerio.Common.Base.Validation;
     using EBind;
-    using Lanmerio.Common.Services.Cache.Abstractions;
     using DryIoc;
     using System;
     using Lanmerio.Common.Base.Errors.Domain;

@@ -7,7 +7,6 @@ using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Lanmerio.Common.Analytics;
 using Lanmerio.Common.Analytics.Loymax;
-using Lanmerio.Common.Analytics.Segment.Events.Push;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;

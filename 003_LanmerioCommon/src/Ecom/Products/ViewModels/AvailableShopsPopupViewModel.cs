@@ -7,7 +7,6 @@ using System.Reactive;
 using System.Reactive.Subjects;
 using Lanmerio.Common.Extensions;
 using Microsoft.AppCenter.Analytics;
-using Lanmerio.Common.Types;
 
 namespace Lanmerio.Common.Ecom.Products.ViewModels
 {
