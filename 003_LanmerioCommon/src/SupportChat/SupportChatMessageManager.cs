@@ -1,34 +1,21 @@
 using System;
 using System.Threading.Tasks;
-using Lanmerio.Common.Base.Errors.Domain;
 using CSharpFunctionalExtensions;
+using Lanmerio.Common.Base.Errors.Domain;
 
 namespace Lanmerio.Common.SupportChat
 {
     /// <summary>
-    /// Keeps the number of support chat messages the user has not read yet. The platform chat
-    /// reports each new count; listeners hear about changes only.
+    /// Unread support chat messages. No chat service exists in the app, so the count is always
+    /// zero and never changes.
     /// </summary>
     public class SupportChatMessageManager
     {
-        private int _unreadMessageCount;
-
         public event EventHandler<int> OnUnreadMessagesCountChanged;
 
         public Task<Result<int, DomainError>> GetUnreadMessageCount()
         {
-            return Task.FromResult(Result.Success<int, DomainError>(_unreadMessageCount));
-        }
-
-        public void UpdateUnreadMessageCount(int count)
-        {
-            if (_unreadMessageCount == count)
-            {
-                return;
-            }
-
-            _unreadMessageCount = count;
-            OnUnreadMessagesCountChanged?.Invoke(this, count);
+            return Task.FromResult(Result.Success<int, DomainError>(0));
         }
     }
 }

@@ -1,7 +1,7 @@
+using System.Collections.Generic;
 using Lanmerio.Common.AdminTool.Models;
 using Lanmerio.Common.AppConfigError;
-using Lanmerio.Common.InfoPages.DTO;
-using System.Collections.Generic;
+using Lanmerio.Common.Feedback.DTO;
 using Newtonsoft.Json;
 
 namespace Lanmerio.Common.AdminTool.DTO
@@ -49,9 +49,9 @@ namespace Lanmerio.Common.AdminTool.DTO
         public LoyaltyConfig Loyalty { get; set; }
 
         /// <summary>
-        /// Errors of a refused config request (e.g. update_required); empty when the key is absent.
+        /// Filled on a refused request, e.g. a leading "update_required" when the app is too old.
         /// </summary>
-        [JsonProperty("non_field_errors")]
-        public List<InfoResponseError> Errors { get; set; } = new List<InfoResponseError>();
+        [JsonProperty("errors")]
+        public List<FeedbackErrorDto> Errors { get; set; } = new List<FeedbackErrorDto>();
     }
 }
