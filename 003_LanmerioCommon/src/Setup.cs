@@ -18,6 +18,7 @@ using Lanmerio.Common.Ecom.Products;
 using Lanmerio.Common.Ecom.Search.Infrastructure;
 using Lanmerio.Common.Ecom.ViewModels;
 using Lanmerio.Common.Feedback;
+using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.Logs;
 using Lanmerio.Common.UniversalLinks;
 using Lanmerio.Common.SupportChat;
@@ -155,6 +156,7 @@ namespace Lanmerio.Common
             registrator.Register<SupportChatMessageManager>(Reuse.Singleton);
             registrator.Register<SubscriptionUpdateUseCase>();
             registrator.Register<Favorites>(Reuse.Singleton);
+            registrator.Register<IInfoPagesRepository, InfoPagesRepository>(Reuse.Singleton);
             registrator.Register<CheckAccountInteractor>();
             registrator.Register<IPointsTransferManager, PointsTransferManager>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyPointsExpirationService>(Reuse.Singleton);
@@ -193,6 +195,7 @@ namespace Lanmerio.Common
             RegisterApi<ILoyaltyProgramApi>(registrator, adminTool);
             RegisterApi<ILoyaltyProgramAdminApi>(registrator, adminTool);
             RegisterApi<ILoymaxApi>(registrator, adminTool);
+            RegisterApi<IInfoPagesApi>(registrator, adminTool);
             RegisterApi<IGiftCardsApi>(registrator, adminTool);
 
             RegisterApi<IReviewsEcomApi>(registrator, ecom);
