@@ -28,14 +28,7 @@ namespace Lanmerio.Common.Base
             return true;
         }
 
-<<<<<<< HEAD
         protected bool RaiseAndSetIfChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null) =>
             SetProperty(ref field, value, propertyName);
-=======
-        protected bool RaiseAndSetIfChanged<T>(ref T field, T value, [CallerMemberName] string propertyName = null)
-        {
-            return SetProperty(ref field, value, propertyName);
-        }
->>>>>>> misc
     }
 }

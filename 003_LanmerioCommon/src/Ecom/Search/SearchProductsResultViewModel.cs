@@ -9,10 +9,7 @@ namespace Lanmerio.Common.Ecom.Search
     using System.Threading.Tasks;
     using Lanmerio.Common.Recommendations.ViewModels;
     using Lanmerio.Common.Common.Binding;
-<<<<<<< HEAD
-=======
     using Lanmerio.Common.Recommendations.Models;
->>>>>>> misc
     using Lanmerio.Common.Recommendations;
     using Lanmerio.Common.Logs;
     using Lanmerio.Common.Extensions;
