@@ -10,7 +10,7 @@ namespace Lanmerio.Common.Ecom.Cart
         /// </summary>
         public static decimal ComputeStock(double realStock, double basketStepDouble, ProductUnitType unitType)
         {
-            if (unitType == ProductUnitType.Piece)
+            if (unitType == ProductUnitType.Unit)
                 return (decimal)realStock;
 
             // Decimal avoids double remainder error such as 0.3 % 0.1 not being zero; a zero step

@@ -56,7 +56,7 @@ namespace Lanmerio.Common.Ecom.Cart
             Code = code;
             GimaId = gimaId;
             IsAdult = isAdult;
-            IsNew = isNew;
+            IsNew = isNew ?? false;
             SelectedModifications = selectedModifications ?? new List<SelectedModification>();
             Cashback = cashback;
             Collectible = collectible;
@@ -105,7 +105,7 @@ namespace Lanmerio.Common.Ecom.Cart
 
         public bool IsAdult { get; }
 
-        public bool? IsNew { get; }
+        public bool IsNew { get; }
 
         public List<SelectedModification> SelectedModifications { get; }
 

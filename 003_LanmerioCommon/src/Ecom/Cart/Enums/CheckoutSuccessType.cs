@@ -1,0 +1,7 @@
+namespace Lanmerio.Common.Ecom.Cart.Enums
+{
+    public enum CheckoutSuccessType
+    {
+        PaymentCompleted
+    }
+}
