@@ -85,7 +85,7 @@ namespace Lanmerio.Common.Extensions
             }
         }
 
-        public static IObservable<T> StartWithDefault<T>(this IObservable<T> observable) where T : struct
+        public static IObservable<T> StartWithDefault<T>(this IObservable<T> observable)
         {
             // For a numeric T this emits 0 before any source item.
             return observable.StartWith(new T[] {default(T)});

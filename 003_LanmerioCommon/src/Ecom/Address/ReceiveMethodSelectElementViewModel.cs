@@ -27,7 +27,7 @@ namespace Lanmerio.Common.Ecom.Address
     {
         private readonly IEcomContext _ecomContext;
         private readonly IStoreService _storeService;
-        private readonly Cart.Cart _cart;
+        private readonly Cart _cart;
         private VisualState state = VisualState.Empty;
         private GlobalVisualState globalState;
         private string addressText = string.Empty;
@@ -37,7 +37,7 @@ namespace Lanmerio.Common.Ecom.Address
             ScreenViewModel parentViewModel,
             IEcomContext ecomContext,
             IStoreService storeService,
-            Cart.Cart cart) : base(parentViewModel)
+            Cart cart) : base(parentViewModel)
         {
             _ecomContext = ecomContext;
             _storeService = storeService;

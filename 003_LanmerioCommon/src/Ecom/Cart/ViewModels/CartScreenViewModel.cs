@@ -19,7 +19,6 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
     using Lanmerio.Common.Base.Errors.Domain;
     using Lanmerio.Common.Common;
     using Lanmerio.Common.Common.Binding;
-    using Lanmerio.Common.Common.Logger;
     using Lanmerio.Common.Ecom.Address;
     using Lanmerio.Common.Ecom.AddressStoreSelection;
     using Lanmerio.Common.Ecom.Address.Models;

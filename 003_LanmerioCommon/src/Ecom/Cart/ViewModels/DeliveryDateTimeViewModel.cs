@@ -114,7 +114,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
         public override async Task OnResumed()
         {
-            _logService.LogInfo(nameof(DeliveryPickerViewModel),
+            _logService.LogInfo(nameof(DeliveryDateTimeViewModel),
                 "Открыт блок выбора времени доставки",
                 LogType.UserAction,
                 SystemType.MobileApp);
