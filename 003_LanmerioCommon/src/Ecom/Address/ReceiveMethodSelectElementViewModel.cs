@@ -49,7 +49,7 @@ namespace Lanmerio.Common.Ecom.Address
                 ParentViewModel is global::Lanmerio.Common.Home.HomeViewModel ? NavigatedFrom.Home :
                 ParentViewModel is global::Lanmerio.Common.Ecom.Cart.ViewModels.CartScreenViewModel ? NavigatedFrom.Cart :
                 ParentViewModel is global::Lanmerio.Common.Ecom.Products.ViewModels.CatalogViewModel ? NavigatedFrom.Catalog :
-                NavigatedFrom.Other;
+                NavigatedFrom.Unknown;
             // A repeated selection within 2000 ms is dropped, so a double tap never saves on the
             // server twice.
             this.SelectReceiveMethodCommand

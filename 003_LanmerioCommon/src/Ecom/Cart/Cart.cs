@@ -27,15 +27,18 @@ namespace Lanmerio.Common.Ecom.Cart
         private readonly IEcomApi _api;
         private readonly IRequestExecutor _requestExecutor;
         private readonly RemoteCartService _remoteCartService;
+        private readonly CashbackLimitNotifier _cashbackLimitNotifier;
         private readonly HashSet<long?> _changingItems = new HashSet<long?>();
-        private readonly Subject<IEnumerable<ProductOffer>> _cartChanged = new Subject<IEnumerable<ProductOffer>>();
+        private readonly Subject<IReadOnlyList<ProductOffer>> _cartChanged = new Subject<IReadOnlyList<ProductOffer>>();
         private readonly Subject<Unit> _onAllAdultDelete = new Subject<Unit>();
 
-        public Cart(IEcomApi api, IRequestExecutor requestExecutor, RemoteCartService remoteCartService)
+        public Cart(IEcomApi api, IRequestExecutor requestExecutor, RemoteCartService remoteCartService,
+            CashbackLimitNotifier cashbackLimitNotifier)
         {
             _api = api;
             _requestExecutor = requestExecutor;
             _remoteCartService = remoteCartService;
+            _cashbackLimitNotifier = cashbackLimitNotifier;
         }
 
         public event Action<ProductOffer> ItemCountChanged;
@@ -57,7 +60,7 @@ namespace Lanmerio.Common.Ecom.Cart
 
         public ObservableRangeCollection<CartDiscount> Discounts { get; } = new ObservableRangeCollection<CartDiscount>();
 
-        public IObservable<IEnumerable<ProductOffer>> CartChanged => _cartChanged;
+        public IObservable<IReadOnlyList<ProductOffer>> CartChanged => _cartChanged;
 
         public IObservable<Unit> OnAllAdultDelete => _onAllAdultDelete;
 
@@ -285,6 +288,15 @@ namespace Lanmerio.Common.Ecom.Cart
             }
 
             line.Qty = Math.Max(qty, 0);
+            if (line.Qty > 0)
+            {
+                _cashbackLimitNotifier.CheckLimitAndNotify(line);
+            }
+            else
+            {
+                _cashbackLimitNotifier.RemoveProductNotificationFromCache(line);
+            }
+
             ItemCountChanged?.Invoke(line);
             _cartChanged.OnNext(Items);
             RemoteCartChanged?.Invoke(this, EventArgs.Empty);

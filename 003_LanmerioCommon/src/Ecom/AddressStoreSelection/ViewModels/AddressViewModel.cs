@@ -1084,7 +1084,7 @@ namespace Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels
         private async Task LocateRegionAndDeliveryAddress()
         {
             State = VisualState.InProgress;
-            var addressLocationResult = await _geolocateAddressUseCase.Execute(deliveryOnly: false);
+            var addressLocationResult = await _geolocateAddressUseCase.Execute();
             State = VisualState.Default;
             // A failed lookup clears the address and the delivery stores and shows the validation
             // message.

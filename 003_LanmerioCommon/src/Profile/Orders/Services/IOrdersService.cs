@@ -16,6 +16,11 @@ namespace Lanmerio.Common.Profile.Orders.Services
 
         Task<Result<OrderModel, DomainError>> GetOrderAsync(int orderId);
 
+        /// <summary>
+        /// The order id as text (as checkout gives it); text that is not a number gives NoDataError.
+        /// </summary>
+        Task<Result<OrderModel, DomainError>> GetOrderAsync(string orderId);
+
         Task<Result<CancelOrderResponseDto, DomainError>> CancelOrderAsync(int orderId, int reasonId, string commentary);
     }
 }

@@ -36,6 +36,11 @@ namespace Lanmerio.Common.Profile.Orders.Services
                 .Map(dto => dto.ToModel(), err => err.ToBaseDomainError());
         }
 
+        public Task<Result<OrderModel, DomainError>> GetOrderAsync(string orderId) =>
+            int.TryParse(orderId, out var id)
+                ? GetOrderAsync(id)
+                : Task.FromResult(Result.Failure<OrderModel, DomainError>(new NoDataError()));
+
         public async Task<Result<CancelOrderResponseDto, DomainError>> CancelOrderAsync(int orderId, int reasonId, string commentary)
         {
             var request = new CancelOrderRequestDto { ReasonId = reasonId, Commentary = commentary };
