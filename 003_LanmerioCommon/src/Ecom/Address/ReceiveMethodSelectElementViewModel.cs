@@ -27,7 +27,7 @@ namespace Lanmerio.Common.Ecom.Address
     {
         private readonly IEcomContext _ecomContext;
         private readonly IStoreService _storeService;
-        private readonly Cart.Cart _cart;
+        private readonly Cart _cart;
         private VisualState state = VisualState.Empty;
         private GlobalVisualState globalState;
         private string addressText = string.Empty;
@@ -37,7 +37,7 @@ namespace Lanmerio.Common.Ecom.Address
             ScreenViewModel parentViewModel,
             IEcomContext ecomContext,
             IStoreService storeService,
-            Cart.Cart cart) : base(parentViewModel)
+            Cart cart) : base(parentViewModel)
         {
             _ecomContext = ecomContext;
             _storeService = storeService;
@@ -49,7 +49,7 @@ namespace Lanmerio.Common.Ecom.Address
                 ParentViewModel is global::Lanmerio.Common.Home.HomeViewModel ? NavigatedFrom.Home :
                 ParentViewModel is global::Lanmerio.Common.Ecom.Cart.ViewModels.CartScreenViewModel ? NavigatedFrom.Cart :
                 ParentViewModel is global::Lanmerio.Common.Ecom.Products.ViewModels.CatalogViewModel ? NavigatedFrom.Catalog :
-                NavigatedFrom.Other;
+                NavigatedFrom.Unknown;
             // A repeated selection within 2000 ms is dropped, so a double tap never saves on the
             // server twice.
             this.SelectReceiveMethodCommand
