@@ -169,6 +169,7 @@ namespace Lanmerio.Common
             registrator.RegisterMany<ContactsLoader>();
 
             registrator.RegisterMany<RecommendationApiService>(Reuse.Singleton);
+            registrator.Register<IRecommendationService, RecommendationService>(Reuse.Singleton);
             registrator.RegisterMany<TrackingApiService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
