@@ -33,8 +33,8 @@ namespace Lanmerio.Common.Recommendations.API
             var builder = new UriBuilder(request.RequestUri);
             var parameters = HttpUtility.ParseQueryString(builder.Query);
             // With no AppConfig, both values are sent as empty strings rather than being left out.
-            parameters.Add(key: "apiKey", value: _adminContext.AppConfig?.RocketRetail.ApiKey ?? string.Empty);
-            parameters.Add(key: "partnerId", value: _adminContext.AppConfig?.RocketRetail.PartnerId ?? string.Empty);
+            parameters.Add(name: "apiKey", value: _adminContext.AppConfig?.RocketRetail.ApiKey ?? string.Empty);
+            parameters.Add(name: "partnerId", value: _adminContext.AppConfig?.RocketRetail.PartnerId ?? string.Empty);
             builder.Query = parameters.ToString();
             request.RequestUri = builder.Uri;
             return base.SendAsync(request, cancellationToken);

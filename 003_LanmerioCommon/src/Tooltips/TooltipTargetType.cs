@@ -1,0 +1,22 @@
+namespace Lanmerio.Common.Tooltips
+{
+    /// <summary>
+    /// The part of a screen a tooltip step points at; OverlayView is a step with no target.
+    /// </summary>
+    public enum TooltipTargetType
+    {
+        OverlayView,
+        Search,
+        LoyaltyCard,
+        SaleAndNews,
+        SeasonOffers,
+        Offer,
+        Recommendations,
+        Banner,
+        Cashback,
+        Offers,
+        BotBanner,
+        Promotions,
+        Banners
+    }
+}

@@ -1,0 +1,11 @@
+namespace Lanmerio.Common.Tooltips
+{
+    public enum TooltipTitleIconType
+    {
+        None,
+        Category,
+        Delivery,
+        Offers,
+        Shopping
+    }
+}
