@@ -28,5 +28,6 @@ namespace Lanmerio.Common.Ecom.DTO
         [JsonProperty("comment")] public string Comment { get; set; }
         [JsonProperty("geo_lat")] public string GeoLat { get; set; }
         [JsonProperty("geo_lon")] public string GeoLon { get; set; }
+        [JsonProperty("is_default")] public bool IsDefault { get; set; }
     }
 }

@@ -73,8 +73,8 @@ namespace Lanmerio.Common.Ecom.Search
         /// </summary>
         public UICommand CloseCommand { get; } = new UICommand();
 
-        public UICommand<CatalogProductsViewModel.Parameter> OpenCategoryCommand { get; } =
-            new UICommand<CatalogProductsViewModel.Parameter>();
+        public UICommand<ProductsViewModel.Parameter> OpenCategoryCommand { get; } =
+            new UICommand<ProductsViewModel.Parameter>();
 
         public override async Task Start()
         {
@@ -111,7 +111,7 @@ namespace Lanmerio.Common.Ecom.Search
         public void SelectPopular(SearchTextRecomItemViewModel item) => Submit(item.Text).SafeFireAndForget();
 
         public void SelectCategory(SearchCategoryRecomItemViewModel item) =>
-            OpenCategoryCommand.Trigger(new CatalogProductsViewModel.Parameter(item.CategoryName, item.CategoryCode, ProductsToLoad.ByCategory));
+            OpenCategoryCommand.Trigger(new ProductsViewModel.Parameter(item.CategoryName, item.CategoryCode, ProductsToLoad.ByCategory));
 
         public async Task RemoveHistoryItem(SearchFormHistoryItemViewModel item)
         {

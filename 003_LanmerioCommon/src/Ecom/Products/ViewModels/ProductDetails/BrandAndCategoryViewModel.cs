@@ -15,10 +15,10 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels.ProductDetails
             var category = product.CategoryCodes?.LastOrDefault();
             BrandTitle = product.Brand?.Name ?? product.BrandName ?? string.Empty;
             SubcategoryTitle = category?.Name ?? product.CategoryName ?? string.Empty;
-            NavigateToProductsByBrandCommand = new UICommand<CatalogProductsViewModel.Parameter>(
-                new CatalogProductsViewModel.Parameter(BrandTitle, null, ProductsToLoad.ByCategory, product.Brand?.Code));
-            NavigateToProductsByCategoryCommand = new UICommand<CatalogProductsViewModel.Parameter>(
-                new CatalogProductsViewModel.Parameter(SubcategoryTitle, category?.Code, ProductsToLoad.ByCategory));
+            NavigateToProductsByBrandCommand = new UICommand<ProductsViewModel.Parameter>(
+                new ProductsViewModel.Parameter(BrandTitle, null, ProductsToLoad.ByCategory, product.Brand?.Code));
+            NavigateToProductsByCategoryCommand = new UICommand<ProductsViewModel.Parameter>(
+                new ProductsViewModel.Parameter(SubcategoryTitle, category?.Code, ProductsToLoad.ByCategory));
         }
 
         public string BrandName => "Бренд";
@@ -33,8 +33,8 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels.ProductDetails
 
         public bool IsSubcategoryVisible => !string.IsNullOrEmpty(SubcategoryTitle);
 
-        public UICommand<CatalogProductsViewModel.Parameter> NavigateToProductsByBrandCommand { get; }
+        public UICommand<ProductsViewModel.Parameter> NavigateToProductsByBrandCommand { get; }
 
-        public UICommand<CatalogProductsViewModel.Parameter> NavigateToProductsByCategoryCommand { get; }
+        public UICommand<ProductsViewModel.Parameter> NavigateToProductsByCategoryCommand { get; }
     }
 }
