@@ -66,7 +66,10 @@ namespace Lanmerio.Common.Ecom.Cart
 
         public string CartId { get; private set; }
 
-        public decimal DeliveryTotalPrice { get; private set; }
+        /// <summary>
+        /// Whole currency units (the fraction is dropped), as the cart screen shows it.
+        /// </summary>
+        public int DeliveryTotalPrice { get; private set; }
 
         public DomainError LastError { get; private set; }
 
@@ -127,7 +130,7 @@ namespace Lanmerio.Common.Ecom.Cart
             Items.ReplaceRange(model.Items);
             ItemsUnavailable.ReplaceRange(model.ItemsUnavailable);
             Discounts.ReplaceRange(model.Discounts);
-            DeliveryTotalPrice = model.DeliveryTotalPrice;
+            DeliveryTotalPrice = (int)model.DeliveryTotalPrice;
             foreach (var item in model.Items)
             {
                 ItemReceivedOnUpdate?.Invoke(item);
