@@ -33,7 +33,7 @@ namespace Lanmerio.Common.Recommendations.ViewModels
             Disposables.Add(Disposable.Create(() => _itemsDisposable.Dispose()));
         }
 
-        public ObservableRangeCollection<RecommendationBlockViewModel> Blocks { get; } = new ObservableRangeCollection<RecommendationBlockViewModel>();
+        public ObservableRangeCollection<RecommendationBlockItemViewModel> Blocks { get; } = new ObservableRangeCollection<RecommendationBlockItemViewModel>();
 
         public bool IsVisible => Blocks.Count > 0;
 
@@ -49,7 +49,7 @@ namespace Lanmerio.Common.Recommendations.ViewModels
             var results = await Task.WhenAll(request.Blocks.Select(b => _recommendationService.Get(b.Algorithm)));
 
             var disposable = new CompositeDisposable();
-            var blocks = new List<RecommendationBlockViewModel>();
+            var blocks = new List<RecommendationBlockItemViewModel>();
             for (var i = 0; i < request.Blocks.Count; i++)
             {
                 var block = request.Blocks[i];
@@ -78,7 +78,7 @@ namespace Lanmerio.Common.Recommendations.ViewModels
             RaisePropertyChanged(nameof(IsVisible));
         }
 
-        public void OnShowAllClick(RecommendationBlockViewModel block) =>
+        public void OnShowAllClick(RecommendationBlockItemViewModel block) =>
             ShowAllCommand.Trigger(new StaticProductListViewModel.Parameter(block.Title, block.Products, StaticProductListViewModel.CameFrom.RocketRetail));
 
         public void OnProductClick(ProductItemViewModel item) =>
@@ -87,8 +87,8 @@ namespace Lanmerio.Common.Recommendations.ViewModels
         public void OnReviewsClick(ProductItemViewModel item) =>
             OpenReviewsCommand.Trigger(new ProductReviewsViewModel.Parameter(item.Product.Code, item.Product.GimaId));
 
-        private RecommendationBlockViewModel Rebuild(string title, string requestId, IReadOnlyList<Product> products, bool shevronVisible,
+        private RecommendationBlockItemViewModel Rebuild(string title, string requestId, IReadOnlyList<Product> products, bool shevronVisible,
             ICollection<IDisposable> disposable) =>
-            new RecommendationBlockViewModel(title, requestId, products, products.Select(p => _itemFactory(p, disposable)).ToList(), shevronVisible);
+            new RecommendationBlockItemViewModel(title, requestId, products, products.Select(p => _itemFactory(p, disposable)).ToList(), shevronVisible);
     }
 }

@@ -7,9 +7,9 @@ namespace Lanmerio.Common.Recommendations.ViewModels
     /// <summary>
     /// One titled carousel of recommended products.
     /// </summary>
-    public class RecommendationBlockViewModel
+    public class RecommendationBlockItemViewModel
     {
-        public RecommendationBlockViewModel(string title, string requestId, IReadOnlyList<Product> products,
+        public RecommendationBlockItemViewModel(string title, string requestId, IReadOnlyList<Product> products,
             IReadOnlyList<ProductItemViewModel> items, bool shevronVisible)
         {
             Title = title;
