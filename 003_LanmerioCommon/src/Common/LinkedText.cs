@@ -7,12 +7,12 @@ namespace Lanmerio.Common.Common
     /// </summary>
     public class LinkedText
     {
-        public LinkedText(string text, string highlight, Action action)
-            : this(text, new[] { highlight }, new[] { action })
+        public LinkedText(string text, string linkedText, Action link)
+            : this(text, new[] { linkedText }, new[] { link })
         {
         }
 
-        public LinkedText(string text, string[] highlights, Action[] actions)
+        public LinkedText(string text, string[] highlights, params Action[] actions)
         {
             // A null array is treated as empty, so both may be null together but not just one.
             if (highlights == null)

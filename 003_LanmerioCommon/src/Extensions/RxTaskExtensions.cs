@@ -43,6 +43,25 @@ namespace Lanmerio.Common.Extensions
         public static IObservable<Unit> PerformDebouncingTask<T>(this IObservable<T> source, Func<T, Task> task,
             IScheduler scheduler)
         {
+            return Debounce(source, async item =>
+            {
+                await RunSafe(task, item);
+                return Unit.Default;
+            }, scheduler);
+        }
+
+        /// <summary>
+        /// Emits each finished task's result; a failing task emits nothing.
+        /// </summary>
+        public static IObservable<TResult> PerformDebouncingTask<T, TResult>(this IObservable<T> source,
+            Func<Task<TResult>> task)
+        {
+            return Debounce(source, _ => task(), MainThread.Scheduler);
+        }
+
+        private static IObservable<TResult> Debounce<T, TResult>(IObservable<T> source, Func<T, Task<TResult>> task,
+            IScheduler scheduler)
+        {
             return Observable.Defer(() =>
             {
                 var busy = 0;
@@ -52,15 +71,20 @@ namespace Lanmerio.Common.Extensions
                     {
                         try
                         {
-                            await RunSafe(task, item);
+                            return (true, await task(item));
+                        }
+                        catch (Exception exception)
+                        {
+                            Debug.WriteLine(exception);
+                            return (false, default(TResult));
                         }
                         finally
                         {
                             Interlocked.Exchange(ref busy, 0);
                         }
-
-                        return Unit.Default;
-                    });
+                    })
+                    .Where(result => result.Item1)
+                    .Select(result => result.Item2);
             });
         }
 

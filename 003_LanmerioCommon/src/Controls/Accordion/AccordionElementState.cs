@@ -15,7 +15,10 @@ namespace Lanmerio.Common.Controls.Accordion
         /// <summary>
         /// Interface element is completely disabled and not visible to user.
         /// </summary>
-        Gone
+        Gone,
+        NoComarch,
+        NoPoints,
+        Disabled
     }
 
     public static class AccordionElementStateExtensions

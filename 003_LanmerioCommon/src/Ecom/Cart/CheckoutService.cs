@@ -21,6 +21,7 @@ namespace Lanmerio.Common.Ecom.Cart
     {
         private const string IncorrectAddressCode = "incorrect_address";
         private const string NoComarchCode = "no_comarch";
+        private const string NoPointsPaymentCode = "no_points_payment";
 
         private readonly ICheckoutApi _api;
         private readonly IRequestExecutor _requestExecutor;
@@ -65,6 +66,7 @@ namespace Lanmerio.Common.Ecom.Cart
                 {
                     IncorrectAddressCode => new IncorrectAddressError { Message = content.Message ?? string.Empty },
                     NoComarchCode => new CheckoutSegmentNoComarchError { Message = content.Message ?? string.Empty },
+                    NoPointsPaymentCode => new CheckoutNoPointsPayment { Message = content.Message ?? string.Empty },
                     _ => new CheckoutNoDataError { Message = content.Message }
                 };
             }

@@ -1660,7 +1660,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             // value fall back to 1, the same id as Delivery.
             var methodId = _ecomContext.ReceivingMethod switch
             {
-                Delivery => 1,
+                ReceivingMethod.Delivery => 1,
                 Pickup => 2,
                 CarPickup => 3,
                 ExpressDelivery => 4,
