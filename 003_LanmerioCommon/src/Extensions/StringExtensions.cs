@@ -175,13 +175,5 @@ namespace Lanmerio.Common.Extensions
 
             return LastDigits(phone) == LastDigits(other);
         }
-
-        /// <summary>
-        /// Text kept in the source as Base64 of its UTF-8 bytes, turned back at run time.
-        /// </summary>
-        public static string Decode(this string value)
-        {
-            return Encoding.UTF8.GetString(Convert.FromBase64String(value));
-        }
     }
 }
