@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Lanmerio.Common.AdminTool.Models;
@@ -24,6 +25,22 @@ namespace Lanmerio.Common.AdminTool
         Task<Result<AppConfig, DomainError>> SyncAppConfig();
 
         bool IsMyOfferViewed(int id);
+
+        void SaveViewedMyOfferId(int id);
+
+        int CountOfNewMyOffers { get; }
+
+        ReadOnlyObservableCollection<Promotion> Promotions { get; }
+
+        Task<Result<List<Promotion>, DomainError>> GetPromotions(bool forceUpdate = false);
+
+        bool ShouldShowTooltipPopup(int limit);
+
+        void OnTooltipPopupShown();
+
+        bool IsGameActive();
+
+        GameAnimation GetNextGameAnimation();
 
         List<ExtraPromotion> ExtraPromotions();
 

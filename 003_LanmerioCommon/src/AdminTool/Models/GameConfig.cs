@@ -14,6 +14,8 @@ namespace Lanmerio.Common.AdminTool.Models
         public string Url { get; set; }
         public string PopupText { get; set; }
         public string ButtonText { get; set; }
+        public string BannerImageUrl { get; set; }
+        public string BannerAnimationUrl { get; set; }
         public List<GameAnimation> Animations { get; set; } = new List<GameAnimation>();
     }
 }
