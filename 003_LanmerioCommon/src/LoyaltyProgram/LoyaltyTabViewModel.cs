@@ -163,8 +163,9 @@ namespace Lanmerio.Common.LoyaltyProgram
         {
             UpdateSocialStatusHint();
 
+            // The card block loads itself when the base starts the elements.
             await base.Start();
-            await Refresh();
+            await LoadContent();
         }
 
         public override async Task OnResumed()
@@ -259,21 +260,27 @@ namespace Lanmerio.Common.LoyaltyProgram
         }
 
         /// <summary>
-        /// Reloads the card, cashback and promotions; a failed promotions load with nothing cached
-        /// shows the error layout. RefreshDoneCommand fires in every case.
+        /// Pull to refresh reloads the card block too; RefreshDoneCommand fires in every case.
         /// </summary>
         private async Task Refresh()
         {
-            var cardTask = LoyaltyCardViewModel.Load();
+            await Task.WhenAll(LoyaltyCardViewModel.Load(), LoadContent());
+
+            RefreshDoneCommand.Trigger();
+        }
+
+        /// <summary>
+        /// A failed promotions load with nothing cached shows the error layout.
+        /// </summary>
+        private async Task LoadContent()
+        {
             var cashbackTask = _cashbackCacheService.UpdateOrCacheAsync();
             var promotions = await _adminContext.GetPromotions(true);
-            await Task.WhenAll(cardTask, cashbackTask);
+            await cashbackTask;
 
             MyCashbackText = $"Мой кешбэк {(_cashbackCacheService.CashbackBalance ?? 0m).ToPointsString("#####0.00", true)} ₽";
             State = promotions.IsFailure && _adminContext.Promotions.Count == 0 ? VisualState.Error : VisualState.Content;
             UpdateBanners();
-
-            RefreshDoneCommand.Trigger();
         }
 
         private void UpdateBanners()
