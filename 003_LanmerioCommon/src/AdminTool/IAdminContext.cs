@@ -44,6 +44,8 @@ namespace Lanmerio.Common.AdminTool
 
         void OnTooltipPopupShown();
 
+        bool IsGameActive();
+
         GameAnimation GetNextGameAnimation();
 
         List<ExtraPromotion> ExtraPromotions();

@@ -212,10 +212,7 @@ namespace Lanmerio.Common.Home
 
         private GameConfig Game => _adminContext.AppConfigIsNotNull ? _adminContext.AppConfig.GameConfig : null;
 
-        /// <summary>
-        /// The game is on while it is enabled and today is within its dates.
-        /// </summary>
-        public bool GameBannerEnabled => Game is { GameEnabled: true } game && DateTime.Now >= game.BeginsOn && DateTime.Now <= game.EndsOn;
+        public bool GameBannerEnabled => _adminContext.AppConfigIsNotNull && _adminContext.IsGameActive();
         public string GameBannerImageUrl => Game?.BannerImageUrl;
         public string GameBannerAnimationUrl => Game?.BannerAnimationUrl;
 
@@ -388,7 +385,15 @@ namespace Lanmerio.Common.Home
 
             if (_adminContext.ShouldShowTooltipPopup(TooltipSessionsLimit))
             {
-                OpenTooltipsCommand.Trigger(new TooltipViewModel.Parameter(TooltipSteps()));
+                _adminContext.OnTooltipPopupShown();
+                OpenTooltipsCommand.Trigger(new TooltipViewModel.Parameter(
+                    TooltipTargetType.Search,
+                    TooltipTargetType.LoyaltyCard,
+                    TooltipTargetType.Banner,
+                    TooltipTargetType.SaleAndNews,
+                    TooltipTargetType.SeasonOffers,
+                    TooltipTargetType.Offer,
+                    TooltipTargetType.Recommendations));
             }
 
             var extraPromotion = _adminContext.ExtraPromotions().FirstOrDefault(p => !_adminContext.IsShowedExtraPromotion(p.Id));
@@ -413,16 +418,5 @@ namespace Lanmerio.Common.Home
                 OpenNewYearGamePopupCommand.Trigger();
             }
         }
-
-        private static IReadOnlyList<TooltipStep> TooltipSteps() => new List<TooltipStep>
-        {
-            new TooltipStep(TooltipTargetType.Search, TooltipTitleIconType.Shopping, "Поиск", "Ищите товары по названию или проверяйте цены сканером"),
-            new TooltipStep(TooltipTargetType.LoyaltyCard, TooltipTitleIconType.Offers, "Карта лояльности", "Показывайте карту на кассе и копите баллы"),
-            new TooltipStep(TooltipTargetType.Banner, TooltipTitleIconType.Offers, "Акции", "Самые выгодные предложения магазина"),
-            new TooltipStep(TooltipTargetType.SaleAndNews, TooltipTitleIconType.Category, "Акции и новости", "Все акции и новости в одном месте"),
-            new TooltipStep(TooltipTargetType.SeasonOffers, TooltipTitleIconType.Category, "Сезонные предложения", "Подборки товаров к сезону"),
-            new TooltipStep(TooltipTargetType.Offer, TooltipTitleIconType.Offers, "Мои предложения", "Персональные скидки для вас"),
-            new TooltipStep(TooltipTargetType.Recommendations, TooltipTitleIconType.Delivery, "Рекомендации", "Товары, которые могут вам понравиться"),
-        };
     }
 }

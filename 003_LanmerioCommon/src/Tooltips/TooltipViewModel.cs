@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
-using Lanmerio.Common.AdminTool;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Extensions;
@@ -9,19 +9,36 @@ using Lanmerio.Common.Extensions;
 namespace Lanmerio.Common.Tooltips
 {
     /// <summary>
-    /// A tour of tooltips over a screen, one step at a time. Next moves on (and closes after the
-    /// last step); each move asks the view to redraw the highlighted target.
+    /// A tour of tooltips over a screen, one target at a time. Next moves on (and closes after
+    /// the last step); each move asks the view to redraw the highlighted target. The caller
+    /// records that the tour was shown.
     /// </summary>
     public class TooltipViewModel : ScreenViewModel
     {
-        private readonly IAdminContext _adminContext;
-        private readonly IReadOnlyList<TooltipStep> _steps;
+        private static readonly Dictionary<TooltipTargetType, (TooltipTitleIconType Icon, string Title, string Description)> Texts =
+            new Dictionary<TooltipTargetType, (TooltipTitleIconType, string, string)>
+            {
+                [TooltipTargetType.Search] = (TooltipTitleIconType.Shopping, "Поиск", "Ищите товары по названию или проверяйте цены сканером"),
+                [TooltipTargetType.LoyaltyCard] = (TooltipTitleIconType.Offers, "Карта лояльности", "Показывайте карту на кассе и копите баллы"),
+                [TooltipTargetType.Banner] = (TooltipTitleIconType.Offers, "Акции", "Самые выгодные предложения магазина"),
+                [TooltipTargetType.Banners] = (TooltipTitleIconType.Offers, "Акции", "Самые выгодные предложения магазина"),
+                [TooltipTargetType.SaleAndNews] = (TooltipTitleIconType.Category, "Акции и новости", "Все акции и новости в одном месте"),
+                [TooltipTargetType.Promotions] = (TooltipTitleIconType.Category, "Акции и новости", "Все акции и новости в одном месте"),
+                [TooltipTargetType.SeasonOffers] = (TooltipTitleIconType.Category, "Сезонные предложения", "Подборки товаров к сезону"),
+                [TooltipTargetType.Offer] = (TooltipTitleIconType.Offers, "Мои предложения", "Персональные скидки для вас"),
+                [TooltipTargetType.Offers] = (TooltipTitleIconType.Offers, "Мои предложения", "Персональные скидки для вас"),
+                [TooltipTargetType.Recommendations] = (TooltipTitleIconType.Delivery, "Рекомендации", "Товары, которые могут вам понравиться"),
+                [TooltipTargetType.Cashback] = (TooltipTitleIconType.Shopping, "Кешбэк", "Возвращайте баллами часть покупок в выбранных категориях"),
+                [TooltipTargetType.BotBanner] = (TooltipTitleIconType.Delivery, "Помощник", "Ответим на вопросы о карте и баллах"),
+                [TooltipTargetType.OverlayView] = (TooltipTitleIconType.None, "Добро пожаловать", "Покажем, что где находится"),
+            };
+
+        private readonly IReadOnlyList<TooltipTargetType> _targets;
         private int _index;
 
-        public TooltipViewModel(Parameter parameter, IAdminContext adminContext)
+        public TooltipViewModel(Parameter parameter)
         {
-            _adminContext = adminContext;
-            _steps = parameter.Steps ?? new List<TooltipStep>();
+            _targets = parameter.Targets?.ToList() ?? new List<TooltipTargetType>();
 
             NextCommand
                 .Subscribe(_ => Next())
@@ -30,19 +47,17 @@ namespace Lanmerio.Common.Tooltips
 
         public string SkipText => "Пропустить";
 
-        public TooltipStep Current => _index < _steps.Count ? _steps[_index] : null;
+        public TooltipTargetType TitleTargetType => _index < _targets.Count ? _targets[_index] : TooltipTargetType.OverlayView;
 
-        public TooltipTargetType TitleTargetType => Current?.TargetType ?? TooltipTargetType.OverlayView;
+        public TooltipTitleIconType TitleIconType => Texts[TitleTargetType].Icon;
 
-        public TooltipTitleIconType TitleIconType => Current?.IconType ?? TooltipTitleIconType.None;
+        public string TitleText => Texts[TitleTargetType].Title;
 
-        public string TitleText => Current?.Title ?? string.Empty;
+        public string DescriptionText => Texts[TitleTargetType].Description;
 
-        public string DescriptionText => Current?.Description ?? string.Empty;
+        public string TooltipNumberText => $"{_index + 1} из {_targets.Count}";
 
-        public string TooltipNumberText => $"{_index + 1} из {_steps.Count}";
-
-        public string NextText => _index + 1 < _steps.Count ? "Далее" : "Понятно";
+        public string NextText => _index + 1 < _targets.Count ? "Далее" : "Понятно";
 
         public UICommand NextCommand { get; } = new UICommand();
 
@@ -53,8 +68,7 @@ namespace Lanmerio.Common.Tooltips
         public override async Task Start()
         {
             await base.Start();
-            _adminContext.OnTooltipPopupShown();
-            if (_steps.Count == 0)
+            if (_targets.Count == 0)
             {
                 CloseCommand.Trigger();
             }
@@ -62,7 +76,7 @@ namespace Lanmerio.Common.Tooltips
 
         private void Next()
         {
-            if (_index + 1 >= _steps.Count)
+            if (_index + 1 >= _targets.Count)
             {
                 CloseCommand.Trigger();
                 return;
@@ -75,12 +89,12 @@ namespace Lanmerio.Common.Tooltips
 
         public class Parameter
         {
-            public Parameter(IReadOnlyList<TooltipStep> steps)
+            public Parameter(params TooltipTargetType[] targets)
             {
-                Steps = steps;
+                Targets = targets;
             }
 
-            public IReadOnlyList<TooltipStep> Steps { get; }
+            public TooltipTargetType[] Targets { get; }
         }
     }
 }
