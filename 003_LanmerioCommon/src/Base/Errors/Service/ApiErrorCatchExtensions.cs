@@ -56,6 +56,8 @@ namespace Lanmerio.Common.Base.Errors.Service
         private static async Task<ServiceError> IdentifyServiceError<T>(Exception ex) where T : class
         {
             ServiceError error;
+            // Refit 16 wraps a failure to send in ApiRequestException; the checks below read the failure itself.
+            if (ex is ApiRequestException { InnerException: { } sendFailure }) ex = sendFailure;
 
             if (ex.IsCertificateProblem())
             {
