@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Text;
 using System.Threading.Tasks;
 using DryIoc;
+using Lanmerio.Common.Addresses;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Base.Errors.Service;
@@ -21,6 +22,7 @@ using Lanmerio.Common.Logs;
 using Lanmerio.Common.Networking;
 using Lanmerio.Common.PersonalCabinet.DomainModels;
 using Lanmerio.Common.Profile.Orders.Services;
+using Lanmerio.Common.Profile.UserCards;
 using Xunit;
 
 namespace Lanmerio.Tests.Common
@@ -43,7 +45,8 @@ namespace Lanmerio.Tests.Common
             // A screen whose constructor takes services and a Func<Product, ICollection<IDisposable>, ProductItemViewModel>.
             Assert.NotNull(container.Resolve<SearchProductsResultViewModel>());
             foreach (var api in new[] { typeof(IEcomApi), typeof(IStoreApi), typeof(ICarsApi), typeof(IAddressApi), typeof(IProductsApi),
-                         typeof(ICheckoutApi), typeof(ISearchAPI), typeof(IOrdersApi), typeof(ICashbackApi), typeof(IWalletApi) })
+                         typeof(ICheckoutApi), typeof(ISearchAPI), typeof(IOrdersApi), typeof(IOrderCancellationReasonsApi), typeof(ICashbackApi),
+                         typeof(IWalletApi), typeof(IUserCardsApi), typeof(IAddressSuggestionsApi) })
             {
                 Assert.True(api.IsInstanceOfType(container.Resolve(api)), api.Name);
             }
