@@ -3,6 +3,7 @@ using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
+using Path = Android.Graphics.Path;
 
 namespace Lanmerio.Android.Common.HighlightScreen
 {

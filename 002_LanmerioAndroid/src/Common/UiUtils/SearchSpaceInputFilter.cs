@@ -1,6 +1,7 @@
 using Android.Text;
 using Java.Lang;
 using static System.String;
+using String = Java.Lang.String;
 
 namespace Lanmerio.Android.Common.UiUtils
 {

@@ -1,0 +1,27 @@
+using Android.App;
+using Android.Content.PM;
+using Android.OS;
+using Lanmerio.Android.Base;
+using Lanmerio.Android.Common;
+using Lanmerio.Common.DependencyInjection;
+using DryIoc;
+
+namespace Lanmerio.Android
+{
+    /// <summary>
+    /// The signed-in app's main screen.
+    /// </summary>
+    [Activity(Theme = "@style/AppTheme",
+        ScreenOrientation = ScreenOrientation.Portrait,
+        LaunchMode = LaunchMode.SingleTask)]
+    internal class MainActivity : BaseActivity
+    {
+        protected override void OnCreate(Bundle? savedInstanceState)
+        {
+            SetLayoutId(Resource.Layout.fr_main);
+            base.OnCreate(savedInstanceState);
+
+            Lifecycle.AddObserver(DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<ActivityCallbackResponder>());
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using AndroidX.Fragment.App;
+using Lanmerio.Android.Navigation;
+
+namespace Lanmerio.Android.NewYearGame
+{
+    /// <summary>
+    /// The parts hold no screen this override redirects, so it never takes over navigation.
+    /// </summary>
+    internal class GameNavigationOverride : INavigationOverride
+    {
+        public bool ShouldOverrideNavigation(Fragment currentFragment, Fragment destination) => false;
+
+        public void Navigate(Fragment currentFragment, Fragment destination)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Lanmerio.Common.Pilot.Managers;
+
+namespace Lanmerio.Android.Pilot
+{
+    internal class PilotManager : IPilotManager
+    {
+    }
+}

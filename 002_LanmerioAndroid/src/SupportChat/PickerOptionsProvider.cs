@@ -1,0 +1,8 @@
+using Lanmerio.Common.SupportChat;
+
+namespace Lanmerio.Android.SupportChat
+{
+    internal class PickerOptionsProvider : IPickerOptionsProvider
+    {
+    }
+}
