@@ -1,5 +1,6 @@
 // Stand-in for Android.App.Application (Mono.Android): the app's process-wide object. The one made
-// for the process becomes Application.Context, as Android makes it the application context.
+// for the process (by AndroidHost.StartApplication, or by the parameterless constructor) becomes
+// Application.Context, as Android makes it the application context.
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -8,7 +9,7 @@ using Java.Interop;
 namespace Android.App
 {
     [Register("android/app/Application", DoNotGenerateAcw = true)]
-    public class Application : Context
+    public class Application : ContextWrapper
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("android/app/Application", typeof(Application));
 
@@ -25,6 +26,30 @@ namespace Android.App
 
         public static Context Context => context;
 
+        /// <summary>
+        /// The name of the process (API 28): the app runs in its main process, named as its package.
+        /// </summary>
+        public static string ProcessName => AndroidHost.PackageName;
+
+        public override Context ApplicationContext => this;
+
         public override JniPeerMembers JniPeerMembers => _members;
+
+        internal static void SetContext(Context value)
+        {
+            context = value;
+        }
+
+        public virtual void OnCreate()
+        {
+        }
+
+        public virtual void OnTrimMemory([GeneratedEnum] TrimMemory level)
+        {
+        }
+
+        public virtual void OnLowMemory()
+        {
+        }
     }
 }

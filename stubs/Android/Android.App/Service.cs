@@ -9,7 +9,7 @@ using Java.Interop;
 namespace Android.App
 {
     [Register("android/app/Service", DoNotGenerateAcw = true)]
-    public abstract class Service : Context
+    public abstract class Service : ContextWrapper
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("android/app/Service", typeof(Service));
 
@@ -23,12 +23,18 @@ namespace Android.App
 
         public override JniPeerMembers JniPeerMembers => _members;
 
+        public Application Application => Application.Context as Application;
+
         public abstract IBinder OnBind(Intent intent);
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class ServiceAttribute : Attribute
     {
+        public bool Exported { get; set; }
+
+        public string Name { get; set; }
+
         public string Process { get; set; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Android.Content.Res.Configuration (Mono.Android), as the binding signatures name it.
+// Stand-in for Android.Content.Res.Configuration (Mono.Android), the device configuration.
 using System;
 using Android.Runtime;
 using Java.Interop;
@@ -9,6 +9,10 @@ namespace Android.Content.Res
     public class Configuration : Java.Lang.Object
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("android/content/res/Configuration", typeof(Configuration));
+
+        public Configuration()
+        {
+        }
 
         protected Configuration(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {

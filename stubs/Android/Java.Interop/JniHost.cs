@@ -186,6 +186,16 @@ namespace Java.Interop
             return CreatePeer(concrete, handle, transfer);
         }
 
+        /// <summary>
+        /// A peer for a new Java object of the named class, made as for one that came from Java, or
+        /// null when no assembly binds that class.
+        /// </summary>
+        internal static object NewBoundPeer(string jniName)
+        {
+            var type = FindBoundType(jniName, typeof(IJavaPeerable));
+            return type == null ? null : CreatePeer(type, NewHandle(), JniHandleOwnership.DoNotTransfer);
+        }
+
         static object CreatePeer(Type type, IntPtr handle, JniHandleOwnership transfer)
         {
             return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { handle, transfer }, null);

@@ -27,6 +27,11 @@ namespace Java.Lang
 
         public IntPtr Handle => handle;
 
+        /// <summary>
+        /// The Java class of this object: the class its binding or managed type names.
+        /// </summary>
+        public Class Class => Class.FromType(GetType());
+
         public JniObjectReference PeerReference => new JniObjectReference(handle);
 
         public virtual JniPeerMembers JniPeerMembers => _members;
@@ -49,6 +54,71 @@ namespace Java.Lang
         public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class
         {
             return GetObject<T>(handle, transfer);
+        }
+
+        public override string ToString()
+        {
+            return GetType().FullName + "@" + handle.ToString("x");
+        }
+
+        public static implicit operator Object(string value)
+        {
+            return value == null ? null : new String(value);
+        }
+
+        public static implicit operator Object(int value)
+        {
+            return new Integer(value);
+        }
+
+        public static implicit operator Object(long value)
+        {
+            return new Long(value);
+        }
+
+        public static implicit operator Object(bool value)
+        {
+            return new Boolean(value);
+        }
+
+        public static implicit operator Object(double value)
+        {
+            return new Double(value);
+        }
+
+        public static implicit operator Object(float value)
+        {
+            return new Float(value);
+        }
+
+        public static explicit operator string(Object value)
+        {
+            return value?.ToString();
+        }
+
+        public static explicit operator int(Object value)
+        {
+            return ((Number)value).IntValue();
+        }
+
+        public static explicit operator long(Object value)
+        {
+            return ((Number)value).LongValue();
+        }
+
+        public static explicit operator bool(Object value)
+        {
+            return ((Boolean)value).BooleanValue();
+        }
+
+        public static explicit operator double(Object value)
+        {
+            return ((Number)value).DoubleValue();
+        }
+
+        public static explicit operator float(Object value)
+        {
+            return (float)((Number)value).DoubleValue();
         }
 
         public void Dispose()

@@ -13,6 +13,19 @@ namespace Java.Lang
 
         IntPtr handle;
 
+        public Throwable() : this(null, null)
+        {
+        }
+
+        public Throwable(string message) : this(message, null)
+        {
+        }
+
+        public Throwable(string message, Throwable cause) : base(message, cause)
+        {
+            SetHandle(JniHost.NewHandle(), JniHandleOwnership.TransferLocalRef);
+        }
+
         public Throwable(IntPtr handle, JniHandleOwnership transfer)
         {
             if (handle != IntPtr.Zero)
@@ -53,10 +66,54 @@ namespace Java.Lang
     {
         static readonly JniPeerMembers _members = new XAPeerMembers("java/lang/Exception", typeof(Exception));
 
+        public Exception()
+        {
+        }
+
+        public Exception(string message) : base(message)
+        {
+        }
+
+        public Exception(string message, Throwable cause) : base(message, cause)
+        {
+        }
+
         public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
         {
         }
 
         public override JniPeerMembers JniPeerMembers => _members;
+    }
+
+    [Register("java/lang/RuntimeException", DoNotGenerateAcw = true)]
+    public class RuntimeException : Exception
+    {
+        public RuntimeException()
+        {
+        }
+
+        public RuntimeException(string message) : base(message)
+        {
+        }
+
+        public RuntimeException(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer)
+        {
+        }
+    }
+
+    [Register("java/lang/IllegalArgumentException", DoNotGenerateAcw = true)]
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message)
+        {
+        }
+    }
+
+    [Register("java/lang/IllegalStateException", DoNotGenerateAcw = true)]
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message)
+        {
+        }
     }
 }

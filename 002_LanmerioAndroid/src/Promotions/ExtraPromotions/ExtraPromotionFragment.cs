@@ -10,7 +10,6 @@ using System.Reactive;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Android.Gms.Common.Util;
 using Android.OS;
 using PopupModule;
 using PopupModule.Proxies;

@@ -1,0 +1,523 @@
+// Stand-in for the Android system's part in running an app (no counterpart in Mono.Android): it
+// creates the Application and calls OnCreate, starts activities for intents and runs their
+// lifecycle, keeps the back stack and the dialogs shown, hands out system services and delivers
+// broadcasts to the app's receivers. A test or the example drives the app through it.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using Android.Content;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using Android.Runtime;
+using Java.Interop;
+
+namespace Android.App
+{
+    public static class AndroidHost
+    {
+        static readonly object gate = new object();
+        static readonly List<Activity> stack = new List<Activity>();
+        static readonly HashSet<Activity> launching = new HashSet<Activity>();
+        static readonly List<Dialog> dialogs = new List<Dialog>();
+        static readonly List<Intent> externalIntents = new List<Intent>();
+        static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>();
+        static readonly Dictionary<string, string> serviceClasses = new Dictionary<string, string>
+        {
+            [Context.ActivityService] = "android/app/ActivityManager",
+            [Context.AlarmService] = "android/app/AlarmManager",
+            [Context.ClipboardService] = "android/content/ClipboardManager",
+            [Context.ConnectivityService] = "android/net/ConnectivityManager",
+            [Context.InputMethodService] = "android/view/inputmethod/InputMethodManager",
+            [Context.LocationService] = "android/location/LocationManager",
+            [Context.NotificationService] = "android/app/NotificationManager",
+            [Context.PowerService] = "android/os/PowerManager",
+            [Context.VibratorService] = "android/os/Vibrator",
+            [Context.WifiService] = "android/net/wifi/WifiManager",
+            [Context.WindowService] = "android/view/WindowManager",
+        };
+
+        static Assembly appAssembly;
+        static string resourceDirectory;
+        static string packageName;
+        static Resources resources;
+        static Resources.Theme theme;
+
+        /// <summary>
+        /// The app's res/ folder: by default the Resources folder beside the first AndroidManifest.xml
+        /// found in the run's directory, its parents or their subfolders.
+        /// </summary>
+        public static string ResourceDirectory
+        {
+            get => resourceDirectory ??= FindResourceDirectory();
+            set
+            {
+                resourceDirectory = value;
+                resources = null;
+            }
+        }
+
+        /// <summary>
+        /// The package the manifest beside the resources declares (else one made from the app's name).
+        /// </summary>
+        public static string PackageName
+        {
+            get => packageName ??= ReadPackageName();
+            set => packageName = value;
+        }
+
+        public static Resources Resources => resources ??= new Resources(FindResourceClass(), ResourceDirectory);
+
+        internal static Resources.Theme Theme => theme ??= Resources.NewTheme();
+
+        public static PackageManager PackageManager { get; } = new PackageManager();
+
+        public static Application Application { get; private set; }
+
+        /// <summary>
+        /// The status the app exited with (JavaSystem.Exit, Process.KillProcess), or null while it runs.
+        /// </summary>
+        public static int? ExitCode { get; private set; }
+
+        /// <summary>
+        /// The activity on top of the back stack (the one the user sees), or null.
+        /// </summary>
+        public static Activity CurrentActivity
+        {
+            get
+            {
+                lock (gate)
+                    return stack.LastOrDefault();
+            }
+        }
+
+        /// <summary>
+        /// The back stack, bottom first.
+        /// </summary>
+        public static IReadOnlyList<Activity> Activities
+        {
+            get
+            {
+                lock (gate)
+                    return stack.ToList();
+            }
+        }
+
+        /// <summary>
+        /// The dialogs showing, the top one last.
+        /// </summary>
+        public static IReadOnlyList<Dialog> Dialogs
+        {
+            get
+            {
+                lock (gate)
+                    return dialogs.ToList();
+            }
+        }
+
+        /// <summary>
+        /// Intents the app started that none of its activities handles (a browser, the settings).
+        /// </summary>
+        public static IReadOnlyList<Intent> ExternalIntents
+        {
+            get
+            {
+                lock (gate)
+                    return externalIntents.ToList();
+            }
+        }
+
+        /// <summary>
+        /// The app's launcher activity (MainLauncher = true), or null.
+        /// </summary>
+        public static Type LauncherActivity => ActivityTypes().FirstOrDefault(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
+
+        /// <summary>
+        /// Creates the app's Application class (the one marked [Application], else Application itself)
+        /// as Android does, makes it Application.Context and calls OnCreate.
+        /// </summary>
+        public static Application StartApplication(Assembly assembly)
+        {
+            lock (gate)
+            {
+                UseAssembly(assembly);
+                var type = LoadableTypes(assembly).FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
+                    && t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
+                var application = (Application)Create(type);
+                Application = application;
+                Application.SetContext(application);
+                ExitCode = null;
+                application.OnCreate();
+                return application;
+            }
+        }
+
+        /// <summary>
+        /// Starts the launcher activity as the home screen does; gives the activity on top afterwards.
+        /// </summary>
+        public static Activity Launch()
+        {
+            var launcher = LauncherActivity ?? throw new InvalidOperationException("The app declares no MainLauncher activity.");
+            var intent = new Intent(Application.Context, launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
+            intent.AddFlags(ActivityFlags.NewTask);
+            StartActivity(null, intent, null);
+            return CurrentActivity;
+        }
+
+        /// <summary>
+        /// Starts the activity the intent names, as Context.StartActivity does; gives the activity on top afterwards.
+        /// </summary>
+        public static Activity StartActivity(Intent intent)
+        {
+            StartActivity(Application.Context, intent, null);
+            return CurrentActivity;
+        }
+
+        /// <summary>
+        /// Presses Back: the top dialog gets it if one shows, else the top activity.
+        /// </summary>
+        public static void PressBack()
+        {
+            Dialog dialog;
+            Activity activity;
+            lock (gate)
+            {
+                dialog = dialogs.LastOrDefault();
+                activity = stack.LastOrDefault();
+            }
+            if (dialog != null)
+                dialog.OnBackPressed();
+            else
+                activity?.OnBackPressed();
+        }
+
+        internal static void StartActivity(Context from, Intent intent, int? requestCode)
+        {
+            lock (gate)
+            {
+                var type = ResolveActivity(intent);
+                if (type == null)
+                {
+                    externalIntents.Add(intent);
+                    return;
+                }
+                var previous = stack.LastOrDefault();
+                var launchMode = type.GetCustomAttribute<ActivityAttribute>()?.LaunchMode ?? LaunchMode.Multiple;
+                var existing = stack.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
+                var cleared = new List<Activity>();
+                if (intent.Flags.HasFlag(ActivityFlags.ClearTask) && intent.Flags.HasFlag(ActivityFlags.NewTask))
+                {
+                    cleared.AddRange(stack);
+                    existing = null;
+                }
+                else if (existing != null && (launchMode == LaunchMode.SingleTask || launchMode == LaunchMode.SingleInstance
+                    || intent.Flags.HasFlag(ActivityFlags.ClearTop)))
+                {
+                    cleared.AddRange(stack.Skip(stack.IndexOf(existing) + 1));
+                    if (launchMode == LaunchMode.Multiple && !intent.Flags.HasFlag(ActivityFlags.SingleTop))
+                    {
+                        cleared.Add(existing);
+                        existing = null;
+                    }
+                }
+                else if (existing != null && existing == previous
+                    && (launchMode == LaunchMode.SingleTop || intent.Flags.HasFlag(ActivityFlags.SingleTop)))
+                {
+                    // delivered to the one on top
+                }
+                else
+                {
+                    existing = null;
+                }
+
+                if (existing != null)
+                {
+                    foreach (var activity in Enumerable.Reverse(cleared))
+                        Destroy(activity);
+                    if (existing.State == ActivityState.Resumed)
+                        existing.PerformPause();
+                    existing.PerformNewIntent(intent);
+                    BringForward(existing);
+                    return;
+                }
+
+                var started = (Activity)Create(type);
+                Attach(started, intent);
+                if (requestCode.HasValue && from is Activity caller)
+                    started.ResultTarget = (caller, requestCode.Value);
+                foreach (var activity in cleared)
+                    activity.MarkFinishing();
+                stack.Add(started);
+                if (previous?.State == ActivityState.Resumed)
+                    previous.PerformPause();
+                launching.Add(started);
+                try
+                {
+                    started.PerformCreate(null);
+                    if (!started.IsFinishing && started.State == ActivityState.Created)
+                        started.PerformStart();
+                    if (!started.IsFinishing && stack.LastOrDefault() == started && started.State == ActivityState.Started)
+                        started.PerformResume();
+                    else if (!started.IsFinishing && started.State == ActivityState.Started)
+                        started.PerformStop();
+                }
+                finally
+                {
+                    launching.Remove(started);
+                }
+                if (started.IsFinishing)
+                    Destroy(started);
+                else if (previous != null && stack.Contains(previous) && (previous.State == ActivityState.Paused || previous.State == ActivityState.Started))
+                    previous.PerformStop();
+                foreach (var activity in Enumerable.Reverse(cleared))
+                    Destroy(activity);
+            }
+        }
+
+        internal static void Finish(Activity activity)
+        {
+            lock (gate)
+            {
+                if (launching.Contains(activity))
+                    return;
+                Destroy(activity);
+            }
+        }
+
+        internal static void FinishAll()
+        {
+            lock (gate)
+            {
+                foreach (var activity in Enumerable.Reverse(stack.ToList()))
+                {
+                    activity.MarkFinishing();
+                    Destroy(activity);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The app's process ends: every activity is destroyed and the dialogs go.
+        /// </summary>
+        internal static void KillProcess(int status)
+        {
+            lock (gate)
+            {
+                dialogs.Clear();
+                FinishAll();
+                ExitCode = status;
+            }
+        }
+
+        /// <summary>
+        /// Takes the activity down (pause, stop, destroy as its state needs) and out of the stack;
+        /// when it was on top, its result goes to the activity that asked for it and the one below resumes.
+        /// </summary>
+        static void Destroy(Activity activity)
+        {
+            int index = stack.IndexOf(activity);
+            if (index < 0)
+                return;
+            bool wasTop = index == stack.Count - 1;
+            if (activity.State == ActivityState.Resumed)
+                activity.PerformPause();
+            stack.RemoveAt(index);
+            if (activity.ResultTarget is { } target && stack.Contains(target.Caller))
+                target.Caller.PerformActivityResult(target.RequestCode, activity.ResultCode, activity.ResultData);
+            if (wasTop && stack.Count > 0 && !launching.Contains(stack[stack.Count - 1]))
+                BringForward(stack[stack.Count - 1]);
+            if (activity.State == ActivityState.Started || activity.State == ActivityState.Paused)
+                activity.PerformStop();
+            if (activity.State != ActivityState.Initialized)
+                activity.PerformDestroy();
+            activity.State = ActivityState.Destroyed;
+        }
+
+        static void BringForward(Activity activity)
+        {
+            if (activity.State == ActivityState.Stopped)
+                activity.PerformRestart();
+            if (activity.State == ActivityState.Started || activity.State == ActivityState.Paused)
+                activity.PerformResume();
+        }
+
+        static void Attach(Activity activity, Intent intent)
+        {
+            activity.Intent = intent;
+            activity.Application = Application;
+            activity.AttachBase(Application ?? Application.Context);
+            var label = activity.GetType().GetCustomAttribute<ActivityAttribute>()?.Label;
+            if (label != null)
+                activity.Title = ResolveText(label);
+        }
+
+        static string ResolveText(string text)
+        {
+            try
+            {
+                int id = text.StartsWith("@") ? Resources.GetIdentifier(text.Substring(1), null, null) : 0;
+                return id != 0 ? Resources.GetString(id) : text;
+            }
+            catch (Resources.NotFoundException)
+            {
+                return text;
+            }
+        }
+
+        /// <summary>
+        /// The app's activity for the intent: the class its component names, else one whose intent
+        /// filter takes its action (the launcher for MAIN); null when none in the app does.
+        /// </summary>
+        static Type ResolveActivity(Intent intent)
+        {
+            if (intent.Component != null)
+            {
+                var type = Java.Lang.Class.TypeOf(intent.Component.ClassName);
+                if (type == null || !typeof(Activity).IsAssignableFrom(type))
+                    return null;
+                UseAssembly(type.Assembly);
+                return type;
+            }
+            if (intent.Action == null || (intent.Package != null && intent.Package != PackageName))
+                return null;
+            if (intent.Action == Intent.ActionMain && intent.HasCategory(Intent.CategoryLauncher))
+                return LauncherActivity;
+            return ActivityTypes().FirstOrDefault(t => t.GetCustomAttributes<IntentFilterAttribute>().Any(f => Matches(f, intent)));
+        }
+
+        static bool Matches(IntentFilterAttribute filter, Intent intent)
+        {
+            if (!filter.Actions.Contains(intent.Action))
+                return false;
+            var scheme = intent.Data?.Scheme;
+            var schemes = (filter.DataSchemes ?? new string[0]).Concat(filter.DataScheme == null ? new string[0] : new[] { filter.DataScheme }).ToList();
+            if (schemes.Count > 0 && (scheme == null || !schemes.Contains(scheme)))
+                return false;
+            var hosts = (filter.DataHosts ?? new string[0]).Concat(filter.DataHost == null ? new string[0] : new[] { filter.DataHost }).ToList();
+            return hosts.Count == 0 || hosts.Contains(intent.Data?.Host);
+        }
+
+        /// <summary>
+        /// Delivers the broadcast to the app's receivers whose [IntentFilter] takes its action, each a new
+        /// instance, as for receivers the manifest declares.
+        /// </summary>
+        public static void SendBroadcast(Intent intent)
+        {
+            SendBroadcast(Application.Context, intent);
+        }
+
+        internal static void SendBroadcast(Context from, Intent intent)
+        {
+            var receivers = LoadableTypes(appAssembly).Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract
+                && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
+            foreach (var type in receivers.ToList())
+                ((BroadcastReceiver)Create(type)).OnReceive(Application.Context ?? from, intent);
+        }
+
+        internal static void DialogShown(Dialog dialog)
+        {
+            lock (gate)
+            {
+                dialogs.Remove(dialog);
+                dialogs.Add(dialog);
+            }
+        }
+
+        internal static void DialogDismissed(Dialog dialog)
+        {
+            lock (gate)
+                dialogs.Remove(dialog);
+        }
+
+        /// <summary>
+        /// Every permission the app asks for is granted.
+        /// </summary>
+        internal static Permission CheckPermission(string permission) => Permission.Granted;
+
+        /// <summary>
+        /// The process's one service of that name: a peer of the service's Java class, made through the
+        /// class bound to it; null when no assembly binds it.
+        /// </summary>
+        internal static Java.Lang.Object GetSystemService(string name)
+        {
+            lock (gate)
+            {
+                if (services.TryGetValue(name, out var service))
+                    return service;
+                if (!serviceClasses.TryGetValue(name, out var jniName))
+                    return null;
+                service = JniHost.NewBoundPeer(jniName) as Java.Lang.Object;
+                if (service != null)
+                    services[name] = service;
+                return service;
+            }
+        }
+
+        static object Create(Type type)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            if (type.GetConstructor(flags, null, new[] { typeof(IntPtr), typeof(JniHandleOwnership) }, null) != null)
+                return Activator.CreateInstance(type, flags, null, new object[] { JniHost.NewHandle(), JniHandleOwnership.DoNotTransfer }, null);
+            return Activator.CreateInstance(type, nonPublic: true);
+        }
+
+        static void UseAssembly(Assembly assembly)
+        {
+            if (appAssembly == assembly || assembly == typeof(AndroidHost).Assembly)
+                return;
+            appAssembly = assembly;
+            resources = null;
+            theme = null;
+        }
+
+        static IEnumerable<Type> ActivityTypes()
+        {
+            return LoadableTypes(appAssembly).Where(t => typeof(Activity).IsAssignableFrom(t) && !t.IsAbstract);
+        }
+
+        static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            if (assembly == null)
+                return Enumerable.Empty<Type>();
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
+            }
+        }
+
+        static Type FindResourceClass()
+        {
+            return LoadableTypes(appAssembly).Where(t => t.Name == "Resource" && t.GetNestedType("Id") != null)
+                .OrderBy(t => t.FullName.Length).FirstOrDefault();
+        }
+
+        static string FindResourceDirectory()
+        {
+            for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                if (Directory.Exists(Path.Combine(dir.FullName, "Resources", "values")) && File.Exists(Path.Combine(dir.FullName, "AndroidManifest.xml")))
+                    return Path.Combine(dir.FullName, "Resources");
+                foreach (var sub in dir.EnumerateDirectories())
+                {
+                    if (File.Exists(Path.Combine(sub.FullName, "AndroidManifest.xml")) && Directory.Exists(Path.Combine(sub.FullName, "Resources")))
+                        return Path.Combine(sub.FullName, "Resources");
+                }
+            }
+            return null;
+        }
+
+        static string ReadPackageName()
+        {
+            var manifest = ResourceDirectory == null ? null : Path.Combine(Path.GetDirectoryName(ResourceDirectory), "AndroidManifest.xml");
+            var declared = manifest != null && File.Exists(manifest) ? (string)XDocument.Load(manifest).Root?.Attribute("package") : null;
+            return declared ?? appAssembly?.GetName().Name.ToLowerInvariant() ?? "app";
+        }
+    }
+}
