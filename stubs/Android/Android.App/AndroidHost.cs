@@ -47,8 +47,8 @@ namespace Android.App
         static Resources.Theme theme;
 
         /// <summary>
-        /// The app's res/ folder: by default the Resources folder beside the first AndroidManifest.xml
-        /// found in the run's directory, its parents or their subfolders.
+        /// The app's res/ folder: by default the Resources folder copied beside the app, else the one
+        /// beside the first AndroidManifest.xml found in the run's directory, its parents or their subfolders.
         /// </summary>
         public static string ResourceDirectory
         {
@@ -61,7 +61,7 @@ namespace Android.App
         }
 
         /// <summary>
-        /// The package the manifest beside the resources declares (else one made from the app's name).
+        /// The package the app's manifest declares (else one made from the app's name).
         /// </summary>
         public static string PackageName
         {
@@ -498,16 +498,31 @@ namespace Android.App
                 .OrderBy(t => t.FullName.Length).FirstOrDefault();
         }
 
+        /// <summary>
+        /// The Resources folder copied beside the app, else the one beside the manifest.
+        /// </summary>
         static string FindResourceDirectory()
+        {
+            var beside = Path.Combine(AppContext.BaseDirectory, "Resources");
+            if (Directory.Exists(Path.Combine(beside, "values")))
+                return beside;
+            var manifest = FindManifest();
+            return manifest == null ? null : Path.Combine(Path.GetDirectoryName(manifest), "Resources");
+        }
+
+        /// <summary>
+        /// The first AndroidManifest.xml with a Resources folder beside it, in the run's directory, its
+        /// parents or their subfolders.
+        /// </summary>
+        static string FindManifest()
         {
             for (var dir = new DirectoryInfo(AppContext.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                if (Directory.Exists(Path.Combine(dir.FullName, "Resources", "values")) && File.Exists(Path.Combine(dir.FullName, "AndroidManifest.xml")))
-                    return Path.Combine(dir.FullName, "Resources");
-                foreach (var sub in dir.EnumerateDirectories())
+                foreach (var candidate in new[] { dir }.Concat(dir.EnumerateDirectories()))
                 {
-                    if (File.Exists(Path.Combine(sub.FullName, "AndroidManifest.xml")) && Directory.Exists(Path.Combine(sub.FullName, "Resources")))
-                        return Path.Combine(sub.FullName, "Resources");
+                    var manifest = Path.Combine(candidate.FullName, "AndroidManifest.xml");
+                    if (File.Exists(manifest) && Directory.Exists(Path.Combine(candidate.FullName, "Resources")))
+                        return manifest;
                 }
             }
             return null;
@@ -515,8 +530,8 @@ namespace Android.App
 
         static string ReadPackageName()
         {
-            var manifest = ResourceDirectory == null ? null : Path.Combine(Path.GetDirectoryName(ResourceDirectory), "AndroidManifest.xml");
-            var declared = manifest != null && File.Exists(manifest) ? (string)XDocument.Load(manifest).Root?.Attribute("package") : null;
+            var manifest = FindManifest();
+            var declared = manifest != null ? (string)XDocument.Load(manifest).Root?.Attribute("package") : null;
             return declared ?? appAssembly?.GetName().Name.ToLowerInvariant() ?? "app";
         }
     }

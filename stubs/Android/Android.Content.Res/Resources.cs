@@ -36,7 +36,7 @@ namespace Android.Content.Res
         {
             if (resourceClass != null)
             {
-                foreach (var nested in resourceClass.GetNestedTypes())
+                foreach (var nested in resourceClass.GetNestedTypes().Where(t => t.Name != "Styleable"))
                 {
                     var type = typeNames.TryGetValue(nested.Name, out var known) ? known : nested.Name.ToLowerInvariant();
                     foreach (var field in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
