@@ -6,5 +6,8 @@ namespace Android.Util
     [Register("android/util/AttributeSet")]
     public interface IAttributeSet : IJavaObject
     {
+        int AttributeCount { get; }
+
+        string GetAttributeValue(string namespaceURI, string name);
     }
 }
