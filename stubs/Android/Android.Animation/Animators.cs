@@ -143,13 +143,11 @@ namespace Android.Animation
 
         public static ValueAnimator OfArgb(params int[] values) => new ValueAnimator { values = values.Cast<object>().ToArray() };
 
-        public new ValueAnimator SetDuration(long duration)
+        public override ValueAnimator SetDuration(long duration)
         {
             Duration = duration;
             return this;
         }
-
-        public override Animator SetDuration(long duration) => SetDuration(duration);
 
         private protected override void Run()
         {
@@ -226,11 +224,12 @@ namespace Android.Animation
 
         public void PlaySequentially(params Animator[] items) => animators.AddRange(items);
 
-        public override Animator SetDuration(long duration)
+        public override AnimatorSet SetDuration(long duration)
         {
             foreach (var animator in animators)
                 animator.SetDuration(duration);
-            return base.SetDuration(duration);
+            Duration = duration;
+            return this;
         }
 
         private protected override void Run()

@@ -58,7 +58,7 @@ namespace Android.Text
     /// <summary>
     /// Characters with spans; the base of SpannableString and SpannableStringBuilder.
     /// </summary>
-    public abstract class SpannableBase : Java.Lang.Object, ISpannable
+    public abstract class SpannableBase : Java.Lang.Object, ISpannable, IEnumerable<char>
     {
         sealed class Span
         {
@@ -112,7 +112,8 @@ namespace Android.Text
         /// </summary>
         public Java.Lang.Object[] GetSpans(int start, int end, Class type)
         {
-            return spans.Where(s => s.Start <= end && s.End >= start && SpanClass.Matches(type, s.What)).Select(s => s.What).ToArray();
+            var managed = type?.ManagedType;
+            return spans.Where(s => s.Start <= end && s.End >= start && (managed == null || managed.IsInstanceOfType(s.What))).Select(s => s.What).ToArray();
         }
 
         public T[] GetSpans<T>(int start, int end) where T : Java.Lang.Object
@@ -200,19 +201,5 @@ namespace Android.Text
         }
 
         public void Clear() => Replace(0, text.Length, string.Empty);
-    }
-
-    /// <summary>
-    /// Which spans a GetSpans class argument asks for: the class's managed type when it names one.
-    /// </summary>
-    static class SpanClass
-    {
-        internal static bool Matches(Class type, Java.Lang.Object span)
-        {
-            if (type == null)
-                return true;
-            var managed = type.GetType().GetProperty("ManagedType")?.GetValue(type) as Type;
-            return managed == null || managed.IsInstanceOfType(span);
-        }
     }
 }

@@ -57,18 +57,16 @@ namespace Android.Views.InputMethods
     }
 
     /// <summary>
-    /// One keyboard for the process, as the device has one.
+    /// The keyboard: the host hands out one for the process, as the device has one.
     /// </summary>
     [Register("android/view/inputmethod/InputMethodManager", DoNotGenerateAcw = true)]
     public sealed class InputMethodManager : Java.Lang.Object
     {
-        static readonly InputMethodManager instance = new InputMethodManager();
-
-        InputMethodManager()
+        InputMethodManager(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
-        public static InputMethodManager FromContext(Context context) => instance;
+        public static InputMethodManager FromContext(Context context) => (InputMethodManager)context.GetSystemService(Context.InputMethodService);
 
         public bool IsSoftInputShown { get; private set; }
 

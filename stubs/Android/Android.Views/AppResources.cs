@@ -1,13 +1,14 @@
 // Stand-in for the lookups Android's resource table does for the inflater (no public counterpart in
-// Mono.Android): the app's generated Resource class maps ids to names, its Resources folder beside the
-// assembly holds the layout XML and values/*.xml.
+// Mono.Android), over the host's Resources (the app's Resource class and res/ folder): layout ids to
+// their XML, id references to ids, text attributes to text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
+using Android.App;
+using Android.Content.Res;
 
 namespace Android.Views
 {
@@ -16,41 +17,30 @@ namespace Android.Views
         static readonly object gate = new object();
         static readonly Dictionary<string, XElement> layouts = new Dictionary<string, XElement>(StringComparer.OrdinalIgnoreCase);
         static readonly Dictionary<string, int> generatedIds = new Dictionary<string, int>();
-        static Dictionary<(string Type, string Name), int> byName;
-        static Dictionary<(string Type, int Value), string> byValue;
-        static Dictionary<string, string> strings;
-        static int indexedAssemblies;
         static int lastGeneratedId = 0x7f7f0000;
 
-        public static string Folder => Path.Combine(AppContext.BaseDirectory, "Resources");
-
         /// <summary>
-        /// The name of the resource of that kind ("layout", "id", "drawable", …) with that value in the
-        /// app's Resource class, or null.
+        /// The name of the resource of that type ("layout", "id", "drawable", …) with that id, or null.
         /// </summary>
-        public static string Name(string type, int value)
+        public static string Name(string type, int id)
         {
-            lock (gate)
+            try
             {
-                Index();
-                return byValue.TryGetValue((type, value), out var name) ? name : null;
+                var resources = AndroidHost.Resources;
+                return resources.GetResourceTypeName(id) == type ? resources.GetResourceEntryName(id) : null;
+            }
+            catch (Resources.NotFoundException)
+            {
+                return null;
             }
         }
 
-        public static string LayoutName(int value) => Name("layout", value);
+        public static string LayoutName(int id) => Name("layout", id);
 
         /// <summary>
-        /// The value of the named resource of that kind in the app's Resource class, or 0 (as
-        /// Resources.GetIdentifier answers).
+        /// The id of the named resource of that type, or 0.
         /// </summary>
-        public static int Identifier(string type, string name)
-        {
-            lock (gate)
-            {
-                Index();
-                return byName.TryGetValue((type, name), out var value) ? value : 0;
-            }
-        }
+        public static int Identifier(string type, string name) => AndroidHost.Resources.GetIdentifier(name, type, null);
 
         /// <summary>
         /// "@+id/name", "@id/name" or "@android:id/name" to the id the Resource class gives it; a name it
@@ -80,20 +70,22 @@ namespace Android.Views
         }
 
         /// <summary>
-        /// A text attribute's value: a @string/ reference is looked up in values/*.xml, a literal is
+        /// A text attribute's value: a @string/ reference is looked up in the app's strings, a literal is
         /// unescaped as aapt does.
         /// </summary>
         public static string ResolveText(string value)
         {
-            if (value.StartsWith("@string/", StringComparison.Ordinal) || value.StartsWith("@android:string/", StringComparison.Ordinal))
+            if (!value.StartsWith("@", StringComparison.Ordinal))
+                return Unescape(value);
+            try
             {
-                lock (gate)
-                {
-                    strings ??= LoadStrings();
-                    return strings.TryGetValue(ReferenceName(value), out var text) ? text : string.Empty;
-                }
+                var id = AndroidHost.Resources.GetIdentifier(value.Substring(1), "string", null);
+                return id == 0 ? string.Empty : AndroidHost.Resources.GetString(id);
             }
-            return Unescape(value);
+            catch (Resources.NotFoundException)
+            {
+                return string.Empty;
+            }
         }
 
         /// <summary>
@@ -115,13 +107,16 @@ namespace Android.Views
             return float.TryParse(number, NumberStyles.Float, CultureInfo.InvariantCulture, out var result) ? (int)result : 0;
         }
 
+        /// <summary>
+        /// The root element of layout/name.xml in the app's res/ folder.
+        /// </summary>
         public static XElement LoadLayout(string name)
         {
             lock (gate)
             {
                 if (layouts.TryGetValue(name, out var cached))
                     return cached;
-                var folder = Path.Combine(Folder, "layout");
+                var folder = Path.Combine(AndroidHost.ResourceDirectory ?? Path.Combine(AppContext.BaseDirectory, "Resources"), "layout");
                 var path = Path.Combine(folder, name + ".xml");
                 if (!File.Exists(path) && Directory.Exists(folder))
                 {
@@ -157,69 +152,6 @@ namespace Android.Views
                 }
             }
             return result.ToString();
-        }
-
-        static Dictionary<string, string> LoadStrings()
-        {
-            var result = new Dictionary<string, string>();
-            var folder = Path.Combine(Folder, "values");
-            if (!Directory.Exists(folder))
-                return result;
-            foreach (var file in Directory.EnumerateFiles(folder, "*.xml"))
-            {
-                foreach (var element in XDocument.Load(file).Root.Elements("string"))
-                {
-                    var name = element.Attribute("name")?.Value;
-                    if (name != null)
-                        result.TryAdd(name, Unescape(element.Value));
-                }
-            }
-            return result;
-        }
-
-        /// <summary>
-        /// Reads every class named Resource with nested kinds of int fields, in the loaded
-        /// assemblies; read again when more assemblies are loaded.
-        /// </summary>
-        static void Index()
-        {
-            var assemblies = AppDomain.CurrentDomain.GetAssemblies();
-            if (byName != null && assemblies.Length == indexedAssemblies)
-                return;
-            byName = new Dictionary<(string, string), int>();
-            byValue = new Dictionary<(string, int), string>();
-            indexedAssemblies = assemblies.Length;
-            foreach (var assembly in assemblies)
-            {
-                if (assembly.IsDynamic)
-                    continue;
-                Type[] types;
-                try
-                {
-                    types = assembly.GetTypes();
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    types = e.Types.Where(t => t != null).ToArray();
-                }
-                foreach (var type in types)
-                {
-                    if (type.IsNested || type.Name != "Resource")
-                        continue;
-                    foreach (var kind in type.GetNestedTypes())
-                    {
-                        var kindName = kind.Name.ToLowerInvariant();
-                        foreach (var field in kind.GetFields(BindingFlags.Public | BindingFlags.Static))
-                        {
-                            if (field.FieldType != typeof(int))
-                                continue;
-                            var value = (int)field.GetValue(null);
-                            byName.TryAdd((kindName, field.Name), value);
-                            byValue.TryAdd((kindName, value), field.Name);
-                        }
-                    }
-                }
-            }
         }
     }
 }

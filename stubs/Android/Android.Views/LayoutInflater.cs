@@ -235,18 +235,41 @@ namespace Android.Views
     /// </summary>
     sealed class XmlAttributeSet : Java.Lang.Object, IAttributeSet
     {
-        readonly XElement element;
+        readonly XAttribute[] attributes;
 
         internal XmlAttributeSet(XElement element)
         {
-            this.element = element;
+            attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToArray();
         }
 
-        public int AttributeCount => element.Attributes().Count(a => !a.IsNamespaceDeclaration);
+        public int AttributeCount => attributes.Length;
+
+        public string GetAttributeName(int index) => attributes[index].Name.LocalName;
+
+        public string GetAttributeValue(int index) => attributes[index].Value;
 
         public string GetAttributeValue(string namespaceURI, string name)
         {
-            return element.Attribute(XName.Get(name, namespaceURI ?? string.Empty))?.Value;
+            return attributes.FirstOrDefault(a => a.Name == XName.Get(name, namespaceURI ?? string.Empty))?.Value;
+        }
+
+        public int GetAttributeResourceValue(string namespaceURI, string attribute, int defaultValue)
+        {
+            var value = GetAttributeValue(namespaceURI, attribute);
+            if (value == null || !value.StartsWith("@", StringComparison.Ordinal))
+                return defaultValue;
+            var id = AppResources.Identifier(null, value.TrimStart('@', '+'));
+            return id == 0 ? defaultValue : id;
+        }
+
+        public int GetAttributeIntValue(string namespaceURI, string attribute, int defaultValue)
+        {
+            return int.TryParse(GetAttributeValue(namespaceURI, attribute), out var value) ? value : defaultValue;
+        }
+
+        public bool GetAttributeBooleanValue(string namespaceURI, string attribute, bool defaultValue)
+        {
+            return bool.TryParse(GetAttributeValue(namespaceURI, attribute), out var value) ? value : defaultValue;
         }
     }
 

@@ -284,6 +284,12 @@ namespace Android.Views
 
         public IBinder WindowToken { get; } = new WindowTokenBinder();
 
+        public Android.Content.Res.Resources Resources => Context?.Resources;
+
+        public Android.Content.Res.ColorStateList BackgroundTintList { get; set; }
+
+        public bool IsHardwareAccelerated => false;
+
         public ViewTreeObserver ViewTreeObserver => viewTreeObserver ??= new ViewTreeObserver();
 
         public virtual ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
@@ -441,6 +447,12 @@ namespace Android.Views
         public bool Post(Action action)
         {
             action();
+            return true;
+        }
+
+        public bool Post(Java.Lang.IRunnable action)
+        {
+            action.Run();
             return true;
         }
 

@@ -1,5 +1,5 @@
 // Stand-in for Android.Widget's layouts (Mono.Android): FrameLayout, LinearLayout, RelativeLayout,
-// ScrollView, HorizontalScrollView. They hold their children (ViewGroup) and the settings the code
+// ScrollView, HorizontalScrollView, AbsoluteLayout. They hold their children (ViewGroup) and the settings the code
 // gives them; nothing is measured.
 using System;
 using Android.Content;
@@ -252,5 +252,25 @@ namespace Android.Widget
         }
 
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
+    }
+
+    [Register("android/widget/AbsoluteLayout", DoNotGenerateAcw = true)]
+    public class AbsoluteLayout : ViewGroup
+    {
+        public AbsoluteLayout(Context context) : base(context)
+        {
+        }
+
+        public AbsoluteLayout(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public AbsoluteLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        {
+        }
+
+        protected AbsoluteLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
     }
 }

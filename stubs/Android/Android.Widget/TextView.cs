@@ -179,7 +179,7 @@ namespace Android.Widget
             {
                 foreach (var watcher in watchers.ToArray())
                     watcher.BeforeTextChanged(old, 0, old.Length(), value.Length());
-                BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(old, 0, old.Length(), value.Length()));
+                BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(old.ToString(), 0, old.Length(), value.Length()));
             }
             text = value;
             SelectionStart = SelectionEnd = Math.Min(SelectionEnd, value.Length());
@@ -188,7 +188,7 @@ namespace Android.Widget
             OnTextChanged(value, 0, old.Length(), value.Length());
             foreach (var watcher in watchers.ToArray())
                 watcher.OnTextChanged(value, 0, old.Length(), value.Length());
-            TextChanged?.Invoke(this, new TextChangedEventArgs(value, 0, old.Length(), value.Length()));
+            TextChanged?.Invoke(this, new TextChangedEventArgs(value.ToString(), 0, old.Length(), value.Length()));
             var editable = EditableText;
             foreach (var watcher in watchers.ToArray())
                 watcher.AfterTextChanged(editable);
@@ -214,6 +214,16 @@ namespace Android.Widget
         public void SetTextColor(Color color) => CurrentTextColor = color;
 
         public void SetTextColor(int color) => CurrentTextColor = color;
+
+        public void SetTextColor(Android.Content.Res.ColorStateList colors)
+        {
+            TextColors = colors;
+            CurrentTextColor = colors.DefaultColor;
+        }
+
+        public Android.Content.Res.ColorStateList TextColors { get; private set; }
+
+        public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources?.DisplayMetrics ?? new DisplayMetrics());
 
         public void SetHintTextColor(Color color) => CurrentHintTextColor = color;
 
