@@ -25,8 +25,6 @@ namespace AndroidX.AppCompat.App
         {
         }
 
-        public string Title { get; private set; }
-
         public string Message { get; private set; }
 
         public View View { get; private set; }
@@ -35,11 +33,6 @@ namespace AndroidX.AppCompat.App
         /// The button of the slot (ButtonPositive, ButtonNegative, ButtonNeutral), or null when none was set.
         /// </summary>
         public Button GetButton(int whichButton) => buttons.TryGetValue(whichButton, out var button) ? button : null;
-
-        public void SetTitle(string title)
-        {
-            Title = title;
-        }
 
         public void SetMessage(string message)
         {
@@ -129,7 +122,8 @@ namespace AndroidX.AppCompat.App
 
             public AlertDialog Create()
             {
-                var dialog = new AlertDialog(context, theme) { Title = title, Message = message, View = view };
+                var dialog = new AlertDialog(context, theme) { Message = message, View = view };
+                dialog.SetTitle(title);
                 if (view != null)
                     dialog.SetContentView(view);
                 foreach (var (which, text, handler) in buttons)

@@ -1,4 +1,5 @@
-// Stand-in for AndroidX.Core.Content.Resources.ResourcesCompat (androidx.core): handed to Resources.
+// Stand-in for AndroidX.Core.Content.Resources.ResourcesCompat (androidx.core): drawables come from the application
+// context (there is one set of resources and one theme here).
 using Android.Graphics.Drawables;
 
 namespace AndroidX.Core.Content.Resources
@@ -6,6 +7,6 @@ namespace AndroidX.Core.Content.Resources
     public static class ResourcesCompat
     {
         public static Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) =>
-            res.GetDrawable(id, theme);
+            Android.App.Application.Context.GetDrawable(id);
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for AndroidX.Core.Content.ContextCompat (androidx.core): the context helpers, handed to the context's own
-// methods; the main executor runs each task on the calling thread.
+// Stand-in for AndroidX.Core.Content.ContextCompat (androidx.core): the context helpers, read through the context's
+// resources; the main executor runs each task on the calling thread.
 using Android.Content;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -11,9 +11,10 @@ namespace AndroidX.Core.Content
 {
     public static class ContextCompat
     {
-        public static int GetColor(Context context, int id) => context.GetColor(id).ToArgb();
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id, context.Theme).ToArgb();
 
-        public static ColorStateList GetColorStateList(Context context, int id) => context.GetColorStateList(id);
+        public static ColorStateList GetColorStateList(Context context, int id) =>
+            ColorStateList.ValueOf(context.Resources.GetColor(id, context.Theme));
 
         public static Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
 

@@ -84,7 +84,7 @@ namespace AndroidX.RecyclerView.Widget
                 layout.RecyclerView = this;
         }
 
-        public bool HasFixedSize { get; private set; }
+        public bool HasFixedSize { get; set; }
 
         public void SetHasFixedSize(bool hasFixedSize)
         {
