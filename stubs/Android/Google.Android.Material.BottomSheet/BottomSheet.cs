@@ -36,6 +36,8 @@ namespace Google.Android.Material.BottomSheet
 
         public float HalfExpandedRatio { get; set; } = 0.5f;
 
+        public bool SkipCollapsed { get; set; }
+
         /// <summary>
         /// Setting a new state tells every callback, as the sheet settles into it.
         /// </summary>
