@@ -218,12 +218,14 @@ namespace Android.App
             State = ActivityState.Created;
             OnCreate(savedInstanceState);
             OnPostCreate(savedInstanceState);
+            Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
         }
 
         internal void PerformStart()
         {
             OnStart();
             State = ActivityState.Started;
+            Application?.Dispatch(c => c.OnActivityStarted(this));
         }
 
         internal void PerformRestart()
@@ -237,12 +239,14 @@ namespace Android.App
             OnResume();
             OnPostResume();
             State = ActivityState.Resumed;
+            Application?.Dispatch(c => c.OnActivityResumed(this));
         }
 
         internal void PerformPause()
         {
             OnPause();
             State = ActivityState.Paused;
+            Application?.Dispatch(c => c.OnActivityPaused(this));
         }
 
         internal void PerformStop()
@@ -250,12 +254,14 @@ namespace Android.App
             OnSaveInstanceState(new Bundle());
             OnStop();
             State = ActivityState.Stopped;
+            Application?.Dispatch(c => c.OnActivityStopped(this));
         }
 
         internal void PerformDestroy()
         {
             OnDestroy();
             State = ActivityState.Destroyed;
+            Application?.Dispatch(c => c.OnActivityDestroyed(this));
         }
 
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);

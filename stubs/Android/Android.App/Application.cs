@@ -2,6 +2,9 @@
 // for the process (by AndroidHost.StartApplication, or by the parameterless constructor) becomes
 // Application.Context, as Android makes it the application context.
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.OS;
 using Android.Content;
 using Android.Runtime;
 using Java.Interop;
@@ -38,6 +41,23 @@ namespace Android.App
         internal static void SetContext(Context value)
         {
             context = value;
+        }
+
+        readonly List<IActivityLifecycleCallbacks> lifecycleCallbacks = new List<IActivityLifecycleCallbacks>();
+
+        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) => lifecycleCallbacks.Add(callback);
+
+        internal void Dispatch(Action<IActivityLifecycleCallbacks> call) => lifecycleCallbacks.ToList().ForEach(call);
+
+        public interface IActivityLifecycleCallbacks
+        {
+            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
+            void OnActivityStarted(Activity activity);
+            void OnActivityResumed(Activity activity);
+            void OnActivityPaused(Activity activity);
+            void OnActivityStopped(Activity activity);
+            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
+            void OnActivityDestroyed(Activity activity);
         }
 
         public virtual void OnCreate()

@@ -38,7 +38,7 @@ namespace Android.Gms.Auth.Api.Phone
         public Task StartSmsRetriever()
         {
             StartCount++;
-            return Tasks.ForResult(null);
+            return Android.Gms.Tasks.Tasks.ForResult(null);
         }
     }
 }

@@ -402,6 +402,10 @@ namespace Android.Widget
         {
         }
 
+        public Spinner(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs)
+        {
+        }
+
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs)
         {
         }
