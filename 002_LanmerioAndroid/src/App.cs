@@ -106,7 +106,7 @@ namespace Lanmerio.Android
             
             // https://docs.microsoft.com/ru-ru/appcenter/sdk/getting-started/xamarin
             AppCenter.Start("YOUR_APPCENTER_APP_SECRET",
-                typeof(Analytics), typeof(Crashes));
+                typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Crashes));
 
             // Mellelia is initialised after AppCenter.Start, once the container can resolve its
             // dependencies.

@@ -1,7 +1,9 @@
 using System;
+using System.Net;
 using System.Net.Http;
 using Lanmerio.Common.Addresses;
 using Lanmerio.Common.AdminTool;
+using Lanmerio.Common.Analytics.MelleliaSdk;
 using Lanmerio.Common.Analytics.YandexAppMetrica;
 using Lanmerio.Common.Analytics.YandexAppMetrica.DataStores;
 using Lanmerio.Common.Base.Errors;
@@ -96,6 +98,9 @@ namespace Lanmerio.Common
             registrator.Register<IHeaderInjector, HeaderInjector>(Reuse.Singleton);
             // One handler under every client; it hands each request to the platform's handler.
             registrator.Register<CoreHttpMessageHandler>(Reuse.Singleton);
+            // What the platform's handler takes: the pins, and one cookie jar for the process.
+            registrator.Register<ICertificatePinner, CertificatePinner>(Reuse.Singleton);
+            registrator.RegisterDelegate(_ => new CookieContainer(), Reuse.Singleton);
         }
 
         /// <summary>
@@ -140,6 +145,8 @@ namespace Lanmerio.Common
             // AppMetrica observes the application, ScreenDataStore the screens.
             registrator.RegisterMany<AppMetrica>(Reuse.Singleton);
             registrator.RegisterMany<ScreenDataStore>(Reuse.Singleton);
+            // The analytics calls go to the platform's Mellelia SDK, where there is one.
+            registrator.RegisterDelegate<IMelleliaSdkAnalytics>(r => r.Resolve<IMelleliaPlatformSdk>(IfUnresolved.ReturnDefault));
             registrator.Register<StaticProductListDataStore>(Reuse.Singleton);
             registrator.Register<ProductDetailsScreenDataStore>(Reuse.Singleton);
             registrator.Register<ProductsListDataStore>(Reuse.Singleton);

@@ -21,7 +21,7 @@ public sealed class FirebaseAnalyticsService : CoreFirebaseAnalytics
 {
     private FirebaseAnalytics _analytics;
 
-    public FirebaseAnalyticsService(IUserContext userContext, Common.Ecom.Cart.Cart cart, IEcomContext ecomContext)
+    public FirebaseAnalyticsService(IUserContext userContext, Lanmerio.Common.Ecom.Cart.Cart cart, IEcomContext ecomContext)
         : base(userContext, cart, ecomContext)
     {
         Initialize();

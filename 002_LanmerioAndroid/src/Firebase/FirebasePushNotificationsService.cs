@@ -17,7 +17,6 @@ using Cloud.Mellelia.Mobile_sdk;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using AndroidX.Core.Graphics.Drawable;
 using DryIoc;
 using ME.Leolin.Shortcutbadger;
 

@@ -368,6 +368,13 @@ namespace Android.Views
         {
         }
 
+        /// <summary>
+        /// Drawing order only: nothing is drawn here.
+        /// </summary>
+        public virtual void BringToFront()
+        {
+        }
+
         public void ForceLayout()
         {
         }

@@ -42,6 +42,13 @@ namespace Android.Webkit
 
         public override JniPeerMembers JniPeerMembers => _members;
 
+        /// <summary>
+        /// Where a process keeps its WebView data; the stand-in keeps none.
+        /// </summary>
+        public static void SetDataDirectorySuffix(string suffix)
+        {
+        }
+
         public WebSettings Settings { get; } = new WebSettings();
 
         public WebViewClient WebViewClient { get; private set; } = new WebViewClient();

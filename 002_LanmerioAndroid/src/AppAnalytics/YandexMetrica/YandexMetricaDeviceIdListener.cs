@@ -1,4 +1,4 @@
-using Lanmerio.Common.Analytics.AppAnalytics;
+using static Lanmerio.Common.Analytics.AppAnalytics;
 using Com.Yandex.Metrica;
 
 namespace Lanmerio.Android.AppAnalytics.YandexMetrica;
