@@ -1,6 +1,7 @@
 // Stand-in for Xamarin.Essentials.MainThread (the served package only throws off a device): off a
 // device there is no UI thread, so the calling thread counts as the main thread and work runs on
-// it at once.
+// it at once; work from another thread waits while the host runs the app's lifecycle (the Android
+// stand-in holds Gate then), as a post to the main looper waits for the message in hand.
 using System;
 using System.Threading.Tasks;
 
@@ -8,18 +9,22 @@ namespace Xamarin.Essentials
 {
     public static class MainThread
     {
+        internal static readonly object Gate = new object();
+
         public static bool IsMainThread => true;
 
         public static void BeginInvokeOnMainThread(Action action)
         {
-            action();
+            lock (Gate)
+                action();
         }
 
         public static Task<T> InvokeOnMainThreadAsync<T>(Func<T> func)
         {
             try
             {
-                return Task.FromResult(func());
+                lock (Gate)
+                    return Task.FromResult(func());
             }
             catch (Exception e)
             {

@@ -19,7 +19,8 @@ namespace Android.App
 {
     public static class AndroidHost
     {
-        static readonly object gate = new object();
+        // The main thread's turn: work posted to it from other threads waits while the host runs a lifecycle step.
+        static readonly object gate = Xamarin.Essentials.MainThread.Gate;
         static readonly List<Activity> stack = new List<Activity>();
         static readonly HashSet<Activity> launching = new HashSet<Activity>();
         static readonly List<Dialog> dialogs = new List<Dialog>();
