@@ -6,6 +6,7 @@ using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using AndroidX.CoordinatorLayout.Widget;
 using AndroidX.Core.Content;
+using Lanmerio.Android.Common.UiUtils;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Android.Helpers;
 using Lanmerio.Common.Common;

@@ -44,7 +44,11 @@ namespace Android.Views
 
         public bool ClipChildren { get; set; } = true;
 
-        public bool ClipToPadding { get; set; } = true;
+        bool clipToPadding = true;
+
+        public virtual bool ClipToPadding => clipToPadding;
+
+        public virtual void SetClipToPadding(bool clipToPadding) => this.clipToPadding = clipToPadding;
 
         public DescendantFocusability DescendantFocusability { get; set; }
 

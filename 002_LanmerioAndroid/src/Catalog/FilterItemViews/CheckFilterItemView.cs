@@ -109,7 +109,7 @@ namespace Lanmerio.Android.Catalog.FilterItemViews
             binding.AddTo(Disposables);
         }
 
-        private void OnFilterUpdated(Common.Ecom.ProducModels.Filters.ProductFilter _)
+        private void OnFilterUpdated(Lanmerio.Common.Ecom.ProducModels.Filters.ProductFilter _)
         {
             _checkBox.Text = ViewModel.Filter.Name;
             _blockView.Visibility = ViewModel.Filter?.Disabled?.ToVisibility() ?? ViewStates.Gone;

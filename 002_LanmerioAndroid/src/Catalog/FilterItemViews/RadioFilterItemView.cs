@@ -66,7 +66,7 @@ namespace Lanmerio.Android.Catalog.FilterItemViews
 			binding.AddTo(Disposables);
 		}
 
-        private void OnFilterUpdated(Common.Ecom.ProducModels.Filters.ProductFilter _)
+        private void OnFilterUpdated(Lanmerio.Common.Ecom.ProducModels.Filters.ProductFilter _)
         {
             _title.Text = ViewModel.Filter.Name;
             // The block view's visibility follows the filter's Disabled flag. It stays Gone when

@@ -13,7 +13,6 @@ using Lanmerio.Common.Ecom.Products.ViewModels.Filters;
 using EBind;
 using Xamarin.RangeSlider;
 using Lanmerio.Common.Extensions;
-using Lanmerio.Android.Common.UiViews.StateProviderViews;
 
 namespace Lanmerio.Android.Catalog.FilterItemViews
 {

@@ -2,6 +2,7 @@ using Android.Animation;
 using Android.Views;
 using Android.Views.Animations;
 using Google.Android.Material.Snackbar;
+using Lanmerio.Android.Controls;
 
 namespace Lanmerio.Android.Common.UiUtils
 {

@@ -7,7 +7,6 @@ using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Ecom.ErrorProducts;
 using Google.Android.Material.BottomSheet;
-using ZeroBranch.SwipeLayout;
 
 namespace Lanmerio.Android.Ecom.ErrorProducts
 {
