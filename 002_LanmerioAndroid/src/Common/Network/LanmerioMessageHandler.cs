@@ -24,7 +24,7 @@ namespace Lanmerio.Android.Common.Network
             UseProxy = false;
             UseCookies = true;
             CookieContainer = cookieContainer;
-            AutomaticDecompression = DecompressionMethods.Gzip | DecompressionMethods.Deflate;
+            AutomaticDecompression = DecompressionMethods.GZip | DecompressionMethods.Deflate;
 
             // Without pinning the platform's default certificate validation stays in place.
             if (certificatePinner.IsEnabled)
