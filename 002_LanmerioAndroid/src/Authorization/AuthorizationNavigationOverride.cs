@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using AndroidX.Fragment.App;
 using Lanmerio.Android.Authorization.Login;
-using Lanmerio.Android.Authorization.Registration;
 using Google.Android.Material.BottomSheet;
 using Java.Lang;
 

@@ -21,6 +21,11 @@ namespace Lanmerio.Android.Base
 
         protected virtual bool FullScreen => false;
 
+        /// <summary>
+        /// The sheet's behavior, once the dialog exists.
+        /// </summary>
+        protected BottomSheetBehavior? Behavior => (Dialog as BottomSheetDialog)?.Behavior;
+
         public override View? OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState) =>
             inflater.Inflate(LayoutId, container, false);
 

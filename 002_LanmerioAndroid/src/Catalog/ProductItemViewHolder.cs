@@ -15,7 +15,6 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using Lanmerio.Android.Base;
-using Lanmerio.Android.Base.Resources;
 using Lanmerio.Android.Common.UiUtils;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Common.Binding;

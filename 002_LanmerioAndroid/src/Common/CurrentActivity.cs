@@ -16,10 +16,10 @@ namespace Lanmerio.Android.Common
             }
 
             var fragmentManager = activity.SupportFragmentManager;
-            var dialog = Lanmerio.Android.Extensions.NavigationExtensions.Instantiate<T>(fragmentManager.FragmentFactory);
+            var dialog = Lanmerio.Android.Base.NavigationParameterExtensions.Instantiate<T>(fragmentManager.FragmentFactory);
             if (parameter != null)
             {
-                dialog.Arguments = Lanmerio.Android.Extensions.NavigationExtensions.ToNavBundle(parameter);
+                dialog.Arguments = Lanmerio.Android.Base.NavigationParameterExtensions.ToNavBundle(parameter);
             }
 
             dialog.Show(fragmentManager, null);

@@ -17,12 +17,10 @@ using Lanmerio.Common.DependencyInjection;
 using Lanmerio.Common.Drive;
 using Lanmerio.Common.Ecom.Drive;
 using Lanmerio.Common.Helpers;
-using Lanmerio.Resources;
 using Google.Android.Material.Button;
 using System;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
-using Ecom.DriveView.Models;
 using EBind;
 
 namespace Lanmerio.Android.Drive

@@ -11,7 +11,6 @@ using Lanmerio.Common.Drive;
 using Lanmerio.Common.Ecom.Drive;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Helpers;
-using Lanmerio.Resources;
 using Google.Android.Material.Button;
 using Google.Android.Material.TextField;
 using VisibilitySwitch;

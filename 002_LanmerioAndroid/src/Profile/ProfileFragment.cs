@@ -14,8 +14,6 @@ using Lanmerio.Android.LoyaltyProgram;
 using Lanmerio.Android.InfoPages;
 using Lanmerio.Android.Profile.GiftCards;
 using Lanmerio.Android.Profile.Orders;
-using Lanmerio.Android.Profile.SafeEntrance;
-using Lanmerio.Android.Profile.UserCards;
 using Lanmerio.Common.DynamicFeedback;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase;
@@ -25,13 +23,9 @@ using VisibilitySwitch;
 using Lanmerio.Android.SupportChat;
 using Android.Content;
 using Lanmerio.Android.Profile.SocialStatus;
-using Lanmerio.Common.SocialStatus;
 using AndroidX.Fragment.App;
 using Google.Android.Material.BottomSheet;
-using Lanmerio.Android.Profile.SalesAndNews;
 using Lanmerio.Android.LanmerioPay;
-using Lanmerio.Android.Profile.Favorites;
-using Lanmerio.Android.Profile.Stores;
 
 namespace Lanmerio.Android.Profile
 {

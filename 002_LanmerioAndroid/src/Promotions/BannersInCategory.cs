@@ -20,7 +20,6 @@ using Lanmerio.Android.Extensions;
 using Lanmerio.Common.AdminTool;
 using Google.Android.Material.Card;
 using Me.Relex.CircleIndicatorLib;
-using Microsoft.AppCenter.Utils.Synchronization;
 
 namespace Lanmerio.Android.Promotions
 {

@@ -11,7 +11,6 @@ using Lanmerio.Android.Extensions;
 using Lanmerio.Common;
 using Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels;
 using Lanmerio.Common.Extensions;
-using Lanmerio.Resources;
 using Google.Android.Material.Button;
 using Google.Android.Material.RadioButton;
 using EBind;

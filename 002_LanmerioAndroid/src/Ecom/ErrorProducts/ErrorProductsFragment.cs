@@ -7,7 +7,6 @@ using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Ecom.ErrorProducts;
 using Google.Android.Material.BottomSheet;
-using ZeroBranch.SwipeLayout;
 
 namespace Lanmerio.Android.Ecom.ErrorProducts
 {
@@ -72,8 +71,8 @@ namespace Lanmerio.Android.Ecom.ErrorProducts
             var viewSwitch =
                 new VisibilitySwitch.VisibilitySwitch<ErrorProductsViewModel.VisualState>(ViewModel.State)
                 {
-                    {ErrorProductsViewModel.VisualState.Content, contentContainer},
-                    {ErrorProductsViewModel.VisualState.Loading, loadingContainer},
+                    {ErrorProductsViewModel.VisualState.Default, contentContainer},
+                    {ErrorProductsViewModel.VisualState.InProgress, loadingContainer},
                 };
 
             // Delete is awaited inside the handler; the state binding shows the loading container

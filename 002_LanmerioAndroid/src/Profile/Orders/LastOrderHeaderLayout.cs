@@ -4,9 +4,7 @@ using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
 using Lanmerio.Android.Common.UiExtensions;
 using Lanmerio.Android.Extensions;
-using Lanmerio.Android.Profile.Orders.Extensions;
 using Lanmerio.Common.Profile.Orders;
-using Lanmerio.Common.Profile.Orders.Extensions;
 
 namespace Lanmerio.Android.Profile.Orders
 {

@@ -11,8 +11,6 @@ using Android.App;
 using Android.Content;
 using Android.Content.Res;
 using Android.OS;
-using PopupModule;
-using PopupModule.Proxies;
 using Lanmerio.Android.Catalog;
 using Lanmerio.Common;
 using Lanmerio.Common.AdminTool;

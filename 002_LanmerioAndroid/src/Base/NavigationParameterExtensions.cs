@@ -6,13 +6,13 @@ using AndroidX.Fragment.App;
 using DryIoc;
 using Lanmerio.Android.Base;
 
-namespace Lanmerio.Android.Extensions
+namespace Lanmerio.Android.Base
 {
     /// <summary>
     /// Navigation parameters travel in a fragment's arguments bundle. The bundle holds a key; the
     /// object itself stays in this process.
     /// </summary>
-    public static class NavigationExtensions
+    public static class NavigationParameterExtensions
     {
         private const string NavParamKey = "nav_param";
         private const string RequestCodeKey = "nav_request_code";

@@ -6,7 +6,7 @@ using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using Lanmerio.Common.Helpers;
 
-namespace Lanmerio.Android.Extensions
+namespace Lanmerio.Android.Base
 {
     /// <summary>
     /// Ties subscriptions and other disposables to an Android lifecycle.

@@ -4,7 +4,7 @@ using System.Reactive.Disposables;
 using System.Runtime.CompilerServices;
 using AndroidX.Fragment.App;
 
-namespace Lanmerio.Android.Extensions
+namespace Lanmerio.Android.Base
 {
     public static class RetainExtensions
     {
