@@ -71,8 +71,8 @@ namespace Lanmerio.Android.Ecom.ErrorProducts
             var viewSwitch =
                 new VisibilitySwitch.VisibilitySwitch<ErrorProductsViewModel.VisualState>(ViewModel.State)
                 {
-                    {ErrorProductsViewModel.VisualState.Content, contentContainer},
-                    {ErrorProductsViewModel.VisualState.Loading, loadingContainer},
+                    {ErrorProductsViewModel.VisualState.Default, contentContainer},
+                    {ErrorProductsViewModel.VisualState.InProgress, loadingContainer},
                 };
 
             // Delete is awaited inside the handler; the state binding shows the loading container
