@@ -20,7 +20,6 @@ using Lanmerio.Common.Cache;
 using Lanmerio.Common.DependencyInjection;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Helpers;
-using Lanmerio.Common.Mellelia;
 using Lanmerio.Common.SafeEntrance.Managers;
 using Lanmerio.Common.Splash;
 using Firebase;

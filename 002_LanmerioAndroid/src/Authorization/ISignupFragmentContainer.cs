@@ -1,6 +1,5 @@
 using AndroidX.AppCompat.Widget;
 using Lanmerio.Android.Navigation;
-using Lanmerio.Common.Logging;
 using System.Reactive;
 using System.Reactive.Linq;
 

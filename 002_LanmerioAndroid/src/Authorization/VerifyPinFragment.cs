@@ -67,10 +67,10 @@ namespace Lanmerio.Android.Authorization
             var parent = (IToolbarContainer)RequireParentFragment();
             // This screen's toolbar and the parent's toolbar show only while entering a code;
             // toolbarLayout shows only after auth completes.
-            var visibilitySwitch = new VisibilitySwitch<VerifyPinViewModel.VisualState>(VerifyPinViewModel.VisualState.EnterCode);
-            visibilitySwitch.Add(VerifyPinViewModel.VisualState.EnterCode, toolbar);
-            visibilitySwitch.Add(VerifyPinViewModel.VisualState.EnterCode, parent.Toolbar);
-            visibilitySwitch.Add(VerifyPinViewModel.VisualState.AuthCompleted, toolbarLayout);
+            var visibilitySwitch = new VisibilitySwitch<VerifyPinViewModel.VisualState>(VerifyPinViewModel.VisualState.Default);
+            visibilitySwitch.Add(VerifyPinViewModel.VisualState.Default, toolbar);
+            visibilitySwitch.Add(VerifyPinViewModel.VisualState.Default, parent.Toolbar);
+            visibilitySwitch.Add(VerifyPinViewModel.VisualState.InProgress, toolbarLayout);
 
             parent.Title = ViewModel.Title;
             parent.CloseButtonText = ViewModel.CloseString;
@@ -90,7 +90,7 @@ namespace Lanmerio.Android.Authorization
             ViewModel.OnPropertyChanges(x => x.State)
                 .StartWith(ViewModel.State)
                 .SafeSubscribe(
-                    s => parent.SetAdjustResizeOrPan(s == VerifyPinViewModel.VisualState.EnterCode),
+                    s => parent.SetAdjustResizeOrPan(s == VerifyPinViewModel.VisualState.Default),
                     ViewLifecycleOwner);
 
             pinInput.Placeholder = ViewModel.PinHint;
@@ -133,12 +133,12 @@ namespace Lanmerio.Android.Authorization
                     {
                         switch (state)
                         {
-                            case VerifyPinViewModel.VisualState.EnterCode:
+                            case VerifyPinViewModel.VisualState.Default:
                             {
                                 pinInput.RequestFocus();
                                 break;
                             }
-                            case VerifyPinViewModel.VisualState.AuthCompleted:
+                            case VerifyPinViewModel.VisualState.InProgress:
                             {
                                 pinInput.HideKeyboard(activity);
                                 break;

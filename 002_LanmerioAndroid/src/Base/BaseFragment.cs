@@ -3,7 +3,6 @@ using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.DependencyInjection;
-using Lanmerio.Common.Events;
 using DryIoc;
 using ILifecycle = AndroidX.Lifecycle.ILifecycle;
 using Lifecycle = AndroidX.Lifecycle.Lifecycle;

@@ -6,7 +6,6 @@ using Lanmerio.Android.Common;
 using Lanmerio.Android.Common.UiExtensions;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.DependencyInjection;
-using Lanmerio.Common.In_app_review;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.Triggers;
 using Google.Android.Material.BottomNavigation;
 using Xamarin.Essentials;

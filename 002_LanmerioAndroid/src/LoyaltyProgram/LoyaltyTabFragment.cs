@@ -17,7 +17,6 @@ using Lanmerio.Android.Onboardings;
 using Lanmerio.Android.Profile.SocialStatus;
 using Lanmerio.Common.Analytics;
 using Lanmerio.Common.Common;
-using Lanmerio.Common.Common.Messages;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.CardRollout;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase;
 using Com.Airbnb.Lottie;

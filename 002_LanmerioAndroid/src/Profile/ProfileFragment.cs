@@ -25,7 +25,6 @@ using VisibilitySwitch;
 using Lanmerio.Android.SupportChat;
 using Android.Content;
 using Lanmerio.Android.Profile.SocialStatus;
-using Lanmerio.Common.SocialStatus;
 using AndroidX.Fragment.App;
 using Google.Android.Material.BottomSheet;
 using Lanmerio.Android.Profile.SalesAndNews;

@@ -31,5 +31,10 @@ namespace Lanmerio.Common.PersonalCabinet
         Task<Result<Unit, DomainError>> VerifyPhone(string token80, string phone, string pin);
 
         Task<Result<Unit, DomainError>> Logout(string token80, bool forAll, string osType, string mobileType, string resolution);
+
+        /// <summary>
+        /// Sends a password reset link to the e-mail.
+        /// </summary>
+        Task<Result<Unit, DomainError>> RecoverPassword(string email);
     }
 }

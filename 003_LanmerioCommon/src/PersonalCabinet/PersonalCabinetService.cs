@@ -60,6 +60,12 @@ namespace Lanmerio.Common.PersonalCabinet
                 .Map(_ => Unit.Default, err => err.ToCheckAccountError());
         }
 
+        public async Task<Result<Unit, DomainError>> RecoverPassword(string email)
+        {
+            return (await _requestExecutor.Execute(_ => _api.RecoverPassword(email)).ConfigureAwait(false))
+                .Map(_ => Unit.Default, err => err.ToRecoverPasswordError());
+        }
+
         public async Task<Result<Unit, DomainError>> BeginVerifyPhone(string token80, string phone, bool needHash)
         {
             return (await _requestExecutor.Execute(ct => _api.BeginVerifyPhone(token80, phone, needHash, ct)).ConfigureAwait(false))

@@ -17,7 +17,6 @@ using Lanmerio.Common;
 using Lanmerio.Common.Ecom.Search;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Helpers;
-using Lanmerio.Common.Validation;
 using SearchView = AndroidX.AppCompat.Widget.SearchView;
 
 namespace Lanmerio.Android.Catalog.Search

@@ -28,16 +28,13 @@ using Lanmerio.Common.Ecom.Cart.ViewModels.Replacements;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Helpers;
 using Lanmerio.Common.InfoPages;
-using Lanmerio.Common.Tracking;
 using EBind;
 using Google.Android.Material.TextField;
 using Java.Lang;
 using Xamarin.Jetbrains.Annotations;
 using static System.Reactive.Linq.Observable;
 using static Lanmerio.Android.Base.Converter;
-using static Lanmerio.Common.Helpers.Colors;
 using static Lanmerio.Common.Helpers.MainThread;
-using static Lanmerio.Common.Helpers.Tools;
 
 namespace Lanmerio.Android.Ecom.Cart
 {

@@ -3,7 +3,6 @@ using System.Reflection;
 using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using Lanmerio.Android.Controls;
-using Lanmerio.Common.Ecom.PriceChecker.ViewModels;
 using Google.Android.Material.BottomSheet;
 using Xamarin.Essentials;
 

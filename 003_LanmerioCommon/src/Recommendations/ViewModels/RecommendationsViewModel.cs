@@ -43,6 +43,8 @@ namespace Lanmerio.Common.Recommendations.ViewModels
 
         public UICommand<ProductReviewsViewModel.Parameter> OpenReviewsCommand { get; } = new UICommand<ProductReviewsViewModel.Parameter>();
 
+        public UICommand<ProductItemViewModel> ShowQtyDialogCommand { get; } = new UICommand<ProductItemViewModel>();
+
         public async Task Load(RecommendationRequest request)
         {
             var previous = Blocks.ToList();
