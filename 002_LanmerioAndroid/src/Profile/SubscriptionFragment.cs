@@ -86,8 +86,8 @@ namespace Lanmerio.Android.Profile
             // Exactly one of the three layouts is visible, matching the view model's State.
             var viewSwitch = new VisibilitySwitch.VisibilitySwitch<SubscriptionViewModel.VisualState>(ViewModel.State)
             {
-                {SubscriptionViewModel.VisualState.Content, contentLayout},
-                {SubscriptionViewModel.VisualState.Loading, loadingLayout},
+                {SubscriptionViewModel.VisualState.Default, contentLayout},
+                {SubscriptionViewModel.VisualState.InProgress, loadingLayout},
                 {SubscriptionViewModel.VisualState.Error, errorLayout}
             };
 
