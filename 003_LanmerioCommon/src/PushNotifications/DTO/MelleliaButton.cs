@@ -3,7 +3,7 @@ using Newtonsoft.Json;
 namespace Lanmerio.Common.PushNotifications.DTO
 {
     /// <summary>
-    /// An action button of a Mellelia push, from the message's "buttons" JSON array.
+    /// An action button of a Mellelia push message, as the message's button JSON carries it.
     /// </summary>
     public class MelleliaButton
     {
