@@ -241,6 +241,11 @@ namespace Android.Views
         public int Height => 1920;
 
         public void GetSize(Point outSize) => outSize.Set(Width, Height);
+
+        /// <summary>
+        /// The whole display's metrics: those the app's resources are laid out for.
+        /// </summary>
+        public void GetRealMetrics(Android.Util.DisplayMetrics outMetrics) => outMetrics.SetTo(Android.App.AndroidHost.Resources.DisplayMetrics);
     }
 
     [Register("android/view/WindowManager", DoNotGenerateAcw = true)]
