@@ -14,6 +14,8 @@ namespace Lanmerio.Android
         WindowSoftInputMode = SoftInput.AdjustPan)]
     internal class MainNotAuthActivity : BaseActivity
     {
+        public enum AuthStates { Auth = 1 }
+
         /// <summary>
         /// Registers the callback responder against this activity's lifecycle so it follows
         /// creation and destruction of the screen.
