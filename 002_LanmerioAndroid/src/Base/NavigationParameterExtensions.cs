@@ -76,6 +76,10 @@ namespace Lanmerio.Android.Base
             return transaction.Add(containerViewId ?? ((global::Android.Views.View)current.RequireView().Parent).Id, fragment);
         }
 
+        public static FragmentTransaction Add<T>(this FragmentTransaction transaction, Fragment current, Bundle? arguments,
+            int targetHolderId) where T : Fragment =>
+            transaction.Add<T>(current, arguments, containerViewId: targetHolderId);
+
         /// <summary>
         /// Hands a result to the fragment that opened this one with a request code, or to the
         /// parent fragment, when it receives results of this type.
