@@ -137,7 +137,7 @@ namespace Lanmerio.Android.Profile
             return item.ViewType switch
             {
                 SubscriptionViewType.Default => Resource.Layout.SubscriptionDefaultListItem,
-                SubscriptionViewType.Email => Resource.Layout.SubscriptionEmailListItem,
+                SubscriptionViewType.EReceipt => Resource.Layout.SubscriptionEmailListItem,
                 _ => throw new NotImplementedException($"Cannot resolve any cell layout id for {item.ViewType} type")
             };
         }
@@ -152,7 +152,7 @@ namespace Lanmerio.Android.Profile
             {
                 BindDefaultListItem(viewHolder, item, position, disposable);
             }
-            else if (item.ViewType == SubscriptionViewType.Email)
+            else if (item.ViewType == SubscriptionViewType.EReceipt)
             {
                 BindEmailListItem(viewHolder, item, position, disposable);
             }
