@@ -11,6 +11,7 @@ using Java.Lang;
 using Lanmerio.Android.Authorization.Login;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Common.UiUtils;
+using Lanmerio.Android.Controls;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.AppConfigError;
 using Lanmerio.Common.Common;
