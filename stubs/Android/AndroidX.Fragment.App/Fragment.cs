@@ -57,6 +57,8 @@ namespace AndroidX.Fragment.App
 
         public Android.Content.Res.Resources Resources => RequireContext().Resources;
 
+        public LayoutInflater LayoutInflater => LayoutInflater.From(RequireContext());
+
         public FragmentManager ParentFragmentManager =>
             Manager ?? throw new InvalidOperationException($"Fragment {this} not associated with a fragment manager.");
 
