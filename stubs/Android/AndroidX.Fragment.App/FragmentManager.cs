@@ -508,3 +508,6 @@ namespace AndroidX.Fragment.App
         }
     }
 }
+
+// Mono.Android's flags of the framework FragmentManager.popBackStack; Inclusive equals PopBackStackInclusive.
+namespace Android.App { public enum PopBackStackFlags { None = 0, Inclusive = 1 } }
