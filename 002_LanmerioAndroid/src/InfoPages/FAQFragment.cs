@@ -6,6 +6,7 @@ using Android.Views;
 using Android.Widget;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
+using Lanmerio.Android.LoyaltyProgram;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.InfoPages.Models;
