@@ -11,6 +11,7 @@ using Android.Content;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using Lanmerio.Android.Base;
+using Lanmerio.Android.Controls;
 using static Lanmerio.Android.Common.UiExtensions.KeyboardAutoHideExtensions;
 using Lanmerio.Android.Controls.PinEntryView;
 using Lanmerio.Android.Extensions;
@@ -162,7 +163,7 @@ namespace Lanmerio.Android.Authorization
         /// </summary>
         private async Task OpenCardRolloutAsync(SignUpViewModel.Parameter parameter)
         {
-            var manager = await GetParentFragmentManagerAsync();
+            var manager = await this.GetParentFragmentManagerAsync();
             manager.PopBackStack(null, FragmentManager.PopBackStackInclusive);
 
             manager
@@ -194,7 +195,7 @@ namespace Lanmerio.Android.Authorization
 
         private async Task OpenAlreadyRegisteredAsync(AlreadyRegisteredViewModel.Parameter parameter)
         {
-            var manager = await GetParentFragmentManagerAsync();
+            var manager = await this.GetParentFragmentManagerAsync();
             manager.PopBackStack(null, FragmentManager.PopBackStackInclusive);
 
             manager
@@ -218,7 +219,7 @@ namespace Lanmerio.Android.Authorization
         /// </summary>
         private async Task OpenPhoneNotFoundAsync(PhoneNotFoundViewModel.Parameter parameter)
         {
-            var manager = await GetParentFragmentManagerAsync();
+            var manager = await this.GetParentFragmentManagerAsync();
             manager.PopBackStack();
 
             manager

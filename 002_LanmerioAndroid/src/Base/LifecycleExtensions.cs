@@ -81,6 +81,22 @@ namespace Lanmerio.Android.Base
             return tcs.Task;
         }
 
+        /// <summary>
+        /// Runs the action once, when the owner's lifecycle reaches the event; a destroyed owner
+        /// runs it at once. Like AutoDispose, OnDestroy also triggers it.
+        /// </summary>
+        public static void LaunchWhen(this ILifecycleOwner owner, Action action, Lifecycle.Event @event)
+        {
+            var lifecycle = owner.Lifecycle;
+            if (lifecycle.CurrentState == Lifecycle.State.Destroyed)
+            {
+                action();
+                return;
+            }
+
+            lifecycle.AddObserver(new LifecycleEventObserver(lifecycle, @event, action));
+        }
+
         public static async Task<FragmentManager> GetSupportFragmentManagerAsync(this FragmentActivity activity)
         {
             await activity.WaitForStateAsync(Lifecycle.State.Resumed);

@@ -123,6 +123,18 @@ namespace Lanmerio.Android.Common.UiExtensions
             }
         }
 
+        /// <summary>
+        /// Hides the keyboard of the activity's window, whichever view holds the focus.
+        /// </summary>
+        public static void HideKeyboard(this Activity activity)
+        {
+            var view = activity.CurrentFocus ?? activity.Window?.DecorView;
+            if (view != null)
+            {
+                InputMethodManager.FromContext(activity)?.HideSoftInputFromWindow(view.WindowToken, 0);
+            }
+        }
+
         public static void ShowKeyboard(this View view, global::Android.Content.Context context)
         {
             var imm = InputMethodManager.FromContext(context);
