@@ -1,3 +1,4 @@
+using Android.Graphics;
 using Android.Views;
 using Lanmerio.Android.Base;
 
@@ -18,6 +19,16 @@ namespace Lanmerio.Android.Extensions
             var layoutParams = view.LayoutParameters!;
             layoutParams.Height = height;
             view.LayoutParameters = layoutParams;
+        }
+
+        /// <summary>
+        /// The part of the view visible on screen, in screen coordinates (as a touch's raw coordinates).
+        /// </summary>
+        public static Rect ScreenVisibleRect(this View view)
+        {
+            var rect = new Rect();
+            view.GetGlobalVisibleRect(rect);
+            return rect;
         }
     }
 }

@@ -85,6 +85,9 @@ namespace Android.Views.InputMethods
 
         public bool ShowSoftInput(View view, ShowSoftInputFlags flags) => ShowSoftInput(view, (ShowFlags)(int)flags);
 
+        public void ToggleSoftInputFromWindow(IBinder windowToken, ShowSoftInputFlags showFlags, HideSoftInputFlags hideFlags) =>
+            IsSoftInputShown = !IsSoftInputShown;
+
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
         {
             var wasShown = IsSoftInputShown;

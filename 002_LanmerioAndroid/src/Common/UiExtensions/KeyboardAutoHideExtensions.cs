@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.App;
 using Android.Views;
 using Android.Views.InputMethods;
