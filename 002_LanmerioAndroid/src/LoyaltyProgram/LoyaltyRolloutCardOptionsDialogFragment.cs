@@ -99,8 +99,8 @@ namespace Lanmerio.Android.LoyaltyProgram
             if (savedInstanceState == null)
             {
                 var p = new SignUpViewModel.Parameter(
-                    shouldClearAuthorizationPages: false,
-                    fromRootPage: false)
+                    isNewRegistration: false,
+                    isLoyaltyTrigger: false)
                 {
                     ReattachType = LoyaltyCardReattachType.Activate
                 };
