@@ -1,10 +1,12 @@
 using System;
 using System.Net.Http;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
+using Android.App;
 using DryIoc;
-using Lanmerio.Common;
 using Lanmerio.Common.Common;
+using Lanmerio.Common.DependencyInjection;
 using Lanmerio.Common.Networking;
 
 // Tests share the one container Setup builds and its test network.
@@ -13,17 +15,20 @@ using Lanmerio.Common.Networking;
 namespace Lanmerio.Tests
 {
     /// <summary>
-    /// The container as the program builds it: Setup.DIContainer with the platform's part done by
-    /// the test (a network that answers from Respond). Setup may run once per process.
+    /// The app started on the stand-in host, as Android starts it: App.OnCreate builds the container
+    /// (Setup.DIContainer with the app's DependencyRegistry; Setup may run once per process). Then the
+    /// test's network (answering from Respond) and device take the place of the platform's.
     /// </summary>
     internal static class TestApp
     {
-        private static readonly Lazy<IContainer> LazyContainer = new Lazy<IContainer>(
-            () => Setup.DIContainer(r =>
-            {
-                r.RegisterDelegate<IHttpMessageHandler>(_ => Network, Reuse.Singleton);
-                r.Register<IDeviceService, TestDevice>(Reuse.Singleton);
-            }));
+        private static readonly Lazy<IContainer> LazyContainer = new Lazy<IContainer>(() =>
+        {
+            AndroidHost.StartApplication(Assembly.Load("Lanmerio.Android"));
+            var container = (IContainer)DI.ResolverBecauseConstructorInjectionIsNotPossible;
+            container.RegisterDelegate<IHttpMessageHandler>(_ => Network, Reuse.Singleton);
+            container.Register<IDeviceService, TestDevice>(Reuse.Singleton);
+            return container;
+        });
 
         public static readonly TestNetwork Network = new TestNetwork();
 
