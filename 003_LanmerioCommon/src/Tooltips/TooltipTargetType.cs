@@ -1,7 +1,8 @@
 namespace Lanmerio.Common.Tooltips
 {
     /// <summary>
-    /// The part of a screen a tooltip step points at; OverlayView is a step with no target.
+    /// The part of a screen a tooltip step points at; OverlayView is a step with no target;
+    /// OverlayView90Degrees is one whose note is a card placed just below its target.
     /// </summary>
     public enum TooltipTargetType
     {
@@ -17,6 +18,7 @@ namespace Lanmerio.Common.Tooltips
         Offers,
         BotBanner,
         Promotions,
-        Banners
+        Banners,
+        OverlayView90Degrees
     }
 }

@@ -238,6 +238,10 @@ namespace Android.Views
 
         public int Right { get; set; }
 
+        protected virtual float TopFadingEdgeStrength => 0f;
+
+        protected virtual float BottomFadingEdgeStrength => 0f;
+
         public int Bottom { get; set; }
 
         public int Width => Right - Left;
