@@ -19,5 +19,8 @@ namespace Lanmerio.Common.InfoPages
 
         [Get("/faq")]
         Task<List<FAQResponseDto>> FAQ([AliasAs("type")] string faqType, [Header("Authorization")] string token, [Header("User-Agent")] string userAgent, CancellationToken cancellationToken = default);
+
+        [Get("/tutorials")]
+        Task<List<TutorialDto>> Tutorials([Header("Authorization")] string token, [Header("User-Agent")] string userAgent, CancellationToken cancellationToken = default);
     }
 }

@@ -19,5 +19,10 @@ namespace Lanmerio.Common.InfoPages
         /// The questions of all sections, in order; NoFaqDataError when there are none.
         /// </summary>
         Task<Result<List<FAQEntryDto>, DomainError>> FAQ(FAQType faqType);
+
+        /// <summary>
+        /// The tutorials, in order; NoTutorialsDataError when there are none.
+        /// </summary>
+        Task<Result<List<TutorialDto>, DomainError>> Tutorials();
     }
 }

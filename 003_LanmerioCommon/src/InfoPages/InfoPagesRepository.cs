@@ -66,6 +66,15 @@ namespace Lanmerio.Common.InfoPages
                 .Ensure(entries => entries.Any(), (DomainError)new NoFaqDataError());
         }
 
+        public async Task<Result<List<TutorialDto>, DomainError>> Tutorials()
+        {
+            var result = await Execute((udid, ct) => _api.Tutorials(udid, _deviceService.BuildNumberAndOSVersion, ct)).ConfigureAwait(false);
+
+            return result
+                .Map(tutorials => tutorials ?? new List<TutorialDto>())
+                .Ensure(tutorials => tutorials.Any(), (DomainError)new NoTutorialsDataError());
+        }
+
         private async Task<Result<T, DomainError>> Execute<T>(Func<string, CancellationToken, Task<T>> request)
             where T : class
         {

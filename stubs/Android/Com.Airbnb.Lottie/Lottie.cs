@@ -126,6 +126,11 @@ namespace Com.Airbnb.Lottie
 
         public bool IsAnimating { get; private set; }
 
+        /// <summary>
+        /// Raised when a played animation ends; no animation runs in the stand-in.
+        /// </summary>
+        public event EventHandler AnimationEnd;
+
         public void EnableHardwareAcceleration()
         {
             HardwareAccelerationEnabled = true;

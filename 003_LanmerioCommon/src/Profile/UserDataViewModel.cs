@@ -1,0 +1,204 @@
+using System;
+using System.Globalization;
+using System.Threading.Tasks;
+using Lanmerio.Common.Base;
+using Lanmerio.Common.Base.Errors.Domain;
+using Lanmerio.Common.Common;
+using Lanmerio.Common.Common.Binding;
+using Lanmerio.Common.Helpers;
+using Lanmerio.Common.PersonalCabinet;
+using Lanmerio.Common.PersonalCabinet.Interactors;
+
+namespace Lanmerio.Common.Profile
+{
+    /// <summary>
+    /// The signed-in user's personal data: name, birthday and e-mail can be changed and saved on
+    /// the server; the phone is shown as it is. Signing out is offered here as well.
+    /// </summary>
+    public class UserDataViewModel : ScreenViewModel
+    {
+        public const string BirthdayFormat = "dd.MM.yyyy";
+
+        private readonly IUserContext _userContext;
+        private readonly ProfileInteractor _profileInteractor;
+        private readonly LogoutInteractor _logoutInteractor;
+        private readonly IInfoMessageService _messageService;
+        private VisualState _state = VisualState.Default;
+        private string _firstName = string.Empty;
+        private string _lastName = string.Empty;
+        private string _email = string.Empty;
+        private string _birthday = string.Empty;
+
+        public UserDataViewModel(
+            IUserContext userContext,
+            ProfileInteractor profileInteractor,
+            LogoutInteractor logoutInteractor,
+            IInfoMessageService messageService)
+        {
+            _userContext = userContext;
+            _profileInteractor = profileInteractor;
+            _logoutInteractor = logoutInteractor;
+            _messageService = messageService;
+            FillFromProfile();
+        }
+
+        public string Title => "Мои данные";
+        public string FirstNamePlaceholder => "Имя";
+        public string LastNamePlaceholder => "Фамилия";
+        public string EmailPlaceholder => "E-mail";
+        public string BirthdayPlaceholder => "Дата рождения (ДД.ММ.ГГГГ)";
+        public string PhonePlaceholder => "Телефон";
+        public string SaveButtonTitle => "Сохранить";
+        public string LogoutButtonTitle => "Выйти из аккаунта";
+
+        public string Phone => PhoneHelper.FormatPhone(_userContext.Profile?.Phone ?? string.Empty);
+
+        public UICommand CloseCommand { get; } = new UICommand();
+
+        public VisualState State
+        {
+            get => _state;
+            private set
+            {
+                if (SetProperty(ref _state, value))
+                {
+                    RaisePropertyChanged(nameof(IsSaveEnabled));
+                }
+            }
+        }
+
+        public string FirstName
+        {
+            get => _firstName;
+            set => SetField(ref _firstName, value);
+        }
+
+        public string LastName
+        {
+            get => _lastName;
+            set => SetField(ref _lastName, value);
+        }
+
+        public string Email
+        {
+            get => _email;
+            set => SetField(ref _email, value);
+        }
+
+        public string Birthday
+        {
+            get => _birthday;
+            set => SetField(ref _birthday, value);
+        }
+
+        /// <summary>
+        /// Saving needs a first name, an e-mail that is empty or well-formed, a birthday that is
+        /// empty or a past date, and a change from the stored profile.
+        /// </summary>
+        public bool IsSaveEnabled => State != VisualState.InProgress
+            && !string.IsNullOrWhiteSpace(FirstName)
+            && (string.IsNullOrWhiteSpace(Email) || AuthValidationHelper.IsValidEmail(Email))
+            && (string.IsNullOrWhiteSpace(Birthday) || ParseBirthday(Birthday) is { } date && date < DateTime.Today)
+            && IsChanged;
+
+        private bool IsChanged
+        {
+            get
+            {
+                var profile = _userContext.Profile;
+                return profile == null
+                    || !string.Equals(FirstName.Trim(), profile.FirstName ?? string.Empty, StringComparison.Ordinal)
+                    || !string.Equals(LastName.Trim(), profile.LastName ?? string.Empty, StringComparison.Ordinal)
+                    || !string.Equals(Email.Trim(), profile.Email ?? string.Empty, StringComparison.Ordinal)
+                    || ParseBirthday(Birthday) != profile.Birthday?.Date;
+            }
+        }
+
+        protected override string ScreenName => "user_data";
+
+        public override async Task Start()
+        {
+            await base.Start();
+
+            State = VisualState.InProgress;
+            await _profileInteractor.SyncProfile();
+            FillFromProfile();
+            State = VisualState.Default;
+        }
+
+        public async Task OnSaveClick()
+        {
+            if (!IsSaveEnabled)
+            {
+                return;
+            }
+
+            var profile = _userContext.Profile;
+            profile.FirstName = FirstName.Trim();
+            profile.LastName = LastName.Trim();
+            profile.Email = Email.Trim();
+            profile.Birthday = ParseBirthday(Birthday);
+
+            State = VisualState.InProgress;
+            var result = await _profileInteractor.UpdateProfile(profile);
+            State = VisualState.Default;
+
+            if (result.IsFailure)
+            {
+                ShowError(result.Error);
+                // The stored profile is reloaded so the form shows what the server holds.
+                await _profileInteractor.SyncProfile();
+                FillFromProfile();
+                return;
+            }
+
+            FillFromProfile();
+            _messageService.ShowSnackbar("Данные сохранены", SnackbarImage.Succesful);
+        }
+
+        public async Task OnLogoutClick()
+        {
+            State = VisualState.InProgress;
+            var result = await _logoutInteractor.Logout();
+            State = VisualState.Default;
+
+            if (result.IsFailure)
+            {
+                ShowError(result.Error);
+                return;
+            }
+
+            CloseCommand.Trigger();
+        }
+
+        private void FillFromProfile()
+        {
+            var profile = _userContext.Profile;
+            FirstName = profile?.FirstName ?? string.Empty;
+            LastName = profile?.LastName ?? string.Empty;
+            Email = profile?.Email ?? string.Empty;
+            Birthday = profile?.Birthday?.ToString(BirthdayFormat, CultureInfo.InvariantCulture) ?? string.Empty;
+            RaisePropertyChanged(nameof(Phone));
+        }
+
+        private void SetField(ref string field, string value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
+        {
+            if (SetProperty(ref field, value ?? string.Empty, propertyName))
+            {
+                RaisePropertyChanged(nameof(IsSaveEnabled));
+            }
+        }
+
+        private void ShowError(DomainError error)
+        {
+            _messageService.ShowSnackbar(
+                error is ConnectionError ? "Нет соединения с интернетом" : error.Message,
+                SnackbarImage.Error);
+        }
+
+        private static DateTime? ParseBirthday(string text) =>
+            DateTime.TryParseExact(text?.Trim(), BirthdayFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
+                ? date
+                : (DateTime?)null;
+    }
+}

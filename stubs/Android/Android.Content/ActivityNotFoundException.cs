@@ -1,0 +1,18 @@
+// Stand-in for Android.Content.ActivityNotFoundException (Mono.Android): thrown when no activity
+// handles an intent started with StartActivity.
+using Android.Runtime;
+
+namespace Android.Content
+{
+    [Register("android/content/ActivityNotFoundException", DoNotGenerateAcw = true)]
+    public class ActivityNotFoundException : Java.Lang.RuntimeException
+    {
+        public ActivityNotFoundException()
+        {
+        }
+
+        public ActivityNotFoundException(string message) : base(message)
+        {
+        }
+    }
+}
