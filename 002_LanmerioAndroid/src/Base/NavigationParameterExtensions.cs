@@ -61,11 +61,11 @@ namespace Lanmerio.Android.Base
         /// Adds a new fragment over <paramref name="current"/>, in its container unless another is
         /// given; a request code makes <paramref name="current"/> the receiver of ReturnResult.
         /// </summary>
-        public static FragmentTransaction Add<T>(this FragmentTransaction transaction, Fragment current, Bundle? arguments = null,
-            int? requestCode = null, int? containerViewId = null)
+        public static FragmentTransaction Add<T>(this FragmentTransaction transaction, Fragment current, Bundle? args = null,
+            int? requestCode = null, int? containerId = null)
             where T : Fragment
         {
-            var fragment = Create<T>(arguments);
+            var fragment = Create<T>(args);
             if (requestCode != null)
             {
                 fragment.Arguments ??= new Bundle();
@@ -73,12 +73,12 @@ namespace Lanmerio.Android.Base
                 fragment.SetTargetFragment(current, requestCode.Value);
             }
 
-            return transaction.Add(containerViewId ?? ((global::Android.Views.View)current.RequireView().Parent).Id, fragment);
+            return transaction.Add(containerId ?? ((global::Android.Views.View)current.RequireView().Parent).Id, fragment);
         }
 
         public static FragmentTransaction Add<T>(this FragmentTransaction transaction, Fragment current, Bundle? arguments,
             int targetHolderId) where T : Fragment =>
-            transaction.Add<T>(current, arguments, containerViewId: targetHolderId);
+            transaction.Add<T>(current, arguments, containerId: targetHolderId);
 
         /// <summary>
         /// Hands a result to the fragment that opened this one with a request code, or to the

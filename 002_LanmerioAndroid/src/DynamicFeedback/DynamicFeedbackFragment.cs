@@ -16,6 +16,14 @@ namespace Lanmerio.Android.DynamicFeedback
         {
         }
 
+        /// <summary>
+        /// For a screen that opens the form in a fixed state, without a navigation parameter.
+        /// </summary>
+        protected DynamicFeedbackFragment(Func<AndroidX.Fragment.App.Fragment, DynamicFeedbackViewModel> newViewModel)
+            : base(newViewModel)
+        {
+        }
+
         protected override int LayoutId => Resource.Layout.dynamic_feedback_fragment;
 
         protected override bool HasNavigationButton() => true;

@@ -12,7 +12,7 @@ namespace Lanmerio.Android.NewYearGame
         public static void Open(FragmentActivity activity, Fragment current)
         {
             activity.SupportFragmentManager.BeginTransaction()
-                .Add<NewYearGameFragment>(current, containerViewId: Resource.Id.mainContainer)
+                .Add<NewYearGameFragment>(current, containerId: Resource.Id.mainContainer)
                 .AddToBackStack(null)
                 .Commit();
         }

@@ -26,6 +26,7 @@ using Lanmerio.Android.Profile.SocialStatus;
 using AndroidX.Fragment.App;
 using Google.Android.Material.BottomSheet;
 using Lanmerio.Android.LanmerioPay;
+using Lanmerio.Android.Promotions;
 
 namespace Lanmerio.Android.Profile
 {

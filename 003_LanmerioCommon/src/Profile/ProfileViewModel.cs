@@ -58,7 +58,7 @@ namespace Lanmerio.Common.Profile
         private readonly ICarsRepository _carsRepository;
         private readonly SupportChatMessageManager _supportChatMessageManager;
 
-        public enum VisualState { Default, InProgress }
+        public enum VisualState { Default, InProgress, Loading = InProgress, Content = Default }
 
         private readonly Subject<Unit> _navigateToUserData = new Subject<Unit>();
         private readonly Subject<Unit> _navigateToUserOrders = new Subject<Unit>();
