@@ -182,6 +182,14 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>
+        /// The host answers at once with the permissions it holds, as the activity does.
+        /// </summary>
+        public void RequestPermissions(string[] permissions, int requestCode) =>
+            OnRequestPermissionsResult(requestCode, permissions, System.Array.ConvertAll(permissions, global::Android.App.AndroidHost.CheckPermission));
+
+        public bool ShouldShowRequestPermissionRationale(string permission) => false;
+
+        /// <summary>
         /// Moves the fragment one step up (Initializing → Created → ViewCreated → Started → Resumed).
         /// </summary>
         internal void MoveUp(ViewGroup container)

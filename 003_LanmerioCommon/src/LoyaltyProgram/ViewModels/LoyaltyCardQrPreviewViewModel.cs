@@ -42,7 +42,8 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels
         {
             ErrorScreen,
             HomeTab,
-            LoyaltyTab
+            LoyaltyTab,
+            Drive
         }
 
         private Parameter _parameter;
