@@ -26,14 +26,6 @@ namespace Lanmerio.Android.Profile
 
         protected override bool HasNavigationButton() => true;
 
-        public override void OnCreate(Bundle? savedInstanceState)
-        {
-            base.OnCreate(savedInstanceState);
-
-            // After signing out the screen of a signed-in user has nothing to show.
-            ViewModel.CloseCommand.SafeSubscribe(_ => ParentFragmentManager.PopBackStack(), this);
-        }
-
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {
             base.OnViewCreated(view, savedInstanceState);
@@ -72,7 +64,7 @@ namespace Lanmerio.Android.Profile
                 () => saveButton.Enabled == ViewModel.IsSaveEnabled,
                 () => progress.Visibility == (ViewModel.State == VisualState.InProgress).ToVisibility(),
                 { saveButton, nameof(saveButton.Click), () => ViewModel.OnSaveClick().SafeFireAndForget() },
-                { logoutButton, nameof(logoutButton.Click), () => ViewModel.OnLogoutClick().SafeFireAndForget() }
+                { logoutButton, nameof(logoutButton.Click), ViewModel.OnLogoutClick }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
         }
     }

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
-using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Helpers;
 using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Common.PersonalCabinet.Interactors;
@@ -21,7 +20,7 @@ namespace Lanmerio.Common.Profile
 
         private readonly IUserContext _userContext;
         private readonly ProfileInteractor _profileInteractor;
-        private readonly LogoutInteractor _logoutInteractor;
+        private readonly ILogoutService _logoutService;
         private readonly IInfoMessageService _messageService;
         private VisualState _state = VisualState.Default;
         private string _firstName = string.Empty;
@@ -32,12 +31,12 @@ namespace Lanmerio.Common.Profile
         public UserDataViewModel(
             IUserContext userContext,
             ProfileInteractor profileInteractor,
-            LogoutInteractor logoutInteractor,
+            ILogoutService logoutService,
             IInfoMessageService messageService)
         {
             _userContext = userContext;
             _profileInteractor = profileInteractor;
-            _logoutInteractor = logoutInteractor;
+            _logoutService = logoutService;
             _messageService = messageService;
             FillFromProfile();
         }
@@ -52,8 +51,6 @@ namespace Lanmerio.Common.Profile
         public string LogoutButtonTitle => "Выйти из аккаунта";
 
         public string Phone => PhoneHelper.FormatPhone(_userContext.Profile?.Phone ?? string.Empty);
-
-        public UICommand CloseCommand { get; } = new UICommand();
 
         public VisualState State
         {
@@ -156,20 +153,10 @@ namespace Lanmerio.Common.Profile
             _messageService.ShowSnackbar("Данные сохранены", SnackbarImage.Succesful);
         }
 
-        public async Task OnLogoutClick()
-        {
-            State = VisualState.InProgress;
-            var result = await _logoutInteractor.Logout();
-            State = VisualState.Default;
-
-            if (result.IsFailure)
-            {
-                ShowError(result.Error);
-                return;
-            }
-
-            CloseCommand.Trigger();
-        }
+        /// <summary>
+        /// Signing out clears the session and restarts the app, so no screen keeps the old user.
+        /// </summary>
+        public void OnLogoutClick() => _logoutService.Logout();
 
         private void FillFromProfile()
         {
