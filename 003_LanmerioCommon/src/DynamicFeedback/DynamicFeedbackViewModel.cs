@@ -15,6 +15,7 @@ using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.Networking;
 using Lanmerio.Common.PersonalCabinet;
 using CSharpFunctionalExtensions;
+using Plugin.Media;
 using Plugin.Media.Abstractions;
 
 namespace Lanmerio.Common.DynamicFeedback
@@ -22,7 +23,8 @@ namespace Lanmerio.Common.DynamicFeedback
     /// <summary>
     /// The feedback form screen, opened with the form kind and the case it was opened for. The
     /// form holds its fields, a category from the server's list when topics are offered, attached
-    /// photos and the consent box; sending uploads the photos, then posts the message.
+    /// photos (picked from the gallery) and the consent box; sending uploads the photos, then posts
+    /// the message.
     /// </summary>
     public class DynamicFeedbackViewModel : ScreenViewModel
     {
@@ -101,11 +103,6 @@ namespace Lanmerio.Common.DynamicFeedback
 
         public ObservableRangeCollection<MediaFile> MediaFiles { get; } = new ObservableRangeCollection<MediaFile>();
 
-        /// <summary>
-        /// Asks the screen for a photo; the screen hands it back through AddMediaFile.
-        /// </summary>
-        public UICommand PickImageCommand { get; } = new UICommand();
-
         public UICommand<InfoPageViewModel.Parameter> OpenInfoPageCommand { get; } = new UICommand<InfoPageViewModel.Parameter>();
 
         public UICommand CloseCommand { get; } = new UICommand();
@@ -122,11 +119,23 @@ namespace Lanmerio.Common.DynamicFeedback
             }
         }
 
-        public void UploadImage() => PickImageCommand.Trigger();
+        public void UploadImage() => RunTask(PickImage());
 
-        public void AddMediaFile(MediaFile file)
+        /// <summary>
+        /// The picked photo joins the attachments; a cancelled pick, or a device without a
+        /// gallery, adds nothing.
+        /// </summary>
+        private async Task PickImage()
         {
-            if (file != null && !MediaFiles.Contains(file))
+            await CrossMedia.Current.Initialize();
+            if (!CrossMedia.Current.IsPickPhotoSupported)
+            {
+                _messageService.ShowSnackbar("Выбор фото недоступен на этом устройстве", SnackbarImage.Error);
+                return;
+            }
+
+            var file = await CrossMedia.Current.PickPhotoAsync();
+            if (file != null && MediaFiles.All(f => f.Path != file.Path))
             {
                 MediaFiles.Add(file);
             }
