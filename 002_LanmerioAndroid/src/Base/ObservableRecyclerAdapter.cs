@@ -16,7 +16,7 @@ namespace Lanmerio.Android.Base
         private readonly Dictionary<RecyclerView.ViewHolder, CompositeDisposable> _bindings =
             new Dictionary<RecyclerView.ViewHolder, CompositeDisposable>();
 
-        private IReadOnlyList<T>? _dataSource;
+        private IList<T>? _dataSource;
 
         public int CellLayoutId { get; set; }
 
@@ -28,7 +28,7 @@ namespace Lanmerio.Android.Base
 
         public Action<VH, T, int>? ClickCallback { get; set; }
 
-        public IReadOnlyList<T>? DataSource
+        public IList<T>? DataSource
         {
             get => _dataSource;
             set

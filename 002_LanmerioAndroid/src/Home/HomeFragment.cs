@@ -675,7 +675,7 @@ namespace Lanmerio.Android.Home
 
             // Replacing the data source resets the endless positions, so the pager is moved back
             // to the first real item without animation before the indicator is rebuilt.
-            adapter.DataSource = newBanners;
+            adapter.DataSource = newBanners.ToList();
             pager.SetCurrentItem(adapter.FirstItemAdapterPosition, false);
 
             indicator.Visibility = shouldAutoScroll.BoolToVisible();
