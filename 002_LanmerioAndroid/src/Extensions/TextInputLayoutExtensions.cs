@@ -5,13 +5,13 @@ namespace Lanmerio.Android.Extensions
     public static class TextInputLayoutExtensions
     {
         /// <summary>
-        /// Shows the error text under the field while hasError is true, and clears and turns off
-        /// the error otherwise.
+        /// Shows <paramref name="error"/> under the field while <paramref name="isError"/> is set,
+        /// and clears it otherwise.
         /// </summary>
-        public static void SetError(this TextInputLayout layout, string? error, bool hasError)
+        public static void SetError(this TextInputLayout layout, string? error, bool isError)
         {
-            layout.ErrorEnabled = hasError;
-            layout.Error = hasError ? error : null;
+            layout.Error = isError ? error : null;
+            layout.ErrorEnabled = isError;
         }
     }
 }

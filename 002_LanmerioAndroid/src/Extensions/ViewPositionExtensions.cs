@@ -1,4 +1,3 @@
-using Android.App;
 using Android.Views;
 
 namespace Lanmerio.Android.Extensions
@@ -6,24 +5,20 @@ namespace Lanmerio.Android.Extensions
     public static class ViewPositionExtensions
     {
         /// <summary>
-        /// The view's top in the coordinates of one of its ancestors: the tops of the view and of
-        /// each parent below that ancestor, summed.
+        /// The view's top within the given ancestor: its own Top plus the Tops of the parents up to
+        /// (not including) the ancestor.
         /// </summary>
         public static int GetTopRelativeTo(this View view, View ancestor)
         {
             var top = 0;
-            for (var current = view; current != null && current != ancestor; current = current.Parent as View)
+            var current = view;
+            while (current != null && current != ancestor)
             {
                 top += current.Top;
+                current = current.Parent as View;
             }
 
             return top;
         }
-
-        /// <summary>
-        /// The root of the activity's view hierarchy (its window's decor view), or null without a
-        /// window.
-        /// </summary>
-        public static View? GetRootView(this Activity activity) => activity.Window?.DecorView.RootView;
     }
 }

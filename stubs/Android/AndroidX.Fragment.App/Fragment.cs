@@ -116,6 +116,11 @@ namespace AndroidX.Fragment.App
             RequireActivity().StartActivity(intent);
         }
 
+        /// <summary>
+        /// The host never asks for a rationale, as after no earlier refusal.
+        /// </summary>
+        public bool ShouldShowRequestPermissionRationale(string permission) => false;
+
         public virtual void OnAttach(Context context)
         {
         }
@@ -182,12 +187,13 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>
-        /// The host answers at once with the permissions it holds, as the activity does.
+        /// The host answers at once with the permissions it holds.
         /// </summary>
-        public void RequestPermissions(string[] permissions, int requestCode) =>
-            OnRequestPermissionsResult(requestCode, permissions, System.Array.ConvertAll(permissions, global::Android.App.AndroidHost.CheckPermission));
-
-        public bool ShouldShowRequestPermissionRationale(string permission) => false;
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            var results = Array.ConvertAll(permissions, global::Android.App.AndroidHost.CheckPermission);
+            OnRequestPermissionsResult(requestCode, permissions, results);
+        }
 
         /// <summary>
         /// Moves the fragment one step up (Initializing → Created → ViewCreated → Started → Resumed).
