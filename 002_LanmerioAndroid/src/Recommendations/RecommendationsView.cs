@@ -12,6 +12,7 @@ using Lanmerio.Android.Base;
 using Lanmerio.Android.Catalog;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Ecom.ProducModels.ViewModels;
+using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Recommendations.ViewModels;
 using EBind;
 
