@@ -35,6 +35,7 @@ using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetails.Re
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration.DataProviders;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points;
 using Lanmerio.Common.Maintenance;
+using Lanmerio.Common.Vpn;
 using Lanmerio.Common.Navigation;
 using Lanmerio.Common.Networking;
 using Lanmerio.Common.NewYearGame;
@@ -126,6 +127,7 @@ namespace Lanmerio.Common
             registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
             // Also one of the application state observers.
             registrator.RegisterMany<MaintenanceManager>(Reuse.Singleton);
+            registrator.Register<IVpnChecker, VpnChecker>(Reuse.Singleton);
 
             registrator.Register<ILogService, LogService>(Reuse.Singleton);
             registrator.Register<IExcelService, ExcelService>(Reuse.Singleton);

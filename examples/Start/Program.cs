@@ -1,6 +1,7 @@
 // The host's part of the start, as Android does it: create the app's Application and call OnCreate, then
 // open the launcher activity as the home screen does. The start screen loads the app config over the
-// network; this prints where the start leads.
+// network from the shop's server replacement (stubs/Backend): the one LANMERIO_SERVER names, or one
+// started here when that setting is absent. This prints where the start leads.
 using System;
 using System.Diagnostics;
 using System.Linq;
@@ -12,6 +13,15 @@ using Android.Widget;
 using Com.Yandex.Metrica;
 using Java.Interop;
 using Lanmerio.Android;
+using Lanmerio.Backend;
+
+BackendServer server = null;
+if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("LANMERIO_SERVER")))
+{
+    server = BackendServer.Start();
+    Environment.SetEnvironmentVariable("LANMERIO_SERVER", server.Url);
+}
+Console.WriteLine($"Server: {Environment.GetEnvironmentVariable("LANMERIO_SERVER")}");
 
 var app = AndroidHost.StartApplication(Assembly.Load("Lanmerio.Android"));
 Console.WriteLine($"Application: {app.GetType().FullName} (package {AndroidHost.PackageName})");
@@ -44,4 +54,9 @@ if (errorShown)
         + $", retry button \"{current.FindViewById<Button>(Resource.Id.button_errorRetry)?.Text}\"");
 }
 Console.WriteLine("Java SDK calls made: " + string.Join(", ", JniRuntimeLog.Calls.GroupBy(c => c.JniType).Select(g => $"{g.Key} ({g.Count()})")));
+if (server != null)
+{
+    Console.WriteLine("Requests served: " + string.Join(", ", server.Requests.Select(r => r.Request)));
+    server.Dispose();
+}
 return 0;

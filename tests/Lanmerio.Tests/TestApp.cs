@@ -1,69 +1,89 @@
 using System;
-using System.Net.Http;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
-using System.Threading.Tasks;
 using Android.App;
 using DryIoc;
-using Lanmerio.Common.Common;
+using Lanmerio.Backend;
 using Lanmerio.Common.DependencyInjection;
-using Lanmerio.Common.Networking;
 
-// Tests share the one container Setup builds and its test network.
+// Tests share the one container Setup builds and the one server replacement.
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Lanmerio.Tests
 {
     /// <summary>
-    /// The app started on the stand-in host, as Android starts it: App.OnCreate builds the container
-    /// (Setup.DIContainer with the app's DependencyRegistry; Setup may run once per process). Then the
-    /// test's network (answering from Respond) and device take the place of the platform's.
+    /// The app started on the stand-in host, as Android starts it, against the shop's server
+    /// replacement (stubs/Backend) started in this process on a free port: the setting
+    /// LANMERIO_SERVER points the device's network at it. App.OnCreate builds the container
+    /// (Setup.DIContainer with the app's DependencyRegistry; Setup may run once per process) with
+    /// the app's own network handler and device service.
     /// </summary>
     internal static class TestApp
     {
+        private const string ServerSetting = "LANMERIO_SERVER";
+
         private static readonly Lazy<IContainer> LazyContainer = new Lazy<IContainer>(() =>
         {
+            Server = BackendServer.Start();
+            Environment.SetEnvironmentVariable(ServerSetting, Server.Url);
             AndroidHost.StartApplication(Assembly.Load("Lanmerio.Android"));
-            var container = (IContainer)DI.ResolverBecauseConstructorInjectionIsNotPossible;
-            container.RegisterDelegate<IHttpMessageHandler>(_ => Network, Reuse.Singleton);
-            container.Register<IDeviceService, TestDevice>(Reuse.Singleton);
-            return container;
+            return (IContainer)DI.ResolverBecauseConstructorInjectionIsNotPossible;
         });
 
-        public static readonly TestNetwork Network = new TestNetwork();
+        public static BackendServer Server { get; private set; }
 
         public static IContainer Container => LazyContainer.Value;
-    }
-
-    /// <summary>
-    /// The platform's device service, as 002's AndroidDeviceService is.
-    /// </summary>
-    internal class TestDevice : BaseDeviceService
-    {
-        public override Task<bool> IsLocationEnabled() => Task.FromResult(false);
-
-        public override Task<ApplicationState> GetApplicationState() => Task.FromResult(ApplicationState.Active);
-
-        protected override string GetIpAddress() => "127.0.0.1";
-
-        public override Task<bool> NotificationsEnabled() => Task.FromResult(true);
-    }
-
-    internal class TestNetwork : IHttpMessageHandler
-    {
-        public Func<HttpRequestMessage, HttpResponseMessage> Respond = _ => new HttpResponseMessage(System.Net.HttpStatusCode.NotFound);
 
         /// <summary>
-        /// The answer comes on another thread, as from a network.
+        /// Until the scope is disposed, the device's network goes to a port where nothing listens.
         /// </summary>
-        public Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+        public static IDisposable ServerUnreachable()
         {
-            return Task.Run(() =>
-            {
-                var response = Respond(request);
-                response.RequestMessage = request;
-                return response;
-            }, cancellationToken);
+            _ = Container;
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Environment.SetEnvironmentVariable(ServerSetting, $"http://127.0.0.1:{port}");
+            return new Scope(() => Environment.SetEnvironmentVariable(ServerSetting, Server.Url));
+        }
+
+        /// <summary>
+        /// AdminContext reuses a config it loaded in the last 5 s; a start that must load it again
+        /// waits that out.
+        /// </summary>
+        public static void WaitOutConfigCache()
+        {
+            _ = Container;
+            DateTime last;
+            lock (Server.Requests)
+                last = Server.Requests.Where(r => r.Request.Contains("/app-config")).Select(r => r.At).DefaultIfEmpty(DateTime.MinValue).Max();
+            var left = last.AddSeconds(5.5) - DateTime.UtcNow;
+            if (left > TimeSpan.Zero)
+                Thread.Sleep(left);
+        }
+
+        /// <summary>
+        /// Waits up to 10 s for the condition, as for a screen that loads over the network.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            var until = DateTime.UtcNow.AddSeconds(10);
+            while (!condition() && DateTime.UtcNow < until)
+                Thread.Sleep(20);
+            return condition();
+        }
+
+        private sealed class Scope : IDisposable
+        {
+            private readonly Action _dispose;
+
+            public Scope(Action dispose) => _dispose = dispose;
+
+            public void Dispose() => _dispose();
         }
     }
 }

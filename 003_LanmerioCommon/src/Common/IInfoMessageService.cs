@@ -3,6 +3,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Lanmerio.Common.AppConfigError;
 using Lanmerio.Common.PersonalCabinet.Authorization;
+using Lanmerio.Common.Vpn;
 
 namespace Lanmerio.Common.Common
 {
@@ -119,6 +120,8 @@ namespace Lanmerio.Common.Common
         void ShowSuccessfulSignUp(SuccessfulSignUpViewModel.Parameter parameter);
 
         void ShowMaintenanceScreen(MaintenanceViewModel.Parameter parameter);
+
+        void ShowVpnScreen(VpnViewModel.Parameter parameter);
 
         void ShowHomePage();
     }

@@ -1,6 +1,6 @@
 // Stand-in for Java.Net.URL, URLConnection and HttpURLConnection (Mono.Android): the app's own HTTP
 // requests (WebView resources, Lottie downloads). The request goes out through HttpClient when the
-// response is first read.
+// response is first read, to the server replacement when LANMERIO_SERVER is set.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -91,6 +91,7 @@ namespace Java.Net
             var request = new HttpRequestMessage(new HttpMethod(RequestMethod), URL.Uri);
             foreach (var (key, value) in requestProperties)
                 request.Headers.TryAddWithoutValidation(key, value);
+            Xamarin.Android.Net.ServerRedirect.Apply(request);
             response = client.Send(request);
             body = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
         }

@@ -2,6 +2,7 @@
 // the platform's HTTP handler. Here it is .NET's HttpClientHandler, so requests really go out, with
 // its proxy, cookie, decompression and certificate-validation settings. A request that cannot reach
 // its host fails as on Android: an HttpRequestException around a WebException with the status.
+// With the setting LANMERIO_SERVER, requests go to the server replacement (ServerRedirect).
 using System.Net;
 using System.Net.Http;
 using System.Threading;
@@ -13,6 +14,7 @@ namespace Xamarin.Android.Net
     {
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
+            ServerRedirect.Apply(request);
             try
             {
                 return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);

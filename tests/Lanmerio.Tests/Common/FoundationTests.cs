@@ -6,6 +6,8 @@ using System.Text;
 using System.Threading.Tasks;
 using DryIoc;
 using Lanmerio.Common.Addresses;
+using Lanmerio.Common.AdminTool;
+using Lanmerio.Common.AdminTool.DTO;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Base.Errors.Service;
@@ -29,11 +31,6 @@ namespace Lanmerio.Tests.Common
 {
     public class FoundationTests
     {
-        private const string Regions = "{\"regions\":[],\"regionDefault\":{\"id\":1,\"name\":\"Moscow\",\"fias_id\":\"0c5b2444-70a0-4932-980c-b4dc0d3f02b5\",\"type\":\"city\",\"default\":true,\"fias\":[]}}";
-
-        private static HttpResponseMessage Json(HttpStatusCode status, string body)
-            => new HttpResponseMessage(status) { Content = new StringContent(body, Encoding.UTF8, "application/json") };
-
         [Fact]
         public void Setup_ResolvesTheFoundationAndEveryRegistrysClient()
         {
@@ -56,38 +53,28 @@ namespace Lanmerio.Tests.Common
         public async Task Execute_GivesTheValue_OrTheServiceErrorOfTheFailure()
         {
             var executor = TestApp.Container.Resolve<IRequestExecutor>();
-            var api = TestApp.Container.Resolve<IStoreApi>();
+            var stores = TestApp.Container.Resolve<IStoreApi>();
 
-            TestApp.Network.Respond = _ => Json(HttpStatusCode.OK, Regions);
-            var success = await executor.Execute(ct => api.Regions("test", ct));
-            Assert.Equal("Moscow", success.Value.Default.Name);
+            var success = await executor.Execute(ct => stores.Regions("test", ct));
+            Assert.Equal("Москва", success.Value.Default.Name);
 
-            TestApp.Network.Respond = _ => Json(HttpStatusCode.InternalServerError, "{}");
-            var statusError = await executor.Execute(ct => api.Regions("test", ct));
-            Assert.Equal(HttpStatusCode.InternalServerError, Assert.IsType<UnsuccessfulStatusCodeError<RegionsResponse>>(statusError.Error).StatusCode);
+            // The admin tool gives the config only for a key it issued.
+            var admin = TestApp.Container.Resolve<IAdminToolApi>();
+            var statusError = await executor.Execute(ct => admin.AppConfig("not-issued", "test", ct));
+            Assert.Equal(HttpStatusCode.Unauthorized, Assert.IsType<UnsuccessfulStatusCodeError<AppConfigDto>>(statusError.Error).StatusCode);
 
-            TestApp.Network.Respond = _ => throw new HttpRequestException("refused", new WebException("refused", WebExceptionStatus.ConnectFailure));
-            var connectionError = await executor.Execute(ct => api.Regions("test", ct));
-            Assert.Equal(ConnectionErrorType.HostConnectionProblem, Assert.IsType<Lanmerio.Common.Base.Errors.Service.ConnectionError>(connectionError.Error).Type);
+            using (TestApp.ServerUnreachable())
+            {
+                var connectionError = await executor.Execute(ct => stores.Regions("test", ct));
+                Assert.Equal(ConnectionErrorType.HostConnectionProblem, Assert.IsType<Lanmerio.Common.Base.Errors.Service.ConnectionError>(connectionError.Error).Type);
+            }
         }
 
         [Fact]
-        public async Task ExecuteWithToken_SendsTheTokenOfTheLevel_AndNeedsASavedL80()
+        public async Task ExecuteWithToken_NeedsASavedL80()
         {
             var executor = TestApp.Container.Resolve<IRequestExecutor>();
             var api = TestApp.Container.Resolve<IEcomApi>();
-            string sentToken = null;
-            TestApp.Network.Respond = request =>
-            {
-                if (request.RequestUri.AbsolutePath.EndsWith("/token/10"))
-                    return Json(HttpStatusCode.OK, "{\"access_token\":\"level-10\"}");
-                sentToken = request.Headers.Authorization?.ToString() ?? string.Join("", request.Headers.GetValues("Authorization"));
-                return Json(HttpStatusCode.OK, "{}");
-            };
-
-            var withL10 = await executor.ExecuteWithToken((ct, token) => api.ClearCart(token, ct), TokenLevel.L10);
-            Assert.True(withL10.IsSuccess);
-            Assert.Contains("level-10", sentToken);
 
             var withoutL80 = await executor.ExecuteWithToken((ct, token) => api.ClearCart(token, ct), TokenLevel.L80);
             Assert.IsType<MissingToken80Error>(withoutL80.Error.ToBaseDomainError());

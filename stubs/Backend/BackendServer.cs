@@ -1,0 +1,71 @@
+// Stand-in for the shop's servers: builds the server replacement, an ASP.NET Core program on
+// 127.0.0.1. Requests arrive from the device's network stand-in with the host they were meant for in
+// X-Original-Host; each area's routes answer from the shared in-memory state.
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+
+namespace Lanmerio.Backend
+{
+    public sealed class BackendServer : IDisposable
+    {
+        private BackendServer(WebApplication app, ShopState state)
+        {
+            App = app;
+            State = state;
+        }
+
+        public WebApplication App { get; }
+
+        public ShopState State { get; }
+
+        /// <summary>
+        /// The address it listens on (the port chosen, when 0 was asked for).
+        /// </summary>
+        public string Url => App.Services.GetRequiredService<IServer>().Features.Get<IServerAddressesFeature>()!.Addresses.First();
+
+        /// <summary>
+        /// Every request seen, as "METHOD host/path?query" with the time it came, for the example's
+        /// and tests' output.
+        /// </summary>
+        public List<(DateTime At, string Request)> Requests { get; } = new List<(DateTime, string)>();
+
+        public static BackendServer Start(string url = "http://127.0.0.1:0")
+        {
+            var builder = WebApplication.CreateSlimBuilder();
+            builder.Logging.ClearProviders();
+            builder.WebHost.UseUrls(url);
+            var state = ShopState.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
+            builder.Services.AddSingleton(state);
+            var app = builder.Build();
+            var server = new BackendServer(app, state);
+
+            app.Use(async (context, next) =>
+            {
+                lock (server.Requests)
+                    server.Requests.Add((DateTime.UtcNow, $"{context.Request.Method} {Routes.Host(context)}{context.Request.Path}{context.Request.QueryString}"));
+                await next();
+            });
+            AdminRoutes.Map(app);
+            StoreRoutes.Map(app);
+            app.MapFallback((HttpContext context) =>
+            {
+                Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");
+                return Results.NotFound();
+            });
+
+            app.StartAsync().GetAwaiter().GetResult();
+            return server;
+        }
+
+        public void Dispose()
+        {
+            App.StopAsync().GetAwaiter().GetResult();
+            App.DisposeAsync().AsTask().GetAwaiter().GetResult();
+        }
+    }
+}
