@@ -101,6 +101,19 @@ namespace Lanmerio.Android.Base
             base.OnViewRecycled(holder);
         }
 
+        /// <summary>
+        /// A disposable that releases the bindings of every holder bound so far (for the view's end).
+        /// </summary>
+        public IDisposable DisposeViewHolders() => Disposable.Create(() =>
+        {
+            foreach (var disposable in _bindings.Values)
+            {
+                disposable.Dispose();
+            }
+
+            _bindings.Clear();
+        });
+
         private void OnCollectionChanged(object? sender, NotifyCollectionChangedEventArgs e) => NotifyDataSetChanged();
     }
 }

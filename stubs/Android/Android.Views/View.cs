@@ -185,6 +185,8 @@ namespace Android.Views
 
         public bool ClipToOutline { get; set; }
 
+        public ViewOutlineProvider? OutlineProvider { get; set; }
+
         public float Alpha { get; set; }
 
         public float ScaleX { get; set; }

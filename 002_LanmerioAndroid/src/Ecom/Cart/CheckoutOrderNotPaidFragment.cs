@@ -132,11 +132,11 @@ namespace Lanmerio.Android.Ecom.Cart
             // Starts on the added state so the error view stays hidden until the view model
             // reports otherwise.
             var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<CheckoutOrderNotPaidViewModel.VisualState>(
-                CheckoutOrderNotPaidViewModel.VisualState.OrderNotPaidAdded
+                CheckoutOrderNotPaidViewModel.VisualState.Default
             )
             {
-                {CheckoutOrderNotPaidViewModel.VisualState.OrderNotPaidAdded, addedState},
-                {CheckoutOrderNotPaidViewModel.VisualState.Error, error}
+                {CheckoutOrderNotPaidViewModel.VisualState.Default, addedState},
+                {CheckoutOrderNotPaidViewModel.VisualState.InProgress, error}
             };
 
             var binding = new EBind.EBinding

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reactive;
 using System.Reactive.Disposables;
 using System.Reactive.Linq;
@@ -135,7 +136,7 @@ namespace Lanmerio.Android.Ecom.Cart
             }
             // Only the data source is swapped on rebind, reusing the nested adapter for the new
             // item.
-            adapter.DataSource = item.Recommendations;
+            adapter.DataSource = item.Recommendations.ToList();
         }
 
         private void BindProducts(CachingViewHolder viewHolder, ProductItemViewModel item, int position, CompositeDisposable disposables)

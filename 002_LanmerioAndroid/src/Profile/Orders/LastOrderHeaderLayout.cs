@@ -5,6 +5,7 @@ using AndroidX.ConstraintLayout.Widget;
 using Lanmerio.Android.Common.UiExtensions;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Profile.Orders;
+using Lanmerio.Common.Profile.Orders.Extensions;
 
 namespace Lanmerio.Android.Profile.Orders
 {

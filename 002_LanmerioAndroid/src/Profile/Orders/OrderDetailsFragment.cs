@@ -103,7 +103,7 @@ internal class OrderDetailsFragment : BaseToolbarFragment<OrderDetailsViewModel>
         // slider opens on that same image.
         ViewModel.OnPropertyChanges(x => x.NeedShowSelfPickupPoint).SafeSubscribe(_ =>
         {
-            _oneTwoImages.Setup(ViewModel.PickupPointImages, ViewLifecycleOwner, i =>
+            _oneTwoImages.Setup(ViewModel.PickupPointImages.ToArray(), ViewLifecycleOwner, i =>
             {
 
                 var fragment = _fragmentFactory.Instantiate<ZoomableImageSliderFragment>();
