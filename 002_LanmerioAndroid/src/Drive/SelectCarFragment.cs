@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using AndroidX.AppCompat.App;
 using AndroidX.Fragment.App;
 using AndroidX.Lifecycle;
 using AndroidX.RecyclerView.Widget;
@@ -70,10 +69,7 @@ namespace Lanmerio.Android.Drive
             var errorTextView = view.RequireView<TextView>(Resource.Id.errorTextView);
 
             titleTextView.Text = ViewModel.Title;
-            carsRecyclerView.SetLayoutManager(new LinearLayoutManager(Context));
-            var adapter = UserCarsAdapter.Create(ViewModel, SelectCar);
-            carsRecyclerView.SetAdapter(adapter);
-            adapter.DisposeViewHolders().AutoDisposeOnDestroy(ViewLifecycleOwner);
+            UserCarsAdapter.Attach(carsRecyclerView, ViewModel, SelectCar, ViewLifecycleOwner);
 
             var viewSwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
             {
@@ -121,15 +117,7 @@ namespace Lanmerio.Android.Drive
         /// </summary>
         private async Task OpenAddCarPopup(CarFormViewModel.Parameter parameter)
         {
-            if (Xamarin.Essentials.Platform.CurrentActivity is not AppCompatActivity activity)
-            {
-                return;
-            }
-
-            var sheet = _fragmentFactory.Instantiate<AddCarPopupFragment>();
-            sheet.Arguments = parameter.ToNavBundle();
-            sheet.Show(activity.SupportFragmentManager, string.Empty);
-            var car = await sheet.WaitAddingCar();
+            var car = await AddCarPopup.ShowAsync(_fragmentFactory, parameter);
             if (car != null)
             {
                 OnCarSelected(car);

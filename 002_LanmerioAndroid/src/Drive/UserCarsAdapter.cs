@@ -2,6 +2,8 @@ using System;
 using System.Reactive.Disposables;
 using Android.Views;
 using Android.Widget;
+using AndroidX.Lifecycle;
+using AndroidX.RecyclerView.Widget;
 using EBind;
 using Lanmerio.Android.Base;
 using Lanmerio.Common.Drive;
@@ -16,10 +18,14 @@ namespace Lanmerio.Android.Drive
     /// </summary>
     internal static class UserCarsAdapter
     {
-        public static ObservableRecyclerAdapter<UserCarsItemViewModel, CachingViewHolder> Create(
-            UserCarsViewModel viewModel, Action<UserCarsItemViewModel> onCarClick)
+        /// <summary>
+        /// Shows the view model's cars in the list until the owner's view is destroyed.
+        /// </summary>
+        public static void Attach(RecyclerView recyclerView, UserCarsViewModel viewModel,
+            Action<UserCarsItemViewModel> onCarClick, ILifecycleOwner owner)
         {
-            return new ObservableRecyclerAdapter<UserCarsItemViewModel, CachingViewHolder>
+            recyclerView.SetLayoutManager(new LinearLayoutManager(recyclerView.Context));
+            var adapter = new ObservableRecyclerAdapter<UserCarsItemViewModel, CachingViewHolder>
             {
                 DataSource = viewModel.UserCars,
                 GetItemViewTypeDelegate = position => viewModel.UserCars[position].ViewType == UserCarsItemViewType.AddNewUserCar
@@ -28,6 +34,8 @@ namespace Lanmerio.Android.Drive
                 BindViewHolderDelegate = (viewHolder, item, _, disposable) =>
                     Bind(viewModel, viewHolder, item, disposable, onCarClick)
             };
+            recyclerView.SetAdapter(adapter);
+            adapter.DisposeViewHolders().AutoDisposeOnDestroy(owner);
         }
 
         private static void Bind(UserCarsViewModel viewModel, CachingViewHolder viewHolder, UserCarsItemViewModel item,

@@ -39,10 +39,7 @@ namespace Lanmerio.Android.Drive
             var errorMessageTextView = view.RequireView<TextView>(Resource.Id.errorMessageTextView);
 
             ToolbarTitle = ViewModel.Title;
-            carsRecyclerView.SetLayoutManager(new LinearLayoutManager(Context));
-            var adapter = UserCarsAdapter.Create(ViewModel, ViewModel.EditCarClick);
-            carsRecyclerView.SetAdapter(adapter);
-            adapter.DisposeViewHolders().AutoDisposeOnDestroy(ViewLifecycleOwner);
+            UserCarsAdapter.Attach(carsRecyclerView, ViewModel, ViewModel.EditCarClick, ViewLifecycleOwner);
 
             var viewSwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
             {

@@ -31,37 +31,24 @@ namespace Lanmerio.Android.Profile
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            _webView = view.RequireView<WebView>(Resource.Id.web);
-            var loadingView = view.RequireView<View>(Resource.Id.loadingView);
-            var errorLayout = view.RequireView<View>(Resource.Id.errorLayout);
-            var errorTitle = view.RequireView<TextView>(Resource.Id.errorTitleTextView);
-            var errorMessage = view.RequireView<TextView>(Resource.Id.errorMessageTextView);
-            var retryButton = view.RequireView<Button>(Resource.Id.retryButton);
-
+            var page = WebPageViews.Setup(view, ViewModel.OnPageLoading, ViewModel.OnPageLoaded, ViewModel.OnError);
+            _webView = page.WebView;
             ToolbarTitle = ViewModel.ScreenTitle;
-            _webView.Settings.JavaScriptEnabled = true;
-            _webView.Settings.DomStorageEnabled = true;
-            _webView.SetWebViewClient(new CustomWebViewClient
-            {
-                Loading = (_, url) => ViewModel.OnPageLoading(url),
-                Finished = (_, url) => ViewModel.OnPageLoaded(url),
-                WebViewError = (_, _, error) => ViewModel.OnError(error.Description),
-            });
 
             var viewSwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
             {
                 { VisualState.Default, _webView },
-                { VisualState.InProgress, _webView, loadingView },
-                { VisualState.Error, errorLayout },
+                { VisualState.InProgress, _webView, page.LoadingView },
+                { VisualState.Error, page.ErrorLayout },
             };
 
             new EBinding
             {
                 () => viewSwitch.State == ViewModel.State,
-                () => errorTitle.Text == ViewModel.ErrorMessage,
-                () => errorMessage.Text == ViewModel.ErrorHint,
-                () => retryButton.Text == ViewModel.ErrorButtonText,
-                { retryButton, nameof(retryButton.Click), ViewModel.Retry },
+                () => page.ErrorTitle.Text == ViewModel.ErrorMessage,
+                () => page.ErrorMessage.Text == ViewModel.ErrorHint,
+                () => page.RetryButton.Text == ViewModel.ErrorButtonText,
+                { page.RetryButton, nameof(page.RetryButton.Click), ViewModel.Retry },
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             ViewModel.LoadTokenUrlCommand.SafeSubscribe(url => _webView.LoadUrl(url), ViewLifecycleOwner);

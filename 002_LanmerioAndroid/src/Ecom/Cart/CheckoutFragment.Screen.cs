@@ -423,15 +423,7 @@ namespace Lanmerio.Android.Ecom.Cart
         /// </summary>
         private async Task ShowAddNewCarDialog(CarFormViewModel.Parameter parameter)
         {
-            if (Xamarin.Essentials.Platform.CurrentActivity is not AppCompatActivity activity)
-            {
-                return;
-            }
-
-            var sheet = _fragmentFactory.Instantiate<AddCarPopupFragment>();
-            sheet.Arguments = parameter.ToNavBundle();
-            sheet.Show(activity.SupportFragmentManager, string.Empty);
-            var car = await sheet.WaitAddingCar();
+            var car = await AddCarPopup.ShowAsync(_fragmentFactory, parameter);
             if (car != null)
             {
                 ViewModel.UpdateCar(car);

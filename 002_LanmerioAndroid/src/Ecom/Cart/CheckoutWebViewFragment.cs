@@ -58,39 +58,25 @@ namespace Lanmerio.Android.Ecom.Cart
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            _webView = view.RequireView<WebView>(Resource.Id.web);
-            var loadingView = view.RequireView<View>(Resource.Id.loadingView);
-            var errorLayout = view.RequireView<View>(Resource.Id.errorLayout);
-            var errorTitle = view.RequireView<TextView>(Resource.Id.errorTitleTextView);
-            var errorMessage = view.RequireView<TextView>(Resource.Id.errorMessageTextView);
-            var retryButton = view.RequireView<Button>(Resource.Id.retryButton);
-
+            var page = WebPageViews.Setup(view, ViewModel.OnPageLoading, ViewModel.OnPageLoaded, ViewModel.OnError);
+            _webView = page.WebView;
             ToolbarTitle = ViewModel.Title;
-            _webView.Settings.JavaScriptEnabled = true;
-            _webView.Settings.DomStorageEnabled = true;
-            _webView.SetWebViewClient(new CustomWebViewClient
-            {
-                Loading = (_, url) => ViewModel.OnPageLoading(url),
-                Finished = (_, url) => ViewModel.OnPageLoaded(url),
-                WebViewError = (_, _, error) => ViewModel.OnError(error.Description),
-                HttpError = (_, _, response) => ViewModel.OnError($"{response.StatusCode} {response.ReasonPhrase}"),
-            });
 
             // The loader stays over the page while it loads; an error hides the page.
             var viewSwitch = new VisibilitySwitch.VisibilitySwitch<CheckoutWebViewModel.VisualState>(ViewModel.State)
             {
                 { CheckoutWebViewModel.VisualState.Default, _webView },
-                { CheckoutWebViewModel.VisualState.InProgress, _webView, loadingView },
-                { CheckoutWebViewModel.VisualState.Error, errorLayout },
+                { CheckoutWebViewModel.VisualState.InProgress, _webView, page.LoadingView },
+                { CheckoutWebViewModel.VisualState.Error, page.ErrorLayout },
             };
 
             new EBinding
             {
                 () => viewSwitch.State == ViewModel.State,
-                () => errorTitle.Text == ViewModel.ErrorTitle,
-                () => errorMessage.Text == ViewModel.ErrorMessage,
-                () => retryButton.Text == ViewModel.ErrorButtonTitle,
-                { retryButton, nameof(retryButton.Click), ViewModel.Retry },
+                () => page.ErrorTitle.Text == ViewModel.ErrorTitle,
+                () => page.ErrorMessage.Text == ViewModel.ErrorMessage,
+                () => page.RetryButton.Text == ViewModel.ErrorButtonTitle,
+                { page.RetryButton, nameof(page.RetryButton.Click), ViewModel.Retry },
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             ViewModel.ReloadCommand.SafeSubscribe(_ => _webView.Reload(), ViewLifecycleOwner);
