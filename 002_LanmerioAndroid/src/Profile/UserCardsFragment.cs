@@ -5,6 +5,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.RecyclerView.Widget;
+using AsyncAwaitBestPractices;
 using EBind;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
@@ -71,7 +72,7 @@ namespace Lanmerio.Android.Profile
                 () => errorHint.Text == ViewModel.ErrorHint,
                 () => retryButton.Text == ViewModel.ErrorActionButtonText,
                 () => addCardButton.Text == ViewModel.AddCardButtonText,
-                { retryButton, nameof(retryButton.Click), () => ViewModel.LoadCards() },
+                { retryButton, nameof(retryButton.Click), () => ViewModel.LoadCards().SafeFireAndForget() },
                 { addCardButton, nameof(addCardButton.Click), ViewModel.AddCardClick },
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
