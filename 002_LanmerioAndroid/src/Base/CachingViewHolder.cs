@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System;
+using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 
@@ -12,6 +14,10 @@ namespace Lanmerio.Android.Base
         private readonly Dictionary<int, View?> _views = new Dictionary<int, View?>();
 
         public CachingViewHolder(View itemView) : base(itemView)
+        {
+        }
+
+        protected CachingViewHolder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 

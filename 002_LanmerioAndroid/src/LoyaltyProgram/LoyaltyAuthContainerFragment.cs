@@ -2,6 +2,7 @@ using Android.Views;
 using AndroidX.AppCompat.Widget;
 using Lanmerio.Android.Authorization;
 using Lanmerio.Android.Base;
+using Lanmerio.Android.Common.UiExtensions;
 
 namespace Lanmerio.Android.LoyaltyProgram;
 
@@ -53,7 +54,7 @@ internal class LoyaltyAuthContainerFragment : BaseFragment, ISignupFragmentConta
         // Hide the keyboard before the warning covers the sign-up form.
         Activity.HideKeyboard();
         Activity.SupportFragmentManager.BeginTransaction()
-            .Replace<LoyaltyRegisterWarningFragment>(this, replace: Resource.Id.replacerRight)
+            .Replace<LoyaltyRegisterWarningFragment>(Resource.Id.replacerRight)
             .AddToBackStack(null)
             .Commit();
     }

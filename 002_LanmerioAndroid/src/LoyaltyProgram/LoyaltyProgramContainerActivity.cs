@@ -84,7 +84,7 @@ namespace Lanmerio.Android.LoyaltyProgram
         private void NavigateToFragment<T>(Bundle bundle = null) where T : AndroidX.Fragment.App.Fragment
         {
             this.SupportFragmentManager
-              .Replace<T>(Resource.Id.container, bundle: bundle)
+              .Replace<T>(Resource.Id.container, bundle)
               .Commit();
         }
 

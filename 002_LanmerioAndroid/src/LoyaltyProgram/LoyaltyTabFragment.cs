@@ -37,6 +37,7 @@ using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Home;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.LoyaltyProgram;
+using Lanmerio.Common.LoyaltyProgram.ViewModels;
 using Lanmerio.Common.NewYearGame;
 using Lanmerio.Common.Promotions;
 using Lanmerio.Common.Tooltips;
@@ -106,7 +107,7 @@ namespace Lanmerio.Android.LoyaltyProgram
             ViewModel.LoyaltyCardViewModel.OpenPurchasesCommand.SafeSubscribe(
                 p =>
                 {
-                    AppAnalytics.AppMetrica.TapLoyaltyOnScoreStatistic();
+                    Lanmerio.Common.Analytics.AppAnalytics.AppMetrica.TapLoyaltyOnScoreStatistic();
                     this.NavigateTo<MyPurchasesFragment, MyPurchasesViewModel.Parameter>(p);
                 },
                 this);
@@ -129,7 +130,7 @@ namespace Lanmerio.Android.LoyaltyProgram
                 _ =>
                 {
                     this.Show<LoyaltyCardPdf417LandscapeFragment, LoyaltyCardQrPreviewViewModel.Parameter>(
-                        new LoyaltyCardQrPreviewViewModel.Parameter(LoyaltyCardQrPreviewViewModel.OpenedFrom.LoyaltyBalance));
+                        new LoyaltyCardQrPreviewViewModel.Parameter(LoyaltyCardQrPreviewViewModel.OpenedFrom.LoyaltyTab));
                 },
                 this);
 
@@ -375,9 +376,9 @@ namespace Lanmerio.Android.LoyaltyProgram
 
         private void SetupBannersList(IReadOnlyList<BannerItemViewModel> banners)
         {
-            // The list is used as the data source as-is; the adapter is rebuilt, not refilled, on
+            // The list is copied into the data source; the adapter is rebuilt, not refilled, on
             // each call.
-            var datas = banners;
+            var datas = banners.ToList();
             var adapter = new ObservableRecyclerAdapter<BannerItemViewModel, CachingViewHolder>
             {
                 CellLayoutId = Resource.Layout.promotion_carousel_page,

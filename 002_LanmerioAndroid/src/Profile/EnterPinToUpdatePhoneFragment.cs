@@ -8,6 +8,7 @@ using Android.Widget;
 using AndroidX.AppCompat.Widget;
 using AndroidX.Lifecycle;
 using Lanmerio.Android.Base;
+using Lanmerio.Android.Controls;
 using Lanmerio.Android.Ecom.PriceChecker;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Helpers;

@@ -246,6 +246,11 @@ namespace Android.Views
         /// The whole display's metrics: those the app's resources are laid out for.
         /// </summary>
         public void GetRealMetrics(Android.Util.DisplayMetrics outMetrics) => outMetrics.SetTo(Android.App.AndroidHost.Resources.DisplayMetrics);
+
+        /// <summary>
+        /// The metrics of the app's window; the stand-in's window fills the display.
+        /// </summary>
+        public void GetMetrics(Android.Util.DisplayMetrics outMetrics) => GetRealMetrics(outMetrics);
     }
 
     [Register("android/view/WindowManager", DoNotGenerateAcw = true)]

@@ -33,5 +33,7 @@ namespace AndroidX.CardView.Widget
         public float CardElevation { get; set; }
 
         public ColorStateList CardBackgroundColor { get; set; }
+
+        public void SetCardBackgroundColor(int color) => CardBackgroundColor = ColorStateList.ValueOf(new Android.Graphics.Color(color));
     }
 }

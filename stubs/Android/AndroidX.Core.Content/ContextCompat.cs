@@ -18,7 +18,7 @@ namespace AndroidX.Core.Content
 
         public static Drawable GetDrawable(Context context, int id) => context.GetDrawable(id);
 
-        public static int CheckSelfPermission(Context context, string permission) => (int)context.CheckSelfPermission(permission);
+        public static Permission CheckSelfPermission(Context context, string permission) => context.CheckSelfPermission(permission);
 
         public static IExecutor GetMainExecutor(Context context) => new CallingThreadExecutor();
 

@@ -182,6 +182,15 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>
+        /// The host answers at once with the permissions it holds.
+        /// </summary>
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            var results = Array.ConvertAll(permissions, global::Android.App.AndroidHost.CheckPermission);
+            OnRequestPermissionsResult(requestCode, permissions, results);
+        }
+
+        /// <summary>
         /// Moves the fragment one step up (Initializing → Created → ViewCreated → Started → Resumed).
         /// </summary>
         internal void MoveUp(ViewGroup container)

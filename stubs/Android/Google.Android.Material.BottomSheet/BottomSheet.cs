@@ -38,6 +38,8 @@ namespace Google.Android.Material.BottomSheet
 
         public bool SkipCollapsed { get; set; }
 
+        public bool Hideable { get; set; }
+
         /// <summary>
         /// Setting a new state tells every callback, as the sheet settles into it.
         /// </summary>

@@ -6,7 +6,7 @@ namespace Lanmerio.Common.SafeEntrance.Managers
     /// </summary>
     public interface ISafeEntranceManager
     {
-        bool IsSafeEntranceEnabled { get; }
+        bool IsSafeEntranceEnabled { get; set; }
 
         /// <summary>
         /// Notes that the app went to the background, so the next return asks for the PIN.
