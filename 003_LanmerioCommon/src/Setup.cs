@@ -34,6 +34,7 @@ using Lanmerio.Common.LoyaltyProgram.Services.TransactionDetails;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetails.Repository;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration.DataProviders;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard;
 using Lanmerio.Common.Maintenance;
 using Lanmerio.Common.Navigation;
 using Lanmerio.Common.Networking;
@@ -172,6 +173,8 @@ namespace Lanmerio.Common
             registrator.RegisterMany<TransactionDetailsRepository>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyProgramRequestsProvider>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyExpirationPointsDataProvider>();
+            // The balance row of the points expiration screen, built afresh for each screen.
+            registrator.Register<NewLoyaltyBalanceItemViewModel>();
             // Each screen loads its own contact list.
             registrator.RegisterMany<ContactsLoader>();
 
