@@ -32,6 +32,14 @@ namespace Lanmerio.Android.LoyaltyProgram
 
         protected override bool HasNavigationButton() => true;
 
+        public override void OnCreate(Bundle? savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            ViewModel.OpenPurchaseDetailsCommand.SafeSubscribe(
+                p => NavigateTo<PurchaseDetailsFragment, PurchaseDetailsViewModel.Parameter>(p, add: true), this);
+        }
+
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {
             base.OnViewCreated(view, savedInstanceState);
