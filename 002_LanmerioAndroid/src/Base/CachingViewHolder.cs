@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System;
+using Android.Runtime;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
 
@@ -15,8 +17,7 @@ namespace Lanmerio.Android.Base
         {
         }
 
-        protected CachingViewHolder(System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer)
-            : base(javaReference, transfer)
+        protected CachingViewHolder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
