@@ -15,6 +15,10 @@ namespace Lanmerio.Android.Base
         {
         }
 
+        public CachingViewHolder(System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
+        {
+        }
+
         public View? FindCachedView(int id) => FindCachedView<View>(id);
 
         public T? FindCachedView<T>(int id) where T : View

@@ -19,6 +19,21 @@ namespace Lanmerio.Android.Base
         /// </summary>
         public static IDisposable SafeSubscribe<T>(this IObservable<T> source, Action<T> onNext, ILifecycleOwner owner)
         {
+            return source.SafeSubscribe(onNext).AutoDisposeOnDestroy(owner);
+        }
+
+        /// <summary>
+        /// As above, but the subscription is added to the disposables, which end it when disposed.
+        /// </summary>
+        public static IDisposable SafeSubscribe<T>(this IObservable<T> source, Action<T> onNext, ICollection<IDisposable> disposables)
+        {
+            var subscription = source.SafeSubscribe(onNext);
+            disposables.Add(subscription);
+            return subscription;
+        }
+
+        private static IDisposable SafeSubscribe<T>(this IObservable<T> source, Action<T> onNext)
+        {
             return source
                 .ObserveOn(MainThread.Scheduler)
                 .Subscribe(value =>
@@ -31,8 +46,7 @@ namespace Lanmerio.Android.Base
                     {
                         Console.WriteLine(e);
                     }
-                })
-                .AutoDisposeOnDestroy(owner);
+                });
         }
 
         public static T AutoDisposeOnDestroy<T>(this T disposable, ILifecycleOwner owner) where T : IDisposable =>

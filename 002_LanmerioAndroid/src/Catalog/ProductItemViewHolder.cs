@@ -15,6 +15,7 @@ using AndroidX.ConstraintLayout.Widget;
 using AndroidX.Core.Content;
 using AndroidX.Fragment.App;
 using Lanmerio.Android.Base;
+using Lanmerio.Android.Controls;
 using Lanmerio.Android.Common.UiUtils;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Common.Binding;
@@ -28,7 +29,6 @@ using DryIoc;
 using EBind;
 using static Lanmerio.Android.Base.Converter;
 using Google.Android.Material.TextField;
-using Observable = Lanmerio.Android.Extensions.ObservableExtensions;
 
 namespace Lanmerio.Android.Catalog
 {

@@ -16,6 +16,7 @@ namespace Lanmerio.Android.Controls
     public class HighlightedTextView : TextView
     {
         private AttributedText? _attributedText;
+        private int _showCount;
 
         public HighlightedTextView(Context context) : base(context)
         {
@@ -27,6 +28,34 @@ namespace Lanmerio.Android.Controls
 
         protected HighlightedTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
+        }
+
+        /// <summary>
+        /// Fades the text in over fadeDurationMs after delayMs and hides it again once duration has
+        /// passed; a newer call restarts the timer.
+        /// </summary>
+        public void ShowFor(TimeSpan duration, long fadeDurationMs, long delayMs)
+        {
+            var showing = ++_showCount;
+            Visibility = global::Android.Views.ViewStates.Visible;
+            Animate().Alpha(1f).SetDuration(fadeDurationMs).SetStartDelay(delayMs).Start();
+            PostDelayed(() =>
+            {
+                if (showing == _showCount)
+                {
+                    Animate().Alpha(0f).SetDuration(fadeDurationMs).WithEndAction(DismissImmediate).Start();
+                }
+            }, delayMs + (long)duration.TotalMilliseconds);
+        }
+
+        /// <summary>
+        /// Hides the text at once, without fading.
+        /// </summary>
+        public void DismissImmediate()
+        {
+            _showCount++;
+            Alpha = 0f;
+            Visibility = global::Android.Views.ViewStates.Gone;
         }
 
         public AttributedText? AttributedText

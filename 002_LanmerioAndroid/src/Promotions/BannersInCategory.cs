@@ -145,7 +145,7 @@ namespace Lanmerio.Android.Promotions
             
             var bannerPager = _sliderView.ViewPager;
             var adapter = (EndlessRecyclerAdapter<SalesAndNewsItemViewModel>) _sliderView.ViewPager.Adapter!;
-            adapter.DataSource = newBanners;
+            adapter.DataSource = newBanners.ToList();
             // Jumping without animation to the adapter's first item position starts the carousel
             // on the first banner instead of adapter position zero.
             bannerPager.SetCurrentItem(adapter.FirstItemAdapterPosition, false);

@@ -90,5 +90,13 @@ namespace Lanmerio.Common.Extensions
             // For a numeric T this emits 0 before any source item.
             return observable.StartWith(new T[] {default(T)});
         }
+
+        /// <summary>
+        /// Emits the given current value before any source item.
+        /// </summary>
+        public static IObservable<T> StartWithDefault<T>(this IObservable<T> observable, T value)
+        {
+            return observable.StartWith(value);
+        }
     }
 }

@@ -280,6 +280,11 @@ namespace Android.Views
 
         public bool IsAttachedToWindow => Parent != null;
 
+        /// <summary>
+        /// No layout editor runs here.
+        /// </summary>
+        public bool IsInEditMode => false;
+
         public bool IsLaidOut => true;
 
         public IBinder WindowToken { get; } = new WindowTokenBinder();

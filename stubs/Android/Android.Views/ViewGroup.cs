@@ -44,6 +44,8 @@ namespace Android.Views
 
         public bool ClipChildren { get; set; } = true;
 
+        public void SetClipChildren(bool clipChildren) => ClipChildren = clipChildren;
+
         bool clipToPadding = true;
 
         public virtual bool ClipToPadding => clipToPadding;

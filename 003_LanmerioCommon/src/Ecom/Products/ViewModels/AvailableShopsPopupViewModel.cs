@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Ecom.ProducModels;
+using Lanmerio.Common.Ecom.ProducModels.ViewModels;
 using System.Reactive.Linq;
 using System.Reactive;
 using System.Reactive.Subjects;
@@ -16,11 +17,12 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
     public class AvailableShopsPopupViewModel : ScreenViewModel
     {
         /// <summary>
-        /// AvailableShops has only a getter and no constructor sets it, so it reads as null unless
-        /// set by other means.
+        /// The stores that stock the tile's product; null when the product has no stock data.
         /// </summary>
         public class Parameter
         { 
+            public Parameter(ProductItemViewModel product) => AvailableShops = product.Product.Stock?.Shops;
+
             public List<AvailableShop> AvailableShops { get; } 
         }
 
