@@ -94,6 +94,9 @@ namespace Lanmerio.Android.Catalog.Search
                 p => NavigateTo<ProductDetailsFragment, ProductDetailsViewModel.Parameter>(p, true), ViewLifecycleOwner);
             ViewModel.OpenReviewsCommand.SafeSubscribe(
                 p => NavigateTo<ProductReviewsFragment, ProductReviewsViewModel.Parameter>(p, true), ViewLifecycleOwner);
+            ViewModel.OpenSearchFormCommand.SafeSubscribe(
+                p => NavigateTo<SearchProductsFormFragment, SearchProductsFormViewModel.Parameter>(p, true), ViewLifecycleOwner);
+            ViewModel.OpenSearchFiltersCommand.SafeSubscribe(_ => NavigateTo<SearchFiltersFragment>(true), ViewLifecycleOwner);
             ViewModel.ShowQtyDialogCommand.SafeSubscribe(
                 vm => ProductItemViewHolder.ShowQtyInputDialog(vm, LayoutInflater, Context), ViewLifecycleOwner);
             // The search was reset (here by Cancel, or elsewhere): the screen leaves with its
