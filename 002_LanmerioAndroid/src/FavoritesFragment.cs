@@ -1,14 +1,10 @@
 using System;
 using Android.OS;
 using Android.Views;
-using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Catalog;
 using Lanmerio.Android.Extensions;
-using Lanmerio.Common.Common;
-using Lanmerio.Common.Common.Binding;
-using Lanmerio.Common.Ecom.ProducModels.ViewModels;
 using Lanmerio.Common.Ecom.Products.ViewModels;
 using Lanmerio.Common.Profile;
 using EBind;
@@ -21,8 +17,6 @@ namespace Lanmerio.Android
     /// </summary>
     internal class FavoritesFragment : BaseToolbarFragment<FavoritesViewModel>
     {
-        private readonly UICommand<ProductItemViewModel> _showQtyDialogCommand = new UICommand<ProductItemViewModel>();
-
         public FavoritesFragment(Func<FavoritesViewModel> newViewModel) : base(f => newViewModel())
         {
         }
@@ -35,39 +29,24 @@ namespace Lanmerio.Android
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            var productsView = view.FindViewById<RecyclerView>(Resource.Id.productsRecyclerView);
-            var loadingView = view.FindViewById(Resource.Id.loadingView);
-            var emptyView = view.FindViewById<TextView>(Resource.Id.emptyText);
-            var errorView = view.FindViewById(Resource.Id.errorView);
-            var errorMessage = view.FindViewById<TextView>(Resource.Id.error_message);
-            var retryButton = view.FindViewById<Button>(Resource.Id.retry_button);
+            var productsView = view.RequireView<RecyclerView>(Resource.Id.productsRecyclerView);
+            var states = new ListStateViews(view, productsView, ViewModel.State);
 
             ToolbarTitle = ViewModel.Title;
-            emptyView.Text = ViewModel.EmptyText;
-            errorMessage.Text = ViewModel.ErrorText;
+            states.EmptyText.Text = ViewModel.EmptyText;
+            states.ErrorMessage!.Text = ViewModel.ErrorText;
 
             productsView.SetLayoutManager(new LinearLayoutManager(Context));
-            productsView.SetAdapter(new ProductItemsAdapter(ViewModel.Products, ChildFragmentManager,
-                _showQtyDialogCommand, ViewModel.NavigateToDetails));
-
-            var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
-            {
-                { VisualState.Default, productsView },
-                { VisualState.InProgress, loadingView },
-                { VisualState.Empty, emptyView },
-                { VisualState.Error, errorView }
-            };
+            productsView.SetAdapter(new ProductItemsAdapter(ViewModel.Products, this, ViewModel.NavigateToDetails));
 
             new EBinding
             {
-                { () => visibilitySwitch.SwitchState(ViewModel.State) },
-                { retryButton, nameof(retryButton.Click), ViewModel.Retry }
+                { () => states.Show(ViewModel.State) },
+                { states.RetryButton, nameof(View.Click), ViewModel.Retry }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             ViewModel.NavigateToProductCommand.SafeSubscribe(
                 p => NavigateTo<ProductDetailsFragment, ProductDetailsViewModel.Parameter>(p, true), ViewLifecycleOwner);
-            _showQtyDialogCommand.SafeSubscribe(
-                vm => ProductItemViewHolder.ShowQtyInputDialog(vm, LayoutInflater, Context), ViewLifecycleOwner);
         }
     }
 }

@@ -5,7 +5,6 @@ using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
-using Lanmerio.Common.Common;
 using Lanmerio.Common.Ecom.Products.ViewModels;
 using Lanmerio.Common.Home;
 using EBind;
@@ -28,12 +27,8 @@ namespace Lanmerio.Android.Catalog
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            var categoriesView = view.FindViewById<RecyclerView>(Resource.Id.categoriesRecyclerView);
-            var loadingView = view.FindViewById(Resource.Id.loadingView);
-            var emptyView = view.FindViewById(Resource.Id.emptyText);
-            var errorView = view.FindViewById(Resource.Id.errorView);
-            var errorMessage = view.FindViewById<TextView>(Resource.Id.error_message);
-            var retryButton = view.FindViewById<Button>(Resource.Id.retry_button);
+            var categoriesView = view.RequireView<RecyclerView>(Resource.Id.categoriesRecyclerView);
+            var states = new ListStateViews(view, categoriesView, ViewModel.State);
 
             ToolbarTitle = ViewModel.Title;
 
@@ -53,19 +48,11 @@ namespace Lanmerio.Android.Catalog
                 ClickCallback = (holder, item, position) => ViewModel.SelectCategory(item)
             });
 
-            var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
-            {
-                { VisualState.Default, categoriesView },
-                { VisualState.InProgress, loadingView },
-                { VisualState.Empty, emptyView },
-                { VisualState.Error, errorView }
-            };
-
             new EBinding
             {
-                { () => errorMessage.Text == ViewModel.ErrorMessage },
-                { () => visibilitySwitch.SwitchState(ViewModel.State) },
-                { retryButton, nameof(retryButton.Click), ViewModel.Retry }
+                { () => states.ErrorMessage.Text == ViewModel.ErrorMessage },
+                { () => states.Show(ViewModel.State) },
+                { states.RetryButton, nameof(View.Click), ViewModel.Retry }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             ViewModel.OpenProductsCommand.SafeSubscribe(

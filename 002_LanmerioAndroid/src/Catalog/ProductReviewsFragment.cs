@@ -31,14 +31,11 @@ namespace Lanmerio.Android.Catalog
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            var reviewsView = view.FindViewById<RecyclerView>(Resource.Id.reviewsRecyclerView);
-            var loadingView = view.FindViewById(Resource.Id.loadingView);
-            var emptyView = view.FindViewById<TextView>(Resource.Id.emptyText);
-            var errorView = view.FindViewById(Resource.Id.errorView);
-            var retryButton = view.FindViewById<Button>(Resource.Id.retry_button);
+            var reviewsView = view.RequireView<RecyclerView>(Resource.Id.reviewsRecyclerView);
+            var states = new ListStateViews(view, reviewsView, ViewModel.State);
 
             ToolbarTitle = ViewModel.Title;
-            emptyView.Text = ViewModel.EmptyText;
+            states.EmptyText.Text = ViewModel.EmptyText;
 
             var adapter = new ObservableRecyclerAdapter<Review, CachingViewHolder>
             {
@@ -56,19 +53,11 @@ namespace Lanmerio.Android.Catalog
             reviewsView.SetLayoutManager(new LinearLayoutManager(Context));
             reviewsView.SetAdapter(adapter);
 
-            var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
-            {
-                { VisualState.Default, reviewsView },
-                { VisualState.InProgress, loadingView },
-                { VisualState.Empty, emptyView },
-                { VisualState.Error, errorView }
-            };
-
             new EBinding
             {
                 { () => ShowReviews(adapter, ViewModel.Reviews) },
-                { () => visibilitySwitch.SwitchState(ViewModel.State) },
-                { retryButton, nameof(retryButton.Click), () => ViewModel.LoadReviews().SafeFireAndForget() }
+                { () => states.Show(ViewModel.State) },
+                { states.RetryButton, nameof(View.Click), () => ViewModel.LoadReviews().SafeFireAndForget() }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
         }
 

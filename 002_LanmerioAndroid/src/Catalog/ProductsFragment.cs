@@ -1,13 +1,10 @@
 using System;
 using Android.OS;
 using Android.Views;
-using Android.Widget;
 using AndroidX.RecyclerView.Widget;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Common;
-using Lanmerio.Common.Common.Binding;
-using Lanmerio.Common.Ecom.ProducModels.ViewModels;
 using Lanmerio.Common.Ecom.Products.ViewModels;
 using EBind;
 
@@ -24,8 +21,6 @@ namespace Lanmerio.Android.Catalog
         /// </summary>
         private const int LoadMoreThreshold = 5;
 
-        private readonly UICommand<ProductItemViewModel> _showQtyDialogCommand = new UICommand<ProductItemViewModel>();
-
         public ProductsFragment(Func<BrokerToken, ProductsViewModel> newViewModel, IDataBroker dataBroker)
             : base(f => newViewModel(dataBroker.Push(f.RequireNavParam<ProductsViewModel.Parameter>())))
         {
@@ -39,41 +34,26 @@ namespace Lanmerio.Android.Catalog
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            var productsView = view.FindViewById<RecyclerView>(Resource.Id.productsRecyclerView);
-            var loadingView = view.FindViewById(Resource.Id.loadingView);
-            var emptyView = view.FindViewById<TextView>(Resource.Id.emptyText);
-            var errorView = view.FindViewById(Resource.Id.errorView);
-            var errorMessage = view.FindViewById<TextView>(Resource.Id.error_message);
-            var retryButton = view.FindViewById<Button>(Resource.Id.retry_button);
+            var productsView = view.RequireView<RecyclerView>(Resource.Id.productsRecyclerView);
+            var states = new ListStateViews(view, productsView, ViewModel.State);
 
             ToolbarTitle = ViewModel.Title;
-            emptyView.Text = ViewModel.EmptyText;
+            states.EmptyText.Text = ViewModel.EmptyText;
 
             var layoutManager = new LinearLayoutManager(Context);
             productsView.SetLayoutManager(layoutManager);
-            productsView.SetAdapter(new ProductItemsAdapter(ViewModel.Products, ChildFragmentManager,
-                _showQtyDialogCommand, ViewModel.NavigateToDetails));
+            productsView.SetAdapter(new ProductItemsAdapter(ViewModel.Products, this, ViewModel.NavigateToDetails));
             productsView.AddOnScrollListener(new LoadMoreScrollListener(layoutManager, LoadMoreThreshold, ViewModel.LoadMore));
-
-            var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<VisualState>(ViewModel.State)
-            {
-                { VisualState.Default, productsView },
-                { VisualState.InProgress, loadingView },
-                { VisualState.Empty, emptyView },
-                { VisualState.Error, errorView }
-            };
 
             new EBinding
             {
-                { () => errorMessage.Text == ViewModel.ErrorMessage },
-                { () => visibilitySwitch.SwitchState(ViewModel.State) },
-                { retryButton, nameof(retryButton.Click), ViewModel.Retry }
+                { () => states.ErrorMessage.Text == ViewModel.ErrorMessage },
+                { () => states.Show(ViewModel.State) },
+                { states.RetryButton, nameof(View.Click), ViewModel.Retry }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             ViewModel.NavigateToProductCommand.SafeSubscribe(
                 p => NavigateTo<ProductDetailsFragment, ProductDetailsViewModel.Parameter>(p, true), ViewLifecycleOwner);
-            _showQtyDialogCommand.SafeSubscribe(
-                vm => ProductItemViewHolder.ShowQtyInputDialog(vm, LayoutInflater, Context), ViewLifecycleOwner);
         }
     }
 }

@@ -61,8 +61,8 @@ namespace Lanmerio.Android.Catalog.Search
                 ClickCallback = (holder, item, position) => ViewModel.SelectAutofillItemCommand.Trigger(item)
             });
 
-            var productsAdapter = new ProductItemsAdapter(new List<ProductItemViewModel>(), ChildFragmentManager,
-                ViewModel.ShowQtyDialogCommand, ViewModel.NavigateToProductDetails);
+            var productsAdapter = new ProductItemsAdapter(new List<ProductItemViewModel>(), this,
+                ViewModel.NavigateToProductDetails, ViewModel.ShowQtyDialogCommand);
             productsView.SetLayoutManager(new LinearLayoutManager(Context));
             productsView.SetAdapter(productsAdapter);
 
@@ -97,8 +97,6 @@ namespace Lanmerio.Android.Catalog.Search
             ViewModel.OpenSearchFormCommand.SafeSubscribe(
                 p => NavigateTo<SearchProductsFormFragment, SearchProductsFormViewModel.Parameter>(p, true), ViewLifecycleOwner);
             ViewModel.OpenSearchFiltersCommand.SafeSubscribe(_ => NavigateTo<SearchFiltersFragment>(true), ViewLifecycleOwner);
-            ViewModel.ShowQtyDialogCommand.SafeSubscribe(
-                vm => ProductItemViewHolder.ShowQtyInputDialog(vm, LayoutInflater, Context), ViewLifecycleOwner);
             // The search was reset (here by Cancel, or elsewhere): the screen leaves with its
             // back-stack entry.
             ViewModel.FullCloseCommand.SafeSubscribe(_ => ParentFragmentManager.PopBackStack(), ViewLifecycleOwner);
