@@ -3,9 +3,11 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using Com.Airbnb.Lottie;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Ecom.Products.ViewModels;
+using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Home;
 using EBind;
 
@@ -32,18 +34,36 @@ namespace Lanmerio.Android.Catalog
 
             ToolbarTitle = ViewModel.Title;
 
+            categoriesView.SetLayoutManager(new LinearLayoutManager(Context));
             categoriesView.SetAdapter(new ObservableRecyclerAdapter<CategoryItemViewModel, CachingViewHolder>
             {
                 CellLayoutId = Resource.Layout.item_catalog_category,
                 DataSource = ViewModel.Categories,
                 BindViewHolderDelegate = (holder, item, position, disposable) =>
                 {
-                    holder.FindCachedView<TextView>(Resource.Id.title).Text = item.Title;
+                    var title = holder.RequireCachedView<TextView>(Resource.Id.title);
+                    title.Text = item.Title;
+                    // The programme categories have an animated icon.
+                    var icon = holder.RequireCachedView<LottieAnimationView>(Resource.Id.categoryIcon);
+                    var animation = item.CategoryType.ToImageResource();
+                    icon.SetVisibility(animation != null);
+                    if (animation != null)
+                    {
+                        icon.SetAnimation(animation.Value);
+                        icon.PlayAnimation();
+                    }
                     // Subcategories are shown indented under their category, which unfolds them.
                     holder.FindCachedView(Resource.Id.subcategoryIndent)
                         .SetVisibility(item is SubCategoryItemViewModel);
-                    holder.FindCachedView(Resource.Id.expandIcon)
-                        .SetVisibility(!(item is SubCategoryItemViewModel) && item.Categories?.Count > 0);
+                    var expandIcon = holder.RequireCachedView<ImageView>(Resource.Id.expandIcon);
+                    expandIcon.SetVisibility(!(item is SubCategoryItemViewModel) && item.Categories?.Count > 0);
+                    new EBinding
+                    {
+                        EqualityFlag.SINGLE_DIRECTION,
+                        // A category the highlight rules picked out stands out from the others.
+                        () => title.Selected == item.IsHighlighted,
+                        () => expandIcon.Selected == item.IsExpanded
+                    }.AddTo(disposable);
                 },
                 ClickCallback = (holder, item, position) => ViewModel.SelectCategory(item)
             });

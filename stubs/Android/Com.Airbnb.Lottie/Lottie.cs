@@ -137,6 +137,13 @@ namespace Com.Airbnb.Lottie
             AnimationCacheKey = cacheKey;
         }
 
+        /// <summary>
+        /// The raw resource of the animation shown.
+        /// </summary>
+        public int AnimationResId { get; private set; }
+
+        public void SetAnimation(int rawRes) => AnimationResId = rawRes;
+
         public void PlayAnimation()
         {
             IsAnimating = true;
