@@ -17,7 +17,7 @@ namespace Lanmerio.Android.Base
         {
         }
 
-        protected CachingViewHolder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
+        public CachingViewHolder(System.IntPtr javaReference, global::Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
 
