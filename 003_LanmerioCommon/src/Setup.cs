@@ -34,7 +34,9 @@ using Lanmerio.Common.LoyaltyProgram.Services.TransactionDetails;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetails.Repository;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration.DataProviders;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard;
 using Lanmerio.Common.Maintenance;
+using Lanmerio.Common.Vpn;
 using Lanmerio.Common.Navigation;
 using Lanmerio.Common.Networking;
 using Lanmerio.Common.NewYearGame;
@@ -126,6 +128,7 @@ namespace Lanmerio.Common
             registrator.Register<AdminToolBaseUrlProvider>(Reuse.Singleton);
             // Also one of the application state observers.
             registrator.RegisterMany<MaintenanceManager>(Reuse.Singleton);
+            registrator.Register<IVpnChecker, VpnChecker>(Reuse.Singleton);
 
             registrator.Register<ILogService, LogService>(Reuse.Singleton);
             registrator.Register<IExcelService, ExcelService>(Reuse.Singleton);
@@ -172,6 +175,8 @@ namespace Lanmerio.Common
             registrator.RegisterMany<TransactionDetailsRepository>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyProgramRequestsProvider>(Reuse.Singleton);
             registrator.RegisterMany<LoyaltyExpirationPointsDataProvider>();
+            // The balance row of the points expiration screen, built afresh for each screen.
+            registrator.Register<NewLoyaltyBalanceItemViewModel>();
             // Each screen loads its own contact list.
             registrator.RegisterMany<ContactsLoader>();
 

@@ -185,6 +185,8 @@ namespace Android.Views
 
         public bool ClipToOutline { get; set; }
 
+        public ViewOutlineProvider? OutlineProvider { get; set; }
+
         public float Alpha { get; set; }
 
         public float ScaleX { get; set; }
@@ -283,6 +285,11 @@ namespace Android.Views
         public bool IsFocused => focused;
 
         public bool IsAttachedToWindow => Parent != null;
+
+        /// <summary>
+        /// No layout editor runs here.
+        /// </summary>
+        public bool IsInEditMode => false;
 
         public bool IsLaidOut => true;
 

@@ -83,7 +83,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                     // snackbar and the screen closes.
                     if (orderData.IsFailure || !orderData.Value.AwaitingPayment)
                     {
-                        State = VisualState.Default;
+                        State = VisualState.OrderNotPaidAdded;
                         _infoMessageService.ShowSnackbar("Срок оплаты истек", SnackbarImage.Error);
                         CloseCommand.Trigger();
                         return;
@@ -92,7 +92,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                     // The payment URL comes from the order loaded in Start. The order ids come
                     // from the original parameter, so every order in the checkout is passed on.
                     OpenPaymentCommand.Trigger(_paymentUrlHelper.GetParameter(PaymentUrl, _parameter.OrderIds));
-                    State = VisualState.Default;
+                    State = VisualState.OrderNotPaidAdded;
                 })
                 .Subscribe()
                 .AddTo(CloseDisposable);
@@ -141,8 +141,9 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
         public enum VisualState
         {
-            Default,
-            InProgress
+            OrderNotPaidAdded,
+            InProgress,
+            Error
         }
 
         /// <summary>
@@ -347,7 +348,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             AppMetrica.TrackEvent("pendingOrderView", (unpaidOrder.Number,
                 CancelOrderAvailable ? "cancelButtonActive" : "cancelButtonNotActive"));
 
-            State = VisualState.Default;
+            State = VisualState.OrderNotPaidAdded;
         }
 
         /// <summary>
@@ -424,7 +425,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             if (orderData.IsFailure || !orderData.Value.IsCancellationPossible)
             {
                 CancelOrderAvailable = false;
-                State = VisualState.Default;
+                State = VisualState.OrderNotPaidAdded;
                 await _cancelOrderManager.ShowOrderCannotBeCanceled();
                 AppMetrica.TrackEvent("pendingOrderCancel", (_unpaidOrder?.Number ?? string.Empty, "cancellationAborted"));
                 return;
@@ -432,7 +433,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
             // The loader is cleared before the confirmation dialog so that it doesn't cover the
             // dialog.
-            State = VisualState.Default;
+            State = VisualState.OrderNotPaidAdded;
 
             // Если выбрал не отменять заказ, то выходим
             var doCancelResult = await _cancelOrderManager.AskDoYouWantToCancelOrder();
@@ -492,7 +493,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             // or checkout.
             OpenOrdersCommand.Trigger();
 
-            State = VisualState.Default;
+            State = VisualState.OrderNotPaidAdded;
         }
 
         /// <summary>
@@ -526,7 +527,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             if (data.IsFailure)
             {
                 ReturnToCartCommand.Trigger();
-                State = VisualState.Default;
+                State = VisualState.OrderNotPaidAdded;
                 return;
             }
 
@@ -539,7 +540,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                ReturnToCheckoutCommand.Trigger();
             }
 
-            State = VisualState.Default;
+            State = VisualState.OrderNotPaidAdded;
         }
     }
 }
