@@ -4,7 +4,8 @@ using Lanmerio.Android.Navigation;
 namespace Lanmerio.Android.NewYearGame
 {
     /// <summary>
-    /// The parts hold no screen this override redirects, so it never takes over navigation.
+    /// The game never needs navigation redirected: it closes itself before a link it hands off
+    /// opens elsewhere (NewYearGameFragment), so this override never takes over navigation.
     /// </summary>
     internal class GameNavigationOverride : INavigationOverride
     {
