@@ -9,7 +9,7 @@ using DryIoc;
 namespace Lanmerio.Android
 {
     /// <summary>
-    /// The signed-in app's main screen.
+    /// The signed-in app's main screen: the bottom navigation's tabs in the main container.
     /// </summary>
     [Activity(Theme = "@style/AppTheme",
         ScreenOrientation = ScreenOrientation.Portrait,
@@ -18,10 +18,17 @@ namespace Lanmerio.Android
     {
         protected override void OnCreate(Bundle? savedInstanceState)
         {
-            SetLayoutId(Resource.Layout.fr_main);
+            SetLayoutId(Resource.Layout.activity_main);
             base.OnCreate(savedInstanceState);
 
             Lifecycle.AddObserver(DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<ActivityCallbackResponder>());
+
+            if (savedInstanceState == null)
+            {
+                SupportFragmentManager.BeginTransaction()
+                    .Add(Resource.Id.mainContainer, new BottomNavigationHostFragment())
+                    .Commit();
+            }
         }
     }
 }

@@ -5,7 +5,11 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using Android.App;
+using AndroidX.Fragment.App;
 using DryIoc;
+using Google.Android.Material.BottomNavigation;
+using Lanmerio.Android;
+using Lanmerio.Android.Base;
 using Lanmerio.Backend;
 using Lanmerio.Common.DependencyInjection;
 
@@ -76,6 +80,31 @@ namespace Lanmerio.Tests
                 Thread.Sleep(20);
             return condition();
         }
+
+        /// <summary>
+        /// The app launched as from the home screen, waited for until MainActivity shows its tabs.
+        /// </summary>
+        public static FragmentActivity StartMain()
+        {
+            _ = Container;
+            AndroidHost.Launch();
+            if (!WaitFor(() => AndroidHost.CurrentActivity?.GetType().Name == "MainActivity" && CurrentScreen() != null))
+                throw new TimeoutException("The start did not reach MainActivity's tabs");
+            return (FragmentActivity)AndroidHost.CurrentActivity;
+        }
+
+        /// <summary>
+        /// A tap on a tab of MainActivity's bottom navigation.
+        /// </summary>
+        public static void OpenTab(int tabId) =>
+            AndroidHost.CurrentActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation).SelectedItemId = tabId;
+
+        /// <summary>
+        /// The screen the user sees in MainActivity: the last one in the visible tab.
+        /// </summary>
+        public static Fragment CurrentScreen() =>
+            ((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager.Fragments.OfType<BottomNavigationHostFragment>()
+                .FirstOrDefault()?.GetContainer()?.ChildFragmentManager.Fragments.LastOrDefault(f => !f.IsHidden && f is not DialogFragment);
 
         private sealed class Scope : IDisposable
         {

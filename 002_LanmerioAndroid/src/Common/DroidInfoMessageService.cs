@@ -491,13 +491,13 @@ namespace Lanmerio.Android.Common
 
             compatActivity.RunOnUiThread(() =>
             {
-                var bottomNavigationView = compatActivity.FindViewById<BottomNavigationView>(Resource.Id.bottom_navigation);
+                var bottomNavigationView = compatActivity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
                 if (bottomNavigationView == null)
                     return;
                 
                 // Не заметил попытки перейти на HomeFragment. Нужно это последовательно сделать дважды.
-                bottomNavigationView.SelectedItemId = Resource.Id.tab_catalog;
-                bottomNavigationView.SelectedItemId = Resource.Id.tab_catalog;
+                bottomNavigationView.SelectedItemId = Resource.Id.navigation_home;
+                bottomNavigationView.SelectedItemId = Resource.Id.navigation_home;
             });
         }
     }

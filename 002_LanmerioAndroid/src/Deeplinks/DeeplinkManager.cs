@@ -307,7 +307,7 @@ namespace Lanmerio.Android.Deeplinks
 
             // The tab bar belongs to the activity, not the fragment, so it is looked up from the
             // activity.
-            var tabLayout = Fragment.Activity?.FindViewById<BottomNavigationView>(Resource.Id.tabLayout);
+            var tabLayout = Fragment.Activity?.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
 
             if (tabLayout is null)
             {

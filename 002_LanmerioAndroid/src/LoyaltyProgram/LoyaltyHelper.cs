@@ -27,7 +27,7 @@ namespace Lanmerio.Android.LoyaltyProgram
         }
 
         public static void GoToProfile(Activity activity) =>
-          GoToTab(activity, Resource.Id.navigation_profile);
+          GoToTab(activity, Resource.Id.profile_graph);
 
         public static void GoToHome(Activity activity) =>
           GoToTab(activity, Resource.Id.navigation_home);
@@ -58,7 +58,7 @@ namespace Lanmerio.Android.LoyaltyProgram
         /// </summary>
         private static void GoToProfile(MainActivity activity, int tab)
         {
-            var navigation = activity.FindViewById<BottomNavigationView>(Resource.Id.nav_bar);
+            var navigation = activity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
             if (navigation == null)
             {
                 return;

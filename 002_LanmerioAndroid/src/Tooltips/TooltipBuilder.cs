@@ -20,7 +20,7 @@ namespace Lanmerio.Android.Tooltips
 		private int _targetViewId;
 		private int _scrollViewId;
 
-		public TooltipBuilder AddView(int targetId, TooltipTargetType type, float insets = 0f, float? customRadius = null, int? scrollTargetId = null)
+		public TooltipBuilder AddView(int targetId, TooltipTargetType type, float insets = 0f, float? customRadius = null, int? parentId = null)
 		{
 			// A duplicate id throws, and the message names the earlier entry so the clash is easy
 			// to find.
@@ -29,8 +29,8 @@ namespace Lanmerio.Android.Tooltips
 				throw new InvalidOperationException($"View {targetId} is already used as {_views[targetId]}");
 			}
 
-			// If no scroll target is given, the view scrolls to itself.
-			_views.Add(targetId, (type, insets, customRadius, scrollTargetId ?? targetId));
+			// The view scrolls to its parent when one is given, else to itself.
+			_views.Add(targetId, (type, insets, customRadius, parentId ?? targetId));
 			return this;
 		}
 

@@ -73,7 +73,7 @@ namespace Lanmerio.Common.Ecom
 
         public ReceivingMethod ReceivingMethod
         {
-            get => (ReceivingMethod)Preferences.Get(nameof(ReceivingMethod), (int)default(ReceivingMethod), ECOM_CONTEXT_PREFERENCES);
+            get => (ReceivingMethod)Preferences.Get(nameof(ReceivingMethod), (int)ReceivingMethod.RegionDefault, ECOM_CONTEXT_PREFERENCES);
             set
             {
                 if (ReceivingMethod == value) return;

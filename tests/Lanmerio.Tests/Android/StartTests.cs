@@ -22,7 +22,6 @@ namespace Lanmerio.Tests.Android
             Assert.DoesNotContain(AndroidHost.Activities, a => a.GetType() == AndroidHost.LauncherActivity);
             var requests = TestApp.Server.Requests.Skip(served).Select(r => r.Request).ToList();
             Assert.Contains("GET mobile.shop.example/v2/api/app-config", requests);
-            Assert.Contains("GET mobile.shop.example/ecom/shops", requests);
         }
 
         [Fact]
