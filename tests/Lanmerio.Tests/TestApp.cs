@@ -82,7 +82,8 @@ namespace Lanmerio.Tests
         }
 
         /// <summary>
-        /// The app launched as from the home screen, waited for until MainActivity shows its tabs.
+        /// The app launched as from the home screen, waited for until MainActivity shows its tabs;
+        /// the first start's tooltip tour is closed with back, as a user who skips it does.
         /// </summary>
         public static FragmentActivity StartMain()
         {
@@ -90,6 +91,8 @@ namespace Lanmerio.Tests
             AndroidHost.Launch();
             if (!WaitFor(() => AndroidHost.CurrentActivity?.GetType().Name == "MainActivity" && CurrentScreen() != null))
                 throw new TimeoutException("The start did not reach MainActivity's tabs");
+            for (var i = 0; i < 10 && AndroidHost.Dialogs.Count > 0; i++)
+                AndroidHost.PressBack();
             return (FragmentActivity)AndroidHost.CurrentActivity;
         }
 

@@ -13,9 +13,6 @@ namespace Lanmerio.Tests.Android
         {
             TestApp.StartMain();
             Assert.Equal("HomeFragment", TestApp.CurrentScreen().GetType().Name);
-            // The first start's tooltip tour is closed with back.
-            for (var i = 0; i < 10 && AndroidHost.Dialogs.Count > 0; i++)
-                AndroidHost.PressBack();
             Assert.Empty(AndroidHost.Dialogs);
 
             foreach (var (tab, screen) in new[]
