@@ -45,6 +45,10 @@ while (clock.Elapsed < TimeSpan.FromSeconds(60))
 
 var current = AndroidHost.CurrentActivity;
 Console.WriteLine($"Current screen: {current?.GetType().Name ?? "none"} after {clock.Elapsed.TotalSeconds:0.0} s");
+var tab = (current as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.Fragments
+    .OfType<Lanmerio.Android.Base.BottomNavigationHostFragment>().FirstOrDefault()?.GetContainer()?.ChildFragmentManager.Fragments.LastOrDefault();
+if (tab != null)
+    Console.WriteLine($"Tab screen: {tab.GetType().Name}");
 Console.WriteLine($"Activity stack (bottom first): {string.Join(" > ", AndroidHost.Activities.Select(a => a.GetType().Name))}");
 Console.WriteLine($"Dialogs: {AndroidHost.Dialogs.Count}");
 if (errorShown)
