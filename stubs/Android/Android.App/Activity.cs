@@ -218,7 +218,10 @@ namespace Android.App
             State = ActivityState.Created;
             OnCreate(savedInstanceState);
             OnPostCreate(savedInstanceState);
-            Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
+            // One that finished and was destroyed in OnCreate (it started another) was created and
+            // gone before the callbacks hear of it here, so they are not told of it now.
+            if (State != ActivityState.Destroyed)
+                Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
         }
 
         internal void PerformStart()

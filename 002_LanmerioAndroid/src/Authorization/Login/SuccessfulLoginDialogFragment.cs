@@ -73,6 +73,11 @@ namespace Lanmerio.Android.Authorization.Login
             {
                 (Activity as LoginActivity)?.ProceedSuccessfulLogin();
                 ViewModel.Proceed();
+                // Over MainActivity the sign-in sheet closes with this dialog, unless the safe
+                // entrance page was asked for and closes it itself.
+                (ParentFragmentManager.FindFragmentByTag(ToolbarContainerFragment.Tag) as AndroidX.Fragment.App.DialogFragment)?.Dismiss();
+                if (!_askedForSafeEntrance)
+                    Dismiss();
             });
             // Disposed with the view lifecycle, because the view and its button can be recreated
             // while the fragment lives on.
@@ -98,8 +103,11 @@ namespace Lanmerio.Android.Authorization.Login
         /// <summary>
         /// Передать в родительскую страницу сигнал открытия страницы <see cref="SafeEntranceAskForDeviceSecurityFragment"/>
         /// </summary>
+        private bool _askedForSafeEntrance;
+
         private void NavigateToAskForSafeEntrancePage()
         {
+            _askedForSafeEntrance = true;
             // Dismiss is handed over as a callback. SafeEntranceHelper decides when it runs.
             SafeEntranceHelper.OpenAskForSafeEntrancePageAfterLogin(Activity, Dismiss);
         }

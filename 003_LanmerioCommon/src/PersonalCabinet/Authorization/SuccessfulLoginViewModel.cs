@@ -51,6 +51,8 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 
         public void Proceed()
         {
+            // The next sign-in on this device is welcomed back.
+            _userContext.IsFirstTimeLogin = false;
             _infoMessageService.ShowHomePage();
             if (_userContext.Profile?.IsLanmerioEmployee == true && !_safeEntranceManager.IsSafeEntranceEnabled)
             {

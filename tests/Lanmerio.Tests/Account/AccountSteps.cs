@@ -1,0 +1,132 @@
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using DryIoc;
+using Lanmerio.Android;
+using Lanmerio.Backend;
+using Lanmerio.Common.PersonalCabinet;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace Lanmerio.Tests.Account
+{
+    /// <summary>
+    /// Sign-in and sign-out through the app's own screens, shared by the tests of every area.
+    /// </summary>
+    internal static class AccountSteps
+    {
+        public const string RegisteredPhone = "79990000001";
+
+        public static AccountState Accounts => TestApp.Server.App.Services.GetRequiredService<AccountState>();
+
+        public static IUserContext User => TestApp.Container.Resolve<IUserContext>();
+
+        public static FragmentManager Activity => ((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager;
+
+        /// <summary>
+        /// The sign-in sheet, when it is shown.
+        /// </summary>
+        public static DialogFragment SignInSheet => Activity.FindFragmentByTag("ToolbarContainerFragment") as DialogFragment;
+
+        /// <summary>
+        /// The "signed in" dialog, when it is shown.
+        /// </summary>
+        public static DialogFragment SignedInDialog =>
+            Activity.Fragments.OfType<DialogFragment>().FirstOrDefault(f => f.GetType().Name == "SuccessfulLoginDialogFragment");
+
+        /// <summary>
+        /// The screen the sign-in sheet shows.
+        /// </summary>
+        public static Fragment SheetScreen => SignInSheet?.ChildFragmentManager.Fragments.LastOrDefault(f => !f.IsHidden);
+
+        /// <summary>
+        /// The guest taps the loyalty card tab, which asks him to sign in; the phone is typed and
+        /// "Войти" tapped: the code screen waits for the SMS.
+        /// </summary>
+        public static void OpenCodeScreen(string phone, bool register = false)
+        {
+            TestApp.StartMain();
+            Assert.False(User.Authorized);
+            TestApp.OpenTab(Resource.Id.cashback_graph);
+            Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "AuthOrRegisterFragment"));
+            var view = SheetScreen.RequireView();
+            Accounts.Codes.TryRemove(phone, out _);
+            view.FindViewById<EditText>(Resource.Id.auth_or_register_phone_input).Text = $"+7 ({phone.Substring(1, 3)}) {phone.Substring(4, 3)}-{phone.Substring(7, 2)}-{phone.Substring(9)}";
+            view.FindViewById<Button>(register ? Resource.Id.auth_or_register_register_button : Resource.Id.auth_or_register_login_button).PerformClick();
+            Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "VerifyPinFragment" && Accounts.Codes.ContainsKey(phone)));
+        }
+
+        /// <summary>
+        /// The code typed into the code screen.
+        /// </summary>
+        public static void EnterCode(string code) =>
+            ((EditText)SheetScreen.RequireView().FindViewById<ViewGroup>(Resource.Id.pinInput).GetChildAt(0)).Text = code;
+
+        /// <summary>
+        /// The SMS code the server sent to the phone.
+        /// </summary>
+        public static string SentCode(string phone) => Accounts.Codes[phone];
+
+        /// <summary>
+        /// Signs in with the phone and the code the server sent it; the "signed in" dialog is closed.
+        /// </summary>
+        public static void SignIn(string phone = RegisteredPhone)
+        {
+            OpenCodeScreen(phone);
+            EnterCode(SentCode(phone));
+            Assert.True(WaitForServer(() => User.Authorized && SignedInDialog != null));
+            SignedInDialog.RequireView().FindViewById<Button>(Resource.Id.login_successful_proceed_button).PerformClick();
+            Assert.True(TestApp.WaitFor(() => SignInSheet == null && SignedInDialog == null));
+        }
+
+        /// <summary>
+        /// Signs out, when signed in, with "Выйти" on the personal data screen of the profile tab;
+        /// the app restarts as a guest.
+        /// </summary>
+        public static void SignOut()
+        {
+            CloseDialogs();
+            if (!User.Authorized)
+                return;
+            OpenUserData();
+            TestApp.CurrentScreen().RequireView().FindViewById<Button>(Resource.Id.logoutButton).PerformClick();
+            Assert.True(TestApp.WaitFor(() => !User.Authorized));
+            TestApp.StartMain();
+        }
+
+        /// <summary>
+        /// The personal data screen, opened from the profile tab.
+        /// </summary>
+        public static Fragment OpenUserData()
+        {
+            TestApp.OpenTab(Resource.Id.profile_graph);
+            for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
+                AndroidHost.PressBack();
+            TestApp.CurrentScreen().RequireView().FindViewById<View>(Resource.Id.ncv_modify).PerformClick();
+            Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "UserDataFragment"));
+            return TestApp.CurrentScreen();
+        }
+
+        /// <summary>
+        /// Waits for an answer the app asks for with its own 15 s timeout (the code's check).
+        /// </summary>
+        public static bool WaitForServer(System.Func<bool> condition) => TestApp.WaitFor(condition) || TestApp.WaitFor(condition);
+
+        public static void CloseDialogs()
+        {
+            foreach (var dialog in Activity.Fragments.OfType<DialogFragment>().ToList())
+                dialog.Dismiss();
+        }
+
+        /// <summary>
+        /// The snackbar's message shown over the screen or the sheet, if any.
+        /// </summary>
+        public static string Snackbar()
+        {
+            var roots = new[] { SignInSheet?.View, AndroidHost.CurrentActivity.Window?.DecorView }.Where(v => v != null);
+            return roots.Select(r => r.FindViewById<TextView>(Resource.Id.snackbarMessageLabel)?.Text).FirstOrDefault(t => t != null);
+        }
+    }
+}
