@@ -5,6 +5,9 @@ using Lanmerio.Android.Base;
 using Lanmerio.Android.Common;
 using Lanmerio.Common.DependencyInjection;
 using DryIoc;
+using System.Linq;
+using AsyncAwaitBestPractices;
+using Lanmerio.Android.Deeplinks;
 
 namespace Lanmerio.Android
 {
@@ -28,6 +31,23 @@ namespace Lanmerio.Android
                 SupportFragmentManager.BeginTransaction()
                     .Add(Resource.Id.mainContainer, new BottomNavigationHostFragment())
                     .Commit();
+            }
+        }
+
+        /// <summary>
+        /// A link the app was opened with (StartActivity keeps it) opens its section from the
+        /// screen the user sees.
+        /// </summary>
+        protected override void OnResume()
+        {
+            base.OnResume();
+
+            var screen = SupportFragmentManager.Fragments.OfType<BottomNavigationHostFragment>().FirstOrDefault()?.GetContainer()?
+                .ChildFragmentManager.Fragments.LastOrDefault(f => !f.IsHidden);
+            var deeplink = screen == null ? null : AppIntentHandler.TakePendingDeeplink();
+            if (deeplink != null)
+            {
+                DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<IDeeplinkManager>().ResolveDeeplink(screen, deeplink).SafeFireAndForget();
             }
         }
     }

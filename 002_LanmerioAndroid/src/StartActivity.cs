@@ -58,6 +58,14 @@ namespace Lanmerio.Android
 
         protected override void OnCreate(Bundle savedInstanceState)
         {
+            // Firebase is initialised before the intent is handled, since deep-link handling may
+            // rely on it.
+            FirebaseApp.InitializeApp(this);
+            // Handles the intent this activity was launched with, including links matched by the
+            // intent filters above,
+            // before the view model starts: it may open the main screen at once, which takes the link.
+            AppIntentHandler.HandleIntent(Intent);
+
             vm = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<SplashViewModel>();
 
             vm.OpenMainScreenCommand.SafeSubscribe(GoToMainActivity, this);
@@ -151,12 +159,6 @@ namespace Lanmerio.Android
                 { qrCodeButton, "Click", vm.OnQRCodeClick },
             }.AutoDispose(this, Lifecycle.Event.OnDestroy);
 
-            // Firebase is initialised before the intent is handled, since deep-link handling may
-            // rely on it.
-            FirebaseApp.InitializeApp(this);
-            // Handles the intent this activity was launched with, including links matched by the
-            // intent filters above.
-            AppIntentHandler.HandleIntent(Intent);
 
             MelleLiaTest();
         }

@@ -70,6 +70,7 @@ namespace Lanmerio.Android.Deeplinks
 
             var fragmentFactory = Fragment.RequireActivity().SupportFragmentManager.FragmentFactory;
             var containerFragment = fragmentFactory.Instantiate<ToolbarContainerFragment>();
+            containerFragment.Show(Fragment.RequireActivity().SupportFragmentManager, nameof(ToolbarContainerFragment));
 
             return Task.FromResult(Result.Success<Unit, DomainError>(Unit.Default));
         }

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 
 namespace Lanmerio.Common.Deeplinks
 {
     /// <summary>
-    /// Reads deeplink type strings into DeeplinkType. Writing is a no-op.
+    /// Reads deeplink type strings into DeeplinkType and writes them back (None as null).
     /// </summary>
     public sealed class DeeplinkTypeConverter : JsonConverter
     {
@@ -29,7 +30,7 @@ namespace Lanmerio.Common.Deeplinks
 
         public override void WriteJson(JsonWriter writer, object? value, JsonSerializer serializer)
         {
-            
+            writer.WriteValue(_values.FirstOrDefault(x => x.Value.Equals(value)).Key);
         }
 
         public override object ReadJson(JsonReader reader, Type objectType, object? existingValue, JsonSerializer serializer)

@@ -48,7 +48,7 @@ namespace AndroidX.Core.App
             public Builder SetStyle(Style style) { Style = style; return this; }
             public Builder AddAction(int icon, string title, PendingIntent intent) { Actions.Add((icon, title, intent)); return this; }
 
-            public Notification Build() => new Notification();
+            public Notification Build() => new Notification { ContentIntent = ContentIntent, ChannelId = ChannelId };
         }
 
         public abstract class Style : Java.Lang.Object

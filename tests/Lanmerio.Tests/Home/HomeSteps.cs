@@ -1,0 +1,36 @@
+using Android.App;
+using Android.Content;
+
+namespace Lanmerio.Tests.Home
+{
+    /// <summary>
+    /// Steps the home, link and promotion tests share.
+    /// </summary>
+    internal static class HomeSteps
+    {
+        /// <summary>
+        /// The name of the screen the user sees in MainActivity's current tab.
+        /// </summary>
+        public static string Screen() => TestApp.CurrentScreen()?.GetType().Name;
+
+        public static bool WaitForScreen(string name) => TestApp.WaitFor(() => Screen() == name);
+
+        /// <summary>
+        /// The app opened with a link, as Android starts its launcher activity for a link its intent filters match.
+        /// </summary>
+        public static void OpenLink(string link) =>
+            AndroidHost.StartActivity(new Intent(Application.Context, AndroidHost.LauncherActivity)
+                .SetAction(Intent.ActionView).SetData(global::Android.Net.Uri.Parse(link)));
+
+        /// <summary>
+        /// Back to the home tab's first screen, as a guest on MainActivity.
+        /// </summary>
+        public static void BackHome()
+        {
+            TestApp.StartMain();
+            TestApp.OpenTab(Lanmerio.Android.Resource.Id.navigation_home);
+            for (var i = 0; i < 5 && Screen() != "HomeFragment"; i++)
+                AndroidHost.PressBack();
+        }
+    }
+}
