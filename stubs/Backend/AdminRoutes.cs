@@ -37,6 +37,19 @@ namespace Lanmerio.Backend
                     && (p.RegionIds == null || p.RegionIds.Count == 0 || (regionId.HasValue && p.RegionIds.Contains((int)regionId.Value)))
                     && (p.BeginsOn == null || p.BeginsOn <= now) && (p.EndsOn == null || p.EndsOn > now)).ToList());
             });
+
+            // The popup promotions of the region, or of every region when they name none; written as the app reads them.
+            app.MapGet(Base + "/promotions/extra", (HttpRequest request, ShopState state, string region_fias_id) =>
+            {
+                if (!IsIssuedKey(request, state))
+                    return Results.Unauthorized();
+                var regionId = state.Regions.FirstOrDefault(r => r.FiasId.ToString() == region_fias_id)?.Id;
+                lock (state.ExtraPromotions)
+                    return Routes.Json(state.ExtraPromotions
+                        .Where(p => p.RegionIds == null || p.RegionIds.Count == 0 || (regionId.HasValue && p.RegionIds.Contains((int)regionId.Value)))
+                        .Select(p => new ExtraPromotionDto { Id = p.Id, Name = p.Name, Picture = p.Picture, Url = p.Url, Deeplink = p.Deeplink, DeeplinkId = p.DeeplinkId })
+                        .ToList());
+            });
         }
 
         public static bool IsIssuedKey(HttpRequest request, ShopState state) =>

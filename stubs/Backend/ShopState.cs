@@ -16,6 +16,7 @@ namespace Lanmerio.Backend
             Regions = seed["regions"].ToObject<List<RegionBundleDto>>();
             Shops = seed["shops"].ToObject<List<ShopDto>>();
             Promotions = seed["promotions"].ToObject<List<PromotionDto>>();
+            ExtraPromotions = seed["extraPromotions"].ToObject<List<ExtraPromotionSeed>>();
         }
 
         public JObject Seed { get; }
@@ -27,6 +28,8 @@ namespace Lanmerio.Backend
         public List<ShopDto> Shops { get; }
 
         public List<PromotionDto> Promotions { get; }
+
+        public List<ExtraPromotionSeed> ExtraPromotions { get; }
 
         /// <summary>
         /// The admin tool's keys, by the udid each was issued for.

@@ -50,6 +50,8 @@ namespace Lanmerio.Common.AdminTool
 
         List<ExtraPromotion> ExtraPromotions();
 
+        Task UpdateExtraPromotions();
+
         bool IsShowedExtraPromotion(int id);
 
         void AddShowedExtraPromotion(int id);

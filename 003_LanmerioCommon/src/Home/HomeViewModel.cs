@@ -396,6 +396,7 @@ namespace Lanmerio.Common.Home
                     TooltipTargetType.Recommendations));
             }
 
+            await _adminContext.UpdateExtraPromotions();
             var extraPromotion = _adminContext.ExtraPromotions().FirstOrDefault(p => !_adminContext.IsShowedExtraPromotion(p.Id));
             if (extraPromotion != null)
             {

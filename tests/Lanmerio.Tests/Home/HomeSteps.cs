@@ -1,5 +1,8 @@
 using Android.App;
 using Android.Content;
+using System.Collections.Generic;
+using System.Linq;
+using AndroidX.Fragment.App;
 
 namespace Lanmerio.Tests.Home
 {
@@ -14,6 +17,15 @@ namespace Lanmerio.Tests.Home
         public static string Screen() => TestApp.CurrentScreen()?.GetType().Name;
 
         public static bool WaitForScreen(string name) => TestApp.WaitFor(() => Screen() == name);
+
+        /// <summary>
+        /// The fragment of that type shown anywhere in the current activity (a screen's popups are its children).
+        /// </summary>
+        public static Fragment Find(string name)
+        {
+            IEnumerable<Fragment> All(FragmentManager manager) => manager.Fragments.SelectMany(f => new[] { f }.Concat(f.IsAdded ? All(f.ChildFragmentManager) : Enumerable.Empty<Fragment>()));
+            return All(((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager).FirstOrDefault(f => f.GetType().Name == name);
+        }
 
         /// <summary>
         /// The app opened with a link, as Android starts its launcher activity for a link its intent filters match.
