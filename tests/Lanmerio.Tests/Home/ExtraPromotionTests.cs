@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Android.App;
-using Android.Content;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using Lanmerio.Android;
@@ -20,8 +19,7 @@ namespace Lanmerio.Tests.Home
         /// </summary>
         private static bool RestartAndWaitForPopup()
         {
-            AndroidHost.StartActivity(new Intent(Application.Context, AndroidHost.LauncherActivity)
-                .AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask));
+            HomeSteps.Relaunch();
             return TestApp.WaitFor(() =>
             {
                 if (Popup() != null)

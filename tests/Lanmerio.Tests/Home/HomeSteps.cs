@@ -35,6 +35,12 @@ namespace Lanmerio.Tests.Home
                 .SetAction(Intent.ActionView).SetData(global::Android.Net.Uri.Parse(link)));
 
         /// <summary>
+        /// The app started anew from the launcher, its task cleared (as after it was closed): a new MainActivity.
+        /// </summary>
+        public static void Relaunch() =>
+            AndroidHost.StartActivity(new Intent(Application.Context, AndroidHost.LauncherActivity).AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask));
+
+        /// <summary>
         /// Back to the home tab's first screen, as a guest on MainActivity.
         /// </summary>
         public static void BackHome()
