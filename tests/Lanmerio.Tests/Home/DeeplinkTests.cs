@@ -14,7 +14,7 @@ namespace Lanmerio.Tests.Home
         [Fact]
         public void Links_OpenTheSectionTheyName_AndAPushNotificationOpensItsLink()
         {
-            TestApp.StartMain();
+            HomeSteps.StartHome();
             try
             {
                 OpenLink("lanmerio_2://catalog");
@@ -37,7 +37,7 @@ namespace Lanmerio.Tests.Home
         [Fact]
         public void AuthorizationLink_ShowsAGuestTheSignInSheet_UnknownLinkStaysPut()
         {
-            TestApp.StartMain();
+            StartHome();
             try
             {
                 OpenLink("lanmerio_2://nowhere/1");

@@ -33,7 +33,7 @@ namespace Lanmerio.Tests.Home
         [Fact]
         public void TheRegionsExtraPromotion_PopsUpOnce_AndItsTapClosesIt()
         {
-            TestApp.StartMain();
+            HomeSteps.StartHome();
             var added = new ExtraPromotionSeed
             {
                 Id = 290, Name = "Сырная неделя", Picture = "https://cdn.shop.example/promo/290.png",

@@ -12,6 +12,24 @@ namespace Lanmerio.Tests.Home
     internal static class HomeSteps
     {
         /// <summary>
+        /// MainActivity's tabs as TestApp.StartMain gives them; on the first start home's first load ends
+        /// in its popups (the tooltip tour comes with the popup promotions' request), which are closed with back.
+        /// </summary>
+        public static void StartHome()
+        {
+            bool PopupsLoaded() { lock (TestApp.Server.Requests) return TestApp.Server.Requests.Any(r => r.Request.Contains("/promotions/extra")); }
+            var first = TestApp.Server == null || !PopupsLoaded();
+            TestApp.StartMain();
+            if (first && TestApp.WaitFor(PopupsLoaded))
+                TestApp.WaitFor(() =>
+                {
+                    if (AndroidHost.Dialogs.Count > 0)
+                        AndroidHost.PressBack();
+                    return AndroidHost.Dialogs.Count == 0;
+                });
+        }
+
+        /// <summary>
         /// The name of the screen the user sees in MainActivity's current tab.
         /// </summary>
         public static string Screen() => TestApp.CurrentScreen()?.GetType().Name;
@@ -45,7 +63,7 @@ namespace Lanmerio.Tests.Home
         /// </summary>
         public static void BackHome()
         {
-            TestApp.StartMain();
+            StartHome();
             TestApp.OpenTab(Lanmerio.Android.Resource.Id.navigation_home);
             for (var i = 0; i < 5 && Screen() != "HomeFragment"; i++)
                 AndroidHost.PressBack();

@@ -11,7 +11,7 @@ namespace Lanmerio.Tests.Home
         [Fact]
         public void ServerUnderMaintenance_ShowsItsScreen_WhoseButtonClosesItOnceTheWorkIsOver()
         {
-            TestApp.StartMain();
+            HomeSteps.StartHome();
             var config = TestApp.Server.State.AppConfig;
             try
             {
