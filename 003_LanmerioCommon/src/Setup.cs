@@ -186,6 +186,7 @@ namespace Lanmerio.Common
             registrator.RegisterMany<ProductPostService>(Reuse.Singleton);
             registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
 
+            registrator.Register<IEcomTracker, EcomTracker>(Reuse.Singleton);
             registrator.Register<ReviewsEcomService>(Reuse.Singleton);
             registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
             registrator.Register<ReviewCheckAddingService>(Reuse.Singleton);

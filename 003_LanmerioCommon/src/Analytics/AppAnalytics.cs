@@ -93,6 +93,16 @@ namespace Lanmerio.Common.Analytics
                 });
             }
 
+            /// <summary>
+            /// A product tile came into view in a product list.
+            /// </summary>
+            public static void ViewItemInList(Product product)
+                => Sink<CoreFirebaseAnalytics>()?.TrackEvent("view_item_list", new Dictionary<string, string>
+                {
+                    ["item_id"] = product.Id.ToString(CultureInfo.InvariantCulture),
+                    ["item_name"] = product.Title ?? string.Empty
+                });
+
             public static void OpenCheckoutScreen() => AppMetrica.CheckoutScreenView();
 
             public static void OpenEmptyCartScreenWithToCatalogueButton() => AppMetrica.OpenEmptyCartScreenWithToCatalogueButton();

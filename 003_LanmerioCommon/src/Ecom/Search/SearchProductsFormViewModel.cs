@@ -13,13 +13,14 @@ namespace Lanmerio.Common.Ecom.Search
 {
     /// <summary>
     /// The search form: the query being typed with autohints, and the history of earlier queries.
-    /// Submitting stores the query for the results screen and closes the form.
+    /// Submitting closes the form and runs the search, whose results the results screen shows.
     /// </summary>
     public class SearchProductsFormViewModel : ScreenViewModel
     {
         private readonly SearchQueryHistoryRepository _historyRepository;
         private readonly SearchProductsRepository _searchRepository;
         private readonly SearchAutohintsService _autohintsService;
+        private readonly SearchProductsManager _searchManager;
         private readonly Func<string, SearchFormHistoryItemViewModel> _historyItemFactory;
         private string _query;
 
@@ -28,11 +29,13 @@ namespace Lanmerio.Common.Ecom.Search
             SearchQueryHistoryRepository historyRepository,
             SearchProductsRepository searchRepository,
             SearchAutohintsService autohintsService,
+            SearchProductsManager searchManager,
             Func<string, SearchFormHistoryItemViewModel> historyItemFactory)
         {
             _historyRepository = historyRepository;
             _searchRepository = searchRepository;
             _autohintsService = autohintsService;
+            _searchManager = searchManager;
             _historyItemFactory = historyItemFactory;
             _query = parameter?.Query ?? string.Empty;
         }
@@ -97,9 +100,9 @@ namespace Lanmerio.Common.Ecom.Search
                 return;
             }
 
-            await _historyRepository.AddSearchQueryEntry(query).ConfigureAwait(false);
-            _searchRepository.SetSearchQuery(query);
+            // The search keeps the query in the history and in the shared search state.
             CloseCommand.Trigger();
+            await _searchManager.ProductsBySearchQuery(query).ConfigureAwait(false);
         }
 
         public void SubmitCurrent() => Submit(Query).SafeFireAndForget();

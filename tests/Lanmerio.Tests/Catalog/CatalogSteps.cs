@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Views.InputMethods;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android;
+
+namespace Lanmerio.Tests.Catalog
+{
+    /// <summary>
+    /// Steps the catalogue's tests share: the catalogue tab opened, a list's rows read and tapped.
+    /// </summary>
+    internal static class CatalogSteps
+    {
+        /// <summary>
+        /// The app started, the catalogue tab opened at its top, its categories loaded.
+        /// </summary>
+        public static RecyclerView OpenCatalog()
+        {
+            TestApp.StartMain();
+            TestApp.OpenTab(Resource.Id.catalog_graph);
+            while (TestApp.CurrentScreen().GetType().Name != "CatalogFragment")
+                AndroidHost.PressBack();
+            var categories = List(Resource.Id.categoriesRecyclerView);
+            Assert(TestApp.WaitFor(() => Texts(categories, Resource.Id.title).Any(t => !string.IsNullOrEmpty(t))), "the categories did not load");
+            return categories;
+        }
+
+        /// <summary>
+        /// The app started on the home tab, its search field tapped: the search results screen.
+        /// </summary>
+        public static void OpenSearch()
+        {
+            TestApp.StartMain();
+            TestApp.OpenTab(Resource.Id.navigation_home);
+            while (TestApp.CurrentScreen().GetType().Name != "HomeFragment")
+                AndroidHost.PressBack();
+            TestApp.CurrentScreen().RequireView().FindViewById<TextView>(Resource.Id.search_input).PerformClick();
+            WaitForScreen("SearchProductsResultFragment");
+        }
+
+        /// <summary>
+        /// On the search results: the query tapped, the new one typed into the search form and sent
+        /// with the keyboard's search key.
+        /// </summary>
+        public static void Search(string query)
+        {
+            // The screen drops a tap that comes within 300 ms of the last as a repeat.
+            System.Threading.Thread.Sleep(350);
+            TestApp.CurrentScreen().RequireView().FindViewById<TextView>(Resource.Id.searchQueryTextView).PerformClick();
+            WaitForScreen("SearchProductsFormFragment");
+            var input = TestApp.CurrentScreen().RequireView().FindViewById<EditText>(Resource.Id.searchInput);
+            input.Text = query;
+            input.OnEditorAction(ImeAction.Search);
+            WaitForScreen("SearchProductsResultFragment");
+        }
+
+        /// <summary>
+        /// Back to the home screen the search was opened from.
+        /// </summary>
+        public static void CloseSearch()
+        {
+            while (TestApp.CurrentScreen().GetType().Name != "HomeFragment")
+                AndroidHost.PressBack();
+        }
+
+        public static RecyclerView List(int id) => TestApp.CurrentScreen().RequireView().FindViewById<RecyclerView>(id);
+
+        /// <summary>
+        /// The text each row of the list shows in its view with this id.
+        /// </summary>
+        public static List<string> Texts(RecyclerView list, int textId) =>
+            list.Holders.Select(h => h.ItemView.FindViewById<TextView>(textId)?.Text).ToList();
+
+        /// <summary>
+        /// A tap on the row whose view with this id shows the text.
+        /// </summary>
+        public static void Tap(RecyclerView list, int textId, string text)
+        {
+            var holder = list.Holders.FirstOrDefault(h => h.ItemView.FindViewById<TextView>(textId)?.Text == text)
+                         ?? throw new InvalidOperationException($"no row shows \"{text}\" but {string.Join(", ", Texts(list, textId))}");
+            holder.ItemView.PerformClick();
+        }
+
+        /// <summary>
+        /// Waits for the screen the tab shows to be of the named type.
+        /// </summary>
+        public static void WaitForScreen(string name) =>
+            Assert(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == name), $"{name} did not open ({TestApp.CurrentScreen().GetType().Name} shows)");
+
+        private static void Assert(bool condition, string message)
+        {
+            if (!condition)
+                throw new TimeoutException(message);
+        }
+    }
+}
