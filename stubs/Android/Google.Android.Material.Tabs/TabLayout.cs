@@ -89,14 +89,14 @@ namespace Google.Android.Material.Tabs
         /// <summary>
         /// A TabItem from the layout becomes a tab.
         /// </summary>
-        public override void AddView(View child)
+        public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
         {
             if (child is TabItem item)
             {
                 AddTab(NewTab().SetText(item.Text));
                 return;
             }
-            base.AddView(child);
+            base.AddView(child, index, @params);
         }
 
         [Register("com/google/android/material/tabs/TabLayout$Tab", DoNotGenerateAcw = true)]
@@ -151,6 +151,7 @@ namespace Google.Android.Material.Tabs
 
         public TabItem(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            Text = attrs?.GetAttributeValue(LayoutInflater.AndroidNamespace, "text");
         }
 
         public string Text { get; set; }

@@ -25,7 +25,10 @@ namespace Lanmerio.Tests.Catalog
             while (TestApp.CurrentScreen().GetType().Name != "CatalogFragment")
                 AndroidHost.PressBack();
             var categories = List(Resource.Id.categoriesRecyclerView);
-            Assert(TestApp.WaitFor(() => Texts(categories, Resource.Id.title).Any(t => !string.IsNullOrEmpty(t))), "the categories did not load");
+            Assert(TestApp.WaitFor(() => Loaded(categories)), "the categories did not load");
+            // A category a test unfolded before is folded again.
+            foreach (var expanded in categories.Holders.Where(h => h.ItemView.FindViewById(Resource.Id.expandIcon).Selected).ToList())
+                expanded.ItemView.PerformClick();
             return categories;
         }
 
@@ -48,8 +51,7 @@ namespace Lanmerio.Tests.Catalog
         /// </summary>
         public static void Search(string query)
         {
-            // The screen drops a tap that comes within 300 ms of the last as a repeat.
-            System.Threading.Thread.Sleep(350);
+            AfterLastTap();
             TestApp.CurrentScreen().RequireView().FindViewById<TextView>(Resource.Id.searchQueryTextView).PerformClick();
             WaitForScreen("SearchProductsFormFragment");
             var input = TestApp.CurrentScreen().RequireView().FindViewById<EditText>(Resource.Id.searchInput);
@@ -67,6 +69,26 @@ namespace Lanmerio.Tests.Catalog
                 AndroidHost.PressBack();
         }
 
+        /// <summary>
+        /// The catalogue opened, a category unfolded and its subcategory's products listed.
+        /// </summary>
+        public static RecyclerView OpenProducts(string category, string subcategory)
+        {
+            var categories = OpenCatalog();
+            if (!Texts(categories, Resource.Id.title).Contains(subcategory))
+                Tap(categories, Resource.Id.title, category);
+            Tap(categories, Resource.Id.title, subcategory);
+            WaitForScreen("ProductsFragment");
+            var products = List(Resource.Id.productsRecyclerView);
+            Assert(TestApp.WaitFor(() => Loaded(products)), "the products did not load");
+            return products;
+        }
+
+        /// <summary>
+        /// The list shows rows, one for each of its adapter's items.
+        /// </summary>
+        public static bool Loaded(RecyclerView list) => list.Holders.Count > 0 && list.Holders.Count == list.GetAdapter().ItemCount;
+
         public static RecyclerView List(int id) => TestApp.CurrentScreen().RequireView().FindViewById<RecyclerView>(id);
 
         /// <summary>
@@ -82,8 +104,14 @@ namespace Lanmerio.Tests.Catalog
         {
             var holder = list.Holders.FirstOrDefault(h => h.ItemView.FindViewById<TextView>(textId)?.Text == text)
                          ?? throw new InvalidOperationException($"no row shows \"{text}\" but {string.Join(", ", Texts(list, textId))}");
+            AfterLastTap();
             holder.ItemView.PerformClick();
         }
+
+        /// <summary>
+        /// The screens' commands drop a tap that comes within 300 ms of the last as a repeat.
+        /// </summary>
+        public static void AfterLastTap() => System.Threading.Thread.Sleep(350);
 
         /// <summary>
         /// Waits for the screen the tab shows to be of the named type.

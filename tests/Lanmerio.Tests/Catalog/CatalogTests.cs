@@ -1,5 +1,6 @@
 using System.Linq;
 using Android.App;
+using Android.Widget;
 using Lanmerio.Android;
 using Xunit;
 using static Lanmerio.Tests.Catalog.CatalogSteps;
@@ -23,6 +24,22 @@ namespace Lanmerio.Tests.Catalog
             Assert.True(TestApp.WaitFor(() => products.Holders.Count == 5));
             Assert.Equal(new[] { "Яблоко красное", "Яблоко зелёное", "Бананы", "Груша сочная", "Апельсины" },
                 Texts(products, Resource.Id.TitleLabel));
+            AndroidHost.PressBack();
+        }
+
+        [Fact]
+        public void ProductDetails_ShowTheBlocksOfTheProductTheServerSent()
+        {
+            var products = OpenProducts("Фрукты и овощи", "Фрукты");
+            Tap(products, Resource.Id.TitleLabel, "Яблоко зелёное");
+            WaitForScreen("ProductDetailsFragment");
+            var screen = TestApp.CurrentScreen().RequireView();
+            Assert.True(TestApp.WaitFor(() => screen.FindViewById<TextView>(Resource.Id.productTitle).Text == "Яблоко зелёное"));
+            Assert.Contains("119", screen.FindViewById<TextView>(Resource.Id.productPrice).Text);
+            Assert.Equal("Яблоко зелёное: описание товара", screen.FindViewById<TextView>(Resource.Id.labelDescription).Text);
+            Assert.Equal("Сад у дома", screen.FindViewById<TextView>(Resource.Id.tvBrand).Text);
+            Assert.Equal("В корзину", screen.FindViewById<Button>(Resource.Id.toCartButton).Text);
+            AndroidHost.PressBack();
             AndroidHost.PressBack();
         }
     }
