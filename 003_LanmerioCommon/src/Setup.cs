@@ -14,6 +14,9 @@ using Lanmerio.Common.Common;
 using Lanmerio.Common.DependencyInjection;
 using Lanmerio.Common.DeveloperMenu;
 using Lanmerio.Common.Ecom;
+using Lanmerio.Common.Profile.Stores;
+using Lanmerio.Common.Profile.Stores.Repositories;
+using Lanmerio.Common.Profile.Stores.Services;
 using Lanmerio.Common.Ecom.Cart;
 using Lanmerio.Common.Ecom.PriceChecker;
 using Lanmerio.Common.Ecom.Products;
@@ -187,6 +190,12 @@ namespace Lanmerio.Common
             registrator.RegisterMany<ProductPostApiService>(Reuse.Singleton);
 
             registrator.Register<IEcomTracker, EcomTracker>(Reuse.Singleton);
+            registrator.RegisterMany<StoresMemoryCache>(Reuse.Singleton);
+            registrator.Register<IStoreRepository, StoreRepository>(Reuse.Singleton);
+            registrator.Register<IStoreServiceRepository, StoreServiceRepository>(Reuse.Singleton);
+            registrator.Register<IRegionRepository, RegionRepository>(Reuse.Singleton);
+            registrator.Register<IFullStoreFilterService, FullStoreFilterService>(Reuse.Singleton);
+            registrator.Register<StoreDetailsServicesItemViewModel>();
             registrator.Register<ReviewsEcomService>(Reuse.Singleton);
             registrator.Register<ReviewsMneniyaService>(Reuse.Singleton);
             registrator.Register<ReviewCheckAddingService>(Reuse.Singleton);
@@ -211,6 +220,7 @@ namespace Lanmerio.Common
             RegisterApi<ILoymaxApi>(registrator, adminTool);
             RegisterApi<IInfoPagesApi>(registrator, adminTool);
             RegisterApi<IGiftCardsApi>(registrator, adminTool);
+            RegisterApi<IStoreDirectoryApi>(registrator, adminTool);
 
             RegisterApi<IReviewsEcomApi>(registrator, ecom);
             RegisterApi<IFavoritesApi>(registrator, ecom);

@@ -53,6 +53,7 @@ namespace Lanmerio.Backend
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);
             CatalogRoutes.Map(app);
+            StoreDirectoryRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -5,7 +5,9 @@ using Android.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android.Base;
 using Lanmerio.Android;
 
 namespace Lanmerio.Tests.Catalog
@@ -63,10 +65,18 @@ namespace Lanmerio.Tests.Catalog
         /// <summary>
         /// Back to the home screen the search was opened from.
         /// </summary>
-        public static void CloseSearch()
+        public static void CloseSearch() => LeaveToHome();
+
+        /// <summary>
+        /// Back presses until the tab shows its first screen (a popup that came up meanwhile is closed
+        /// first), then the home tab, where the app starts.
+        /// </summary>
+        public static void LeaveToHome()
         {
-            while (TestApp.CurrentScreen().GetType().Name != "HomeFragment")
+            for (var i = 0; i < 10 && (AndroidHost.Dialogs.Count > 0 || ((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager
+                     .Fragments.OfType<BottomNavigationHostFragment>().First().GetContainer().ChildFragmentManager.BackStackEntryCount > 0); i++)
                 AndroidHost.PressBack();
+            TestApp.OpenTab(Resource.Id.navigation_home);
         }
 
         /// <summary>

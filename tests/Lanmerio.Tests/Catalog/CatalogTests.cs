@@ -24,7 +24,7 @@ namespace Lanmerio.Tests.Catalog
             Assert.True(TestApp.WaitFor(() => products.Holders.Count == 5));
             Assert.Equal(new[] { "Яблоко красное", "Яблоко зелёное", "Бананы", "Груша сочная", "Апельсины" },
                 Texts(products, Resource.Id.TitleLabel));
-            AndroidHost.PressBack();
+            LeaveToHome();
         }
 
         [Fact]
@@ -34,13 +34,13 @@ namespace Lanmerio.Tests.Catalog
             Tap(products, Resource.Id.TitleLabel, "Яблоко зелёное");
             WaitForScreen("ProductDetailsFragment");
             var screen = TestApp.CurrentScreen().RequireView();
-            Assert.True(TestApp.WaitFor(() => screen.FindViewById<TextView>(Resource.Id.productTitle).Text == "Яблоко зелёное"));
+            // The to-cart button is bound last of the blocks.
+            Assert.True(TestApp.WaitFor(() => screen.FindViewById<Button>(Resource.Id.toCartButton).Text == "В корзину"));
+            Assert.Equal("Яблоко зелёное", screen.FindViewById<TextView>(Resource.Id.productTitle).Text);
             Assert.Contains("119", screen.FindViewById<TextView>(Resource.Id.productPrice).Text);
             Assert.Equal("Яблоко зелёное: описание товара", screen.FindViewById<TextView>(Resource.Id.labelDescription).Text);
             Assert.Equal("Сад у дома", screen.FindViewById<TextView>(Resource.Id.tvBrand).Text);
-            Assert.Equal("В корзину", screen.FindViewById<Button>(Resource.Id.toCartButton).Text);
-            AndroidHost.PressBack();
-            AndroidHost.PressBack();
+            LeaveToHome();
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Lanmerio.Tests.Catalog
                 Assert.True(TestApp.WaitFor(() => products.Holders.Count == 2));
                 Assert.Equal(new[] { "Яблоко красное", "Яблоко зелёное" }, Texts(products, Resource.Id.TitleLabel));
                 Assert.Equal("яблоко", screen.FindViewById<TextView>(Resource.Id.searchQueryTextView).Text);
-                Assert.Equal("Найдено 2 товаров", screen.FindViewById<TextView>(Resource.Id.productCountTextView).Text);
+                Assert.True(TestApp.WaitFor(() => screen.FindViewById<TextView>(Resource.Id.productCountTextView).Text == "Найдено 2 товаров"));
 
                 Search("арбуз");
                 screen = TestApp.CurrentScreen().RequireView();
