@@ -52,6 +52,7 @@ namespace Lanmerio.Backend
             });
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);
+            InfoRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

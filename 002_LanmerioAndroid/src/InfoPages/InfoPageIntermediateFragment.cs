@@ -26,6 +26,13 @@ namespace Lanmerio.Android.InfoPages
 
         protected override bool HasNavigationButton() => true;
 
+        public override void OnCreate(Bundle? savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            ViewModel.OpenInfoPageCommand.SafeSubscribe(NavigateTo<InfoPageFragment, InfoPageViewModel.Parameter>, this);
+        }
+
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {
             base.OnViewCreated(view, savedInstanceState);

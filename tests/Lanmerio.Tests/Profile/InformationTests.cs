@@ -1,0 +1,95 @@
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using Lanmerio.Android;
+using Xunit;
+using static Lanmerio.Tests.Profile.ProfileSteps;
+
+namespace Lanmerio.Tests.Profile
+{
+    public class InformationTests
+    {
+        [Fact]
+        public void ProfileRows_AsAGuest_OpenTheirScreens_AndTheHotLineIsDialled()
+        {
+            OpenProfile();
+            try
+            {
+                foreach (var (row, screen) in new[]
+                         {
+                             (Resource.Id.ncv_modify, "UserDataFragment"), (Resource.Id.ncv_orders, "OrdersFragment"),
+                             (Resource.Id.ncv_favorites, "FavoritesFragment"), (Resource.Id.ncv_cards, "GiftCardsFragment"),
+                             (Resource.Id.ncv_cars, "UserCarsFragment"), (Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment"),
+                             (Resource.Id.about_refund, "InfoPageIntermediateFragment"), (Resource.Id.ncv_vacancy, "InfoPageFragment"),
+                             (Resource.Id.ncv_frequently_asked_questions, "FAQFragment"), (Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment"),
+                             (Resource.Id.ncv_write, "DynamicFeedbackFragment"), (Resource.Id.ncv_chat, "ChatFragment"),
+                             (Resource.Id.ncv_documents, "InfoPageIntermediateFragment"), (Resource.Id.ncv_safe_entrance, "SafeEntranceFragment"),
+                             (Resource.Id.ncv_purchase_history, "MyPurchasesFragment"), (Resource.Id.ncv_sales_and_news, "SalesAndNewsFragment"),
+                         })
+                {
+                    Tap(row, screen);
+                    BackToProfile();
+                }
+
+                var dialled = AndroidHost.ExternalIntents.Count;
+                System.Threading.Thread.Sleep(350);
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ncv_call).PerformClick();
+                Assert.True(TestApp.WaitFor(() => AndroidHost.ExternalIntents.Count > dialled));
+                Assert.StartsWith("tel:", AndroidHost.ExternalIntents.Last().Data.ToString());
+                Assert.Equal("ProfileFragment", TestApp.CurrentScreen().GetType().Name);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
+        public void Faq_ShowsTheServersQuestions_AndATapOpensItsAnswer()
+        {
+            OpenProfile();
+            var faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
+            try
+            {
+                var rows = Rows(faq, Resource.Id.faqListView, 3);
+                Assert.Equal(new[] { "Как отменить заказ?", "Сколько хранится заказ?", "Где взять карту?" }, rows.Select(r => Text(r, Resource.Id.question_label)));
+                var answer = rows[1].ItemView.FindViewById<TextView>(Resource.Id.answer_label);
+                Assert.Equal(ViewStates.Gone, answer.Visibility);
+
+                rows[1].ItemView.PerformClick();
+
+                Assert.Equal(ViewStates.Visible, answer.Visibility);
+                Assert.Equal("Три дня в магазине самовывоза.", answer.Text);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
+        public void InfoPages_ASectionListsItsPages_AndAPageShowsItsText()
+        {
+            OpenProfile();
+            var section = Tap(Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment");
+            try
+            {
+                var rows = Rows(section, Resource.Id.pagesRecyclerView, 2);
+                Assert.Equal(new[] { "Условия доставки", "Способы оплаты" }, rows.Select(r => Text(r, Resource.Id.title)));
+
+                rows[0].ItemView.PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "InfoPageFragment"));
+                var web = TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.contentWebView);
+                Assert.True(TestApp.WaitFor(() => web.Data != null));
+                Assert.Contains("Доставка в день заказа", web.Data);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
