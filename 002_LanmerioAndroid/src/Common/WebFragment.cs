@@ -50,8 +50,6 @@ namespace Lanmerio.Android.Common
             ViewModel.CloseCommand.SafeSubscribe(_ => ParentFragmentManager.PopBackStackImmediate(), this);
             // StartWith replays the initial Content and Url values. Empty values are skipped by
             // the loaders, so only one of the two takes effect.
-            ViewModel.LoadContentCommand.StartWith(ViewModel.Content).SafeSubscribe(LoadNative, this);
-            ViewModel.LoadUrlCommand.StartWith(ViewModel.Url).SafeSubscribe(LoadWeb, this);
         }
 
         public override void OnViewCreated(View view, Bundle savedInstanceState) {
@@ -68,6 +66,11 @@ namespace Lanmerio.Android.Common
             _webView.Settings.DisplayZoomControls = false;
             _webView.Settings.LoadWithOverviewMode = true;
             _webView.SetWebChromeClient(new WebChromeClient());
+
+            // The page loads once the web view is there: the view model may have its address
+            // before the view is created.
+            ViewModel.LoadContentCommand.StartWith(ViewModel.Content).SafeSubscribe(LoadNative, ViewLifecycleOwner);
+            ViewModel.LoadUrlCommand.StartWith(ViewModel.Url).SafeSubscribe(LoadWeb, ViewLifecycleOwner);
         }
         
         /// <summary>

@@ -750,8 +750,10 @@ namespace Lanmerio.Common.Profile
                 return;
             }
 
-            // Slugs are appended, not replaced, so a second call to LoadInfoPages would add the
-            // same slugs again to each list.
+            // The lists are refilled in place, since the sections already opened hold them.
+            _documentsSlugs.Clear();
+            _paymentAndDeliverySlugs.Clear();
+            _refundAndExchangeSlugs.Clear();
             _documentsSlugs.AddRange(result.Value
                                         .Where(x => x.Position == InfoPagePosition.Documents)
                                         .Select(x => x.Slug));

@@ -3,7 +3,10 @@ using Android.App;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
+using AndroidX.Fragment.App;
 using Lanmerio.Android;
+using Lanmerio.Android.Base;
+using Lanmerio.Common.InfoPages;
 using Xunit;
 using static Lanmerio.Tests.Profile.ProfileSteps;
 
@@ -90,6 +93,75 @@ namespace Lanmerio.Tests.Profile
             {
                 Leave();
             }
+        }
+
+        [Fact]
+        public void Tutorials_TheServersList_ATapOpensTheWebPage_WhereAProductLinkOpensTheProduct()
+        {
+            OpenProfile();
+            var tutorials = Tap(Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment");
+            try
+            {
+                var rows = Rows(tutorials, Resource.Id.tutorialsRecyclerView, 2);
+                Assert.Equal(new[] { "Как оформить заказ", "Как копить баллы" }, rows.Select(r => Text(r, Resource.Id.title)));
+
+                rows[1].ItemView.PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "WebFragment"));
+                var web = TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web);
+                Assert.True(TestApp.WaitFor(() => web.Url == "https://info.shop.example/t/points"));
+
+                web.ClickLink("https://lanmerio.ru/product/1001");
+
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "ProductDetailsFragment"));
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
+        public void BottomSheetInfoPage_ShowsThePage_AndItsNavigationButtonClosesTheSheet()
+        {
+            var activity = TestApp.StartMain();
+            var sheet = (DialogFragment)Instantiate("LoyaltyProgram.BottomSheetInfoPageFragmentContainer");
+            sheet.Arguments = new InfoPageViewModel.Parameter(InfoType.PersonalDataProcessingPolicy).ToNavBundle();
+            sheet.Show(activity.SupportFragmentManager, null);
+
+            var page = Assert.Single(sheet.ChildFragmentManager.Fragments);
+            var web = page.RequireView().FindViewById<WebView>(Resource.Id.contentWebView);
+            Assert.True(TestApp.WaitFor(() => web.Data != null));
+            Assert.Contains("Данные хранятся у магазина", web.Data);
+
+            page.RequireView().FindViewById(Resource.Id.backButton).PerformClick();
+
+            Assert.DoesNotContain(sheet, activity.SupportFragmentManager.Fragments);
+        }
+
+        [Fact]
+        public void InfoPages_AGuestIsNotShownThePagesForSignedInUsers_AndAnUnknownPageShowsTheError()
+        {
+            OpenProfile();
+            var documents = Tap(Resource.Id.ncv_documents, "InfoPageIntermediateFragment");
+            try
+            {
+                // The loyalty rules are for signed-in users; the pages without a position are documents.
+                Assert.Equal(new[] { "Оферта", "Вакансии", "Политика обработки персональных данных" },
+                    Rows(documents, Resource.Id.pagesRecyclerView, 3).Select(r => Text(r, Resource.Id.title)));
+            }
+            finally
+            {
+                Leave();
+            }
+
+            var activity = TestApp.StartMain();
+            var sheet = (DialogFragment)Instantiate("LoyaltyProgram.BottomSheetInfoPageFragmentContainer");
+            sheet.Arguments = new InfoPageViewModel.Parameter(InfoType.StampsPolicy).ToNavBundle();
+            sheet.Show(activity.SupportFragmentManager, null);
+            var error = Assert.Single(sheet.ChildFragmentManager.Fragments).RequireView().FindViewById(Resource.Id.errorView);
+            Assert.True(TestApp.WaitFor(() => error.Visibility == ViewStates.Visible));
+            sheet.Dismiss();
         }
     }
 }

@@ -58,6 +58,16 @@ namespace Lanmerio.Tests.Profile
             TestApp.OpenTab(Resource.Id.navigation_home);
         }
 
+        /// <summary>
+        /// A screen of the app (by its class under Lanmerio.Android) made by the app's fragment
+        /// factory, as the app makes those it opens.
+        /// </summary>
+        public static Fragment Instantiate(string name)
+        {
+            var type = typeof(Resource).Assembly.GetType("Lanmerio.Android." + name);
+            return Activity.SupportFragmentManager.FragmentFactory.Instantiate(Activity.ClassLoader, Java.Lang.Class.FromType(type).Name);
+        }
+
         public static FragmentActivity Activity => (FragmentActivity)AndroidHost.CurrentActivity;
 
         /// <summary>
@@ -66,7 +76,7 @@ namespace Lanmerio.Tests.Profile
         public static RecyclerView.ViewHolder[] Rows(Fragment screen, int listId, int count)
         {
             var list = screen.RequireView().FindViewById<RecyclerView>(listId);
-            Assert.True(TestApp.WaitFor(() => list.Holders.Count == count && list.Visibility == ViewStates.Visible), $"the list has {list.Holders.Count} rows");
+            Assert.True(TestApp.WaitFor(() => list.Holders.Count == count && list.Visibility == ViewStates.Visible), $"the list has {list.Holders.Count} rows: " + string.Join(", ", list.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.title)?.Text)));
             return list.Holders.ToArray();
         }
 
