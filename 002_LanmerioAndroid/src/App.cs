@@ -115,6 +115,7 @@ namespace Lanmerio.Android
             // создание правил триггеров для EBind
             EBinding.AddTriggerRule<TextView>("Text", "TextChanged");
             EBinding.AddTriggerRule<AndroidX.AppCompat.Widget.AppCompatSpinner>("SelectedItemPosition", "ItemSelected");
+            EBinding.AddTriggerRule<CompoundButton>("Checked", "CheckedChange");
             
             //https://github.com/xamarin/Essentials/blob/main/Xamarin.Essentials.Shared/WebAuthenticator.shared.cs#L22
             Platform.Init(this);

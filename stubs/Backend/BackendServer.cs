@@ -41,6 +41,7 @@ namespace Lanmerio.Backend
             builder.WebHost.UseUrls(url);
             var state = ShopState.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             builder.Services.AddSingleton(state);
+            builder.Services.AddSingleton<FeedbackState>();
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -53,6 +54,7 @@ namespace Lanmerio.Backend
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);
             InfoRoutes.Map(app);
+            FeedbackRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -48,6 +48,18 @@ namespace Lanmerio.Android.DynamicFeedback
             base.OnViewCreated(view, savedInstanceState);
 
             var form = view.FindViewById<LinearLayout>(Resource.Id.formLayout)!;
+            BuildForm(form);
+
+            // The fields come with the form's config from the server: the form is built again
+            // when they arrive.
+            ViewModel.Fields.CollectionChanged += new EBind.DisposableDelegate<System.Collections.Specialized.NotifyCollectionChangedEventHandler>(
+                    (s, e) => BuildForm(form),
+                    d => ViewModel.Fields.CollectionChanged -= d)
+                .AutoDisposeOnDestroy(ViewLifecycleOwner);
+        }
+
+        private void BuildForm(LinearLayout form)
+        {
             var context = RequireContext();
 
             form.RemoveAllViews();

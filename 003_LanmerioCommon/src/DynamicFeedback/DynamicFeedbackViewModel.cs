@@ -155,6 +155,7 @@ namespace Lanmerio.Common.DynamicFeedback
             }
 
             Categories.ReplaceRange(result.Value.Categories ?? new FeedbackCategory[0]);
+            Fields.ReplaceRange((result.Value.Fields ?? new FeedbackField[0]).Select(field => new FieldItemViewModel(field.Type, field.Name)));
         }
 
         /// <summary>

@@ -21,5 +21,8 @@ namespace Lanmerio.Common.Feedback.DTO
 
 		[JsonProperty("cities")]
 		public FeedbackCity[] Cities { get; set; }
+
+		[JsonProperty("fields")]
+		public FeedbackField[] Fields { get; set; }
 	}
 }

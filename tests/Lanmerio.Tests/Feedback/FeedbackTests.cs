@@ -1,0 +1,111 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Google.Android.Material.TextField;
+using Lanmerio.Android;
+using Lanmerio.Backend;
+using Plugin.Media;
+using Plugin.Media.Abstractions;
+using Xunit;
+using static Lanmerio.Tests.Profile.ProfileSteps;
+
+namespace Lanmerio.Tests.Feedback
+{
+    public class FeedbackTests
+    {
+        private static FeedbackState Server => TestApp.Container != null ? (FeedbackState)TestApp.Server.App.Services.GetService(typeof(FeedbackState)) : null;
+
+        [Fact]
+        public void Feedback_TheServersForm_FilledWithATopicADateAndAPhoto_IsSentAndStored()
+        {
+            var photo = Path.Combine(Path.GetTempPath(), $"receipt-{Guid.NewGuid():N}.jpg");
+            File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0x01, 0x02 });
+            var sent = Server.Messages.Count;
+            var form = OpenForm();
+            try
+            {
+                ChooseTopic(form, "Качество товара");
+                form.FindViewById<EditText>(Resource.Id.editText).Text = "01.12.2026";
+                CrossMedia.Current = new Gallery(photo);
+                form.FindViewById(Resource.Id.buttonUploadImage).PerformClick();
+                Assert.True(TestApp.WaitFor(() => form.FindViewById<LinearLayout>(Resource.Id.mediaFilesView).ChildCount == 1));
+                form.FindViewById<CheckBox>(Resource.Id.userAgreementCheckbox).Checked = true;
+
+                form.FindViewById(Resource.Id.sendComplaint).PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => Server.Messages.Count > sent));
+                var message = Server.Messages.Last();
+                Assert.Equal(2, message.CategoryId);
+                Assert.Equal("Дата покупки: 01.12.2026", message.Text);
+                Assert.Equal(File.ReadAllBytes(photo), Server.Attachments[Assert.Single(message.Attachments).Id].Content);
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "ProfileFragment"));
+            }
+            finally
+            {
+                CrossMedia.Current = new Gallery(null);
+                Leave();
+            }
+        }
+
+        [Fact]
+        public void Feedback_WithTheDateLeftEmpty_IsRefusedWithTheFieldsMessage_AndNotSent()
+        {
+            var sent = Server.Messages.Count;
+            var form = OpenForm();
+            try
+            {
+                ChooseTopic(form, "Заказ и доставка");
+                form.FindViewById<CheckBox>(Resource.Id.userAgreementCheckbox).Checked = true;
+
+                form.FindViewById(Resource.Id.sendComplaint).PerformClick();
+
+                var field = form.FindViewById<TextInputLayout>(Resource.Id.editTextInputLayout);
+                Assert.True(TestApp.WaitFor(() => field.Error == "Заполните поле"));
+                Assert.Equal(sent, Server.Messages.Count);
+                Assert.Equal("DynamicFeedbackFragment", TestApp.CurrentScreen().GetType().Name);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// The profile's "write to us" row, waited for until the server's form (its date field) shows.
+        /// </summary>
+        private static View OpenForm()
+        {
+            OpenProfile();
+            var form = Tap(Resource.Id.ncv_write, "DynamicFeedbackFragment").RequireView();
+            Assert.True(TestApp.WaitFor(() => form.FindViewById(Resource.Id.editText) != null));
+            return form;
+        }
+
+        private static void ChooseTopic(View form, string topic)
+        {
+            var topics = form.FindViewById<RecyclerView>(Resource.Id.categoriesRecyclerView);
+            Assert.True(TestApp.WaitFor(() => topics.Holders.Count == 2));
+            topics.Holders.Single(h => h.ItemView.FindViewById<TextView>(Resource.Id.categoryName).Text == topic).ItemView.PerformClick();
+        }
+
+        /// <summary>
+        /// The device's gallery where the user picks the given photo.
+        /// </summary>
+        private sealed class Gallery : IMedia
+        {
+            private readonly string _photo;
+
+            public Gallery(string photo) => _photo = photo;
+
+            public bool IsPickPhotoSupported => _photo != null;
+
+            public Task<bool> Initialize() => Task.FromResult(true);
+
+            public Task<MediaFile> PickPhotoAsync() => Task.FromResult(new MediaFile(_photo));
+        }
+    }
+}
