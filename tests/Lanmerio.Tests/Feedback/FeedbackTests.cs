@@ -88,7 +88,7 @@ namespace Lanmerio.Tests.Feedback
         private static void ChooseTopic(View form, string topic)
         {
             var topics = form.FindViewById<RecyclerView>(Resource.Id.categoriesRecyclerView);
-            Assert.True(TestApp.WaitFor(() => topics.Holders.Count == 2));
+            Assert.True(TestApp.WaitFor(() => topics.Holders.Count == 3));
             topics.Holders.Single(h => h.ItemView.FindViewById<TextView>(Resource.Id.categoryName).Text == topic).ItemView.PerformClick();
         }
 

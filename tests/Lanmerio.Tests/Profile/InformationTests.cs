@@ -147,8 +147,8 @@ namespace Lanmerio.Tests.Profile
             try
             {
                 // The loyalty rules are for signed-in users; the pages without a position are documents.
-                Assert.Equal(new[] { "Оферта", "Вакансии", "Политика обработки персональных данных" },
-                    Rows(documents, Resource.Id.pagesRecyclerView, 3).Select(r => Text(r, Resource.Id.title)));
+                Assert.Equal(new[] { "Оферта", "Вакансии", "Правила подарочных карт", "Политика обработки персональных данных" },
+                    Rows(documents, Resource.Id.pagesRecyclerView, 4).Select(r => Text(r, Resource.Id.title)));
             }
             finally
             {
