@@ -42,6 +42,7 @@ namespace Lanmerio.Backend
             var state = ShopState.Load(Path.Combine(AppContext.BaseDirectory, "seed.json"));
             builder.Services.AddSingleton(state);
             builder.Services.AddSingleton(new AccountState(state));
+            builder.Services.AddSingleton<FeedbackState>();
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -56,6 +57,8 @@ namespace Lanmerio.Backend
             AccountRoutes.Map(app);
             CatalogRoutes.Map(app);
             StoreDirectoryRoutes.Map(app);
+            InfoRoutes.Map(app);
+            FeedbackRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");
