@@ -63,9 +63,19 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// Back to the home screen the search was opened from.
+        /// The search closed with its cancel button, back on the home screen it was opened from.
         /// </summary>
-        public static void CloseSearch() => LeaveToHome();
+        public static void CloseSearch()
+        {
+            // The results' cancel button forgets the query and its filters.
+            var results = FindFragment("SearchProductsResultFragment");
+            if (results?.View != null)
+            {
+                AfterLastTap();
+                results.RequireView().FindViewById(Resource.Id.cancelButton).PerformClick();
+            }
+            LeaveToHome();
+        }
 
         /// <summary>
         /// Back presses until the tab shows its first screen (a popup that came up meanwhile is closed
@@ -73,6 +83,8 @@ namespace Lanmerio.Tests.Catalog
         /// </summary>
         public static void LeaveToHome()
         {
+            for (var i = 0; i < 10 && AndroidHost.CurrentActivity?.GetType().Name != "MainActivity"; i++)
+                AndroidHost.PressBack();
             for (var i = 0; i < 10 && (AndroidHost.Dialogs.Count > 0 || ((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager
                      .Fragments.OfType<BottomNavigationHostFragment>().First().GetContainer().ChildFragmentManager.BackStackEntryCount > 0); i++)
                 AndroidHost.PressBack();
@@ -92,6 +104,17 @@ namespace Lanmerio.Tests.Catalog
             var products = List(Resource.Id.productsRecyclerView);
             Assert(TestApp.WaitFor(() => Loaded(products)), "the products did not load");
             return products;
+        }
+
+        /// <summary>
+        /// A fragment of the named type anywhere in the current activity (a dialog's, say).
+        /// </summary>
+        public static Fragment FindFragment(string name)
+        {
+            Fragment Find(FragmentManager manager) =>
+                manager.Fragments.FirstOrDefault(f => f.GetType().Name == name)
+                ?? manager.Fragments.Where(f => f.IsAdded).Select(f => Find(f.ChildFragmentManager)).FirstOrDefault(f => f != null);
+            return Find(((FragmentActivity)AndroidHost.CurrentActivity).SupportFragmentManager);
         }
 
         /// <summary>

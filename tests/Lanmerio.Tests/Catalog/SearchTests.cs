@@ -2,6 +2,8 @@ using Android.App;
 using Android.Views;
 using Android.Views.InputMethods;
 using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using System.Linq;
 using Lanmerio.Android;
 using Xunit;
 using static Lanmerio.Tests.Catalog.CatalogSteps;
@@ -28,6 +30,48 @@ namespace Lanmerio.Tests.Catalog
                 screen = TestApp.CurrentScreen().RequireView();
                 Assert.True(TestApp.WaitFor(() => screen.FindViewById(Resource.Id.emptyView).Visibility == ViewStates.Visible));
                 Assert.Equal("Ничего не найдено.", screen.FindViewById<TextView>(Resource.Id.emptyTitleTextView).Text);
+            }
+            finally
+            {
+                CloseSearch();
+            }
+        }
+
+        [Fact]
+        public void SearchFilters_ABrandPickedInTheMultiCheckDialogNarrowsTheResults()
+        {
+            OpenSearch();
+            try
+            {
+                Search("ы");
+                var products = List(Resource.Id.productsRecyclerView);
+                Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 6));
+
+                AfterLastTap();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.filtersButton).PerformClick();
+                WaitForScreen("SearchFiltersFragment");
+                var filters = TestApp.CurrentScreen().RequireView().FindViewById<ListView>(Resource.Id.filtersListView);
+                var brand = Enumerable.Range(0, filters.ChildCount).Select(filters.GetChildAt)
+                    .First(v => v.FindViewById<TextView>(Resource.Id.title)?.Text == "Бренд");
+                AfterLastTap();
+                brand.PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => FindFragment("SearchProductsFilterMulticheckFragment")?.View != null));
+                var dialog = FindFragment("SearchProductsFilterMulticheckFragment").RequireView();
+                var options = dialog.FindViewById<RecyclerView>(Resource.Id.resultLst);
+                Assert.True(TestApp.WaitFor(() => Loaded(options)));
+                Tap(options, Resource.Id.cb_selected, "Сад у дома");
+                Assert.True(TestApp.WaitFor(() => options.Holders.Single(h => h.ItemView.FindViewById<CheckBox>(Resource.Id.cb_selected).Text == "Сад у дома")
+                    .ItemView.FindViewById<CheckBox>(Resource.Id.cb_selected).Checked));
+                AfterLastTap();
+                dialog.FindViewById(Resource.Id.applyButton).PerformClick();
+
+                AfterLastTap();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.applyButton).PerformClick();
+                WaitForScreen("SearchProductsResultFragment");
+                products = List(Resource.Id.productsRecyclerView);
+                Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 2));
+                Assert.Equal(new[] { "Апельсины", "Огурцы гладкие" }, Texts(products, Resource.Id.TitleLabel));
             }
             finally
             {

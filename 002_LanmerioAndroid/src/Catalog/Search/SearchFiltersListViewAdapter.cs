@@ -30,28 +30,28 @@ namespace Lanmerio.Android.Catalog.Search
                 case CheckFilterItemViewModel itemViewModelCheck:
                     {
                         var view = new CheckFilterItemView(_context);
-                        view.Bind(itemViewModelCheck, _viewLifecycleOwner);
+                        view.Bind(itemViewModelCheck, ViewModel, _viewLifecycleOwner);
                         return view;
                     }
 
                 case RangeFilterItemViewModel itemViewModelRange:
                     {
                         var view = new RangeFilterItemView(_context);
-                        view.Bind(itemViewModelRange, _viewLifecycleOwner);
+                        view.Bind(itemViewModelRange, ViewModel, _viewLifecycleOwner);
                         return view;
                     }
 
                 case MultiCheckFilterItemViewModel itemViewModelMulticheck:
                     {
                         var view = new MulticheckFilterItemView(_context);
-                        view.Bind(itemViewModelMulticheck, _viewLifecycleOwner);
+                        view.Bind(itemViewModelMulticheck, ViewModel, _viewLifecycleOwner);
                         return view;
                     }
 
                 case RadioFilterItemViewModel itemViewModelRadio:
                     {
                         var view = new RadioFilterItemView(_context);
-                        view.Bind(itemViewModelRadio, _viewLifecycleOwner);
+                        view.Bind(itemViewModelRadio, ViewModel, _viewLifecycleOwner);
                         return view;
                     }
             }

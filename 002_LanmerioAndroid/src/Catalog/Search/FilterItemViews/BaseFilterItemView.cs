@@ -59,6 +59,16 @@ namespace Lanmerio.Android.Catalog.Search.FilterItemViews
             _blockView = View.RequireView<View>(Resource.Id.disable_view);
         }
 
+        /// <summary>
+        /// As below, with bindings that end when the lifecycle owner is destroyed.
+        /// </summary>
+        public void Bind(TElementViewModel itemViewModel, SearchFiltersViewModel parentViewModel, AndroidX.Lifecycle.ILifecycleOwner lifecycleOwner)
+        {
+            var disposables = new System.Reactive.Disposables.CompositeDisposable();
+            disposables.AutoDisposeOnDestroy(lifecycleOwner);
+            Bind(itemViewModel, parentViewModel, disposables);
+        }
+
         public void Bind(TElementViewModel itemViewModel, SearchFiltersViewModel parentViewModel,
             ICollection<IDisposable> disposables)
         {
