@@ -30,7 +30,7 @@ namespace Lanmerio.Tests.Home
             }
             finally
             {
-                BackHome();
+                StartHome();
             }
         }
 
@@ -50,7 +50,7 @@ namespace Lanmerio.Tests.Home
             }
             finally
             {
-                BackHome();
+                StartHome();
             }
         }
     }

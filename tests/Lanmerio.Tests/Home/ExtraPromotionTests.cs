@@ -56,7 +56,7 @@ namespace Lanmerio.Tests.Home
             {
                 lock (TestApp.Server.State.ExtraPromotions)
                     TestApp.Server.State.ExtraPromotions.Remove(added);
-                HomeSteps.BackHome();
+                HomeSteps.StartHome();
             }
         }
     }

@@ -12,7 +12,7 @@ namespace Lanmerio.Tests.Home
     internal static class HomeSteps
     {
         /// <summary>
-        /// MainActivity's tabs as TestApp.StartMain gives them; on the first start home's first load ends
+        /// MainActivity's home tab at its first screen, as a guest; on the first start home's first load ends
         /// in its popups (the tooltip tour comes with the popup promotions' request), which are closed with back.
         /// </summary>
         public static void StartHome()
@@ -27,6 +27,9 @@ namespace Lanmerio.Tests.Home
                         AndroidHost.PressBack();
                     return AndroidHost.Dialogs.Count == 0;
                 });
+            TestApp.OpenTab(Lanmerio.Android.Resource.Id.navigation_home);
+            for (var i = 0; i < 5 && Screen() != "HomeFragment"; i++)
+                AndroidHost.PressBack();
         }
 
         /// <summary>
@@ -57,16 +60,5 @@ namespace Lanmerio.Tests.Home
         /// </summary>
         public static void Relaunch() =>
             AndroidHost.StartActivity(new Intent(Application.Context, AndroidHost.LauncherActivity).AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTask));
-
-        /// <summary>
-        /// Back to the home tab's first screen, as a guest on MainActivity.
-        /// </summary>
-        public static void BackHome()
-        {
-            StartHome();
-            TestApp.OpenTab(Lanmerio.Android.Resource.Id.navigation_home);
-            for (var i = 0; i < 5 && Screen() != "HomeFragment"; i++)
-                AndroidHost.PressBack();
-        }
     }
 }

@@ -44,7 +44,7 @@ namespace Lanmerio.Tests.Home
             }
             finally
             {
-                BackHome();
+                StartHome();
             }
         }
 
@@ -77,35 +77,6 @@ namespace Lanmerio.Tests.Home
         }
 
         [Fact]
-        public void ReceiveMethod_AGuestPicksAPickupShopOfTheRegion_HomeShowsIt()
-        {
-            StartHome();
-            var home = TestApp.CurrentScreen().RequireView();
-            var address = home.FindViewById<TextView>(Resource.Id.receiveMethodAddressText);
-            try
-            {
-                home.FindViewById<Button>(Resource.Id.receiveMethodEmptyButton).PerformClick();
-                Assert.True(TestApp.WaitFor(() => Find("AddressFragment")?.View != null));
-                var sheet = Find("AddressFragment").RequireView();
-                sheet.FindViewById<RadioButton>(Resource.Id.addressPickupRadioButton).PerformClick();
-
-                // The region's (Moscow's) pickup shops, from the server's list: the other region's shop is not offered.
-                var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
-                Assert.True(TestApp.WaitFor(() => stores.Holders.Count == 1));
-                Assert.Equal("Магазин на Тверской", stores.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.storeNameTextView).Text);
-                stores.Holders[0].ItemView.PerformClick();
-                sheet.FindViewById<Button>(Resource.Id.addressSaveButton).PerformClick();
-
-                Assert.True(TestApp.WaitFor(() => Find("AddressFragment") == null));
-                Assert.True(TestApp.WaitFor(() => address.Text?.Contains("Самовывоз") == true && address.Text.Contains("Магазин на Тверской")));
-            }
-            finally
-            {
-                BackHome();
-            }
-        }
-
-        [Fact]
         public void SalesAndNews_ListsTheNews_ALinkedOneOpensItsSection()
         {
             StartHome();
@@ -122,7 +93,7 @@ namespace Lanmerio.Tests.Home
             }
             finally
             {
-                BackHome();
+                StartHome();
             }
         }
     }

@@ -1,3 +1,4 @@
+using Android.App;
 using Android.Widget;
 using Lanmerio.Android;
 using Lanmerio.Common.AppConfigError;
@@ -23,9 +24,8 @@ namespace Lanmerio.Tests.Home
 
                 // The app started again: the config is read again and the server's answer shows the screen.
                 Relaunch();
-                Assert.True(TestApp.WaitFor(() => Find("MaintenanceDialogFragment")?.View != null));
+                Assert.True(TestApp.WaitFor(() => Find("MaintenanceDialogFragment")?.View?.FindViewById<TextView>(Resource.Id.maintenance_tvTitle).Text == "Технические работы"));
                 var screen = Find("MaintenanceDialogFragment").RequireView();
-                Assert.Equal("Технические работы", screen.FindViewById<TextView>(Resource.Id.maintenance_tvTitle).Text);
                 Assert.Equal("Приложение заработает к утру", screen.FindViewById<TextView>(Resource.Id.maintenance_tvMessage).Text);
 
                 // While the work goes on, the button keeps the screen.
@@ -45,7 +45,14 @@ namespace Lanmerio.Tests.Home
             finally
             {
                 config.MaintenanceStatus = MaintenanceType.Disabled;
-                BackHome();
+                TestApp.WaitOutConfigCache();
+                StartHome();
+                TestApp.WaitFor(() =>
+                {
+                    if (AndroidHost.Dialogs.Count > 0)
+                        AndroidHost.PressBack();
+                    return AndroidHost.Dialogs.Count == 0;
+                });
             }
         }
     }
