@@ -21,6 +21,11 @@ namespace Lanmerio.Tests.Home
                 Assert.True(WaitForScreen("CatalogFragment"));
                 OpenLink("https://links.retail.example/profile");
                 Assert.True(WaitForScreen("ProfileFragment"));
+                // A section that is a screen opens over the one the user sees, in its tab.
+                OpenLink("lanmerio_2://streams");
+                Assert.True(WaitForScreen("StreamListFragment"));
+                AndroidHost.PressBack();
+                Assert.True(WaitForScreen("ProfileFragment"));
 
                 new FirebasePushNotificationsService().OnMessageReceived(new RemoteMessage.Builder("app")
                     .AddData("title", "Корзина ждёт").AddData("message", "Оформите заказ").AddData("clickUrl", "lanmerio_2://cart").Build());
