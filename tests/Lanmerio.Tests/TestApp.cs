@@ -82,17 +82,25 @@ namespace Lanmerio.Tests
         }
 
         /// <summary>
-        /// The app launched as from the home screen, waited for until MainActivity shows its tabs;
-        /// the first start's tooltip tour is closed with back, as a user who skips it does.
+        /// The app launched as from the home screen, waited for until MainActivity shows its tabs. On
+        /// the first start home's first load ends in its popups (the tooltip tour comes with the popup
+        /// promotions' request); they are closed with back, as a user who skips them does.
         /// </summary>
         public static FragmentActivity StartMain()
         {
             _ = Container;
+            bool PopupsLoaded() { lock (Server.Requests) return Server.Requests.Any(r => r.Request.Contains("/promotions/extra")); }
+            var first = !PopupsLoaded();
             AndroidHost.Launch();
             if (!WaitFor(() => AndroidHost.CurrentActivity?.GetType().Name == "MainActivity" && CurrentScreen() != null))
                 throw new TimeoutException("The start did not reach MainActivity's tabs");
-            for (var i = 0; i < 10 && AndroidHost.Dialogs.Count > 0; i++)
-                AndroidHost.PressBack();
+            if (first && WaitFor(PopupsLoaded))
+                WaitFor(() =>
+                {
+                    if (AndroidHost.Dialogs.Count > 0)
+                        AndroidHost.PressBack();
+                    return AndroidHost.Dialogs.Count == 0;
+                });
             return (FragmentActivity)AndroidHost.CurrentActivity;
         }
 

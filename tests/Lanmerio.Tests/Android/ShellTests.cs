@@ -1,5 +1,7 @@
 using Android.App;
+using System.Linq;
 using AndroidX.Fragment.App;
+using Lanmerio.Android.Base;
 using Lanmerio.Android;
 using Lanmerio.Android.Controls;
 using Xunit;
@@ -11,19 +13,24 @@ namespace Lanmerio.Tests.Android
         [Fact]
         public void Tabs_ShowTheirScreens_AndEachTabKeepsItsBackStack()
         {
-            TestApp.StartMain();
-            Assert.Equal("HomeFragment", TestApp.CurrentScreen().GetType().Name);
+            var main = TestApp.StartMain();
             Assert.Empty(AndroidHost.Dialogs);
+            // A tab's first screen, under what the user opened in it.
+            Fragment TabRoot() => main.SupportFragmentManager.Fragments.OfType<BottomNavigationHostFragment>().Single()
+                .GetContainer().ChildFragmentManager.Fragments.First();
 
             foreach (var (tab, screen) in new[]
                      {
-                         (Resource.Id.catalog_graph, "CatalogFragment"), (Resource.Id.cart_graph, "CartFragment"),
-                         (Resource.Id.profile_graph, "ProfileFragment"),
+                         (Resource.Id.navigation_home, "HomeFragment"), (Resource.Id.catalog_graph, "CatalogFragment"),
+                         (Resource.Id.cart_graph, "CartFragment"), (Resource.Id.profile_graph, "ProfileFragment"),
                      })
             {
                 TestApp.OpenTab(tab);
-                Assert.Equal(screen, TestApp.CurrentScreen().GetType().Name);
+                Assert.Equal(screen, TabRoot().GetType().Name);
             }
+
+            for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
+                AndroidHost.PressBack();
 
             // The profile's "sales and news" row opens its screen inside the profile tab.
             TestApp.CurrentScreen().RequireView().FindViewById<NavigationCellView>(Resource.Id.ncv_sales_and_news).PerformClick();

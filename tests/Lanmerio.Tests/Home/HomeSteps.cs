@@ -12,21 +12,11 @@ namespace Lanmerio.Tests.Home
     internal static class HomeSteps
     {
         /// <summary>
-        /// MainActivity's home tab at its first screen, as a guest; on the first start home's first load ends
-        /// in its popups (the tooltip tour comes with the popup promotions' request), which are closed with back.
+        /// MainActivity's home tab at its first screen, as a guest.
         /// </summary>
         public static void StartHome()
         {
-            bool PopupsLoaded() { lock (TestApp.Server.Requests) return TestApp.Server.Requests.Any(r => r.Request.Contains("/promotions/extra")); }
-            var first = TestApp.Server == null || !PopupsLoaded();
             TestApp.StartMain();
-            if (first && TestApp.WaitFor(PopupsLoaded))
-                TestApp.WaitFor(() =>
-                {
-                    if (AndroidHost.Dialogs.Count > 0)
-                        AndroidHost.PressBack();
-                    return AndroidHost.Dialogs.Count == 0;
-                });
             TestApp.OpenTab(Lanmerio.Android.Resource.Id.navigation_home);
             for (var i = 0; i < 5 && Screen() != "HomeFragment"; i++)
                 AndroidHost.PressBack();
