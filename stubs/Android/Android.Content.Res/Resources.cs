@@ -47,6 +47,14 @@ namespace Android.Content.Res
                     }
                 }
             }
+            // The framework's resources the app names (Android.Resource), with the platform's values.
+            foreach (var nested in typeof(global::Android.Resource).GetNestedTypes())
+            {
+                var type = typeNames.TryGetValue(nested.Name, out var known) ? known : nested.Name.ToLowerInvariant();
+                foreach (var field in nested.GetFields(BindingFlags.Public | BindingFlags.Static).Where(f => f.FieldType == typeof(int)))
+                    names.TryAdd((int)field.GetValue(null), (type, "android:" + field.Name));
+            }
+            values[("color", "android:Transparent")] = "#00000000";
             if (resourceDirectory != null && Directory.Exists(Path.Combine(resourceDirectory, "values")))
             {
                 foreach (var file in Directory.GetFiles(Path.Combine(resourceDirectory, "values"), "*.xml"))

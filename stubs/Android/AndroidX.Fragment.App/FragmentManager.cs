@@ -48,9 +48,9 @@ namespace AndroidX.Fragment.App
             set => fragmentFactory = value;
         }
 
-        public IList<Fragment> Fragments => added.ToList();
+        public IList<Fragment> Fragments => Flushed(added).ToList();
 
-        public int BackStackEntryCount => backStack.Count;
+        public int BackStackEntryCount => Flushed(backStack).Count;
 
         public bool IsDestroyed { get; private set; }
 
@@ -59,14 +59,37 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
 
         public Fragment FindFragmentById(int id) =>
-            added.LastOrDefault(f => f.ContainerId == id) ?? Active().LastOrDefault(f => f.ContainerId == id);
+            Flushed(added).LastOrDefault(f => f.ContainerId == id) ?? Active().LastOrDefault(f => f.ContainerId == id);
 
         public Fragment FindFragmentByTag(string tag) =>
-            tag == null ? null : added.LastOrDefault(f => f.Tag == tag) ?? Active().LastOrDefault(f => f.Tag == tag);
+            tag == null ? null : Flushed(added).LastOrDefault(f => f.Tag == tag) ?? Active().LastOrDefault(f => f.Tag == tag);
 
-        public IBackStackEntry GetBackStackEntryAt(int index) => backStack[index];
+        public IBackStackEntry GetBackStackEntryAt(int index) => Flushed(backStack)[index];
 
-        public bool ExecutePendingTransactions() => false;
+        public bool ExecutePendingTransactions()
+        {
+            var any = pendingPops.Count > 0;
+            while (pendingPops.Count > 0)
+            {
+                var pop = pendingPops[0];
+                pendingPops.RemoveAt(0);
+                pop();
+            }
+            return any;
+        }
+
+        /// <summary>
+        /// As on Android, PopBackStack only asks for the pop: it is done before the next transaction
+        /// is committed, or when the manager is next looked at, so the caller may still build that
+        /// transaction from the fragment being popped.
+        /// </summary>
+        readonly List<Func<bool>> pendingPops = new List<Func<bool>>();
+
+        T Flushed<T>(T value)
+        {
+            ExecutePendingTransactions();
+            return value;
+        }
 
         public void AddOnBackStackChangedListener(IOnBackStackChangedListener listener)
         {
@@ -90,21 +113,22 @@ namespace AndroidX.Fragment.App
 
         public void PopBackStack()
         {
-            PopBackStackImmediate();
+            pendingPops.Add(PopBackStackImmediate);
         }
 
         public void PopBackStack(string name, int flags)
         {
-            PopBackStackImmediate(name, flags);
+            pendingPops.Add(() => PopBackStackImmediate(name, flags));
         }
 
         public void PopBackStack(int id, int flags)
         {
-            PopBackStackImmediate(id, flags);
+            pendingPops.Add(() => PopBackStackImmediate(id, flags));
         }
 
         public bool PopBackStackImmediate()
         {
+            ExecutePendingTransactions();
             return PopTo(backStack.Count - 1);
         }
 
@@ -114,6 +138,7 @@ namespace AndroidX.Fragment.App
         /// </summary>
         public bool PopBackStackImmediate(string name, int flags)
         {
+            ExecutePendingTransactions();
             bool inclusive = (flags & PopBackStackInclusive) != 0;
             if (name == null)
                 return PopTo(inclusive ? 0 : backStack.Count - 1);
@@ -123,6 +148,7 @@ namespace AndroidX.Fragment.App
 
         public bool PopBackStackImmediate(int id, int flags)
         {
+            ExecutePendingTransactions();
             int index = backStack.FindLastIndex(r => r.Id == id);
             return index >= 0 && PopTo((flags & PopBackStackInclusive) != 0 ? index : index + 1);
         }
@@ -143,6 +169,7 @@ namespace AndroidX.Fragment.App
 
         internal int Commit(FragmentTransaction transaction)
         {
+            ExecutePendingTransactions();
             BackStackRecord record = null;
             if (transaction.AddedToBackStack)
             {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Views;
@@ -53,6 +54,10 @@ namespace Lanmerio.Tests.Account
             Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "AuthOrRegisterFragment"));
             var view = SheetScreen.RequireView();
             Accounts.Codes.TryRemove(phone, out _);
+            // Each sign-in starts as on a device that asked for no code yet (the app freezes a
+            // phone's codes after five).
+            foreach (var key in new[] { "REQUEST_PIN_FREEZE_TIME_CACHE_KEY", "PIN_REQUEST_COUNT_CACHE_KEY", "PHONE_FOR_PIN_REQUEST_CACHE_KEY" })
+                Xamarin.Essentials.Preferences.Remove(key);
             view.FindViewById<EditText>(Resource.Id.auth_or_register_phone_input).Text = $"+7 ({phone.Substring(1, 3)}) {phone.Substring(4, 3)}-{phone.Substring(7, 2)}-{phone.Substring(9)}";
             view.FindViewById<Button>(register ? Resource.Id.auth_or_register_register_button : Resource.Id.auth_or_register_login_button).PerformClick();
             Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "VerifyPinFragment" && Accounts.Codes.ContainsKey(phone)));
@@ -114,6 +119,17 @@ namespace Lanmerio.Tests.Account
         /// </summary>
         public static bool WaitForServer(System.Func<bool> condition) => TestApp.WaitFor(condition) || TestApp.WaitFor(condition);
 
+        /// <summary>
+        /// Closes the sign-in screens of a test that did not sign in, and drops the token a code
+        /// got for a phone that did not sign in.
+        /// </summary>
+        public static void LeaveAsGuest()
+        {
+            CloseDialogs();
+            if (!User.Authorized)
+                TestApp.Container.Resolve<ITokenService>().ClearTokens().GetAwaiter().GetResult();
+        }
+
         public static void CloseDialogs()
         {
             foreach (var dialog in Activity.Fragments.OfType<DialogFragment>().ToList())
@@ -121,12 +137,23 @@ namespace Lanmerio.Tests.Account
         }
 
         /// <summary>
-        /// The snackbar's message shown over the screen or the sheet, if any.
+        /// The messages of the snackbars shown over the sign-in sheet, oldest first.
         /// </summary>
-        public static string Snackbar()
+        public static List<string> Snackbars()
         {
-            var roots = new[] { SignInSheet?.View, AndroidHost.CurrentActivity.Window?.DecorView }.Where(v => v != null);
-            return roots.Select(r => r.FindViewById<TextView>(Resource.Id.snackbarMessageLabel)?.Text).FirstOrDefault(t => t != null);
+            var found = new List<string>();
+            void Walk(View view)
+            {
+                if (view is TextView text && view.Id == Resource.Id.snackbarMessageLabel)
+                    found.Add(text.Text);
+                if (view is ViewGroup group)
+                    for (var i = 0; i < group.ChildCount; i++)
+                        Walk(group.GetChildAt(i));
+            }
+
+            if (SignInSheet?.View != null)
+                Walk(SignInSheet.View);
+            return found;
         }
     }
 }
