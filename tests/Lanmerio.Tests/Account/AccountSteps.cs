@@ -83,7 +83,7 @@ namespace Lanmerio.Tests.Account
             EnterCode(SentCode(phone));
             Assert.True(WaitForServer(() => User.Authorized && SignedInDialog != null));
             SignedInDialog.RequireView().FindViewById<Button>(Resource.Id.login_successful_proceed_button).PerformClick();
-            Assert.True(TestApp.WaitFor(() => SignInSheet == null && SignedInDialog == null));
+            Assert.True(TestApp.WaitFor(() => SignInSheet == null && SignedInDialog == null && TestApp.CurrentScreen()?.GetType().Name == "HomeFragment"));
         }
 
         /// <summary>
@@ -107,6 +107,8 @@ namespace Lanmerio.Tests.Account
         public static Fragment OpenUserData()
         {
             TestApp.OpenTab(Resource.Id.profile_graph);
+            if (TestApp.CurrentScreen().GetType().Name == "UserDataFragment")
+                return TestApp.CurrentScreen();
             for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
                 AndroidHost.PressBack();
             TestApp.CurrentScreen().RequireView().FindViewById<View>(Resource.Id.ncv_modify).PerformClick();
