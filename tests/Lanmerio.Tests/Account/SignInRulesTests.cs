@@ -60,5 +60,27 @@ namespace Lanmerio.Tests.Account
                 AccountSteps.LeaveAsGuest();
             }
         }
+    
+        [Fact]
+        public void RegisteringANewPhone_LeadsThroughTheCardChoice_ToTheSignUpForm()
+        {
+            const string phone = "79995550202";
+            try
+            {
+                AccountSteps.OpenCodeScreen(phone, register: true);
+                AccountSteps.EnterCode(AccountSteps.SentCode(phone));
+                Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SheetScreen?.GetType().Name == "LoyaltyRolloutCardOptionsFragment"));
+
+                AccountSteps.SheetScreen.RequireView().FindViewById<Button>(Resource.Id.buttonCreateVirtualCard).PerformClick();
+                Assert.True(TestApp.WaitFor(() => AccountSteps.SheetScreen?.GetType().Name == "SignUpFragment"));
+                Assert.NotNull(AccountSteps.SheetScreen.RequireView().FindViewById<TextView>(Resource.Id.register_date_of_birth));
+                Assert.False(AccountSteps.User.Authorized);
+                Assert.False(AccountSteps.Accounts.Accounts.ContainsKey(phone));
+            }
+            finally
+            {
+                AccountSteps.LeaveAsGuest();
+            }
+        }
     }
 }
