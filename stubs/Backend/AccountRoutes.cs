@@ -79,9 +79,16 @@ namespace Lanmerio.Backend
                 var account = ByEmail(state, body?.Email);
                 if (phoneAccount == null)
                     return Error(102, "Токен недействителен", 401);
-                return account == null || account.Password != body.Password
-                    ? Error(402, "Неверный e-mail или пароль")
-                    : Routes.Json(new BasePersonalCabinetResponseDto());
+                if (account == null || account.Password != body.Password)
+                    return Error(402, "Неверный e-mail или пароль");
+                // The phone that needed an e-mail joins the e-mail's account, and its sign-in with it.
+                if (account != phoneAccount)
+                {
+                    MovePhone(state, account, phoneAccount.Phone);
+                    foreach (var issued in state.Tokens.Where(t => t.Value.Account == phoneAccount).ToList())
+                        state.Tokens[issued.Key] = issued.Value with { Account = account };
+                }
+                return Routes.Json(new BasePersonalCabinetResponseDto());
             });
 
             app.MapGet(Base + "/profile", (HttpRequest request) =>

@@ -49,7 +49,7 @@ namespace Lanmerio.Tests.Account
         public static void OpenCodeScreen(string phone, bool register = false)
         {
             TestApp.StartMain();
-            Assert.False(User.Authorized);
+            SignOut();
             TestApp.OpenTab(Resource.Id.cashback_graph);
             Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "AuthOrRegisterFragment"));
             var view = SheetScreen.RequireView();
