@@ -18,14 +18,15 @@ namespace Lanmerio.Tests.Account
                 var firstName = view.FindViewById<EditText>(Resource.Id.firstName);
                 var email = view.FindViewById<EditText>(Resource.Id.email);
                 var save = view.FindViewById<Button>(Resource.Id.saveButton);
-                Assert.True(TestApp.WaitFor(() => firstName.Text == "Галина"));
+                var progress = view.FindViewById<global::Android.Views.View>(Resource.Id.progress);
+                Assert.True(TestApp.WaitFor(() => firstName.Text == "Галина" && progress.Visibility != global::Android.Views.ViewStates.Visible));
                 Assert.Equal("Егорова", view.FindViewById<EditText>(Resource.Id.lastName).Text);
                 Assert.Equal("galina@mail.example", email.Text);
                 Assert.Equal("03.07.1985", view.FindViewById<EditText>(Resource.Id.birthday).Text);
                 Assert.False(save.Enabled);
 
                 firstName.Text = "Галя";
-                Assert.True(save.Enabled);
+                Assert.True(TestApp.WaitFor(() => save.Enabled));
                 save.PerformClick();
                 var saved = AccountSteps.Accounts.Accounts[Phone].Profile;
                 Assert.True(TestApp.WaitFor(() => saved.GivenName == "Галя"));
