@@ -71,11 +71,11 @@ namespace Lanmerio.Tests
         }
 
         /// <summary>
-        /// Waits up to 10 s for the condition, as for a screen that loads over the network.
+        /// Waits up to 20 s for the condition, as for a screen that loads over the network.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
         {
-            var until = DateTime.UtcNow.AddSeconds(10);
+            var until = DateTime.UtcNow.AddSeconds(20);
             while (!condition() && DateTime.UtcNow < until)
                 Thread.Sleep(20);
             return condition();
