@@ -48,17 +48,25 @@ namespace Lanmerio.Android.DynamicFeedback
             base.OnViewCreated(view, savedInstanceState);
 
             var form = view.FindViewById<LinearLayout>(Resource.Id.formLayout)!;
-            BuildForm(form);
 
             // The fields come with the form's config from the server: the form is built again
-            // when they arrive.
+            // when they arrive, which may be while it is first built.
             ViewModel.Fields.CollectionChanged += new EBind.DisposableDelegate<System.Collections.Specialized.NotifyCollectionChangedEventHandler>(
                     (s, e) => BuildForm(form),
                     d => ViewModel.Fields.CollectionChanged -= d)
                 .AutoDisposeOnDestroy(ViewLifecycleOwner);
+            BuildForm(form);
         }
 
         private void BuildForm(LinearLayout form)
+        {
+            lock (form)
+            {
+                BuildFormViews(form);
+            }
+        }
+
+        private void BuildFormViews(LinearLayout form)
         {
             var context = RequireContext();
 

@@ -147,6 +147,7 @@ namespace Android.App
                 UseAssembly(assembly);
                 var type = LoadableTypes(assembly).FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
                     && t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
+                UseAppHome();
                 var application = (Application)Create(type);
                 Application = application;
                 Application.SetContext(application);
@@ -154,6 +155,17 @@ namespace Android.App
                 application.OnCreate();
                 return application;
             }
+        }
+
+        /// <summary>
+        /// As on a device, HOME is a folder of the app's own, so the app's personal folder
+        /// (Environment.SpecialFolder.Personal, HOME/Documents here) is there and its own.
+        /// </summary>
+        static void UseAppHome()
+        {
+            var home = Path.Combine(Path.GetTempPath(), $"lanmerio-home-{Environment.ProcessId}");
+            Directory.CreateDirectory(Path.Combine(home, "Documents"));
+            Environment.SetEnvironmentVariable("HOME", home);
         }
 
         /// <summary>

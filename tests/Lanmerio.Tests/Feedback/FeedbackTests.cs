@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Android.Views;
 using Android.Widget;
@@ -25,9 +26,9 @@ namespace Lanmerio.Tests.Feedback
             var photo = Path.Combine(Path.GetTempPath(), $"receipt-{Guid.NewGuid():N}.jpg");
             File.WriteAllBytes(photo, new byte[] { 0xFF, 0xD8, 0xFF, 0x01, 0x02 });
             var sent = Server.Messages.Count;
-            var form = OpenForm();
             try
             {
+                var form = OpenForm();
                 ChooseTopic(form, "Качество товара");
                 form.FindViewById<EditText>(Resource.Id.editText).Text = "01.12.2026";
                 CrossMedia.Current = new Gallery(photo);
@@ -55,9 +56,9 @@ namespace Lanmerio.Tests.Feedback
         public void Feedback_WithTheDateLeftEmpty_IsRefusedWithTheFieldsMessage_AndNotSent()
         {
             var sent = Server.Messages.Count;
-            var form = OpenForm();
             try
             {
+                var form = OpenForm();
                 ChooseTopic(form, "Заказ и доставка");
                 form.FindViewById<CheckBox>(Resource.Id.userAgreementCheckbox).Checked = true;
 
@@ -67,6 +68,31 @@ namespace Lanmerio.Tests.Feedback
                 Assert.True(TestApp.WaitFor(() => field.Error == "Заполните поле"));
                 Assert.Equal(sent, Server.Messages.Count);
                 Assert.Equal("DynamicFeedbackFragment", TestApp.CurrentScreen().GetType().Name);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
+        public void Logs_HoldingTheVersionFiveSeconds_SendsTheLogSpreadsheetAsFeedback()
+        {
+            var sent = Server.Messages.Count;
+            try
+            {
+                var profile = OpenProfile();
+                var version = profile.RequireView().FindViewById(Resource.Id.tv_version);
+                version.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0));
+                Thread.Sleep(5300);
+                version.DispatchTouchEvent(MotionEvent.Obtain(0, 5300, MotionEventActions.Up, 0, 0, 0));
+
+                Assert.True(TestApp.WaitFor(() => Server.Messages.Count > sent));
+                var message = Server.Messages.Last();
+                Assert.Equal(("Логи", 3), (message.Text, message.CategoryId));
+                var (name, content) = Server.Attachments[Assert.Single(message.Attachments).Id];
+                Assert.Equal("log.xlsx", name);
+                Assert.Equal((byte)'P', content[0]); // a spreadsheet is a zip
             }
             finally
             {

@@ -21,7 +21,7 @@ namespace Lanmerio.Tests.Profile
                 Assert.True(TestApp.WaitFor(() => shop.Url == "https://shop.example/gift-cards"));
 
                 AndroidHost.PressBack();
-                Assert.Same(giftCards, TestApp.CurrentScreen());
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen() == giftCards));
                 System.Threading.Thread.Sleep(350);
                 giftCards.RequireView().FindViewById(Resource.Id.giftCardRulesCell).PerformClick();
 

@@ -53,9 +53,9 @@ namespace Lanmerio.Tests.Profile
         public void Faq_ShowsTheServersQuestions_AndATapOpensItsAnswer()
         {
             OpenProfile();
-            var faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
             try
             {
+                var faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
                 var rows = Rows(faq, Resource.Id.faqListView, 3);
                 Assert.Equal(new[] { "Как отменить заказ?", "Сколько хранится заказ?", "Где взять карту?" }, rows.Select(r => Text(r, Resource.Id.question_label)));
                 var answer = rows[1].ItemView.FindViewById<TextView>(Resource.Id.answer_label);
@@ -76,9 +76,9 @@ namespace Lanmerio.Tests.Profile
         public void InfoPages_ASectionListsItsPages_AndAPageShowsItsText()
         {
             OpenProfile();
-            var section = Tap(Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment");
             try
             {
+                var section = Tap(Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment");
                 var rows = Rows(section, Resource.Id.pagesRecyclerView, 2);
                 Assert.Equal(new[] { "Условия доставки", "Способы оплаты" }, rows.Select(r => Text(r, Resource.Id.title)));
 
@@ -99,9 +99,9 @@ namespace Lanmerio.Tests.Profile
         public void Tutorials_TheServersList_ATapOpensTheWebPage_WhereAProductLinkOpensTheProduct()
         {
             OpenProfile();
-            var tutorials = Tap(Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment");
             try
             {
+                var tutorials = Tap(Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment");
                 var rows = Rows(tutorials, Resource.Id.tutorialsRecyclerView, 2);
                 Assert.Equal(new[] { "Как оформить заказ", "Как копить баллы" }, rows.Select(r => Text(r, Resource.Id.title)));
 
@@ -143,9 +143,9 @@ namespace Lanmerio.Tests.Profile
         public void InfoPages_AGuestIsNotShownThePagesForSignedInUsers_AndAnUnknownPageShowsTheError()
         {
             OpenProfile();
-            var documents = Tap(Resource.Id.ncv_documents, "InfoPageIntermediateFragment");
             try
             {
+                var documents = Tap(Resource.Id.ncv_documents, "InfoPageIntermediateFragment");
                 // The loyalty rules are for signed-in users; the pages without a position are documents.
                 Assert.Equal(new[] { "Оферта", "Вакансии", "Правила подарочных карт", "Политика обработки персональных данных" },
                     Rows(documents, Resource.Id.pagesRecyclerView, 4).Select(r => Text(r, Resource.Id.title)));
