@@ -73,6 +73,33 @@ namespace Lanmerio.Tests.Profile
         }
 
         [Fact]
+        public void Faq_WithTheServerUnreachable_ShowsTheConnectionError_AndRetryLoadsTheQuestions()
+        {
+            OpenProfile();
+            try
+            {
+                View error;
+                Fragment faq;
+                using (TestApp.ServerUnreachable())
+                {
+                    faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
+                    error = faq.RequireView().FindViewById(Resource.Id.screen_content);
+                    Assert.True(TestApp.WaitFor(() => error.Visibility == ViewStates.Visible));
+                    Assert.Equal("Нет подключения.", error.FindViewById<TextView>(Resource.Id.error_message).Text);
+                }
+
+                error.FindViewById<Button>(Resource.Id.retry_button2).PerformClick();
+
+                Assert.Equal(3, Rows(faq, Resource.Id.faqListView, 3).Length);
+                Assert.Equal(ViewStates.Gone, error.Visibility);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
         public void InfoPages_ASectionListsItsPages_AndAPageShowsItsText()
         {
             OpenProfile();
