@@ -29,7 +29,7 @@ namespace Lanmerio.Tests.Profile
                              (Resource.Id.ncv_frequently_asked_questions, "FAQFragment"), (Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment"),
                              (Resource.Id.ncv_write, "DynamicFeedbackFragment"), (Resource.Id.ncv_chat, "ChatFragment"),
                              (Resource.Id.ncv_documents, "InfoPageIntermediateFragment"), (Resource.Id.ncv_safe_entrance, "SafeEntranceFragment"),
-                             (Resource.Id.ncv_purchase_history, "MyPurchasesFragment"), (Resource.Id.ncv_sales_and_news, "SalesAndNewsFragment"),
+                             (Resource.Id.ncv_purchase_history, "MyPurchasesFragment"), (Resource.Id.ncv_stores, "StoresFragment"), (Resource.Id.ncv_sales_and_news, "SalesAndNewsFragment"),
                          })
                 {
                     Tap(row, screen);
