@@ -29,7 +29,7 @@ namespace Lanmerio.Tests.Profile
                              (Resource.Id.ncv_frequently_asked_questions, "FAQFragment"), (Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment"),
                              (Resource.Id.ncv_write, "DynamicFeedbackFragment"), (Resource.Id.ncv_chat, "ChatFragment"),
                              (Resource.Id.ncv_documents, "InfoPageIntermediateFragment"), (Resource.Id.ncv_safe_entrance, "SafeEntranceFragment"),
-                             (Resource.Id.ncv_purchase_history, "MyPurchasesFragment"), (Resource.Id.ncv_sales_and_news, "SalesAndNewsFragment"),
+                             (Resource.Id.ncv_purchase_history, "MyPurchasesFragment"), (Resource.Id.ncv_stores, "StoresFragment"), (Resource.Id.ncv_sales_and_news, "SalesAndNewsFragment"),
                          })
                 {
                     Tap(row, screen);
@@ -53,9 +53,9 @@ namespace Lanmerio.Tests.Profile
         public void Faq_ShowsTheServersQuestions_AndATapOpensItsAnswer()
         {
             OpenProfile();
-            var faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
             try
             {
+                var faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
                 var rows = Rows(faq, Resource.Id.faqListView, 3);
                 Assert.Equal(new[] { "Как отменить заказ?", "Сколько хранится заказ?", "Где взять карту?" }, rows.Select(r => Text(r, Resource.Id.question_label)));
                 var answer = rows[1].ItemView.FindViewById<TextView>(Resource.Id.answer_label);
@@ -73,12 +73,39 @@ namespace Lanmerio.Tests.Profile
         }
 
         [Fact]
+        public void Faq_WithTheServerUnreachable_ShowsTheConnectionError_AndRetryLoadsTheQuestions()
+        {
+            OpenProfile();
+            try
+            {
+                View error;
+                Fragment faq;
+                using (TestApp.ServerUnreachable())
+                {
+                    faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
+                    error = faq.RequireView().FindViewById(Resource.Id.screen_content);
+                    Assert.True(TestApp.WaitFor(() => error.Visibility == ViewStates.Visible));
+                    Assert.Equal("Нет подключения.", error.FindViewById<TextView>(Resource.Id.error_message).Text);
+                }
+
+                error.FindViewById<Button>(Resource.Id.retry_button2).PerformClick();
+
+                Assert.Equal(3, Rows(faq, Resource.Id.faqListView, 3).Length);
+                Assert.Equal(ViewStates.Gone, error.Visibility);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
         public void InfoPages_ASectionListsItsPages_AndAPageShowsItsText()
         {
             OpenProfile();
-            var section = Tap(Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment");
             try
             {
+                var section = Tap(Resource.Id.ncv_about_delivery, "InfoPageIntermediateFragment");
                 var rows = Rows(section, Resource.Id.pagesRecyclerView, 2);
                 Assert.Equal(new[] { "Условия доставки", "Способы оплаты" }, rows.Select(r => Text(r, Resource.Id.title)));
 
@@ -99,9 +126,9 @@ namespace Lanmerio.Tests.Profile
         public void Tutorials_TheServersList_ATapOpensTheWebPage_WhereAProductLinkOpensTheProduct()
         {
             OpenProfile();
-            var tutorials = Tap(Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment");
             try
             {
+                var tutorials = Tap(Resource.Id.ncv_tutorials, "TutorialsIntermediateFragment");
                 var rows = Rows(tutorials, Resource.Id.tutorialsRecyclerView, 2);
                 Assert.Equal(new[] { "Как оформить заказ", "Как копить баллы" }, rows.Select(r => Text(r, Resource.Id.title)));
 
@@ -143,9 +170,9 @@ namespace Lanmerio.Tests.Profile
         public void InfoPages_AGuestIsNotShownThePagesForSignedInUsers_AndAnUnknownPageShowsTheError()
         {
             OpenProfile();
-            var documents = Tap(Resource.Id.ncv_documents, "InfoPageIntermediateFragment");
             try
             {
+                var documents = Tap(Resource.Id.ncv_documents, "InfoPageIntermediateFragment");
                 // The loyalty rules are for signed-in users; the pages without a position are documents.
                 Assert.Equal(new[] { "Оферта", "Вакансии", "Правила подарочных карт", "Политика обработки персональных данных" },
                     Rows(documents, Resource.Id.pagesRecyclerView, 4).Select(r => Text(r, Resource.Id.title)));
