@@ -43,11 +43,12 @@ namespace EBind
             _back = back;
             _onlyIfChanged = (flags & EqualityFlag.OnlyIfChanged) != 0;
 
+            // Watched before the first copy, so a change made meanwhile on another thread is not lost.
             lock (_gate)
             {
+                Subscribe();
                 if ((flags & EqualityFlag.NoInitialTrigger) == 0)
                     Apply(initialBack);
-                Subscribe();
             }
         }
 

@@ -11,6 +11,7 @@ using Google.Android.Material.BottomNavigation;
 using Lanmerio.Android;
 using Lanmerio.Android.Base;
 using Lanmerio.Backend;
+using Lanmerio.Common.AdminTool;
 using Lanmerio.Common.DependencyInjection;
 
 // Tests share the one container Setup builds and the one server replacement.
@@ -82,19 +83,19 @@ namespace Lanmerio.Tests
         }
 
         /// <summary>
-        /// The app launched as from the home screen, waited for until MainActivity shows its tabs. On
-        /// the first start home's first load ends in its popups (the tooltip tour comes with the popup
-        /// promotions' request); they are closed with back, as a user who skips them does.
+        /// The app launched as from the home screen, waited for until MainActivity shows its tabs.
+        /// When home's tooltip tour is due (the first start, and again after a sign-out, for the
+        /// first three sessions) it comes with home's popups; it is waited for and closed with back,
+        /// as a user who skips it does.
         /// </summary>
         public static FragmentActivity StartMain()
         {
-            _ = Container;
-            bool PopupsLoaded() { lock (Server.Requests) return Server.Requests.Any(r => r.Request.Contains("/promotions/extra")); }
-            var first = !PopupsLoaded();
+            var admin = (AdminContext)Container.Resolve<IAdminContext>();
+            var tourDue = admin.ShouldShowTooltipPopup(3);
             AndroidHost.Launch();
             if (!WaitFor(() => AndroidHost.CurrentActivity?.GetType().Name == "MainActivity" && CurrentScreen() != null))
                 throw new TimeoutException("The start did not reach MainActivity's tabs");
-            if (first && WaitFor(PopupsLoaded))
+            if (tourDue && WaitFor(() => admin.ShowedTooltipThisSession) && WaitFor(() => AndroidHost.Dialogs.Count > 0))
                 WaitFor(() =>
                 {
                     if (AndroidHost.Dialogs.Count > 0)

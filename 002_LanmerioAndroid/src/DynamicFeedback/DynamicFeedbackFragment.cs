@@ -1,3 +1,4 @@
+using System.Linq;
 using System;
 using Android.OS;
 using Android.Views;
@@ -73,7 +74,7 @@ namespace Lanmerio.Android.DynamicFeedback
             form.RemoveAllViews();
             form.AddView(new HeaderView(context, ViewModel, ViewLifecycleOwner));
             form.AddView(new WarningView(context, ViewModel, ViewLifecycleOwner));
-            foreach (var field in ViewModel.Fields)
+            foreach (var field in ViewModel.Fields.ToList())
             {
                 form.AddView(new DateField(context, ViewModel, field, ViewLifecycleOwner));
             }
