@@ -72,14 +72,15 @@ namespace Lanmerio.Tests
         }
 
         /// <summary>
-        /// Waits up to 20 s for the condition, as for a screen that loads over the network.
+        /// Waits up to 20 s for the condition, as for a screen that loads over the network; it is
+        /// checked on the main thread, between the app's steps.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
         {
             var until = DateTime.UtcNow.AddSeconds(20);
-            while (!condition() && DateTime.UtcNow < until)
+            while (!AndroidHost.OnMainThread(condition) && DateTime.UtcNow < until)
                 Thread.Sleep(20);
-            return condition();
+            return AndroidHost.OnMainThread(condition);
         }
 
         /// <summary>

@@ -95,12 +95,12 @@ namespace Android.App
 
         public void RunOnUiThread(Action action)
         {
-            action();
+            Xamarin.Essentials.MainThread.Invoke(action);
         }
 
         public void RunOnUiThread(Java.Lang.IRunnable action)
         {
-            action.Run();
+            Xamarin.Essentials.MainThread.Invoke(action.Run);
         }
 
         public virtual void StartActivityForResult(Intent intent, int requestCode)

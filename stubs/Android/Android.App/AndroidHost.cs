@@ -142,7 +142,7 @@ namespace Android.App
         /// </summary>
         public static Application StartApplication(Assembly assembly)
         {
-            lock (gate)
+            using (Xamarin.Essentials.MainThread.Enter())
             {
                 UseAssembly(assembly);
                 var type = LoadableTypes(assembly).FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
@@ -190,6 +190,15 @@ namespace Android.App
         }
 
         /// <summary>
+        /// Runs the work on the main thread, between the app's own steps (as a test reads the screens).
+        /// </summary>
+        public static T OnMainThread<T>(Func<T> work)
+        {
+            using (Xamarin.Essentials.MainThread.Enter())
+                return work();
+        }
+
+        /// <summary>
         /// Presses Back: the top dialog gets it if one shows, else the top activity.
         /// </summary>
         public static void PressBack()
@@ -201,15 +210,18 @@ namespace Android.App
                 dialog = dialogs.LastOrDefault();
                 activity = stack.LastOrDefault();
             }
-            if (dialog != null)
-                dialog.OnBackPressed();
-            else
-                activity?.OnBackPressed();
+            using (Xamarin.Essentials.MainThread.Enter())
+            {
+                if (dialog != null)
+                    dialog.OnBackPressed();
+                else
+                    activity?.OnBackPressed();
+            }
         }
 
         internal static void StartActivity(Context from, Intent intent, int? requestCode)
         {
-            lock (gate)
+            using (Xamarin.Essentials.MainThread.Enter())
             {
                 var type = ResolveActivity(intent);
                 if (type == null)
@@ -292,7 +304,7 @@ namespace Android.App
 
         internal static void Finish(Activity activity)
         {
-            lock (gate)
+            using (Xamarin.Essentials.MainThread.Enter())
             {
                 if (launching.Contains(activity))
                     return;
@@ -302,7 +314,7 @@ namespace Android.App
 
         internal static void FinishAll()
         {
-            lock (gate)
+            using (Xamarin.Essentials.MainThread.Enter())
             {
                 foreach (var activity in Enumerable.Reverse(stack.ToList()))
                 {
@@ -317,7 +329,7 @@ namespace Android.App
         /// </summary>
         internal static void KillProcess(int status)
         {
-            lock (gate)
+            using (Xamarin.Essentials.MainThread.Enter())
             {
                 dialogs.Clear();
                 FinishAll();
@@ -426,8 +438,9 @@ namespace Android.App
         {
             var receivers = LoadableTypes(appAssembly).Where(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract
                 && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
-            foreach (var type in receivers.ToList())
-                ((BroadcastReceiver)Create(type)).OnReceive(Application.Context ?? from, intent);
+            using (Xamarin.Essentials.MainThread.Enter())
+                foreach (var type in receivers.ToList())
+                    ((BroadcastReceiver)Create(type)).OnReceive(Application.Context ?? from, intent);
         }
 
         internal static void DialogShown(Dialog dialog)

@@ -1,6 +1,7 @@
-// Stand-in for Android.OS.Handler, Looper and Process (Mono.Android). The host has one thread that
-// counts as the main thread, the caller's: posting runs the work at once; delayed posts run after
-// their delay unless removed first.
+// Stand-in for Android.OS.Handler, Looper and Process (Mono.Android). The thread holding the host's
+// gate counts as the main thread (Xamarin.Essentials.MainThread): posting from it runs the work at
+// once, from another thread it goes to the main looper; delayed posts run there after their delay
+// unless removed first.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -45,13 +46,13 @@ namespace Android.OS
 
         public bool Post(Action action)
         {
-            action();
+            Xamarin.Essentials.MainThread.Invoke(action);
             return true;
         }
 
         public bool Post(IRunnable r)
         {
-            r.Run();
+            Xamarin.Essentials.MainThread.Invoke(r.Run);
             return true;
         }
 
@@ -69,7 +70,7 @@ namespace Android.OS
         {
             if (delayMillis <= 0)
             {
-                work();
+                Xamarin.Essentials.MainThread.Invoke(work);
                 return true;
             }
             lock (pending)
@@ -80,7 +81,7 @@ namespace Android.OS
                 lock (pending)
                     due = pending.Remove(key);
                 if (due)
-                    work();
+                    Xamarin.Essentials.MainThread.Invoke(work);
             });
             return true;
         }

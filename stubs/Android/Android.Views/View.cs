@@ -614,6 +614,7 @@ namespace Android.Views
         /// </summary>
         public virtual bool PerformClick()
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             var handled = false;
@@ -634,6 +635,7 @@ namespace Android.Views
 
         public virtual bool PerformLongClick()
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             var handled = longClickListener?.OnLongClick(this) ?? false;
@@ -648,6 +650,7 @@ namespace Android.Views
 
         public virtual bool DispatchTouchEvent(MotionEvent e)
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
             if (touchListener != null && Enabled && touchListener.OnTouch(this, e))
                 return true;
             if (Touch != null)

@@ -153,6 +153,7 @@ namespace Android.Views
         /// </summary>
         public override bool DispatchTouchEvent(MotionEvent e)
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
             if (!OnInterceptTouchEvent(e))
             {
                 for (var i = children.Count - 1; i >= 0; i--)

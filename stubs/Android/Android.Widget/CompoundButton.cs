@@ -54,6 +54,7 @@ namespace Android.Widget
             get => isChecked;
             set
             {
+                using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
                 if (isChecked == value)
                     return;
                 isChecked = value;
@@ -75,6 +76,7 @@ namespace Android.Widget
 
         public override bool PerformClick()
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             Toggle();

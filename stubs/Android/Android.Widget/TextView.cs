@@ -166,6 +166,7 @@ namespace Android.Widget
         /// </summary>
         public virtual void SetText(ICharSequence value, BufferType type)
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // views change on the main thread
             value ??= new SpannableString(string.Empty);
             foreach (var filter in filters)
             {
