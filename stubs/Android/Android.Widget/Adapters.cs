@@ -414,7 +414,14 @@ namespace Android.Widget
         {
         }
 
-        public int SelectedItemPosition => selected;
+        /// <summary>
+        /// Settable here (as SetSelection) so that a two-way binding can write the position back.
+        /// </summary>
+        public int SelectedItemPosition
+        {
+            get => selected;
+            set => SetSelection(value);
+        }
 
         public Java.Lang.Object SelectedItem => selected == InvalidPosition ? null : Adapter?.GetItem(selected);
 

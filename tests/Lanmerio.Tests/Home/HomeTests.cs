@@ -40,7 +40,7 @@ namespace Lanmerio.Tests.Home
                 web.ClickLink("https://shop.example/product/1001");
                 Assert.True(WaitForScreen("ProductDetailsFragment"));
                 AndroidHost.PressBack();
-                Assert.True(WaitForScreen("PromotionFragment"));
+                Assert.True(WaitForScreen("PromotionFragment"), Screen() + string.Join(",", AndroidHost.Activities) + string.Join(",", AndroidHost.Dialogs));
             }
             finally
             {

@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using AndroidX.AppCompat.Widget;
+using DryIoc;
+using Lanmerio.Android;
+using Lanmerio.Common.Networking;
+using Lanmerio.Tests.Home;
+using Xunit;
+using static Lanmerio.Tests.Profile.ProfileSteps;
+using Environment = Lanmerio.Common.Networking.Environment;
+
+namespace Lanmerio.Tests.Profile
+{
+    public class DevMenuTests
+    {
+        [Fact]
+        public void DevMenu_OpenedByTenTapsOnTheVersion_SavesTheChosenEnvironment_AndTheRestartedAppCallsIt()
+        {
+            var environments = TestApp.Container.Resolve<IEnvironmentManager>();
+            try
+            {
+                var menu = OpenDevMenu();
+
+                menu.FindViewById<AppCompatSpinner>(Resource.Id.environment_selector).SetSelection((int)Environment.Test);
+                var since = DateTime.UtcNow;
+                var running = AndroidHost.CurrentActivity;
+                menu.FindViewById(Resource.Id.save_button).PerformClick();
+
+                // The app started anew (its task cleared) and signs in to the test environment's admin tool.
+                Assert.True(TestApp.WaitFor(() => TestApp.Server.Requests.ToList()
+                    .Any(r => r.At > since && r.Request == "POST test-mobile.shop.example/api/auth/udid")));
+                Assert.Equal(Environment.Test, environments.CurrentEnvironment);
+                Assert.DoesNotContain(running, AndroidHost.Activities);
+            }
+            finally
+            {
+                environments.CurrentEnvironment = Environment.Production;
+                TestApp.WaitOutConfigCache();
+                HomeSteps.StartHome();
+            }
+        }
+
+        [Fact]
+        public void DevMenu_ResetCache_RestartsTheApp_WhichLoadsTheStoresAgain()
+        {
+            try
+            {
+                var menu = OpenDevMenu();
+                TestApp.WaitOutConfigCache();
+                var since = DateTime.UtcNow;
+                var running = AndroidHost.CurrentActivity;
+
+                menu.FindViewById(Resource.Id.reset_cache).FindViewById(Resource.Id.button).PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => TestApp.Server.Requests.ToList()
+                    .Any(r => r.At > since && r.Request == "GET mobile.shop.example/ecom/shops")));
+                Assert.DoesNotContain(running, AndroidHost.Activities);
+            }
+            finally
+            {
+                HomeSteps.StartHome();
+            }
+        }
+
+        [Fact]
+        public void Logs_FromTheDevMenu_ListWhatTheAppLogged_NewestFirst()
+        {
+            try
+            {
+                var menu = OpenDevMenu();
+                menu.FindViewById(Resource.Id.open_logs).FindViewById(Resource.Id.button).PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "LogMenuFragment"));
+                var list = TestApp.CurrentScreen().RequireView().FindViewById<RecyclerView>(Resource.Id.logsItemsRecyclerView);
+                Assert.True(TestApp.WaitFor(() => list.Holders.Count > 0));
+                var rows = list.Holders.Select(h => (h.ItemView.FindViewById<TextView>(Resource.Id.logName).Text,
+                    h.ItemView.FindViewById<TextView>(Resource.Id.logDescriptionText).Text)).ToList();
+                // The device's facts come first, then the log file's records, the newest first.
+                Assert.Equal("App And Device Info", rows[0].Item1);
+                Assert.Equal(("DevMenuViewModel", "Открыто DevMenu"), rows[2]);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// Ten taps on the profile's version label.
+        /// </summary>
+        private static View OpenDevMenu()
+        {
+            var version = OpenProfile().RequireView().FindViewById(Resource.Id.tv_version);
+            for (var i = 0; i < 10; i++)
+            {
+                version.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0));
+                version.DispatchTouchEvent(MotionEvent.Obtain(0, 50, MotionEventActions.Up, 0, 0, 0));
+            }
+            Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "DevMenuFragment"));
+            return TestApp.CurrentScreen().RequireView();
+        }
+    }
+}
