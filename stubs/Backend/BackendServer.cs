@@ -59,6 +59,7 @@ namespace Lanmerio.Backend
             StoreDirectoryRoutes.Map(app);
             InfoRoutes.Map(app);
             FeedbackRoutes.Map(app);
+            GiftCardRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

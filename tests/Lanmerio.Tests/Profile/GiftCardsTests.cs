@@ -1,6 +1,9 @@
+using System.Linq;
 using Android.App;
 using Android.Webkit;
+using Android.Widget;
 using Lanmerio.Android;
+using Lanmerio.Tests.Account;
 using Xunit;
 using static Lanmerio.Tests.Profile.ProfileSteps;
 
@@ -33,6 +36,37 @@ namespace Lanmerio.Tests.Profile
             finally
             {
                 Leave();
+            }
+        }
+    
+        [Fact]
+        public void GiftCardBalance_OfTheCardsNumberAndPin_IsTheServers_AndAWrongPinIsRefusedWithItsReason()
+        {
+            try
+            {
+                AccountSteps.SignIn();
+                OpenProfile();
+                var giftCards = Tap(Resource.Id.ncv_cards, "GiftCardsFragment");
+                System.Threading.Thread.Sleep(350);
+                giftCards.RequireView().FindViewById(Resource.Id.checkBalanceButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => Home.HomeSteps.Find("GiftCardBalanceFragment")?.View != null));
+                var sheet = Home.HomeSteps.Find("GiftCardBalanceFragment").RequireView();
+                string Check(string pin)
+                {
+                    sheet.FindViewById<EditText>(Resource.Id.giftCardNumberEditText).Text = "6100000000012";
+                    sheet.FindViewById<EditText>(Resource.Id.giftCardPinEditText).Text = pin;
+                    sheet.FindViewById(Resource.Id.giftCardCheckButton).PerformClick();
+                    TestApp.WaitFor(() => sheet.FindViewById<TextView>(Resource.Id.giftCardBalanceTextView).Text != "" || sheet.FindViewById<TextView>(Resource.Id.giftCardErrorTextView).Text != "");
+                    return sheet.FindViewById<TextView>(Resource.Id.giftCardBalanceTextView).Text + sheet.FindViewById<TextView>(Resource.Id.giftCardErrorTextView).Text;
+                }
+
+                Assert.Equal("Карта не найдена или PIN-код неверен", Check("1111"));
+                Assert.Equal("1500 ₽", Check("4321"));
+            }
+            finally
+            {
+                Leave();
+                AccountSteps.SignOut();
             }
         }
     }
