@@ -283,7 +283,7 @@ namespace Lanmerio.Backend
         private static bool HasLevel(AccountState state, HttpRequest request, int level) =>
             state.Tokens.TryGetValue(Token(request), out var issued) && issued.Level >= level;
 
-        private static string Token(HttpRequest request) => request.Headers.Authorization.ToString();
+        internal static string Token(HttpRequest request) => request.Headers.Authorization.ToString();
 
         /// <summary>
         /// The phone's 11 digits, or null when it has not 11.
@@ -294,7 +294,7 @@ namespace Lanmerio.Backend
             return digits.Length == 11 ? digits : null;
         }
 
-        private static IResult Error(int code, string message, int status = 400) =>
+        internal static IResult Error(int code, string message, int status = 400) =>
             Routes.Json(new BasePersonalCabinetResponseDto { Error = code, Message = message }, status);
     }
 }
