@@ -83,14 +83,8 @@ namespace Lanmerio.Tests.Loyalty
         }
 
         /// <summary>
-        /// Back to the tab's first screen, the dialogs closed, signed out.
+        /// Signed out (the app restarts as a guest on MainActivity), the dialogs closed first.
         /// </summary>
-        public static void Leave()
-        {
-            AccountSteps.CloseDialogs();
-            for (var i = 0; i < 6 && Screen() != "LoyaltyTabFragment" && Screen() != "AuthOrRegisterFragment"; i++)
-                AndroidHost.PressBack();
-            AccountSteps.SignOut();
-        }
+        public static void Leave() => AccountSteps.SignOut();
     }
 }
