@@ -22,9 +22,10 @@ namespace Lanmerio.Tests.Loyalty
         public static LoyaltyState Loyalty => TestApp.Server.App.Services.GetRequiredService<LoyaltyState>();
 
         /// <summary>
-        /// The card of the phone's account on the server.
+        /// The card of the phone's account on the server (started with the app when it is not yet).
         /// </summary>
-        public static AccountState.Card Card(string phone = AccountSteps.RegisteredPhone) => AccountSteps.Accounts.Accounts[phone].Card;
+        public static AccountState.Card Card(string phone = AccountSteps.RegisteredPhone) =>
+            TestApp.Container != null ? AccountSteps.Accounts.Accounts[phone].Card : null;
 
         public static decimal Points(string phone = AccountSteps.RegisteredPhone) => Card(phone).Points.GetValueOrDefault("AUCH_PT");
 
@@ -80,6 +81,38 @@ namespace Lanmerio.Tests.Loyalty
             TestApp.WaitFor(() => (found = All(AccountSteps.Activity).OfType<DialogFragment>().FirstOrDefault(f => f.GetType().Name == name && f.View != null)) != null);
             Assert.True(found != null, $"{name} is not shown");
             return found;
+        }
+
+        /// <summary>
+        /// Until disposed; then the cards of the phones get back their points and history as they
+        /// were, so the tests that move points leave the server as they found it.
+        /// </summary>
+        public static System.IDisposable KeepCards(params string[] phones)
+        {
+            var kept = phones.Select(p => (Card: Card(p), Points: new Dictionary<string, decimal>(Card(p).Points), Operations: Loyalty.Of(Card(p)).Operations.ToList())).ToList();
+            return System.Reactive.Disposables.Disposable.Create(() =>
+            {
+                foreach (var (card, points, operations) in kept)
+                {
+                    card.Points = points;
+                    lock (Loyalty.Cards)
+                    {
+                        Loyalty.Of(card).Operations.Clear();
+                        Loyalty.Of(card).Operations.AddRange(operations);
+                    }
+                }
+            });
+        }
+
+        /// <summary>
+        /// Taps the button of the alert shown (positive: -1, negative: -2), once it is shown.
+        /// </summary>
+        public static void Answer(string title, int button)
+        {
+            AndroidX.AppCompat.App.AlertDialog alert = null;
+            Assert.True(TestApp.WaitFor(() => (alert = AndroidHost.Dialogs.OfType<AndroidX.AppCompat.App.AlertDialog>().LastOrDefault()) != null));
+            Assert.Equal(title, alert.Title);
+            alert.GetButton(button).PerformClick();
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using Lanmerio.Android.Extensions;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points;
 using System;
 using System.Reactive.Disposables;
+using EBind;
 
 namespace Lanmerio.Android.LoyaltyProgram.PointsTransfer.Contacts
 {
@@ -40,6 +41,38 @@ namespace Lanmerio.Android.LoyaltyProgram.PointsTransfer.Contacts
 				this.ReturnResult(x);
 				Dismiss();
 			}, this);
+		}
+
+		/// <summary>
+		/// The title, the search field (its text is the view model's search string), the contacts
+		/// shown and the progress while they load.
+		/// </summary>
+		public override void OnViewCreated(View view, Bundle savedInstanceState)
+		{
+			base.OnViewCreated(view, savedInstanceState);
+
+			var title = view.RequireView<TextView>(Resource.Id.contacts_title);
+			var searchInput = view.RequireView<EditText>(Resource.Id.contacts_search_input);
+			var list = view.RequireView<RecyclerView>(Resource.Id.contacts_list);
+			_progressLayout = view.RequireView<View>(Resource.Id.contacts_progress_layout);
+
+			title.Text = ViewModel.ScreenTitle;
+			searchInput.Hint = ViewModel.SearchPlaceholder;
+
+			list.SetLayoutManager(new LinearLayoutManager(Context));
+			list.SetAdapter(new ObservableRecyclerAdapter<ContactViewModel, CachingViewHolder>
+			{
+				CellLayoutId = Resource.Layout.contact_item,
+				DataSource = ViewModel.ContactsToDisplay,
+				BindViewHolderDelegate = OnBindContact,
+				ClickCallback = OnContactSelected,
+			});
+
+			new EBinding
+			{
+				() => ViewModel.SearchString == searchInput.Text,
+				() => _progressLayout.Visibility == ViewModel.InProgressState.BoolToVisible(),
+			}.AutoDisposeOnDestroy(ViewLifecycleOwner);
 		}
 
 		/// <summary>
