@@ -250,7 +250,7 @@ namespace Lanmerio.Common.LoyaltyProgram
         /// </summary>
         public void OnBannerClicked(BannerItemViewModel banner)
         {
-            if (banner.Deeplink.HasValue)
+            if (banner.Deeplink.HasValue && banner.Deeplink != DeeplinkType.None)
             {
                 OpenDeeplinkCommand.Trigger(new Deeplink(banner.Deeplink.Value, banner.DeeplinkId));
                 return;

@@ -78,7 +78,7 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels
         {
             _adminContext.SaveViewedMyOfferId(offer.Id);
 
-            if (offer.Deeplink.HasValue)
+            if (offer.Deeplink.HasValue && offer.Deeplink != DeeplinkType.None)
             {
                 OpenDeeplinkCommand.Trigger(new Deeplink(offer.Deeplink.Value, offer.DeeplinkId));
                 return;

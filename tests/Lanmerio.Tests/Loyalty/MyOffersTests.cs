@@ -1,0 +1,39 @@
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android;
+using Xunit;
+using static Lanmerio.Tests.Loyalty.LoyaltySteps;
+
+namespace Lanmerio.Tests.Loyalty
+{
+    public class MyOffersTests
+    {
+        [Fact]
+        public void MyOffers_ListTheRegionsPersonalOffers_AndAnOfferOpensItsPromotion_MarkedSeen()
+        {
+            try
+            {
+                var tab = OpenCardTab();
+                var offers = Tap(tab, Resource.Id.loyalty_tab_all_offers_text_view, "MyOffersFragment");
+                var list = offers.RequireView().FindViewById<RecyclerView>(Resource.Id.my_offers_list);
+                Assert.True(TestApp.WaitFor(() => list.Holders.Count > 0));
+                // The region's personal offer only: the other region's is not offered here.
+                Assert.Equal(new[] { "Тройные баллы на кофе" }, list.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.promotion_carousel_page_collection_view_title).Text));
+
+                list.Holders[0].ItemView.PerformClick();
+                Assert.True(TestApp.WaitFor(() => Screen() == "PromotionFragment"));
+                var page = TestApp.CurrentScreen();
+                Assert.True(TestApp.WaitFor(() => Text(page, Resource.Id.textView_toolbarTitle) == "Тройные баллы на кофе"));
+
+                Back(tab);
+                Assert.True(TestApp.WaitFor(() => tab.RequireView().FindViewById(Resource.Id.loyalty_tab_fragment_offers_counter).Visibility == ViewStates.Gone));
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
