@@ -15,6 +15,8 @@ using Lanmerio.Common.DependencyInjection;
 using static Lanmerio.Android.Common.DroidInfoMessageService;
 using Object = Java.Lang.Object;
 using Lanmerio.Android.Common;
+using EBind;
+using InputMask;
 
 namespace Lanmerio.Android.LoyaltyProgram
 {
@@ -48,6 +50,64 @@ namespace Lanmerio.Android.LoyaltyProgram
         public override int Theme => Resource.Style.AppTheme_PrimaryDark;
 
         protected override bool FullScreen => true;
+
+        /// <summary>
+        /// The card's number (masked) and CVC, each checked when its field loses focus, the
+        /// activation button, and the connection error in place of the form. Snackbars show over
+        /// this sheet while it is open.
+        /// </summary>
+        public override void OnViewCreated(View view, Bundle? savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+            droidInfoMessageService.TopFragmentView = (ViewGroup)view;
+
+            var title = view.RequireView<TextView>(Resource.Id.title);
+            var subtitle = view.RequireView<TextView>(Resource.Id.subtitle);
+            var closeButton = view.RequireView<Button>(Resource.Id.closeButton);
+            var content = view.RequireView<View>(Resource.Id.reattach_content);
+            var progress = view.RequireView<View>(Resource.Id.reattach_progress);
+            var errorLayout = view.RequireView<View>(Resource.Id.reattach_error_layout);
+            var errorTitle = view.RequireView<TextView>(Resource.Id.reattach_error_title);
+            var errorText = view.RequireView<TextView>(Resource.Id.reattach_error_text);
+            var cardNumberLayout = view.RequireView<TextInputLayout>(Resource.Id.cardNumberInputLayout);
+            var cardCvcLayout = view.RequireView<TextInputLayout>(Resource.Id.cardCvcInputLayout);
+            var signUpButton = view.RequireView<MaterialButton>(Resource.Id.signUpButton);
+            _cardNumberInput = view.RequireView<TextInputEditText>(Resource.Id.cardNumberInput);
+            _cardCvcInput = view.RequireView<TextInputEditText>(Resource.Id.cardCvcInput);
+
+            title.Text = ViewModel.ScreenTitle;
+            subtitle.Text = ViewModel.Subtitle;
+            subtitle.Visibility = ViewModel.IsSubtitleVisible.BoolToVisible();
+            closeButton.Text = ViewModel.CloseButtonTitle;
+            errorTitle.Text = ViewModel.ErrorTitle;
+            errorText.Text = ViewModel.ConnectionErrorText;
+            cardNumberLayout.Hint = ViewModel.CardNumberTitle;
+            cardCvcLayout.Hint = ViewModel.CardCvcTitle;
+            signUpButton.Text = ViewModel.SignUpButtonTitle;
+            MaskedTextChangedListener.Companion.InstallOn(_cardNumberInput, ViewModel.LoyaltyCardNumberMask, null);
+
+            new EBinding
+            {
+                () => ViewModel.CardNumberText == _cardNumberInput.Text,
+                () => ViewModel.CardCvcText == _cardCvcInput.Text,
+                () => cardNumberLayout.SetError(ViewModel.CardNumberValidationHint, !ViewModel.IsCardNumberValid),
+                () => cardCvcLayout.SetError(ViewModel.CardCvcValidationHint, !ViewModel.IsCardCvcValid),
+                () => signUpButton.Enabled == ViewModel.IsSignUpButtonEnabled,
+                () => content.Visibility == (ViewModel.State != VisualState.Error).BoolToVisible(),
+                () => progress.Visibility == (ViewModel.State == VisualState.InProgress).BoolToVisible(),
+                () => errorLayout.Visibility == (ViewModel.State == VisualState.Error).BoolToVisible(),
+                { _cardNumberInput, nameof(_cardNumberInput.FocusChange), OnCardNumberFocusChanged },
+                { _cardCvcInput, nameof(_cardCvcInput.FocusChange), OnCardCvcFocusChanged },
+                { signUpButton, nameof(signUpButton.Click), OnSignUpClicked },
+                { closeButton, nameof(closeButton.Click), Dismiss },
+            }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+
+            EventHandler<View.KeyEventArgs> onKey = (sender, args) => args.Handled = OnKeyboardKeyPressed((View)sender, args.KeyCode, args.Event);
+            _cardCvcInput.KeyPress += new DisposableDelegate<EventHandler<View.KeyEventArgs>>(onKey, handler => _cardCvcInput.KeyPress -= handler)
+                .AutoDisposeOnDestroy(ViewLifecycleOwner);
+
+            ViewModel.ShowSuccessfullyReattachedCommand.SafeSubscribe(ShowSuccessfullyReattached, ViewLifecycleOwner);
+        }
 
         /// <summary>
         /// Clears view references so neither this fragment nor the service holds on to a destroyed
