@@ -294,7 +294,8 @@ namespace AndroidX.Fragment.App
             bool up = newState > state;
             state = newState;
             var fragments = up ? added.ToList() : added.AsEnumerable().Reverse().ToList();
-            foreach (var f in fragments)
+            // A fragment another one removed on its way (a dialog dismissed as its host goes) is skipped.
+            foreach (var f in fragments.Where(added.Contains))
                 MoveToState(f, newState);
             if (newState == Fragment.Initializing)
             {

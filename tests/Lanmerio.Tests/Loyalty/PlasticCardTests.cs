@@ -58,6 +58,49 @@ namespace Lanmerio.Tests.Loyalty
             }
         }
 
+        [Fact]
+        public void BlockedCard_OffersAnotherPlasticCard_WhichTakesItsPlaceAndPoints()
+        {
+            var number = Card().Number;
+            var points = Points();
+            try
+            {
+                // Blocked (by the bank) once the user has signed in.
+                Lanmerio.Tests.Account.AccountSteps.SignIn();
+                Card().Status = "BLOCKED";
+                TestApp.OpenTab(Resource.Id.cashback_graph);
+                Assert.True(TestApp.WaitFor(() => Screen() == "LoyaltyTabFragment"));
+                var tab = TestApp.CurrentScreen();
+                System.Threading.Thread.Sleep(350);
+                tab.RequireView().FindViewById(Resource.Id.navigation_add_card).PerformClick();
+                var options = Dialog("LoyaltyCardReissueOptionsFragment");
+                Assert.Equal("Карта заблокирована", Text(options, Resource.Id.title));
+                options.RequireView().FindViewById(Resource.Id.reattachButton).PerformClick();
+
+                var sheet = Dialog("LoyaltyCardReattachPlasticFragment").RequireView();
+                Assert.Equal(ViewStates.Gone, sheet.FindViewById(Resource.Id.subtitle).Visibility);
+                var cardNumber = sheet.FindViewById<EditText>(Resource.Id.cardNumberInput);
+                var cvc = sheet.FindViewById<EditText>(Resource.Id.cardCvcInput);
+                cardNumber.RequestFocus();
+                cardNumber.Text = "2775000000116";
+                cvc.RequestFocus();
+                cvc.Text = "852";
+                cardNumber.RequestFocus();
+                sheet.FindViewById<Button>(Resource.Id.signUpButton).PerformClick();
+
+                Dialog("LoyaltyCardReattachedFragment");
+                Assert.Equal("2775000000116", Card().Number);
+                Assert.Equal("ACTIVE", Card().Status);
+                Assert.Equal(points, Points());
+            }
+            finally
+            {
+                Card().Number = number;
+                Card().Status = "ACTIVE";
+                Leave();
+            }
+        }
+
         /// <summary>
         /// The messages of the snackbars shown in the view.
         /// </summary>
