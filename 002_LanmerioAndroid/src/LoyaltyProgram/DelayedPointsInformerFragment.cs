@@ -32,8 +32,9 @@ internal class DelayedPointsInformerFragment : BaseBottomSheetDialogFragment<Del
         {
             // Dismiss first, then navigate through ParentFragment; when the sheet is not hosted by
             // a BaseFragment, the link only closes it.
+            var parent = ParentFragment as BaseFragment;
             Dismiss();
-            (ParentFragment as BaseFragment)?.NavigateTo<Lanmerio.Android.InfoPages.InfoPageFragment, Lanmerio.Common.InfoPages.InfoPageViewModel.Parameter>(p);
+            parent?.NavigateTo<Lanmerio.Android.InfoPages.InfoPageFragment, Lanmerio.Common.InfoPages.InfoPageViewModel.Parameter>(p);
         }, this);
     }
 
