@@ -21,6 +21,7 @@ using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Home;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.LoyaltyProgram.Enums;
+using Lanmerio.Common.LoyaltyProgram.Managers;
 using Lanmerio.Common.LoyaltyProgram.ViewModels.CardRollout;
 using Lanmerio.Common.NewYearGame;
 using Lanmerio.Common.PersonalCabinet;
@@ -42,6 +43,7 @@ namespace Lanmerio.Common.LoyaltyProgram
         private readonly IUserContext _userContext;
         private readonly IAdminContext _adminContext;
         private readonly ILoyaltyCardManager _loyaltyCardManager;
+        private readonly ILoyaltyManager _loyaltyManager;
         private readonly ICashbackCacheService _cashbackCacheService;
         private readonly Subject<bool> _navigateToSocialStatus = new Subject<bool>();
 
@@ -56,12 +58,14 @@ namespace Lanmerio.Common.LoyaltyProgram
             IUserContext userContext,
             IAdminContext adminContext,
             ILoyaltyCardManager loyaltyCardManager,
-            ICashbackCacheService cashbackCacheService)
+            ICashbackCacheService cashbackCacheService,
+            ILoyaltyManager loyaltyManager)
         {
             _userContext = userContext;
             _adminContext = adminContext;
             _loyaltyCardManager = loyaltyCardManager;
             _cashbackCacheService = cashbackCacheService;
+            _loyaltyManager = loyaltyManager;
 
             LoyaltyCardViewModel = loyaltyCardViewModelFactory(this);
             LoyaltyCardViewModel.BalanceControlType = ViewModels.NewLoyaltyCard.BalanceControlType.Expired;
@@ -165,7 +169,7 @@ namespace Lanmerio.Common.LoyaltyProgram
 
             // The card block loads itself when the base starts the elements.
             await base.Start();
-            await LoadContent();
+            await Task.WhenAll(LoadContent(), LoadSocialStatus());
         }
 
         public override async Task OnResumed()
@@ -281,6 +285,15 @@ namespace Lanmerio.Common.LoyaltyProgram
             MyCashbackText = $"Мой кешбэк {(_cashbackCacheService.CashbackBalance ?? 0m).ToPointsString("#####0.00", true)} ₽";
             State = promotions.IsFailure && _adminContext.Promotions.Count == 0 ? VisualState.Error : VisualState.Content;
             UpdateBanners();
+        }
+
+        /// <summary>
+        /// The social status decides the hint: it is offered until the status is confirmed.
+        /// </summary>
+        private async Task LoadSocialStatus()
+        {
+            await _loyaltyManager.GetSocialStatusAsync();
+            UpdateSocialStatusHint();
         }
 
         private void UpdateBanners()

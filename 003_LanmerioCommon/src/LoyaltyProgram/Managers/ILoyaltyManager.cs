@@ -30,5 +30,11 @@ namespace Lanmerio.Common.LoyaltyProgram.Managers
         Task<Result<ExpirationPointsEntity, DomainError>> GetExpirationPointsAndDate(int timeout = 15);
 
         Task<Result<DelayedPointsEntity, DomainError>> GetDelayedPoints(int timeout = 15);
+
+        /// <summary>
+        /// The user's social status: whether it is confirmed, and the loyalty segments it puts the
+        /// user in. The user's profile and segments take them.
+        /// </summary>
+        Task<Result<LoyaltyProgramSocialStatusResponse, DomainError>> GetSocialStatusAsync(int timeout = 15);
     }
 }

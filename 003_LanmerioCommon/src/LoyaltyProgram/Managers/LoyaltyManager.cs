@@ -101,6 +101,24 @@ namespace Lanmerio.Common.LoyaltyProgram.Managers
             return result.Map(dto => dto.DelayedPoints == null ? new DelayedPointsEntity(new()) : dto.Map(), err => err);
         }
 
+        public async Task<Result<LoyaltyProgramSocialStatusResponse, DomainError>> GetSocialStatusAsync(int timeout = 15)
+        {
+            var result = await Request((ct, token) => _api.SocialStatus(token, ct), timeout).ConfigureAwait(false);
+            if (result.IsFailure)
+            {
+                return Result.Failure<LoyaltyProgramSocialStatusResponse, DomainError>(result.Error);
+            }
+
+            var status = result.Value.Map();
+            _userContext.LoyaltyProgramSegments = status.Segments.Select(s => s.Code).ToList();
+            if (_userContext.Profile != null)
+            {
+                _userContext.Profile.IsConfirmedSocialStatus = status.Value;
+            }
+
+            return Result.Success<LoyaltyProgramSocialStatusResponse, DomainError>(status);
+        }
+
         private async Task<Result<T, DomainError>> Request<T>(Func<CancellationToken, string, Task<T>> call, int timeout)
             where T : class
         {
