@@ -15,7 +15,9 @@ namespace EBind
 {
     internal sealed class ExpressionBinding : IDisposable
     {
-        private readonly object _gate = new object();
+        // A binding changes views: it takes the main thread's turn (the Android stand-in's gate), so a
+        // change raised on another thread waits for the main thread, and no two locks are taken in turn.
+        private readonly object _gate = Xamarin.Essentials.MainThread.Gate;
         private readonly List<IDisposable> _subscriptions = new List<IDisposable>();
         private readonly List<MemberExpression> _forwardWatches;
         private readonly List<MemberExpression> _backWatches;

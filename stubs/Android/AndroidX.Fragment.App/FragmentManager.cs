@@ -128,6 +128,7 @@ namespace AndroidX.Fragment.App
 
         public bool PopBackStackImmediate()
         {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // fragments move on the main thread
             ExecutePendingTransactions();
             return PopTo(backStack.Count - 1);
         }
@@ -516,6 +517,7 @@ namespace AndroidX.Fragment.App
             if (committed)
                 throw new InvalidOperationException("commit already called");
             committed = true;
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // fragments move on the main thread
             return manager.Commit(this);
         }
     }
