@@ -27,10 +27,9 @@ namespace Lanmerio.Tests.Loyalty
                 // The points waiting to be booked list the purchase they came with.
                 var history = Tap(tab, Resource.Id.loyalty_card_view_delayed_points, "MyPurchasesFragment");
                 var list = history.RequireView().FindViewById<RecyclerView>(Resource.Id.my_purchases_list);
-                string[] Names() => list.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text).Where(n => n != null).ToArray();
-                Assert.True(TestApp.WaitFor(() => Names().SequenceEqual(new[] { "Покупка в магазине" })));
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.nameLabel).SequenceEqual(new[] { "Покупка в магазине" })));
                 System.Threading.Thread.Sleep(350);
-                list.Holders.First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel) != null).ItemView.PerformClick();
+                list.Holders.ToArray().First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel) != null).ItemView.PerformClick();
                 Assert.True(TestApp.WaitFor(() => Screen() == "PurchaseDetailsFragment"));
                 var receipt = TestApp.CurrentScreen();
                 Assert.True(TestApp.WaitFor(() => Text(receipt, Resource.Id.purchase_details_delayed_points) == "+ 25.00"));

@@ -48,6 +48,25 @@ namespace Lanmerio.Tests.Loyalty
         public static string Text(Fragment screen, int id) => screen.RequireView().FindViewById<TextView>(id)?.Text;
 
         /// <summary>
+        /// The texts of that view in the list's rows as they are shown now (read again when the
+        /// app changes the list while it is read).
+        /// </summary>
+        public static string[] Texts(AndroidX.RecyclerView.Widget.RecyclerView list, int id)
+        {
+            for (var i = 0; ; i++)
+            {
+                try
+                {
+                    return list.Holders.ToArray().Select(h => h.ItemView.FindViewById<TextView>(id)?.Text).Where(t => t != null).ToArray();
+                }
+                catch (System.InvalidOperationException) when (i < 10)
+                {
+                    Thread.Sleep(20);
+                }
+            }
+        }
+
+        /// <summary>
         /// A tap on the screen's view; the screen it opens in the tab (by its class name) is waited
         /// for. Taps come at a user's pace (the screens drop one within 300 ms of the last).
         /// </summary>

@@ -18,9 +18,9 @@ namespace Lanmerio.Tests.Loyalty
                 var tab = OpenCardTab();
                 var offers = Tap(tab, Resource.Id.loyalty_tab_all_offers_text_view, "MyOffersFragment");
                 var list = offers.RequireView().FindViewById<RecyclerView>(Resource.Id.my_offers_list);
-                Assert.True(TestApp.WaitFor(() => list.Holders.Count > 0));
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.promotion_carousel_page_collection_view_title).Length > 0));
                 // The region's personal offer only: the other region's is not offered here.
-                Assert.Equal(new[] { "Тройные баллы на кофе" }, list.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.promotion_carousel_page_collection_view_title).Text));
+                Assert.Equal(new[] { "Тройные баллы на кофе" }, Texts(list, Resource.Id.promotion_carousel_page_collection_view_title));
 
                 list.Holders[0].ItemView.PerformClick();
                 Assert.True(TestApp.WaitFor(() => Screen() == "PromotionFragment"));

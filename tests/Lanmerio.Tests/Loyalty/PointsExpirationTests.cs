@@ -17,14 +17,13 @@ namespace Lanmerio.Tests.Loyalty
             {
                 var screen = Tap(OpenCardTab(), Resource.Id.loyalty_card_view_points_burning, "LoyaltyCardPointsExpirationFragment");
                 var list = screen.RequireView().FindViewById<RecyclerView>(Resource.Id.points_expiration_list);
-                string[] Texts(int id) => list.Holders.Select(h => h.ItemView.FindViewById<TextView>(id)?.Text).Where(t => t != null).ToArray();
-                Assert.True(TestApp.WaitFor(() => Texts(Resource.Id.points_expiration_item_points).Length == 3));
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.points_expiration_item_points).Length == 3));
 
                 Assert.Equal(((int)Points()).ToString(), Text(screen, Resource.Id.points_expiration_basic_points_value));
                 Assert.Equal("20", Text(screen, Resource.Id.points_expiration_express_points_value));
                 // Two batches in ten days, one in forty; the one that expired three days ago is gone.
-                Assert.Equal(new[] { "50.00", "30.00", "100.00" }, Texts(Resource.Id.points_expiration_item_points));
-                var dates = Texts(Resource.Id.points_expiration_date_label);
+                Assert.Equal(new[] { "50.00", "30.00", "100.00" }, Texts(list, Resource.Id.points_expiration_item_points));
+                var dates = Texts(list, Resource.Id.points_expiration_date_label);
                 Assert.Equal(2, dates.Length);
                 Assert.StartsWith($"{DateTime.Today.AddDays(10).Day} ", dates[0]);
                 Assert.StartsWith($"{DateTime.Today.AddDays(40).Day} ", dates[1]);

@@ -33,8 +33,8 @@ namespace Lanmerio.Tests.Loyalty
                 var phone = screen.RequireView().FindViewById<TextInputLayout>(Resource.Id.fragmentLoyaltyPointsTransferToNumberPhoneInputLayout);
                 phone.EndIconOnClickListener.OnClick(phone);
                 var contacts = Dialog("ContactsFragment").RequireView().FindViewById<RecyclerView>(Resource.Id.contacts_list);
-                Assert.True(TestApp.WaitFor(() => contacts.Holders.Any(h => h.ItemView.FindViewById<TextView>(Resource.Id.full_name).Text == "Егорова Галина")));
-                contacts.Holders.First(h => h.ItemView.FindViewById<TextView>(Resource.Id.full_name).Text == "Егорова Галина").ItemView.PerformClick();
+                Assert.True(TestApp.WaitFor(() => Texts(contacts, Resource.Id.full_name).Contains("Егорова Галина")));
+                contacts.Holders.ToArray().First(h => h.ItemView.FindViewById<TextView>(Resource.Id.full_name).Text == "Егорова Галина").ItemView.PerformClick();
 
                 Transfer(screen);
                 var done = Dialog("LoyaltyPointsSentToNumberFragment");

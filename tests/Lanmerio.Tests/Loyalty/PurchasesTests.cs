@@ -16,27 +16,25 @@ namespace Lanmerio.Tests.Loyalty
             {
                 var history = Tap(OpenCardTab(), Resource.Id.loyalty_card_view_points_layout, "MyPurchasesFragment");
                 var list = history.RequireView().FindViewById<RecyclerView>(Resource.Id.my_purchases_list);
-                string[] Names() => list.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text).Where(n => n != null).ToArray();
-                Assert.True(TestApp.WaitFor(() => Names().Length == 3));
-                Assert.Equal(new[] { "Покупка в магазине", "Заказ", "Сгорание баллов" }, Names());
-                var purchase = list.Holders.First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text == "Покупка в магазине").ItemView;
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.nameLabel).Length == 3));
+                Assert.Equal(new[] { "Покупка в магазине", "Заказ", "Сгорание баллов" }, Texts(list, Resource.Id.nameLabel));
+                var purchase = list.Holders.ToArray().First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text == "Покупка в магазине").ItemView;
                 Assert.Equal("1,250.50 ₽", purchase.FindViewById<TextView>(Resource.Id.purchaseTotalLabel).Text);
                 Assert.Equal("+62.00", purchase.FindViewById<TextView>(Resource.Id.pointsValueLabel).Text);
 
                 // The orders' filter leaves the order alone.
                 var filters = list.Holders[0].ItemView.FindViewById<RecyclerView>(Resource.Id.my_purchases_filters_list);
                 filters.Holders[2].ItemView.PerformClick();
-                Assert.True(TestApp.WaitFor(() => Names().SequenceEqual(new[] { "Заказ" })));
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.nameLabel).SequenceEqual(new[] { "Заказ" })));
                 filters = list.Holders[0].ItemView.FindViewById<RecyclerView>(Resource.Id.my_purchases_filters_list);
                 filters.Holders[0].ItemView.PerformClick();
-                Assert.True(TestApp.WaitFor(() => Names().Length == 3));
+                Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.nameLabel).Length == 3));
 
-                list.Holders.First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text == "Покупка в магазине").ItemView.PerformClick();
+                list.Holders.ToArray().First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel)?.Text == "Покупка в магазине").ItemView.PerformClick();
                 Assert.True(TestApp.WaitFor(() => Screen() == "PurchaseDetailsFragment"));
                 var receipt = TestApp.CurrentScreen();
                 var products = receipt.RequireView().FindViewById<RecyclerView>(Resource.Id.purchase_details_products_list);
-                Assert.True(TestApp.WaitFor(() => products.Holders.Count == 2));
-                Assert.Equal(new[] { "Яблоки сезонные", "Сыр полутвердый" }, products.Holders.Select(h => h.ItemView.FindViewById<TextView>(Resource.Id.purchase_product_name).Text));
+                Assert.True(TestApp.WaitFor(() => Texts(products, Resource.Id.purchase_product_name).SequenceEqual(new[] { "Яблоки сезонные", "Сыр полутвердый" })));
                 Assert.Equal("199.90 ₽/шт · 2 шт", products.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.purchase_product_unit_price).Text);
                 Assert.Equal("2 товара", Text(receipt, Resource.Id.purchase_details_products_count));
                 Assert.Equal("1,250.50 ₽", Text(receipt, Resource.Id.purchase_details_sum));
