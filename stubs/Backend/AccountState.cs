@@ -17,6 +17,8 @@ namespace Lanmerio.Backend
             foreach (var account in seed["users"].ToObject<List<Account>>())
                 Accounts[account.Phone ?? account.Profile.Mail] = account;
             Subscriptions = seed["subscriptions"].ToObject<SubscriptionsListDto>();
+            // New cards take ids after the seeded ones.
+            _lastCardId = Math.Max(_lastCardId, Accounts.Values.Max(a => a.Card?.Id ?? 0));
         }
 
         /// <summary>
