@@ -59,6 +59,8 @@ namespace Lanmerio.Backend
             StoreDirectoryRoutes.Map(app);
             InfoRoutes.Map(app);
             FeedbackRoutes.Map(app);
+            OrdersRoutes.Map(app);
+            CarsRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -42,6 +42,44 @@ namespace Lanmerio.Android.Drive
             return _tcs.Task;
         }
 
+        public override void OnViewCreated(View view, global::Android.OS.Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+
+            var titleTextView = view.RequireView<TextView>(Resource.Id.titleTextView);
+            var descriptionTextView = view.RequireView<TextView>(Resource.Id.descriptionTextView);
+            var carNumberLayout = view.RequireView<TextInputLayout>(Resource.Id.carNumberTextInputLayout);
+            var carColorLayout = view.RequireView<TextInputLayout>(Resource.Id.carColorTextInputLayout);
+            var carBrandLayout = view.RequireView<TextInputLayout>(Resource.Id.carBrandTextInputLayout);
+            var errorLayout = view.RequireView<View>(Resource.Id.errorLayout);
+            var errorTitleTextView = view.RequireView<TextView>(Resource.Id.errorTitleTextView);
+            var errorMessageTextView = view.RequireView<TextView>(Resource.Id.errorMessageTextView);
+            var saveButton = view.RequireView<MaterialButton>(Resource.Id.saveButton);
+
+            titleTextView.Text = ViewModel.Title;
+            descriptionTextView.Text = ViewModel.Description;
+            descriptionTextView.Visibility = ViewModel.IsDescriptionVisible.BoolToVisible();
+            carNumberLayout.Hint = ViewModel.CarNumberTextFieldHint;
+            carColorLayout.Hint = ViewModel.CarColorTextFieldHint;
+            carBrandLayout.Hint = ViewModel.CarBrandTextFieldHint;
+            saveButton.Text = ViewModel.SaveButtonText;
+
+            new EBinding
+            {
+                () => carNumberLayout.EditText.Text == ViewModel.CarNumber,
+                () => carColorLayout.EditText.Text == ViewModel.CarColor,
+                () => carBrandLayout.EditText.Text == ViewModel.CarBrand,
+                () => saveButton.Enabled == ViewModel.SaveButtonEnabled,
+                () => (int) errorLayout.Visibility == (int) (ViewModel.State == VisualState.Error).BoolToVisible(),
+                () => errorTitleTextView.Text == ViewModel.ErrorTitle,
+                () => errorMessageTextView.Text == ViewModel.ErrorMessage,
+                { saveButton, nameof(saveButton.Click), OnSaveClick },
+            }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+
+            // The form closes once the car is saved; a refused car keeps it open with the error.
+            ViewModel.CloseCommand.SafeSubscribe(_ => Dismiss(), ViewLifecycleOwner);
+        }
+
         // Note: Возвращали AddCarPopupFragment без автомобиля при закрытии BottomSheet без подтверждения формы (свайп вниз, назад, любое закрытие не по кнопке).
         public override void Dismiss()
         {

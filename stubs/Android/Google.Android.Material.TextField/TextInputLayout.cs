@@ -73,9 +73,10 @@ namespace Google.Android.Material.TextField
         }
 
         /// <summary>
-        /// An edit text added to the layout goes into the inner frame and becomes EditText.
+        /// An edit text added to the layout (in code or by the inflater) goes into the inner frame
+        /// and becomes EditText.
         /// </summary>
-        public override void AddView(View child)
+        public override void AddView(View child, int index, ViewGroup.LayoutParams @params)
         {
             if (child is EditText editText && EditText == null)
             {
@@ -83,7 +84,7 @@ namespace Google.Android.Material.TextField
                 inputFrame.AddView(editText);
                 return;
             }
-            base.AddView(child);
+            base.AddView(child, index, @params);
         }
     }
 

@@ -44,6 +44,32 @@ namespace Lanmerio.Android.Profile.Orders
         protected override int LayoutId => Resource.Layout.issuing_area_fragment;
         public override int Theme => Resource.Style.Widget_Lanmerio_BottomSheetDialogTheme;
 
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+
+            var titleTextView = view.RequireView<TextView>(Resource.Id.titleTextView);
+            var messageTextView = view.RequireView<TextView>(Resource.Id.messageTextView);
+            var yesButton = view.RequireView<Button>(Resource.Id.yesButton);
+            var cancelButton = view.RequireView<Button>(Resource.Id.cancelButton);
+
+            titleTextView.Text = ViewModel.Title;
+            messageTextView.Text = ViewModel.Message;
+            yesButton.Text = ViewModel.YesButtonText;
+            cancelButton.Text = ViewModel.CancelButtonText;
+            _oneTwoImages.FindAllViewsById(view);
+            _oneTwoImages.Setup(ViewModel.Images.ToArray(), ViewLifecycleOwner, OnImageClick);
+
+            new EBinding
+            {
+                { yesButton, nameof(yesButton.Click), OnYesButtonClick },
+                { cancelButton, nameof(cancelButton.Click), ViewModel.OnCancelButtonClicked },
+            }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+
+            ViewModel.BringItCommand.SafeSubscribe(OnBringItCommand, ViewLifecycleOwner);
+            ViewModel.CancelCommand.SafeSubscribe(OnCancelCommand, ViewLifecycleOwner);
+        }
+
         /// <summary>
         /// Opens a zoomable slider of all images, starting at the one that was tapped.
         /// </summary>

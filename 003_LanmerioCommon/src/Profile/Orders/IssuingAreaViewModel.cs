@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Lanmerio.Common.Base;
+using Lanmerio.Common.Base.Errors;
+using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;
+using Lanmerio.Common.Profile.Orders.Services;
 
 namespace Lanmerio.Common.Profile.Orders
 {
@@ -12,10 +15,17 @@ namespace Lanmerio.Common.Profile.Orders
     public class IssuingAreaViewModel : ScreenViewModel
     {
         private readonly Parameter _parameter;
+        private readonly IOrdersService _ordersService;
+        private readonly IInfoMessageService _infoMessageService;
+        private readonly DefaultErrorTranslator _errorTranslator;
 
-        public IssuingAreaViewModel(Parameter parameter)
+        public IssuingAreaViewModel(Parameter parameter, IOrdersService ordersService, IInfoMessageService infoMessageService,
+            DefaultErrorTranslator errorTranslator)
         {
             _parameter = parameter;
+            _ordersService = ordersService;
+            _infoMessageService = infoMessageService;
+            _errorTranslator = errorTranslator;
         }
 
         public string Title => "Вы в зоне выдачи?";
@@ -32,10 +42,19 @@ namespace Lanmerio.Common.Profile.Orders
 
         public UICommand CancelCommand { get; } = new UICommand();
 
-        public Task OnYesButtonClicked()
+        /// <summary>
+        /// Tells the shop the shopper is at the point; once it has taken it, the order is brought.
+        /// </summary>
+        public async Task OnYesButtonClicked()
         {
+            var result = await _ordersService.ReportArrivalAsync(_parameter.OrderId, null);
+            if (result.IsFailure)
+            {
+                _infoMessageService.ShowSnackbar(_errorTranslator.Translate(result.Error).Item1, SnackbarImage.Error);
+                return;
+            }
+
             BringItCommand.Trigger();
-            return Task.CompletedTask;
         }
 
         public void OnCancelButtonClicked() => CancelCommand.Trigger();

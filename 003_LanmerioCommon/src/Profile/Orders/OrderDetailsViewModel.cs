@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using AsyncAwaitBestPractices;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors;
+using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Drive;
@@ -275,11 +276,14 @@ namespace Lanmerio.Common.Profile.Orders
                 return;
             }
 
+            // The shop refuses an order it no longer lets be cancelled (it changed meanwhile).
             var cancel = await _ordersService.CancelOrderAsync(_order.Id, reason.CancellationReason.Id, reason.Commentary);
-            if (cancel.IsSuccess)
+            if (cancel.IsFailure && cancel.Error is NoDataError)
             {
-                await LoadOrder();
+                await _cancelOrderManager.ShowOrderCannotBeCanceled();
             }
+
+            await LoadOrder();
         }
 
         private void OpenPayment()

@@ -49,7 +49,7 @@ namespace Lanmerio.Common.Profile.Orders
         public string CountOfProductsText =>
             $"{Order.Qty} {GrammarHelper.DeclineNoun(Order.Qty, "товар", "товара", "товаров")}";
 
-        public string PriceText => (Order.Price + Order.DeliveryPrice).ToString("#,0.00", Russian) + " ₽";
+        public string PriceText => Order.Price.ToString("#,0.00", Russian) + " ₽";
 
         public string BySelfDateTimeText => $"{Order.DeliveryDate.ToString("d MMMM", Russian)} {Order.DeliveryTime}".Trim();
 

@@ -19,5 +19,11 @@ namespace Lanmerio.Common.Profile.Orders.Services
 
         [Post("/orders/{orderId}/cancel")]
         Task<CancelOrderResponseDto> Cancel([Header("Authorization")] string token80, int orderId, [Body] CancelOrderRequestDto request, CancellationToken cancellationToken = default);
+
+        /// <summary>
+        /// The shopper has come for the order; the answer is the order as the shop now has it.
+        /// </summary>
+        [Post("/orders/{orderId}/arrival")]
+        Task<OrderApiDto> Arrival([Header("Authorization")] string token80, int orderId, [Body] OrderArrivalRequestDto request, CancellationToken cancellationToken = default);
     }
 }

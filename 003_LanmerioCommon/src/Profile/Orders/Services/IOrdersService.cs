@@ -22,5 +22,11 @@ namespace Lanmerio.Common.Profile.Orders.Services
         Task<Result<OrderModel, DomainError>> GetOrderAsync(string orderId);
 
         Task<Result<CancelOrderResponseDto, DomainError>> CancelOrderAsync(int orderId, int reasonId, string commentary);
+
+        /// <summary>
+        /// Tells the shop the shopper has come for the order (by car: the car's id) so it is
+        /// brought to him.
+        /// </summary>
+        Task<Result<OrderModel, DomainError>> ReportArrivalAsync(int orderId, int? carId);
     }
 }

@@ -48,5 +48,13 @@ namespace Lanmerio.Common.Profile.Orders.Services
                     .ConfigureAwait(false))
                 .Map(dto => dto, err => err.ToBaseDomainError());
         }
+
+        public async Task<Result<OrderModel, DomainError>> ReportArrivalAsync(int orderId, int? carId)
+        {
+            var request = new OrderArrivalRequestDto { CarId = carId };
+            return (await _requestExecutor.ExecuteWithToken((ct, token) => _api.Arrival(token, orderId, request, ct), TokenLevel.L80)
+                    .ConfigureAwait(false))
+                .Map(dto => dto.ToModel(), err => err.ToBaseDomainError());
+        }
     }
 }
