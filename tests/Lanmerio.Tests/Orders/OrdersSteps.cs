@@ -60,7 +60,8 @@ namespace Lanmerio.Tests.Orders
                 row = Enumerable.Range(0, inCard.ChildCount).Select(inCard.GetChildAt).First(v => Texts(v).Contains(number));
             row.PerformClick();
             Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "OrderDetailsFragment"
-                                              && Texts(TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ContentLinearLayout)).Contains(number)));
+                                              && Texts(TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ContentLinearLayout)).Contains(number)),
+                $"{TestApp.CurrentScreen().GetType().Name}: " + string.Join(" | ", Texts(TestApp.CurrentScreen().RequireView())));
             return TestApp.CurrentScreen().RequireView();
         }
 

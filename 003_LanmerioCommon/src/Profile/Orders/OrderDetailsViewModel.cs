@@ -42,7 +42,9 @@ namespace Lanmerio.Common.Profile.Orders
         private readonly IUserContext _userContext;
         private readonly IEcomImageLinkProvider _imageLinkProvider;
         private readonly DefaultErrorTranslator _errorTranslator;
-        private readonly Subject<Unit> _onLoadOrder = new Subject<Unit>();
+        // The order may load (the model starts with the screen) before the view subscribes; the
+        // last load is replayed to it.
+        private readonly ReplaySubject<Unit> _onLoadOrder = new ReplaySubject<Unit>(1);
         private readonly Subject<AskIsPersonArrivedViewModel.Parameter> _openIsArrivedDialog = new Subject<AskIsPersonArrivedViewModel.Parameter>();
         private OrderModel _order;
         private VisualState _state = VisualState.Loading;

@@ -1,0 +1,96 @@
+using System.Linq;
+using Android.Views;
+using Android.Widget;
+using Lanmerio.Android;
+using Lanmerio.Common.Profile.Orders.Enums;
+using Lanmerio.Tests.Account;
+using Xunit;
+
+namespace Lanmerio.Tests.Orders
+{
+    public class OrdersRulesTests
+    {
+        [Fact]
+        public void CarForm_AnEmptyNumberIsNotSent_AndANumberTheServerRefusesShowsTheFormsError()
+        {
+            try
+            {
+                var list = OrdersSteps.SignInAndOpen(Resource.Id.ncv_cars, "UserCarsFragment").RequireView();
+                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "Добавить автомобиль").ItemView.FindViewById(Resource.Id.addNewCarCell).PerformClick();
+                var form = OrdersSteps.Sheet("AddCarPopupFragment").RequireView();
+                var save = form.FindViewById<Button>(Resource.Id.saveButton);
+                CarsTests.Type(form, Resource.Id.carColorTextInputLayout, "Красная");
+                CarsTests.Type(form, Resource.Id.carBrandTextInputLayout, "Нива");
+                CarsTests.Type(form, Resource.Id.carNumberTextInputLayout, "   ");
+                Assert.Equal("Номер автомобиля *", CarsTests.Field(form, Resource.Id.carNumberTextInputLayout).Hint);
+                Assert.False(save.Enabled);
+                var sent = PutsOfCars();
+                save.PerformClick();
+                Assert.True(OrdersSteps.Shown("AddCarPopupFragment"));
+                Assert.Equal(sent, PutsOfCars());
+
+                // The number of the car the shopper has already (written with a space).
+                CarsTests.Type(form, Resource.Id.carNumberTextInputLayout, "А123ВС 777");
+                Assert.True(TestApp.WaitFor(() => save.Enabled));
+                save.PerformClick();
+                var error = form.FindViewById(Resource.Id.errorLayout);
+                Assert.True(TestApp.WaitFor(() => error.Visibility == ViewStates.Visible));
+                Assert.Equal(new[] { "Не удалось загрузить данные.", "Небольшие технические проблемы,\nпопробуйте обновить экран." }, OrdersSteps.Texts(error));
+                Assert.Equal(sent + 1, PutsOfCars());
+                Assert.Single(OrdersSteps.ServerCars);
+                Assert.True(OrdersSteps.Shown("AddCarPopupFragment"));
+            }
+            finally
+            {
+                AccountSteps.SignOut();
+            }
+        }
+
+        [Fact]
+        public void CancelAnOrder_NoKeepsIt_AReasonNeedingACommentWaitsForOne_AndAnOrderTheShopStartedIsNotCancelled()
+        {
+            try
+            {
+                var details = OrdersSteps.OpenOrder(OrdersSteps.OpenOrders(), 5001);
+                var cancel = details.FindViewById<Button>(Resource.Id.CancelOrderButton);
+                cancel.PerformClick();
+                OrdersSteps.Sheet("AskDoYouWantToCancelOrderFragment").RequireView().FindViewById<Button>(Resource.Id.declineButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => !OrdersSteps.Shown("AskDoYouWantToCancelOrderFragment")));
+                Assert.False(OrdersSteps.Shown("AskForOrderCancellationReasonFragment"));
+
+                // Meanwhile the shop starts collecting the order.
+                var order = OrdersSteps.Orders.Find(AccountSteps.RegisteredPhone, 5001);
+                order.CustomerStatus = CustomerStatus.InProgress;
+                order.IsCancellationPossible = false;
+
+                cancel.PerformClick();
+                OrdersSteps.Sheet("AskDoYouWantToCancelOrderFragment").RequireView().FindViewById<Button>(Resource.Id.approveButton).PerformClick();
+                var reasons = OrdersSteps.Sheet("AskForOrderCancellationReasonFragment").RequireView();
+                var proceed = reasons.FindViewById<Button>(Resource.Id.proceedButton);
+                OrdersSteps.Row(reasons, Resource.Id.possibleReasonsRecyclerView, "Другая причина").ItemView.PerformClick();
+                Assert.True(TestApp.WaitFor(() => ((RadioButton)OrdersSteps.Row(reasons, Resource.Id.possibleReasonsRecyclerView, "Другая причина").ItemView).Checked));
+                Assert.False(proceed.Enabled);
+                reasons.FindViewById<EditText>(Resource.Id.reasonDescriptionTextEditText).Text = "Заказал(а) по ошибке";
+                Assert.True(TestApp.WaitFor(() => proceed.Enabled));
+                proceed.PerformClick();
+
+                var refused = OrdersSteps.Sheet("OrderCannotBeCanceledFragment").RequireView();
+                Assert.Equal("Заказ нельзя отменить", refused.FindViewById<TextView>(Resource.Id.screenTitleTextView).Text);
+                Assert.Empty(OrdersSteps.Orders.Cancellations);
+                refused.FindViewById(Resource.Id.closeButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => OrdersSteps.Texts(details.FindViewById(Resource.Id.ItemView)).Contains("Собирается")
+                                                  && cancel.Visibility == ViewStates.Gone));
+            }
+            finally
+            {
+                AccountSteps.SignOut();
+            }
+        }
+
+        private static int PutsOfCars()
+        {
+            lock (TestApp.Server.Requests)
+                return TestApp.Server.Requests.Count(r => r.Request.StartsWith("PUT ") && r.Request.EndsWith("/ecom/cars"));
+        }
+    }
+}
