@@ -87,6 +87,27 @@ namespace Lanmerio.Tests.Orders
             }
         }
 
+        [Fact]
+        public void OrderDetails_ACarPickupOrderShowsItsParking_WhoseMapOpensInThePreview()
+        {
+            try
+            {
+                var details = OrdersSteps.OpenOrder(OrdersSteps.OpenOrders(), 5003);
+                Assert.Equal("Парковка у входа №1, места 1–5", details.FindViewById<TextView>(Resource.Id.LanmerioDriveMapDescriptionTextView).Text);
+                Assert.Equal("Я на месте", details.FindViewById<Button>(Resource.Id.ReadyButton).Text);
+                details.FindViewById(Resource.Id.LanmerioDriveMapSubtitle).PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "ImagePreviewFragment"));
+                var preview = TestApp.CurrentScreen().RequireView();
+                Assert.Equal("Схема проезда", preview.FindViewById<TextView>(Resource.Id.toolbar_title).Text);
+                Assert.EndsWith("drive-map-7", preview.FindViewById<global::Android.Webkit.WebView>(Resource.Id.image_preview_web_view).Url);
+            }
+            finally
+            {
+                AccountSteps.SignOut();
+            }
+        }
+
         private static int PutsOfCars()
         {
             lock (TestApp.Server.Requests)

@@ -28,7 +28,8 @@ namespace Lanmerio.Tests.Orders
                 Assert.Contains("Собирается", delivered);
                 Assert.Contains("Доставка 10 декабря 18:00-20:00", delivered);
                 OrdersSteps.Row(orders, Resource.Id.ordersRecyclerView, "Заказ №5005");
-                Assert.Equal(4, orders.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.ordersRecyclerView).Holders.Count);
+                OrdersSteps.Row(orders, Resource.Id.ordersRecyclerView, "Заказ №5006");
+                Assert.Equal(5, orders.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.ordersRecyclerView).Holders.Count);
             }
             finally
             {
