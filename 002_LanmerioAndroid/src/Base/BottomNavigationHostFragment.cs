@@ -80,7 +80,7 @@ namespace Lanmerio.Android.Base
             var container = ChildFragmentManager.FindFragmentByTag(tag);
             if (container == null)
             {
-                transaction.Add(Resource.Id.tabsContainer, newContainer(), tag);
+                transaction.Add(Resource.Id.host, newContainer(), tag);
             }
             else
             {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.Views;
 using Android.Widget;
@@ -107,6 +108,37 @@ namespace Lanmerio.Tests.Orders
                 AccountSteps.SignOut();
             }
         }
+
+        [Fact]
+        public void PickupArea_AnOrderHandedOutMeanwhile_TheShopRefusesTheArrival_AndTheShopperIsTold()
+        {
+            try
+            {
+                var details = OrdersSteps.OpenOrder(OrdersSteps.OpenOrders(), 5004);
+                details.FindViewById<Button>(Resource.Id.ReadyButton).PerformClick();
+                var area = OrdersSteps.Sheet("IssuingAreaPopupFragment").RequireView();
+                OrdersSteps.Orders.Find(AccountSteps.RegisteredPhone, 5004).CustomerStatus = CustomerStatus.Completed;
+                area.FindViewById<Button>(Resource.Id.yesButton).PerformClick();
+
+                var tab = global::Android.App.AndroidHost.CurrentActivity.FindViewById(Resource.Id.host);
+                Assert.True(TestApp.WaitFor(() => Snackbars(tab).Contains("Не удалось загрузить данные.")));
+                Assert.Empty(OrdersSteps.Orders.Arrivals);
+                Assert.True(OrdersSteps.Shown("IssuingAreaPopupFragment"));
+                Assert.False(OrdersSteps.Shown("AlreadyBringingPopupFragment"));
+            }
+            finally
+            {
+                AccountSteps.SignOut();
+            }
+        }
+
+        /// <summary>
+        /// The messages of the snackbars shown in the view.
+        /// </summary>
+        private static List<string> Snackbars(View view) =>
+            view.Id == Resource.Id.snackbarMessageLabel ? new List<string> { ((TextView)view).Text }
+            : view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => Snackbars(group.GetChildAt(i))).ToList()
+            : new List<string>();
 
         private static int PutsOfCars()
         {
