@@ -62,6 +62,8 @@ namespace Lanmerio.Backend
             FeedbackRoutes.Map(app);
             GiftCardRoutes.Map(app);
             LoyaltyRoutes.Map(app);
+            OrdersRoutes.Map(app);
+            CarsRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using AsyncAwaitBestPractices;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors;
+using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Drive;
@@ -41,7 +42,9 @@ namespace Lanmerio.Common.Profile.Orders
         private readonly IUserContext _userContext;
         private readonly IEcomImageLinkProvider _imageLinkProvider;
         private readonly DefaultErrorTranslator _errorTranslator;
-        private readonly Subject<Unit> _onLoadOrder = new Subject<Unit>();
+        // The order may load (the model starts with the screen) before the view subscribes; the
+        // last load is replayed to it.
+        private readonly ReplaySubject<Unit> _onLoadOrder = new ReplaySubject<Unit>(1);
         private readonly Subject<AskIsPersonArrivedViewModel.Parameter> _openIsArrivedDialog = new Subject<AskIsPersonArrivedViewModel.Parameter>();
         private OrderModel _order;
         private VisualState _state = VisualState.Loading;
@@ -275,11 +278,14 @@ namespace Lanmerio.Common.Profile.Orders
                 return;
             }
 
+            // The shop refuses an order it no longer lets be cancelled (it changed meanwhile).
             var cancel = await _ordersService.CancelOrderAsync(_order.Id, reason.CancellationReason.Id, reason.Commentary);
-            if (cancel.IsSuccess)
+            if (cancel.IsFailure && cancel.Error is NoDataError)
             {
-                await LoadOrder();
+                await _cancelOrderManager.ShowOrderCannotBeCanceled();
             }
+
+            await LoadOrder();
         }
 
         private void OpenPayment()
