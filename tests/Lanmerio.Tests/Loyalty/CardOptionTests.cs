@@ -33,7 +33,7 @@ namespace Lanmerio.Tests.Loyalty
 
                 Assert.True(TestApp.WaitFor(() => AccountSteps.SheetScreen?.GetType().Name == "SignUpFragment" && AccountSteps.SheetScreen.View != null));
                 var signUp = AccountSteps.SheetScreen.RequireView();
-                Assert.Equal("Галина", signUp.FindViewById<EditText>(Resource.Id.register_first_name_input).Text);
+                Assert.Equal(account.Profile.GivenName, signUp.FindViewById<EditText>(Resource.Id.register_first_name_input).Text);
                 signUp.FindViewById<CheckBox>(Resource.Id.register_loyalty_agreement).Checked = true;
                 signUp.FindViewById<CheckBox>(Resource.Id.register_personal_data_agreement).Checked = true;
                 System.Threading.Thread.Sleep(350);
