@@ -1,27 +1,27 @@
 using System;
 using Android.App;
-using Android.Content;
 
 namespace Lanmerio.Android.SafeEntrance
 {
     /// <summary>
-    /// Opens the safe entrance pages. The parts hold no PIN or safe entrance page, so each of
-    /// these goes on to the main screen.
+    /// Opens the safe entrance pages (SafeEntranceActivity). Pages opened from the start screen go
+    /// on to the main screen when done; the offer after a login closes back to the screen under it.
     /// </summary>
     internal static class SafeEntranceHelper
     {
-        public static void OpenAskForSafeEntrancePageFromSpash(Activity activity) => OpenMain(activity);
+        public static void OpenAskForSafeEntrancePageFromSpash(Activity activity) =>
+            activity.StartActivity(SafeEntranceActivity.GetIntent(activity, SafeEntranceParameter.SafeEntrancePrompt, openMain: true));
 
-        public static void OpenEnterPinPageFromSplash(Activity activity) => OpenMain(activity);
+        public static void OpenEnterPinPageFromSplash(Activity activity) =>
+            activity.StartActivity(SafeEntranceActivity.GetIntent(activity, SafeEntranceParameter.EnterPinCodePage, openMain: true));
 
-        public static void OpenAskForSafeEntrancePageAfterLogin(Activity? activity, Action onOpened) => onOpened();
-
-        private static void OpenMain(Activity activity)
+        /// <summary>
+        /// onOpened runs once the page is open (or at once without an activity to open it from).
+        /// </summary>
+        public static void OpenAskForSafeEntrancePageAfterLogin(Activity? activity, Action onOpened)
         {
-            var intent = new Intent(activity, typeof(MainActivity));
-            intent.AddFlags(ActivityFlags.ClearTop);
-            intent.AddFlags(ActivityFlags.NewTask);
-            activity.StartActivity(intent);
+            activity?.StartActivity(SafeEntranceActivity.GetIntent(activity, SafeEntranceParameter.SafeEntrancePrompt, openMain: false));
+            onOpened();
         }
     }
 }

@@ -48,7 +48,8 @@ namespace Lanmerio.Common.PersonalCabinet
                 PrivacyPolicyFlag = responseDto.Profile?.PrivacyPolicyFlag.FromApiBoolString() ?? false, 
                 LoyaltyFlag = responseDto.Profile?.LoyaltyFlag.FromIntBoolString() ?? false,
                 LoyaltyId = responseDto.Profile?.LoyaltyId ?? string.Empty, 
-                EReceiptEnabled = responseDto.Profile?.EreceiptFlag ?? false
+                EReceiptEnabled = responseDto.Profile?.EreceiptFlag ?? false,
+                IsLanmerioEmployee = responseDto.Profile?.EmployeeFlag ?? false
             };
         }
         

@@ -7,6 +7,7 @@ using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Ecom;
 using Lanmerio.Common.PersonalCabinet;
+using Lanmerio.Common.SafeEntrance.Managers;
 using AsyncAwaitBestPractices;
 
 namespace Lanmerio.Common.Splash
@@ -15,6 +16,8 @@ namespace Lanmerio.Common.Splash
     /// The start screen. It loads the app config and syncs the shop's receiving method, then opens
     /// the main screen; while it works, a signed-in user sees the loyalty card's barcode. A failed
     /// load shows the error with a retry and, when the card is known, a button to show the card.
+    /// A signed-in user with the safe entrance on is asked for the PIN instead of the main screen;
+    /// an employee without it is offered to turn it on.
     /// </summary>
     public class SplashViewModel : ScreenViewModel
     {
@@ -22,6 +25,7 @@ namespace Lanmerio.Common.Splash
         private readonly IUserContext _userContext;
         private readonly IEcomContext _ecomContext;
         private readonly IErrorTranslator _errorTranslator;
+        private readonly ISafeEntranceManager _safeEntranceManager;
 
         private readonly Subject<Unit> _openMainScreen = new Subject<Unit>();
         private readonly Subject<Unit> _openQRCode = new Subject<Unit>();
@@ -34,8 +38,10 @@ namespace Lanmerio.Common.Splash
         private string _errorTitle = string.Empty;
         private string _errorMessage = string.Empty;
 
-        public SplashViewModel(IAdminContext adminContext, IUserContext userContext, IEcomContext ecomContext, IErrorTranslator errorTranslator)
+        public SplashViewModel(IAdminContext adminContext, IUserContext userContext, IEcomContext ecomContext, IErrorTranslator errorTranslator,
+            ISafeEntranceManager safeEntranceManager)
         {
+            _safeEntranceManager = safeEntranceManager;
             _adminContext = adminContext;
             _userContext = userContext;
             _ecomContext = ecomContext;
@@ -118,7 +124,12 @@ namespace Lanmerio.Common.Splash
             // The shop and receiving method must be known before the main screen shows prices.
             await _ecomContext.SyncReceiveMethodQueued().ConfigureAwait(false);
 
-            _openMainScreen.OnNext(Unit.Default);
+            if (_userContext.Authorized && _safeEntranceManager.IsSafeEntranceEnabled)
+                _openSafeEntranceScreen.OnNext(Unit.Default);
+            else if (_userContext.Authorized && _userContext.Profile?.IsLanmerioEmployee == true)
+                _openAskForExtraSafeScreen.OnNext(Unit.Default);
+            else
+                _openMainScreen.OnNext(Unit.Default);
         }
     }
 }

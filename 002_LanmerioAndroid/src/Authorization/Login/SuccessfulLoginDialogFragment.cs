@@ -71,11 +71,12 @@ namespace Lanmerio.Android.Authorization.Login
             // under any other activity, and then only the view model is told.
             bindings.Add(proceedButton, nameof(proceedButton.Click), () =>
             {
-                (Activity as LoginActivity)?.ProceedSuccessfulLogin();
-                ViewModel.Proceed();
                 // Over MainActivity the sign-in sheet closes with this dialog, unless the safe
                 // entrance page was asked for and closes it itself.
-                (ParentFragmentManager.FindFragmentByTag(ToolbarContainerFragment.Tag) as AndroidX.Fragment.App.DialogFragment)?.Dismiss();
+                var sheet = ParentFragmentManager.FindFragmentByTag(ToolbarContainerFragment.Tag) as AndroidX.Fragment.App.DialogFragment;
+                (Activity as LoginActivity)?.ProceedSuccessfulLogin();
+                ViewModel.Proceed();
+                sheet?.Dismiss();
                 if (!_askedForSafeEntrance)
                     Dismiss();
             });

@@ -74,5 +74,8 @@ namespace Lanmerio.Common.PersonalCabinet.DTO
 
         [JsonProperty("ereceiptFlag")]
         public bool EreceiptFlag { get; set; }
+
+        [JsonProperty("employeeFlag")]
+        public bool EmployeeFlag { get; set; }
     }
 }
