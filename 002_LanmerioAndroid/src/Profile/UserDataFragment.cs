@@ -14,9 +14,10 @@ namespace Lanmerio.Android.Profile
 {
     /// <summary>
     /// The user's personal data: name, e-mail and birthday fields bound both ways to the view
-    /// model, the phone shown as it is, a save button and a sign-out button.
+    /// model, the phone (a new one confirmed with the SMS code in EnterPinToUpdatePhoneFragment),
+    /// a save button and a sign-out button.
     /// </summary>
-    internal class UserDataFragment : BaseToolbarFragment<UserDataViewModel>
+    internal class UserDataFragment : BaseToolbarFragment<UserDataViewModel>, IFragmentResultReceiver<bool>
     {
         public UserDataFragment(Func<AndroidX.Fragment.App.Fragment, UserDataViewModel> newViewModel) : base(newViewModel)
         {
@@ -25,6 +26,12 @@ namespace Lanmerio.Android.Profile
         protected override int LayoutId => Resource.Layout.fragment_user_data;
 
         protected override bool HasNavigationButton() => true;
+
+        public override void OnCreate(Bundle? savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            ViewModel.OpenEnterPinToUpdatePhoneCommand.SafeSubscribe(OpenEnterPinToUpdatePhone, this);
+        }
 
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {
@@ -52,7 +59,6 @@ namespace Lanmerio.Android.Profile
             phoneLayout.Hint = ViewModel.PhonePlaceholder;
             saveButton.Text = ViewModel.SaveButtonTitle;
             logoutButton.Text = ViewModel.LogoutButtonTitle;
-            phone.Enabled = false;
 
             new EBinding
             {
@@ -66,6 +72,15 @@ namespace Lanmerio.Android.Profile
                 { saveButton, nameof(saveButton.Click), () => ViewModel.OnSaveClick().SafeFireAndForget() },
                 { logoutButton, nameof(logoutButton.Click), ViewModel.OnLogoutClick }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+        }
+
+        void IFragmentResultReceiver<bool>.OnResult(int requestCode, bool phoneChanged) => ViewModel.OnPhoneUpdateClosed();
+
+        private void OpenEnterPinToUpdatePhone(EnterPinToUpdatePhoneViewModel.Parameter parameter)
+        {
+            var sheet = ChildFragmentManager.FragmentFactory.Instantiate<EnterPinToUpdatePhoneFragment>();
+            sheet.Arguments = parameter.ToNavBundle();
+            sheet.Show(ChildFragmentManager, nameof(EnterPinToUpdatePhoneFragment));
         }
     }
 }

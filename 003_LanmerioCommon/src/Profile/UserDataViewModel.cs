@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors.Domain;
@@ -12,7 +13,8 @@ namespace Lanmerio.Common.Profile
 {
     /// <summary>
     /// The signed-in user's personal data: name, birthday and e-mail can be changed and saved on
-    /// the server; the phone is shown as it is. Signing out is offered here as well.
+    /// the server; a new phone is confirmed with the code sent to it (EnterPinToUpdatePhone) before
+    /// it is stored. Signing out is offered here as well.
     /// </summary>
     public class UserDataViewModel : ScreenViewModel
     {
@@ -27,6 +29,8 @@ namespace Lanmerio.Common.Profile
         private string _lastName = string.Empty;
         private string _email = string.Empty;
         private string _birthday = string.Empty;
+        private string _phone = string.Empty;
+        private readonly Subject<EnterPinToUpdatePhoneViewModel.Parameter> _openEnterPinToUpdatePhone = new Subject<EnterPinToUpdatePhoneViewModel.Parameter>();
 
         public UserDataViewModel(
             IUserContext userContext,
@@ -50,7 +54,17 @@ namespace Lanmerio.Common.Profile
         public string SaveButtonTitle => "Сохранить";
         public string LogoutButtonTitle => "Выйти из аккаунта";
 
-        public string Phone => PhoneHelper.FormatPhone(_userContext.Profile?.Phone ?? string.Empty);
+        public string Phone
+        {
+            get => _phone;
+            set => SetField(ref _phone, value);
+        }
+
+        public IObservable<EnterPinToUpdatePhoneViewModel.Parameter> OpenEnterPinToUpdatePhoneCommand => _openEnterPinToUpdatePhone;
+
+        private string NewPhone => PhoneHelper.GetPhoneDigits(PhoneHelper.TryFix(Phone));
+
+        private bool IsPhoneChanged => NewPhone != PhoneHelper.GetPhoneDigits(_userContext.Profile?.Phone);
 
         public VisualState State
         {
@@ -96,6 +110,7 @@ namespace Lanmerio.Common.Profile
             && !string.IsNullOrWhiteSpace(FirstName)
             && (string.IsNullOrWhiteSpace(Email) || AuthValidationHelper.IsValidEmail(Email))
             && (string.IsNullOrWhiteSpace(Birthday) || ParseBirthday(Birthday) is { } date && date < DateTime.Today)
+            && (!IsPhoneChanged || NewPhone.Length == 11)
             && IsChanged;
 
         private bool IsChanged
@@ -107,7 +122,8 @@ namespace Lanmerio.Common.Profile
                     || !string.Equals(FirstName.Trim(), profile.FirstName ?? string.Empty, StringComparison.Ordinal)
                     || !string.Equals(LastName.Trim(), profile.LastName ?? string.Empty, StringComparison.Ordinal)
                     || !string.Equals(Email.Trim(), profile.Email ?? string.Empty, StringComparison.Ordinal)
-                    || ParseBirthday(Birthday) != profile.Birthday?.Date;
+                    || ParseBirthday(Birthday) != profile.Birthday?.Date
+                    || IsPhoneChanged;
             }
         }
 
@@ -127,6 +143,13 @@ namespace Lanmerio.Common.Profile
         {
             if (!IsSaveEnabled)
             {
+                return;
+            }
+
+            // A new phone is confirmed first; the other fields are saved with the next tap.
+            if (IsPhoneChanged)
+            {
+                _openEnterPinToUpdatePhone.OnNext(new EnterPinToUpdatePhoneViewModel.Parameter(NewPhone));
                 return;
             }
 
@@ -158,6 +181,11 @@ namespace Lanmerio.Common.Profile
         /// </summary>
         public void OnLogoutClick() => _logoutService.Logout();
 
+        /// <summary>
+        /// The code sheet closed: the phone shown is the stored one, the new one when it was confirmed.
+        /// </summary>
+        public void OnPhoneUpdateClosed() => Phone = PhoneHelper.FormatPhone(_userContext.Profile?.Phone ?? string.Empty);
+
         private void FillFromProfile()
         {
             var profile = _userContext.Profile;
@@ -165,7 +193,7 @@ namespace Lanmerio.Common.Profile
             LastName = profile?.LastName ?? string.Empty;
             Email = profile?.Email ?? string.Empty;
             Birthday = profile?.Birthday?.ToString(BirthdayFormat, CultureInfo.InvariantCulture) ?? string.Empty;
-            RaisePropertyChanged(nameof(Phone));
+            OnPhoneUpdateClosed();
         }
 
         private void SetField(ref string field, string value, [System.Runtime.CompilerServices.CallerMemberName] string propertyName = null)
