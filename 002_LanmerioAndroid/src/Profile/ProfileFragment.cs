@@ -94,6 +94,8 @@ namespace Lanmerio.Android.Profile
             var authorizedUserName = view.FindViewById<TextView>(Resource.Id.tv_authorized_user_name);
 
             var navUserHeader = view.FindViewById<View>(Resource.Id.stub_navigation_user_header);
+            var unauthorizedUserLabel = navUserHeader.FindViewById<TextView>(Resource.Id.tv_unauthorized_user_label);
+            var authorizeButton = navUserHeader.FindViewById<Button>(Resource.Id.btn_authorize);
 
             var helpSectionHeader = view.FindViewById<TextView>(Resource.Id.tv_help_section_header);
             var feedbackSectionHeader = view.FindViewById<TextView>(Resource.Id.tv_feedback_section_header);
@@ -154,6 +156,8 @@ namespace Lanmerio.Android.Profile
             feedbackChatView.Text = ViewModel.FeedbackChatText;
             documentsSectionTextView.Text = ViewModel.DocumentsText;
             safeEntranceView.Text = ViewModel.SafeEntranceText;
+            unauthorizedUserLabel.Text = ViewModel.UnauthorizedUserLabelText;
+            authorizeButton.Text = ViewModel.AuthorizeButtonText;
 
             // Only Loading and Content are mapped; any other VisualState value has no view to show
             // here.
@@ -194,6 +198,8 @@ namespace Lanmerio.Android.Profile
 
                 () => visibilitySwitch.SwitchState(ViewModel.State),
                 () => authorizedUserName.Text == ViewModel.UserName,
+                () => authorizedHeader.Visibility == ViewModel.IsAuthorized.BoolToVisible(),
+                () => navUserHeader.Visibility == (!ViewModel.IsAuthorized).BoolToVisible(),
                 () => versionTextView.Text == ViewModel.AppVersion,
                 () => muidTextView.Text == ViewModel.UserMuid,
                 () => feedbackUnreadText.Text == ViewModel.UnreadMessageCount.ToString(),
@@ -228,6 +234,7 @@ namespace Lanmerio.Android.Profile
                 { feedbackChatView, "Click", ViewModel.OnFeedbackChatClick },
                 { socialStatusView, "Click", ViewModel.OnSocialStatusClick },
                 { purchaseHistoryView, "Click", ViewModel.OnPurchaseHistoryClick },
+                { authorizeButton, "Click", NavigateToAuthorization },
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
         }
 

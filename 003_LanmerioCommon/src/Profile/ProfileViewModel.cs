@@ -132,6 +132,11 @@ namespace Lanmerio.Common.Profile
         public string UnauthorizedUserLabelText => "Авторизуйтесь\nили зарегистрируйтесь";
         public string AuthorizeButtonText => "Авторизация";
 
+        /// <summary>
+        /// A guest gets the sign-in header instead of the user's.
+        /// </summary>
+        public bool IsAuthorized => _userContext.Authorized;
+
         public string UserDataText => "Мои данные";
         public string UserOrdersText => "Мои заказы";
         public string UserFavoritesText => "Избранное";
@@ -429,6 +434,7 @@ namespace Lanmerio.Common.Profile
                 {
                     RaisePropertyChanged(nameof(UserMuid));
                     RaisePropertyChanged(nameof(UserName));
+                    RaisePropertyChanged(nameof(IsAuthorized));
                 }).AddTo(CloseDisposable);
 
             // Log uploads from the hold timer and from OnVersionLongPress go through one debounced

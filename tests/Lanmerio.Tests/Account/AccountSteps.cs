@@ -51,6 +51,15 @@ namespace Lanmerio.Tests.Account
             TestApp.StartMain();
             SignOut();
             TestApp.OpenTab(Resource.Id.cashback_graph);
+            RequestCode(phone, register);
+        }
+
+        /// <summary>
+        /// On the sign-in sheet, the phone is typed and "Войти" (or "Зарегистрироваться") tapped:
+        /// the code screen waits for the SMS.
+        /// </summary>
+        public static void RequestCode(string phone, bool register = false)
+        {
             Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "AuthOrRegisterFragment"));
             var view = SheetScreen.RequireView();
             Accounts.Codes.TryRemove(phone, out _);
@@ -109,10 +118,19 @@ namespace Lanmerio.Tests.Account
             TestApp.OpenTab(Resource.Id.profile_graph);
             if (TestApp.CurrentScreen().GetType().Name == "UserDataFragment")
                 return TestApp.CurrentScreen();
+            OpenProfile().RequireView().FindViewById<View>(Resource.Id.ncv_modify).PerformClick();
+            Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "UserDataFragment"));
+            return TestApp.CurrentScreen();
+        }
+
+        /// <summary>
+        /// The profile tab at its first screen.
+        /// </summary>
+        public static Fragment OpenProfile()
+        {
+            TestApp.OpenTab(Resource.Id.profile_graph);
             for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
                 AndroidHost.PressBack();
-            TestApp.CurrentScreen().RequireView().FindViewById<View>(Resource.Id.ncv_modify).PerformClick();
-            Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen().GetType().Name == "UserDataFragment"));
             return TestApp.CurrentScreen();
         }
 
