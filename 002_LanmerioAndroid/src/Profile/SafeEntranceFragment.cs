@@ -5,14 +5,16 @@ using Android.Widget;
 using EBind;
 using Lanmerio.Android.Base;
 using Lanmerio.Android.Extensions;
+using Lanmerio.Android.SafeEntrance;
 using Lanmerio.Common.SafeEntrance.ViewModels;
 using Fragment = AndroidX.Fragment.App.Fragment;
 
 namespace Lanmerio.Android.Profile
 {
     /// <summary>
-    /// The safe entrance setting from the profile: a switch that turns the biometric check on entry
-    /// on or off, and a note when the device has no biometry set up.
+    /// The safe entrance setting from the profile: a switch that turns the check on entry on (a
+    /// PIN set on SafeEntrancePinFragment, or the biometric check) or off, and a note when the
+    /// device has no biometry set up.
     /// </summary>
     internal class SafeEntranceFragment : BaseToolbarFragment<SafeEntranceViewModel>
     {
@@ -23,6 +25,12 @@ namespace Lanmerio.Android.Profile
         protected override int LayoutId => Resource.Layout.fragment_safe_entrance;
 
         protected override bool HasNavigationButton() => true;
+
+        public override void OnCreate(Bundle? savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            ViewModel.OpenSetPinCommand.SafeSubscribe(NavigateTo<SafeEntrancePinFragment, SafeEntrancePinViewModel.Parameter>, this);
+        }
 
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {

@@ -9,7 +9,8 @@ using Lanmerio.Common.SafeEntrance.ViewModels;
 namespace Lanmerio.Android.SafeEntrance
 {
     /// <summary>
-    /// The safe entrance's PIN, set or entered; once done the flow goes on.
+    /// The safe entrance's PIN, set or entered; once done the flow goes on, or, opened from the
+    /// profile's setting, the page closes.
     /// </summary>
     internal class SafeEntrancePinFragment : BaseFragment<SafeEntrancePinViewModel>, IOnPinEnteringResultListener
     {
@@ -25,7 +26,7 @@ namespace Lanmerio.Android.SafeEntrance
         public override void OnCreate(Bundle? savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            ViewModel.FinishedCommand.SafeSubscribe(_ => (Activity as ISafeEntranceFlowHandler)?.Handle(), this);
+            ViewModel.FinishedCommand.SafeSubscribe(_ => OnFinished(), this);
             ViewModel.ResetPinCommand.SafeSubscribe(_ => _pinInput?.Reset(), this);
         }
 
@@ -48,5 +49,13 @@ namespace Lanmerio.Android.SafeEntrance
         }
 
         void IOnPinEnteringResultListener.OnResult(string result) => ViewModel.OnPinEntered(result);
+
+        private void OnFinished()
+        {
+            if (Activity is ISafeEntranceFlowHandler flow)
+                flow.Handle();
+            else
+                ParentFragmentManager.PopBackStack();
+        }
     }
 }

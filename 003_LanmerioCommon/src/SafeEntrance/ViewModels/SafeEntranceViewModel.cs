@@ -1,3 +1,5 @@
+using System;
+using System.Reactive.Subjects;
 using System.Threading.Tasks;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.SafeEntrance.Enums;
@@ -6,9 +8,9 @@ using Lanmerio.Common.SafeEntrance.Managers;
 namespace Lanmerio.Common.SafeEntrance.ViewModels
 {
     /// <summary>
-    /// The safe entrance setting: the app asks for the device's biometry on entry while it is on.
-    /// Turning it on needs a successful biometric check; without biometry on the device it can't
-    /// be turned on.
+    /// The safe entrance setting: the app asks for the PIN (or the device's biometry) on entry
+    /// while it is on. Turning it on needs a successful biometric check; without biometry on the
+    /// device it opens the PIN page, which turns it on once a PIN is set.
     /// </summary>
     public class SafeEntranceViewModel : ScreenViewModel
     {
@@ -17,6 +19,7 @@ namespace Lanmerio.Common.SafeEntrance.ViewModels
 
         private bool _isSafeEntranceEnabled;
         private bool _isBiometryAvailable;
+        private readonly Subject<SafeEntrancePinViewModel.Parameter> _openSetPin = new Subject<SafeEntrancePinViewModel.Parameter>();
 
         public SafeEntranceViewModel(ISafeEntranceManager safeEntranceManager, IBiometryManager biometryManager)
         {
@@ -29,7 +32,7 @@ namespace Lanmerio.Common.SafeEntrance.ViewModels
 
         public string Title => "Безопасный вход";
 
-        public string SwitchText => "Вход по биометрии";
+        public string SwitchText => "Запрашивать код при входе";
 
         public string BiometryUnavailableText => "На устройстве не настроена биометрия";
 
@@ -38,6 +41,8 @@ namespace Lanmerio.Common.SafeEntrance.ViewModels
             get => _isSafeEntranceEnabled;
             private set => SetProperty(ref _isSafeEntranceEnabled, value);
         }
+
+        public IObservable<SafeEntrancePinViewModel.Parameter> OpenSetPinCommand => _openSetPin;
 
         public bool IsBiometryAvailable
         {
@@ -48,6 +53,8 @@ namespace Lanmerio.Common.SafeEntrance.ViewModels
         public override async Task OnResumed()
         {
             await base.OnResumed();
+            // A PIN set meanwhile turned it on.
+            IsSafeEntranceEnabled = _safeEntranceManager.IsSafeEntranceEnabled;
             // Checked on every return, as the user may have set biometry up meanwhile.
             IsBiometryAvailable = _biometryManager.CanAuthenticate() != BiometryTypes.Unavailable;
         }
@@ -64,7 +71,15 @@ namespace Lanmerio.Common.SafeEntrance.ViewModels
                 return;
             }
 
-            if (enabled && (!IsBiometryAvailable || !await _biometryManager.AuthenticateAsync()))
+            if (enabled && !IsBiometryAvailable)
+            {
+                IsSafeEntranceEnabled = false;
+                RaisePropertyChanged(nameof(IsSafeEntranceEnabled));
+                _openSetPin.OnNext(new SafeEntrancePinViewModel.Parameter(isSetting: true));
+                return;
+            }
+
+            if (enabled && !await _biometryManager.AuthenticateAsync())
             {
                 // The value did not change here, but the switch the user turned must go back.
                 IsSafeEntranceEnabled = false;
