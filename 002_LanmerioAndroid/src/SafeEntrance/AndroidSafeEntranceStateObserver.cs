@@ -1,6 +1,8 @@
 using System;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
+using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Common.SafeEntrance.Managers;
 using Xamarin.Essentials;
 
@@ -8,10 +10,20 @@ namespace Lanmerio.Android.SafeEntrance
 {
     /// <summary>
     /// Notes when the app went to the background, so the PIN can be asked on return. The setting
-    /// and the PIN (its hash only) are kept in the preferences, so they hold across starts.
+    /// and the PIN (its hash only) are kept in the preferences, so they hold across starts; signing
+    /// out turns it off, so the next user is not asked for this one's PIN.
     /// </summary>
     internal class AndroidSafeEntranceStateObserver : ISafeEntranceManager
     {
+        public AndroidSafeEntranceStateObserver(IUserContext userContext)
+        {
+            userContext.AfterLoggedOut += () =>
+            {
+                IsSafeEntranceEnabled = false;
+                return Task.CompletedTask;
+            };
+        }
+
         private const string SafeEntranceEnabledKey = "SAFE_ENTRANCE_ENABLED";
         private const string SafeEntrancePinKey = "SAFE_ENTRANCE_PIN_HASH";
 

@@ -8,7 +8,7 @@ namespace Lanmerio.Tests.Account
     public class AppLockTests
     {
         [Fact]
-        public void TheSignedInDialogsOffer_SetsAPin_AndTheNextStartAsksForIt_RefusingAWrongOne()
+        public void TheSignedInDialogsOffer_SetsAPin_TheNextStartAsksForIt_RefusingAWrongOne_AndSigningOutTurnsItOff()
         {
             try
             {
@@ -33,6 +33,9 @@ namespace Lanmerio.Tests.Account
                 AppLockSteps.EnterPin("2468");
                 Assert.True(TestApp.WaitFor(() => AndroidHost.CurrentActivity.GetType().Name == "MainActivity" && TestApp.CurrentScreen() != null));
                 Assert.True(AccountSteps.User.Authorized);
+
+                AccountSteps.SignOut();
+                Assert.False(AppLockSteps.Lock.IsSafeEntranceEnabled);
             }
             finally
             {
