@@ -62,6 +62,22 @@ namespace Xamarin.Essentials
         /// </summary>
         internal static IDisposable Enter() => new Turn();
 
+        static DateTime lastTap;
+
+        /// <summary>
+        /// A tap from outside the app (the user's): it comes on the main thread, at a person's pace,
+        /// no sooner than 350 ms after the last one ended. A tap the app itself makes runs at once.
+        /// </summary>
+        internal static IDisposable Tap()
+        {
+            if (Monitor.IsEntered(Gate))
+                return Enter();
+            var wait = lastTap.AddMilliseconds(350) - DateTime.UtcNow;
+            if (wait > TimeSpan.Zero)
+                Thread.Sleep(wait);
+            return new Turn(() => lastTap = DateTime.UtcNow);
+        }
+
         internal static void Run(Action work) => Run(() =>
         {
             work();
@@ -71,9 +87,11 @@ namespace Xamarin.Essentials
         sealed class Turn : IDisposable
         {
             readonly SynchronizationContext previous;
+            readonly Action ended;
 
-            public Turn()
+            public Turn(Action ended = null)
             {
+                this.ended = ended;
                 Monitor.Enter(Gate);
                 previous = SynchronizationContext.Current;
                 SynchronizationContext.SetSynchronizationContext(looper);
@@ -82,6 +100,7 @@ namespace Xamarin.Essentials
             public void Dispose()
             {
                 SynchronizationContext.SetSynchronizationContext(previous);
+                ended?.Invoke();
                 Monitor.Exit(Gate);
             }
         }

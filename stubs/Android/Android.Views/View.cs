@@ -535,9 +535,13 @@ namespace Android.Views
 
         public bool PerformHapticFeedback(FeedbackConstants feedbackConstant) => true;
 
-        public View FindViewById(int id) => FindViewTraversal(id);
+        public View FindViewById(int id)
+        {
+            using var turn = Xamarin.Essentials.MainThread.Enter(); // the tree changes on the main thread
+            return FindViewTraversal(id);
+        }
 
-        public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
+        public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
 
         public T FindViewWithTag<T>(Java.Lang.Object tag) where T : View
         {
@@ -614,7 +618,7 @@ namespace Android.Views
         /// </summary>
         public virtual bool PerformClick()
         {
-            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
+            using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             var handled = false;
@@ -635,7 +639,7 @@ namespace Android.Views
 
         public virtual bool PerformLongClick()
         {
-            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
+            using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             var handled = longClickListener?.OnLongClick(this) ?? false;

@@ -76,7 +76,7 @@ namespace Android.Widget
 
         public override bool PerformClick()
         {
-            using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
+            using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
             if (!Enabled)
                 return false;
             Toggle();

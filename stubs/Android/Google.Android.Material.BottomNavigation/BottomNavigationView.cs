@@ -33,7 +33,7 @@ namespace Google.Android.Material.BottomNavigation
             get => selectedItemId;
             set
             {
-                using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's tap comes on the main thread
+                using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's tap comes on the main thread
                 var args = new NavigationItemSelectedEventArgs(true, null, value);
                 NavigationItemSelected?.Invoke(this, args);
                 if (args.Handled)
