@@ -43,6 +43,7 @@ namespace Lanmerio.Backend
             builder.Services.AddSingleton(state);
             builder.Services.AddSingleton(new AccountState(state));
             builder.Services.AddSingleton<FeedbackState>();
+            builder.Services.AddSingleton(new CartState(state));
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -59,6 +60,7 @@ namespace Lanmerio.Backend
             StoreDirectoryRoutes.Map(app);
             InfoRoutes.Map(app);
             FeedbackRoutes.Map(app);
+            CartRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");
