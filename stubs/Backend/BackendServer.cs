@@ -61,6 +61,7 @@ namespace Lanmerio.Backend
             InfoRoutes.Map(app);
             FeedbackRoutes.Map(app);
             CartRoutes.Map(app);
+            PaymentRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

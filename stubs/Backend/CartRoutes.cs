@@ -1,6 +1,7 @@
 // Stand-in for the shop's cart service (under /ecom): the signed-in user's cart read with its totals
 // computed from the catalogue's prices and the store's delivery terms, lines set, commented and
-// cleared; the user's current store and receive method, and the receive methods the store offers.
+// cleared; the user's current store and receive method, the receive methods the store offers, and
+// the user's delivery address.
 // Every call needs the user's L80 token.
 using Lanmerio.Common.Ecom.AddressStoreSelection;
 using Lanmerio.Common.Ecom.DTO;
@@ -105,6 +106,22 @@ namespace Lanmerio.Backend
                     shopper.StoreId = store.MerchantId;
                     shopper.Method = method;
                     return Routes.Json(new SetShopResponse { BasketChanged = changed });
+                });
+            });
+
+            app.MapGet(Base + "/addresses", (HttpRequest request) => WithShopper(request, accounts, state, shopper =>
+                Routes.Json(new { addresses = shopper.Address == null ? new JArray() : new JArray(shopper.Address) })));
+
+            // The address saved becomes the user's one delivery address; one without a street line is refused.
+            app.MapPut(Base + "/addresses", async (HttpRequest request) =>
+            {
+                var body = await Body(request);
+                return WithShopper(request, accounts, state, shopper =>
+                {
+                    if (body["address"] is not JObject address || string.IsNullOrWhiteSpace(address.Value<string>("address_string")))
+                        return Routes.Json(new { message = "Укажите адрес" }, 400);
+                    shopper.Address = address;
+                    return Routes.Json(new { id = 1 });
                 });
             });
 

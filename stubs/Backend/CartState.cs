@@ -63,8 +63,9 @@ namespace Lanmerio.Backend
         /// delivery its price (free from the store's free-delivery sum) plus a surcharge for each
         /// kilogram over the store's standard weight.
         /// </summary>
-        public Totals TotalsOf(Shopper shopper)
+        public Totals TotalsOf(Shopper shopper, ReceivingMethod? method = null)
         {
+            method ??= shopper.Method;
             List<Line> lines;
             lock (shopper)
                 lines = shopper.Lines.ToList();
@@ -79,7 +80,7 @@ namespace Lanmerio.Backend
                 weight += WeightOf(product) * (decimal)line.Count;
             }
             decimal delivery = 0, over = 0;
-            if (shopper.Method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery && lines.Count > 0)
+            if (method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery && lines.Count > 0)
             {
                 delivery = sum >= (store.Delivery?.CostFree ?? 0) ? 0 : Seed["deliveryPrice"].Value<decimal>();
                 var standard = store.Delivery?.StandardWeight ?? 0;
@@ -132,11 +133,25 @@ namespace Lanmerio.Backend
 
             public JObject Commit { get; set; }
 
+            public ShopDto Store { get; set; }
+
+            public ReceivingMethod Method { get; set; }
+
             public decimal Total { get; set; }
+
+            public decimal Delivery { get; set; }
 
             public string PaymentType { get; set; }
 
+            /// <summary>
+            /// The bank will take the payment (a test's own call sets it).
+            /// </summary>
             public bool Paid { get; set; }
+
+            /// <summary>
+            /// The payment went through the billing page.
+            /// </summary>
+            public bool Confirmed { get; set; }
 
             public bool Cancelled { get; set; }
 

@@ -78,6 +78,69 @@ namespace Lanmerio.Tests.Cart
             return list;
         }
 
+        /// <summary>
+        /// In the cart, the receive address tapped: the address sheet opens; pickup chosen in its
+        /// first store and saved, the cart allows the order.
+        /// </summary>
+        public static void ChoosePickup()
+        {
+            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartReceiveAddressTextView).PerformClick();
+            Wait(() => CatalogSteps.FindFragment("AddressFragment")?.View != null, "the address sheet did not open");
+            var sheet = CatalogSteps.FindFragment("AddressFragment").RequireView();
+            var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
+            Wait(() => sheet.FindViewById(Resource.Id.addressPickupRadioButton).Visibility == ViewStates.Visible, "pickup is not offered");
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressPickupRadioButton).PerformClick();
+            Wait(() => stores.Holders.Count > 0, "no pickup store is offered");
+            CatalogSteps.AfterLastTap();
+            stores.Holders[0].ItemView.PerformClick();
+            Wait(() => sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
+            Wait(() => Shopper().Method == ReceivingMethod.Pickup, "pickup did not reach the server");
+            Wait(() => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
+        }
+
+        /// <summary>
+        /// From the cart, "checkout" tapped: the checkout screen loads the server's prices and the
+        /// payment methods.
+        /// </summary>
+        public static View OpenCheckout()
+        {
+            CatalogSteps.AfterLastTap();
+            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).PerformClick();
+            CatalogSteps.WaitForScreen("CheckoutFragment");
+            var screen = TestApp.CurrentScreen().RequireView();
+            Wait(() => CatalogSteps.Loaded(screen.FindViewById<RecyclerView>(Resource.Id.checkoutPaymentsRecyclerView))
+                       && screen.FindViewById(Resource.Id.checkoutLoadingView).Visibility != ViewStates.Visible, "the checkout did not load");
+            return screen;
+        }
+
+        /// <summary>
+        /// On checkout: the payment method with that name chosen, the e-mail typed, "pay" tapped.
+        /// </summary>
+        public static void Pay(View checkout, string paymentName, string email = "anna@mail.example")
+        {
+            var payments = checkout.FindViewById<RecyclerView>(Resource.Id.checkoutPaymentsRecyclerView);
+            payments.Holders.First(h => h.ItemView.FindViewById<TextView>(Resource.Id.payment_name).Text == paymentName)
+                .ItemView.FindViewById(Resource.Id.root_layout).PerformClick();
+            checkout.FindViewById<EditText>(Resource.Id.checkoutEmailInput).Text = email;
+            CatalogSteps.AfterLastTap();
+            checkout.FindViewById(Resource.Id.checkoutPaymentButton).PerformClick();
+        }
+
+        /// <summary>
+        /// A shopper signed in with these fruits in the cart, pickup chosen, on the checkout screen.
+        /// </summary>
+        public static View CheckoutWithFruits(params string[] titles)
+        {
+            SignInWithEmptyCart();
+            AddFromCatalog("Фрукты и овощи", "Фрукты", titles);
+            OpenCart(titles.Length);
+            ChoosePickup();
+            return OpenCheckout();
+        }
+
         public static View Row(RecyclerView list, string title) =>
             list.Holders.Select(h => h.ItemView).First(v => v.FindViewById<TextView>(Resource.Id.cartItemTitle).Text == title);
 

@@ -7,7 +7,7 @@ namespace Lanmerio.Common.Ecom.DTO
     /// Checkout data of the cart: receive methods with their dates, prices and payment methods
     /// keyed by the lowercase payment type.
     /// </summary>
-    public class CheckoutDto
+    public class CheckoutDto : BaseCheckoutResponseDto
     {
         [JsonProperty("data")] public CheckoutDataDto Data { get; set; }
         [JsonProperty("summary")] public CheckoutSummary Summary { get; set; }

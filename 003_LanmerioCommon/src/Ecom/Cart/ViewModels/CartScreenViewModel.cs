@@ -1318,6 +1318,11 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             ecomContext.OnPropertyChanges(x => x.ActiveStore).StartWith(ecomContext.ActiveStore)
                 .Subscribe(_ => _updateStoreSubject.Trigger(true)).AddTo(CloseDisposable);
 
+            // Whether a receive method is chosen decides if the address is valid, so the store
+            // view follows each load of the receive methods.
+            ReceiveMethodSelectElementViewModel.ReceiveMethodsSelectUpdated
+                .Subscribe(_ => _updateStoreSubject.Trigger(false)).AddTo(CloseDisposable);
+
             // The shown address follows the delivery address only in delivery modes and only when
             // its line is not blank.
             ecomContext.OnPropertyChanges(x => x.DeliveryAddress).StartWith(ecomContext.DeliveryAddress)

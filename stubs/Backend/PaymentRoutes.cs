@@ -1,0 +1,277 @@
+// Stand-in for the shop's checkout service (under /ecom) and the bank's billing page: the checkout of
+// the signed-in user's cart priced for a receive method and a promo code the server checks, with the
+// store's time slots; the order made from the cart on commit (the cart then empties); the orders read
+// back; and the billing stand-in's payment page, whose "pay" answers with the failure address (unpaid)
+// unless a test's own call set the order paid (CartState.SetPaid), then with the return address.
+using System.Globalization;
+using Lanmerio.Common.Ecom.AddressStoreSelection;
+using Lanmerio.Common.Ecom.DTO;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+
+namespace Lanmerio.Backend
+{
+    internal static class PaymentRoutes
+    {
+        private const string Base = StoreRoutes.Base;
+        public const string BillingHost = "pay.shop.example";
+
+        public static void Map(WebApplication app)
+        {
+            var accounts = app.Services.GetRequiredService<AccountState>();
+            var state = app.Services.GetRequiredService<CartState>();
+
+            app.MapPost(Base + "/checkout", async (HttpRequest request) =>
+            {
+                var body = await CartRoutes.Body(request);
+                return CartRoutes.WithShopper(request, accounts, state, shopper =>
+                {
+                    if (shopper.Lines.Count == 0)
+                        return Error("empty_cart", "Корзина пуста");
+                    var method = (ReceivingMethod)body.Value<int>("method_id");
+                    var promo = Promo(state, body.Value<string>("promocode"));
+                    if (promo.Error != null)
+                        return promo.Error;
+                    var store = state.StoreOf(shopper);
+                    var totals = state.TotalsOf(shopper, method);
+                    var change = Change(totals, promo.Code);
+                    var price = totals.Sum - change + totals.Delivery + totals.OverWeight;
+                    var payment = new JObject { ["IsActive"] = true, ["IsVisible"] = true, ["ItemsCount"] = shopper.Lines.Count, ["Sum"] = price, ["Currency"] = "RUB" };
+                    return Routes.Json(new JObject
+                    {
+                        ["data"] = new JObject
+                        {
+                            ["receive_methods"] = new JArray((store.ReceiveMethods ?? new List<ReceivingMethod>()).Select(m => new JObject
+                            {
+                                ["id"] = store.MerchantId * 10 + (int)m,
+                                ["method_id"] = (int)m,
+                                ["delivery_info"] = new JObject { ["dates"] = new JArray(Dates(store)) },
+                                ["pickup_info"] = new JObject { ["dates"] = new JArray(Dates(store)) },
+                            })),
+                            ["user_addresses"] = shopper.Address == null ? new JArray() : new JArray(shopper.Address),
+                        },
+                        ["summary"] = new JObject
+                        {
+                            ["price"] = CartRoutes.Money(price),
+                            ["delivery_price"] = CartRoutes.Money(totals.Delivery + totals.OverWeight),
+                            ["non_adult_items_price"] = CartRoutes.Money(totals.Sum),
+                            ["discounts"] = promo.Code == null ? new JArray() : new JArray(new JObject
+                            {
+                                ["id"] = 1, ["type"] = "Order", ["name"] = $"Промокод {promo.Code["code"]}", ["value"] = change, ["change"] = change,
+                            }),
+                            ["promocodes"] = promo.Code == null ? new JArray() : new JArray(new JObject
+                            {
+                                ["id"] = 1, ["type"] = "Discount", ["status"] = "Active", ["discount_id"] = 1, ["change"] = change,
+                                ["name"] = promo.Code["code"], ["code"] = promo.Code["code"], ["condition"] = promo.Code["condition"],
+                            }),
+                        },
+                        ["available_payments"] = new JObject { ["online"] = payment, ["offline"] = payment.DeepClone() },
+                    });
+                });
+            });
+
+            // Loyalty mechanic 3 (promo codes and points) for a card with points, else 2 (promo codes).
+            app.MapGet(Base + "/checkout/segment", (HttpRequest request) =>
+            {
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                if (account == null)
+                    return Routes.Json(new { message = "Требуется авторизация" }, 401);
+                return Routes.Json(new { content = new { active_mechanic_id = Points(account) > 0 ? 3 : 2 } });
+            });
+
+            // Points pay at most half of the goods.
+            app.MapGet(Base + "/checkout/points", (HttpRequest request) => CartRoutes.WithShopper(request, accounts, state, shopper =>
+            {
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                var total = Points(account);
+                var available = (int)Math.Min(total, Math.Floor(state.TotalsOf(shopper).Sum / 2));
+                return Routes.Json(new { content = new { total, available } });
+            }));
+
+            app.MapPost(Base + "/checkout/commit", async (HttpRequest request) =>
+            {
+                var body = await CartRoutes.Body(request);
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                return CartRoutes.WithShopper(request, accounts, state, shopper => Commit(state, account, shopper, body));
+            });
+
+            app.MapGet(Base + "/orders", (HttpRequest request) =>
+            {
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                if (account == null)
+                    return Routes.Json(new { message = "Требуется авторизация" }, 401);
+                var page = int.TryParse(request.Query["page"], out var p) && p > 0 ? p : 1;
+                var size = int.TryParse(request.Query["page_size"], out var s) && s > 0 ? s : 10;
+                var orders = state.Orders.Values.Where(o => o.Account == account).OrderByDescending(o => o.CreatedAt)
+                    .Skip((page - 1) * size).Take(size).Select(o => OrderJson(state, o));
+                return Routes.Json(new { orders });
+            });
+
+            app.MapGet(Base + "/orders/{orderId}", (HttpRequest request, string orderId) =>
+            {
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                return state.Orders.TryGetValue(orderId, out var order) && order.Account == account && account != null
+                    ? Routes.Json(new JObject { ["order"] = OrderJson(state, order) })
+                    : Routes.Json(new { message = "Заказ не найден" }, 404);
+            });
+
+            // The billing stand-in: its page offers one "Оплатить" link; the link answers with a
+            // redirect to the shop's return address when the order was set paid, else to its failure
+            // address.
+            app.MapGet("/billing/{orderId}", (string orderId) => state.Orders.ContainsKey(orderId)
+                ? Results.Content($"<html><body><a id=\"pay\" href=\"https://{BillingHost}/billing/{orderId}/pay\">Оплатить</a></body></html>", "text/html")
+                : Results.NotFound());
+
+            app.MapGet("/billing/{orderId}/pay", (string orderId) =>
+            {
+                if (!state.Orders.TryGetValue(orderId, out var order))
+                    return Results.NotFound();
+                order.Confirmed |= order.Paid;
+                var address = order.Paid ? order.Commit["payment"]?.Value<string>("return_url") : order.Commit["payment"]?.Value<string>("failure_url");
+                return Results.Redirect($"{address}?orderId={orderId}");
+            });
+        }
+
+        /// <summary>
+        /// The order made from the cart: the recipient, a receive method the store offers, one of its
+        /// time slots (and an address for delivery) and a valid promo code are required.
+        /// </summary>
+        private static IResult Commit(CartState state, AccountState.Account account, CartState.Shopper shopper, JObject body)
+        {
+            var receive = body["receive"] as JObject ?? new JObject();
+            var recipient = body["recipient"] as JObject ?? new JObject();
+            var method = (ReceivingMethod)receive.Value<int>("method_id");
+            var store = state.StoreOf(shopper);
+            var delivery = method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery;
+            var date = receive.Value<string>(delivery ? "delivery_date" : "pickup_date");
+            var time = receive.Value<string>(delivery ? "delivery_time" : "pickup_time");
+            if (shopper.Lines.Count == 0)
+                return Error("empty_cart", "Корзина пуста");
+            if (string.IsNullOrWhiteSpace(recipient.Value<string>("name")) || recipient.Value<string>("phone")?.Count(char.IsDigit) != 11)
+                return Error("recipient", "Укажите имя и телефон получателя");
+            if (store.ReceiveMethods?.Contains(method) != true)
+                return Error("receive_method", "Магазин не предлагает этот способ получения");
+            if (delivery && receive["delivery_address"] is not JObject)
+                return Error("incorrect_address", "Укажите адрес доставки");
+            if (method != ReceivingMethod.ExpressDelivery && !Dates(store).Any(d => d.Value<string>("date").StartsWith(date ?? "-") && d["times"].Any(t => t.Value<string>("id") == time)))
+                return Error("timeslot", "Выбранное время недоступно");
+            var promo = Promo(state, receive.Value<string>("promocode"));
+            if (promo.Error != null)
+                return promo.Error;
+            var totals = state.TotalsOf(shopper, method);
+            var order = new CartState.Order
+            {
+                Id = state.NewOrderId(),
+                Account = account,
+                Commit = body,
+                Store = store,
+                Method = method,
+                Delivery = totals.Delivery + totals.OverWeight,
+                Total = totals.Sum - Change(totals, promo.Code) + totals.Delivery + totals.OverWeight,
+                PaymentType = body["payment"]?.Value<string>("payment_method"),
+                CreatedAt = DateTime.UtcNow,
+            };
+            lock (shopper)
+            {
+                order.Lines = shopper.Lines.ToList();
+                shopper.Lines.Clear();
+            }
+            state.Orders[order.Id] = order;
+            return Routes.Json(new
+            {
+                order_ids = new[] { order.Id },
+                payment_url = order.PaymentType == "online" ? $"https://{BillingHost}/billing/{order.Id}" : "",
+            });
+        }
+
+        private static JObject OrderJson(CartState state, CartState.Order order)
+        {
+            var online = order.PaymentType == "online";
+            var slot = order.Method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery ? "delivery" : "pickup";
+            return new JObject
+            {
+                ["id"] = int.Parse(order.Id),
+                ["number"] = order.Id,
+                // The shop's clock is Moscow time.
+                ["created_at"] = order.CreatedAt.AddHours(3).ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture),
+                ["customer_status"] = order.Cancelled ? "Canceled" : "New",
+                ["awaiting_payment"] = online && !order.Confirmed && !order.Cancelled,
+                ["is_payed"] = order.Confirmed,
+                ["payment_url"] = online ? $"https://{BillingHost}/billing/{order.Id}" : "",
+                ["price"] = order.Total,
+                ["products_only_price"] = order.Total - order.Delivery,
+                ["delivery_price"] = order.Delivery,
+                ["is_cancellation_possible"] = !order.Cancelled,
+                ["shop"] = new JObject { ["name"] = order.Store.Name, ["address"] = order.Store.AddressString },
+                ["deliveries"] = new JArray(new JObject
+                {
+                    ["delivery_method"] = order.Method switch
+                    {
+                        ReceivingMethod.Delivery => "Delivery",
+                        ReceivingMethod.ExpressDelivery => "ExpressDelivery",
+                        ReceivingMethod.CarPickup => "Drive",
+                        _ => "BySelf",
+                    },
+                    ["delivery_date"] = order.Commit["receive"]?.Value<string>($"{slot}_date"),
+                    ["delivery_time"] = order.Commit["receive"]?.Value<string>($"{slot}_time"),
+                    ["address_info"] = new JObject { ["address"] = order.Commit["receive"]?["delivery_address"]?.Value<string>("address_string") ?? order.Store.AddressString },
+                    ["products"] = new JArray(order.Lines.Select(l => (Line: l, Product: state.Product(l.OfferId))).Select(x => new JObject
+                    {
+                        ["item_id"] = x.Line.OfferId, ["code"] = x.Product?.Code, ["name"] = x.Product?.Title,
+                        ["price"] = (decimal)(x.Product?.Price?.Value ?? 0), ["qty"] = x.Line.Count, ["qty_init"] = x.Line.Count,
+                    })),
+                }),
+                ["payments"] = new JArray(new JObject { ["payment_method"] = online ? 1 : 2 }),
+            };
+        }
+
+        /// <summary>
+        /// The next three days' slots, two hours each, within the store's opening hours (weekdays or
+        /// weekends), those of today that have begun left out.
+        /// </summary>
+        private static List<JObject> Dates(ShopDto store)
+        {
+            var now = DateTime.UtcNow.AddHours(3);
+            var dates = new List<JObject>();
+            for (var day = 0; day < 3; day++)
+            {
+                var date = now.Date.AddDays(day);
+                var hours = date.DayOfWeek is DayOfWeek.Saturday or DayOfWeek.Sunday ? store.TimeWork?.Weekends : store.TimeWork?.Workdays;
+                var open = TimeSpan.Parse(hours?.Open ?? "09:00", CultureInfo.InvariantCulture);
+                var close = TimeSpan.Parse(hours?.Close ?? "21:00", CultureInfo.InvariantCulture);
+                var times = new JArray();
+                for (var from = open; from + TimeSpan.FromHours(2) <= close; from += TimeSpan.FromHours(2))
+                    if (date + from > now)
+                        times.Add(new JObject { ["id"] = $"{date:yyyyMMdd}-{from:hh\\:mm}", ["from"] = from.ToString("hh\\:mm"), ["to"] = (from + TimeSpan.FromHours(2)).ToString("hh\\:mm") });
+                if (times.Count > 0)
+                    dates.Add(new JObject { ["date"] = date.ToString("yyyy-MM-dd'T'00:00:00+03:00"), ["times"] = times });
+            }
+            return dates;
+        }
+
+        /// <summary>
+        /// A promo code from the seed's list (case ignored); an unknown one is refused with the
+        /// checkout's error body.
+        /// </summary>
+        private static (JObject Code, IResult Error) Promo(CartState state, string code)
+        {
+            if (string.IsNullOrWhiteSpace(code))
+                return (null, null);
+            var found = state.Seed["promoCodes"].OfType<JObject>().FirstOrDefault(p => string.Equals(p.Value<string>("code"), code.Trim(), StringComparison.OrdinalIgnoreCase));
+            return found == null ? (null, Error("promocode_not_found", $"Промокод {code.Trim()} не найден")) : (found, null);
+        }
+
+        /// <summary>
+        /// A promo code's percent of the goods, in whole roubles.
+        /// </summary>
+        private static decimal Change(CartState.Totals totals, JObject promo) =>
+            promo == null ? 0 : Math.Floor(totals.Sum * promo.Value<decimal>("percent") / 100);
+
+        private static int Points(AccountState.Account account) => (int)(account?.Card?.Points.Values.Sum() ?? 0);
+
+        private static IResult Error(string code, string message) =>
+            Routes.Json(new BaseCheckoutResponseDto { Error = code, Message = message }, 400);
+    }
+}

@@ -1,0 +1,54 @@
+using System.Linq;
+using Android.Widget;
+using Lanmerio.Android;
+using Xunit;
+using static Lanmerio.Tests.Cart.CartSteps;
+
+namespace Lanmerio.Tests.Cart
+{
+    public class CheckoutTests
+    {
+        private static readonly string[] Fruits = { "Яблоко красное", "Груша сочная", "Апельсины", "Бананы" };
+
+        /// <summary>
+        /// J28: the cart's fruits (566 ₽) ordered for pickup: a promo code the server does not know
+        /// shows its message, the one it knows takes 10 % off; paying on receipt, the server makes
+        /// the order from the cart (which empties) and the success screen shows.
+        /// </summary>
+        [Fact]
+        public void Checkout_PromoCodeCheckedByTheServer_OrderMadeFromTheCart()
+        {
+            var checkout = CheckoutWithFruits(Fruits);
+            try
+            {
+                Assert.Equal("¤566.00", checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text);
+                var promo = checkout.FindViewById<EditText>(Resource.Id.checkoutPromocodeInput);
+                if (checkout.FindViewById(Resource.Id.checkoutPromocodeAddButton).Visibility == global::Android.Views.ViewStates.Visible)
+                    checkout.FindViewById(Resource.Id.checkoutPromocodeAddButton).PerformClick();
+                promo.Text = "WINTER99";
+                checkout.FindViewById(Resource.Id.checkoutPromocodeOkButton).PerformClick();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeError).Text == "Промокод WINTER99 не найден"
+                           && checkout.FindViewById(Resource.Id.checkoutPromocodeError).Visibility == global::Android.Views.ViewStates.Visible,
+                    "the unknown code's message is not shown");
+
+                promo.Text = "spring10";
+                Catalog.CatalogSteps.AfterLastTap();
+                checkout.FindViewById(Resource.Id.checkoutPromocodeOkButton).PerformClick();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeDiscount).Text == "-¤56.00"
+                           && checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "¤510.00", "the code's discount is not shown");
+
+                Pay(checkout, "Оплата при получении");
+                Catalog.CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
+                var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
+                Assert.Equal(510m, order.Total);
+                Assert.Equal("SPRING10", order.Commit["receive"]?.Value<string>("promocode")?.ToUpperInvariant());
+                Assert.Equal(new long[] { 1, 4, 5, 3 }, order.Lines.Select(l => l.OfferId));
+                Assert.Empty(Shopper().Lines);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
