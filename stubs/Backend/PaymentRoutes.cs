@@ -113,7 +113,7 @@ namespace Lanmerio.Backend
             {
                 var account = accounts.AccountOf(request.Headers.Authorization.ToString());
                 return state.Orders.TryGetValue(orderId, out var order) && order.Account == account && account != null
-                    ? Routes.Json(new JObject { ["order"] = OrderJson(state, order) })
+                    ? Routes.Json(Details(state, order))
                     : Routes.Json(new { message = "Заказ не найден" }, 404);
             });
 
@@ -186,6 +186,35 @@ namespace Lanmerio.Backend
             });
         }
 
+        /// <summary>
+        /// One order as both of the app's readers take it: the orders list's order under "order",
+        /// and checkout's receipt (the store, the deliveries with their slot, the payments) beside it.
+        /// </summary>
+        private static JObject Details(CartState state, CartState.Order order)
+        {
+            var receive = order.Commit["receive"] as JObject ?? new JObject();
+            var delivery = order.Method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery;
+            var date = receive.Value<string>(delivery ? "delivery_date" : "pickup_date");
+            var slot = receive.Value<string>(delivery ? "delivery_time" : "pickup_time");
+            var recipient = order.Commit["recipient"] as JObject ?? new JObject();
+            return new JObject
+            {
+                ["order"] = OrderJson(state, order),
+                ["shop"] = JObject.FromObject(order.Store),
+                ["deliveries"] = new JArray(new JObject
+                {
+                    ["method_id"] = (int)order.Method,
+                    ["delivery_at"] = date == null ? null : $"{date}T00:00:00+03:00",
+                    ["delivery_time"] = slot == null ? null : new JObject { ["id"] = slot, ["from"] = slot.Split('-').Last(), ["to"] = TimeSpan.Parse(slot.Split('-').Last(), CultureInfo.InvariantCulture).Add(TimeSpan.FromHours(2)).ToString("hh\\:mm") },
+                    ["delivery_address"] = (receive["delivery_address"] as JObject)?.Value<string>("address_string") ?? order.Store.AddressString,
+                    ["receiver_name"] = recipient.Value<string>("name"),
+                    ["receiver_phone"] = recipient.Value<string>("phone"),
+                    ["receiver_email"] = recipient.Value<string>("email"),
+                }),
+                ["payments"] = new JArray(new JObject { ["payment_method"] = order.PaymentType == "online" ? 1 : 2, ["sum"] = CartRoutes.Money(order.Total) }),
+            };
+        }
+
         private static JObject OrderJson(CartState state, CartState.Order order)
         {
             var online = order.PaymentType == "online";
@@ -216,7 +245,7 @@ namespace Lanmerio.Backend
                     },
                     ["delivery_date"] = order.Commit["receive"]?.Value<string>($"{slot}_date"),
                     ["delivery_time"] = order.Commit["receive"]?.Value<string>($"{slot}_time"),
-                    ["address_info"] = new JObject { ["address"] = order.Commit["receive"]?["delivery_address"]?.Value<string>("address_string") ?? order.Store.AddressString },
+                    ["address_info"] = new JObject { ["address"] = (order.Commit["receive"]?["delivery_address"] as JObject)?.Value<string>("address_string") ?? order.Store.AddressString },
                     ["products"] = new JArray(order.Lines.Select(l => (Line: l, Product: state.Product(l.OfferId))).Select(x => new JObject
                     {
                         ["item_id"] = x.Line.OfferId, ["code"] = x.Product?.Code, ["name"] = x.Product?.Title,

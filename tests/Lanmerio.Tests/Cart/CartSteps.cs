@@ -1,9 +1,12 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using Android.Webkit;
 using Android.App;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using DryIoc;
 using Lanmerio.Android;
 using Lanmerio.Backend;
 using Lanmerio.Common.Ecom.AddressStoreSelection;
@@ -39,6 +42,8 @@ namespace Lanmerio.Tests.Cart
             shopper.StoreId = null;
             shopper.Method = ReceivingMethod.Undefined;
             shopper.Address = null;
+            // The app starts afresh, as a device's process would, with no cart of an earlier user.
+            TestApp.Container.Resolve<Lanmerio.Common.Ecom.Cart.Cart>().ClearCache().Wait();
             AccountSteps.SignIn(phone);
             // The cart tab is first opened empty, as a new shopper sees it.
             OpenCart(0);
@@ -107,9 +112,9 @@ namespace Lanmerio.Tests.Cart
         /// </summary>
         public static View OpenCheckout()
         {
-            CatalogSteps.AfterLastTap();
-            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).PerformClick();
-            CatalogSteps.WaitForScreen("CheckoutFragment");
+            var cart = TestApp.CurrentScreen().RequireView();
+            Repeat(() => cart.FindViewById(Resource.Id.cartCheckoutButton).PerformClick(),
+                () => TestApp.CurrentScreen().GetType().Name == "CheckoutFragment", "the checkout did not open");
             var screen = TestApp.CurrentScreen().RequireView();
             Wait(() => CatalogSteps.Loaded(screen.FindViewById<RecyclerView>(Resource.Id.checkoutPaymentsRecyclerView))
                        && screen.FindViewById(Resource.Id.checkoutLoadingView).Visibility != ViewStates.Visible, "the checkout did not load");
@@ -141,6 +146,32 @@ namespace Lanmerio.Tests.Cart
             return OpenCheckout();
         }
 
+        /// <summary>
+        /// On the payment page (the billing stand-in's), its "Оплатить" link tapped: the web view
+        /// goes where the link leads, then where the billing's answer redirects it.
+        /// </summary>
+        public static void PayOnBillingPage(WebView page)
+        {
+            var link = System.Text.RegularExpressions.Regex.Match(Fetch(page.Url).Content.ReadAsStringAsync().Result, "href=\"([^\"]+)\"").Groups[1].Value;
+            page.ClickLink(link);
+            var answer = Fetch(link);
+            if (answer.Headers.Location != null)
+                page.ClickLink(answer.Headers.Location.ToString());
+        }
+
+        /// <summary>
+        /// What the server replacement answers for an address of another host, as the device's
+        /// network stand-in asks it (redirects not followed).
+        /// </summary>
+        private static HttpResponseMessage Fetch(string url)
+        {
+            var uri = new Uri(url);
+            using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+            var request = new HttpRequestMessage(HttpMethod.Get, TestApp.Server.Url + uri.PathAndQuery);
+            request.Headers.Add("X-Original-Host", uri.Host);
+            return client.Send(request);
+        }
+
         public static View Row(RecyclerView list, string title) =>
             list.Holders.Select(h => h.ItemView).First(v => v.FindViewById<TextView>(Resource.Id.cartItemTitle).Text == title);
 
@@ -165,6 +196,28 @@ namespace Lanmerio.Tests.Cart
             AccountSteps.CloseDialogs();
             CatalogSteps.LeaveToHome();
             AccountSteps.SignOut();
+        }
+
+        /// <summary>
+        /// Does the user's steps again while they do not take: the cart rebuilds its rows after each
+        /// change it hears of (a step on a row just replaced is lost), and a tap during its reload
+        /// is dropped.
+        /// </summary>
+        public static void Repeat(Action steps, Func<bool> done, string message)
+        {
+            for (var attempt = 0; attempt < 5; attempt++)
+            {
+                CatalogSteps.AfterLastTap();
+                steps();
+                var until = DateTime.UtcNow.AddSeconds(4);
+                while (DateTime.UtcNow < until)
+                {
+                    if (done())
+                        return;
+                    System.Threading.Thread.Sleep(50);
+                }
+            }
+            throw new TimeoutException(message);
         }
 
         public static void Wait(Func<bool> condition, string message)

@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.App;
 using Android.Widget;
 using Lanmerio.Android;
 using Xunit;
@@ -23,21 +24,23 @@ namespace Lanmerio.Tests.Cart
                 var rows = OpenCart(2);
                 Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "¤228.00", "the totals are not shown");
 
-                Row(rows, "Яблоко красное").FindViewById(Resource.Id.cartItemIncreaseButton).PerformClick();
-                Wait(() => Shopper().Lines.First(l => l.OfferId == 1).Count == 2, "the quantity did not reach the server");
+                Repeat(() => Row(rows, "Яблоко красное").FindViewById(Resource.Id.cartItemIncreaseButton).PerformClick(),
+                    () => Shopper().Lines.First(l => l.OfferId == 1).Count == 2, "the quantity did not reach the server");
                 Wait(() => Row(rows, "Яблоко красное").FindViewById<TextView>(Resource.Id.cartItemCount).Text == "2,00 кг"
                            && Text(Resource.Id.cartTotalPriceTextView) == "¤357.00", "the totals did not follow");
                 Assert.Equal(357m, Carts.TotalsOf(Shopper()).Sum);
 
-                var banana = Row(rows, "Бананы");
-                banana.FindViewById(Resource.Id.cartItemAddCommentButton).PerformClick();
-                banana.FindViewById<EditText>(Resource.Id.cartItemCommentInput).Text = "  спелые  ";
-                banana.FindViewById(Resource.Id.cartItemSaveCommentButton).PerformClick();
-                Wait(() => Shopper().Lines.First(l => l.OfferId == 3).Comment == "спелые", "the comment did not reach the server");
+                Repeat(() =>
+                {
+                    var banana = Row(rows, "Бананы");
+                    banana.FindViewById(Resource.Id.cartItemAddCommentButton).PerformClick();
+                    banana.FindViewById<EditText>(Resource.Id.cartItemCommentInput).Text = "  спелые  ";
+                    banana.FindViewById(Resource.Id.cartItemSaveCommentButton).PerformClick();
+                }, () => Shopper().Lines.First(l => l.OfferId == 3).Comment == "спелые", "the comment did not reach the server");
                 Wait(() => Row(rows, "Бананы").FindViewById<TextView>(Resource.Id.cartItemCommentText).Text == "спелые", "the comment is not shown");
 
-                CatalogAfterTap();
-                Row(rows, "Бананы").FindViewById(Resource.Id.cartItemDecreaseButton).PerformClick();
+                Repeat(() => Row(rows, "Бананы").FindViewById(Resource.Id.cartItemDecreaseButton).PerformClick(),
+                    () => AndroidHost.Dialogs.Count > 0, "no confirmation was asked");
                 Assert.Equal("Вы точно хотите удалить товар?", Confirm());
                 Wait(() => Shopper().Lines.Count == 1 && rows.Holders.Count == 1, "the line was not deleted");
                 Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "¤258.00", "the totals did not follow the deletion");
@@ -53,7 +56,5 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
-
-        private static void CatalogAfterTap() => Catalog.CatalogSteps.AfterLastTap();
     }
 }

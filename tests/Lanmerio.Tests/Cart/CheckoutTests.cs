@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.Webkit;
 using Android.Widget;
 using Lanmerio.Android;
 using Xunit;
@@ -8,6 +9,16 @@ namespace Lanmerio.Tests.Cart
 {
     public class CheckoutTests
     {
+        /// <summary>
+        /// The success screen's receipt shows the order with its payment status.
+        /// </summary>
+        private static void Receipt(string name, string status)
+        {
+            var receipt = Catalog.CatalogSteps.List(Resource.Id.receiptRecyclerView);
+            Wait(() => receipt.Holders.Any(h => h.ItemView.FindViewById<TextView>(Resource.Id.name).Text == name
+                                                && h.ItemView.FindViewById<TextView>(Resource.Id.status).Text == status), "the receipt does not show the order");
+        }
+
         private static readonly string[] Fruits = { "Яблоко красное", "Груша сочная", "Апельсины", "Бананы" };
 
         /// <summary>
@@ -44,6 +55,43 @@ namespace Lanmerio.Tests.Cart
                 Assert.Equal("SPRING10", order.Commit["receive"]?.Value<string>("promocode")?.ToUpperInvariant());
                 Assert.Equal(new long[] { 1, 4, 5, 3 }, order.Lines.Select(l => l.OfferId));
                 Assert.Empty(Shopper().Lines);
+                Receipt($"Заказ №{order.Id}", "Оплата при получении");
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// J29: paying online opens the payment page; the billing stand-in answers unpaid, so the
+        /// user lands on "order not paid". Once the test's own call sets the order paid, "back to
+        /// payment" and the page's pay link lead to the success screen, and the order is paid.
+        /// </summary>
+        [Fact]
+        public void PayOnline_Unpaid_ThenPaidByTheTest_Succeeds()
+        {
+            var checkout = CheckoutWithFruits(Fruits);
+            try
+            {
+                Pay(checkout, "Оплата онлайн");
+                Catalog.CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
+                var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.PaymentType == "online" && !o.Paid);
+                PayOnBillingPage(TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web));
+                Catalog.CatalogSteps.WaitForScreen("CheckoutOrderNotPaidFragment");
+                var notPaid = TestApp.CurrentScreen().RequireView();
+                Wait(() => notPaid.FindViewById<TextView>(Resource.Id.checkoutOrderNotPaidTitle).Text == $"Заказ №{order.Id} не оплачен", "the unpaid order is not shown");
+                Assert.Matches("^566[.,]00 ₽, оплата онлайн$", notPaid.FindViewById<TextView>(Resource.Id.priceText).Text);
+                Assert.False(order.Confirmed);
+
+                Carts.SetPaid(order.Id);
+                Catalog.CatalogSteps.AfterLastTap();
+                notPaid.FindViewById(Resource.Id.returnToPaymentButton).PerformClick();
+                Catalog.CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
+                PayOnBillingPage(TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web));
+                Catalog.CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
+                Assert.True(order.Confirmed);
+                Receipt($"Заказ №{order.Id}", "Оплачен");
             }
             finally
             {
