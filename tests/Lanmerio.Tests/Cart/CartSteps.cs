@@ -84,24 +84,11 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// In the cart, the receive address tapped: the address sheet opens; pickup chosen in its
-        /// first store and saved, the cart allows the order.
+        /// In the cart, pickup chosen in the default city's store: the cart allows the order.
         /// </summary>
         public static void ChoosePickup()
         {
-            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartReceiveAddressTextView).PerformClick();
-            Wait(() => CatalogSteps.FindFragment("AddressFragment")?.View != null, "the address sheet did not open");
-            var sheet = CatalogSteps.FindFragment("AddressFragment").RequireView();
-            var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
-            Wait(() => sheet.FindViewById(Resource.Id.addressPickupRadioButton).Visibility == ViewStates.Visible, "pickup is not offered");
-            CatalogSteps.AfterLastTap();
-            sheet.FindViewById(Resource.Id.addressPickupRadioButton).PerformClick();
-            Wait(() => stores.Holders.Count > 0, "no pickup store is offered");
-            CatalogSteps.AfterLastTap();
-            stores.Holders[0].ItemView.PerformClick();
-            Wait(() => sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
-            CatalogSteps.AfterLastTap();
-            sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
+            PickupIn(OpenAddressSheet(), "Магазин на Тверской");
             Wait(() => Shopper().Method == ReceivingMethod.Pickup, "pickup did not reach the server");
             Wait(() => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
         }
@@ -196,6 +183,39 @@ namespace Lanmerio.Tests.Cart
             AccountSteps.CloseDialogs();
             CatalogSteps.LeaveToHome();
             AccountSteps.SignOut();
+            // The store, receive method and address chosen stay on the device for a guest; the
+            // next test starts as on a device where none was chosen.
+            TestApp.Container.Resolve<Lanmerio.Common.Ecom.IEcomContext>().CleanDeinitialize().Wait();
+            TestApp.StartMain();
+        }
+
+        /// <summary>
+        /// In the cart, the receive address tapped: the sheet where the city, the receive method
+        /// and the store or address are chosen.
+        /// </summary>
+        public static View OpenAddressSheet()
+        {
+            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartReceiveAddressTextView).PerformClick();
+            Wait(() => CatalogSteps.FindFragment("AddressFragment")?.View != null, "the address sheet did not open");
+            return CatalogSteps.FindFragment("AddressFragment").RequireView();
+        }
+
+        /// <summary>
+        /// On the address sheet: pickup chosen in the store of that name, saved (and the store
+        /// change confirmed, for a cart that has lines).
+        /// </summary>
+        public static void PickupIn(View sheet, string store)
+        {
+            var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
+            Wait(() => sheet.FindViewById(Resource.Id.addressPickupRadioButton).Visibility == ViewStates.Visible, "pickup is not offered");
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressPickupRadioButton).PerformClick();
+            Wait(() => CatalogSteps.Texts(stores, Resource.Id.storeNameTextView).Contains(store), $"{store} is not offered for pickup");
+            CatalogSteps.AfterLastTap();
+            CatalogSteps.Tap(stores, Resource.Id.storeNameTextView, store);
+            Wait(() => sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
         }
 
         /// <summary>
