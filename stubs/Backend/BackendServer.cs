@@ -62,6 +62,7 @@ namespace Lanmerio.Backend
             FeedbackRoutes.Map(app);
             CartRoutes.Map(app);
             PaymentRoutes.Map(app);
+            AddressRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -48,5 +48,47 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
+
+        /// <summary>
+        /// K13: delivery chosen on the address sheet; the street typed gets the server's
+        /// suggestions of the city; the one tapped is checked for a store that delivers there and,
+        /// saved, becomes the user's delivery address on the server and the cart's address.
+        /// </summary>
+        [Fact]
+        public void DeliveryAddress_FromTheServersSuggestions_SavedOnTheServer()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                AddFromCatalog("Молочные продукты", "Молоко", "Молоко 3,2%");
+                OpenCart(1);
+                var sheet = OpenAddressSheet();
+                var delivery = sheet.FindViewById(Resource.Id.addressDeliveryRadioButton);
+                Wait(() => delivery.Visibility == global::Android.Views.ViewStates.Visible, "delivery is not offered");
+                CatalogSteps.AfterLastTap();
+                delivery.PerformClick();
+                CatalogSteps.AfterLastTap();
+                sheet.FindViewById(Resource.Id.addressTextView).PerformClick();
+                Wait(() => CatalogSteps.FindFragment("AddressSuggestionFragment")?.View != null, "the address search did not open");
+                var search = CatalogSteps.FindFragment("AddressSuggestionFragment").RequireView();
+                search.FindViewById<EditText>(Resource.Id.addressSuggestionQueryInput).Text = "тверская 7";
+                var suggestions = search.FindViewById<RecyclerView>(Resource.Id.addressSuggestionRecyclerView);
+                Wait(() => CatalogSteps.Texts(suggestions, Resource.Id.addressSuggestionTextView).SequenceEqual(new[] { "г Москва, ул Тверская, д 7" }),
+                    "the server's suggestions are not shown");
+                CatalogSteps.Tap(suggestions, Resource.Id.addressSuggestionTextView, "г Москва, ул Тверская, д 7");
+
+                Wait(() => sheet.FindViewById<TextView>(Resource.Id.addressTextView).Text == "г Москва, ул Тверская, д 7"
+                           && sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
+                CatalogSteps.AfterLastTap();
+                sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
+                Wait(() => Shopper().Address?.Value<string>("address_string") == "г Москва, ул Тверская, д 7"
+                           && Shopper().Method == ReceivingMethod.Delivery, "the address did not reach the server");
+                Wait(() => Text(Resource.Id.cartReceiveAddressTextView) == "г Москва, ул Тверская, д 7", "the cart does not show the address");
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 }

@@ -892,6 +892,8 @@ namespace Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels
             if (_addressContext.SelectedReceivingMethod == null)
                 return;
             
+            DeliveryAvailable = _addressContext.GetStores(ReceivingMethod.Delivery).Any()
+                                || _addressContext.GetStores(ReceivingMethod.ExpressDelivery).Any();
             var pickupStores = _addressContext.GetStores(ReceivingMethod.Pickup);
             // Availability flags are set at once on the calling thread, while the lists are filled
             // on the main thread because bound collections must change there.
