@@ -62,27 +62,7 @@ namespace Lanmerio.Tests.Cart
             {
                 AddFromCatalog("Молочные продукты", "Молоко", "Молоко 3,2%");
                 OpenCart(1);
-                var sheet = OpenAddressSheet();
-                var delivery = sheet.FindViewById(Resource.Id.addressDeliveryRadioButton);
-                Wait(() => delivery.Visibility == global::Android.Views.ViewStates.Visible, "delivery is not offered");
-                CatalogSteps.AfterLastTap();
-                delivery.PerformClick();
-                CatalogSteps.AfterLastTap();
-                sheet.FindViewById(Resource.Id.addressTextView).PerformClick();
-                Wait(() => CatalogSteps.FindFragment("AddressSuggestionFragment")?.View != null, "the address search did not open");
-                var search = CatalogSteps.FindFragment("AddressSuggestionFragment").RequireView();
-                search.FindViewById<EditText>(Resource.Id.addressSuggestionQueryInput).Text = "тверская 7";
-                var suggestions = search.FindViewById<RecyclerView>(Resource.Id.addressSuggestionRecyclerView);
-                Wait(() => CatalogSteps.Texts(suggestions, Resource.Id.addressSuggestionTextView).SequenceEqual(new[] { "г Москва, ул Тверская, д 7" }),
-                    "the server's suggestions are not shown");
-                CatalogSteps.Tap(suggestions, Resource.Id.addressSuggestionTextView, "г Москва, ул Тверская, д 7");
-
-                Wait(() => sheet.FindViewById<TextView>(Resource.Id.addressTextView).Text == "г Москва, ул Тверская, д 7"
-                           && sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
-                CatalogSteps.AfterLastTap();
-                sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
-                Wait(() => Shopper().Address?.Value<string>("address_string") == "г Москва, ул Тверская, д 7"
-                           && Shopper().Method == ReceivingMethod.Delivery, "the address did not reach the server");
+                ChooseDelivery("тверская 7", "г Москва, ул Тверская, д 7");
                 Wait(() => Text(Resource.Id.cartReceiveAddressTextView) == "г Москва, ул Тверская, д 7", "the cart does not show the address");
             }
             finally

@@ -201,6 +201,34 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
+        /// In the cart, delivery chosen on the address sheet: the query typed in the address
+        /// search, the server's one suggestion for it tapped, saved; the server keeps it.
+        /// </summary>
+        public static void ChooseDelivery(string query, string address)
+        {
+            var sheet = OpenAddressSheet();
+            var delivery = sheet.FindViewById(Resource.Id.addressDeliveryRadioButton);
+            Wait(() => delivery.Visibility == ViewStates.Visible, "delivery is not offered");
+            CatalogSteps.AfterLastTap();
+            delivery.PerformClick();
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressTextView).PerformClick();
+            Wait(() => CatalogSteps.FindFragment("AddressSuggestionFragment")?.View != null, "the address search did not open");
+            var search = CatalogSteps.FindFragment("AddressSuggestionFragment").RequireView();
+            search.FindViewById<EditText>(Resource.Id.addressSuggestionQueryInput).Text = query;
+            var suggestions = search.FindViewById<RecyclerView>(Resource.Id.addressSuggestionRecyclerView);
+            Wait(() => CatalogSteps.Texts(suggestions, Resource.Id.addressSuggestionTextView).SequenceEqual(new[] { address }),
+                "the server's suggestions are not shown");
+            CatalogSteps.Tap(suggestions, Resource.Id.addressSuggestionTextView, address);
+            Wait(() => sheet.FindViewById<TextView>(Resource.Id.addressTextView).Text == address
+                       && sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the address cannot be saved");
+            CatalogSteps.AfterLastTap();
+            sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
+            Wait(() => Shopper().Address?.Value<string>("address_string") == address && Shopper().Method == ReceivingMethod.Delivery,
+                "the address did not reach the server");
+        }
+
+        /// <summary>
         /// On the address sheet: pickup chosen in the store of that name, saved (and the store
         /// change confirmed, for a cart that has lines).
         /// </summary>

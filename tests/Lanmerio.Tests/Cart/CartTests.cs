@@ -56,5 +56,45 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
+
+        /// <summary>
+        /// J26: delivered to an address, 12 kg of apples typed in the quantity dialog weigh more
+        /// than the store's standard 10 kg: the server adds 25 ₽ for each kilogram over to the
+        /// 199 ₽ delivery, and the delivery sheet shows both parts.
+        /// </summary>
+        [Fact]
+        public void DeliveryPrice_ByTheOrdersWeight()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                AddFromCatalog("Фрукты и овощи", "Фрукты", "Яблоко красное");
+                var rows = OpenCart(1);
+                ChooseDelivery("тверская 15", "г Москва, ул Тверская, д 15");
+                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "¤199", "the delivery price is not shown");
+
+                Repeat(() => Row(rows, "Яблоко красное").FindViewById(Resource.Id.cartItemCount).PerformClick(),
+                    () => AndroidHost.Dialogs.OfType<AndroidX.AppCompat.App.AlertDialog>().Any(), "the quantity dialog did not open");
+                var dialog = AndroidHost.Dialogs.OfType<AndroidX.AppCompat.App.AlertDialog>().Last();
+                ((EditText)dialog.View).Text = "12";
+                dialog.GetButton(AndroidX.AppCompat.App.AlertDialog.ButtonPositive).PerformClick();
+                Wait(() => Shopper().Lines.Single().Count == 12, "the quantity did not reach the server");
+                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "¤249" && Text(Resource.Id.cartTotalPriceTextView) == "¤1,797.00",
+                    "the weight's surcharge is not in the delivery price");
+
+                Catalog.CatalogSteps.AfterLastTap();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartDeliveryInfoButton).PerformClick();
+                Wait(() => Catalog.CatalogSteps.FindFragment("DeliveryWeightFragment")?.View != null, "the delivery sheet did not open");
+                var sheet = Catalog.CatalogSteps.FindFragment("DeliveryWeightFragment").RequireView();
+                Assert.Equal("Стоимость доставки до 10.0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPriceText).Text);
+                Assert.Equal("¤199.00", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPrice).Text);
+                Assert.Equal("Доплата за вес, более 10.0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedeliveryText).Text);
+                Assert.Equal("¤50.00", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedelivery).Text);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 }
