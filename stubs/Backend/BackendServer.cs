@@ -63,6 +63,7 @@ namespace Lanmerio.Backend
             CartRoutes.Map(app);
             PaymentRoutes.Map(app);
             AddressRoutes.Map(app);
+            CardRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -1,8 +1,8 @@
 // Stand-in for the shop's cart, checkout and billing data: each signed-in account's cart lines, its
 // store and receive method, its delivery address, the orders checkout made from its cart (each with
 // its payment, which the billing stand-in keeps unpaid until a test's own call sets it paid), and
-// its bank cards. Prices and stock come from the catalogue; delivery prices, the promo codes, the
-// address directory and the checkout's choices from seed.json's "cart" section.
+// the bank cards saved for each account. Prices and stock come from the catalogue; delivery prices,
+// the promo codes and the address directory from seed.json's "cart" section.
 using System.Collections.Concurrent;
 using Lanmerio.Common.Ecom.AddressStoreSelection;
 using Lanmerio.Common.Ecom.DTO;
@@ -33,6 +33,17 @@ namespace Lanmerio.Backend
         /// Orders by their id.
         /// </summary>
         public ConcurrentDictionary<string, Order> Orders { get; } = new ConcurrentDictionary<string, Order>();
+
+        /// <summary>
+        /// The bank cards saved for each shop account (by its magento account id).
+        /// </summary>
+        public ConcurrentDictionary<string, List<JObject>> Cards { get; } = new ConcurrentDictionary<string, List<JObject>>();
+
+        /// <summary>
+        /// The card forms the billing opened: the account each one adds a card to, and where it
+        /// returns.
+        /// </summary>
+        public ConcurrentDictionary<string, (string Account, string Callback)> CardForms { get; } = new ConcurrentDictionary<string, (string, string)>();
 
         public Shopper Of(AccountState.Account account) => Shoppers.GetOrAdd(account, _ => new Shopper());
 
@@ -108,8 +119,6 @@ namespace Lanmerio.Backend
             public ReceivingMethod Method { get; set; } = ReceivingMethod.Undefined;
 
             public JObject Address { get; set; }
-
-            public List<JObject> Cards { get; } = new List<JObject>();
         }
 
         public sealed class Line

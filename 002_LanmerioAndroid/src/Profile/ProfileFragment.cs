@@ -105,6 +105,7 @@ namespace Lanmerio.Android.Profile
             // below, such as the chat cell's unread badge and the gift-card trigger, while the
             // rest use FindViewById.
             var userGiftCardsView = view.RequireView<NavigationCellView>(Resource.Id.ncv_cards);
+            var userCardsView = view.RequireView<NavigationCellView>(Resource.Id.ncv_user_cards);
             var salesAndNews = view.RequireView<NavigationCellView>(Resource.Id.ncv_sales_and_news);
             var userCarsView = view.FindViewById<NavigationCellView>(Resource.Id.ncv_cars);
             var lanmerioPayView = view.FindViewById<NavigationCellView>(Resource.Id.ncv_lanmerio_pay);
@@ -141,6 +142,7 @@ namespace Lanmerio.Android.Profile
             navUserOrders.Text = ViewModel.UserOrdersText;
             navFavorites.Text = ViewModel.UserFavoritesText;
             userGiftCardsView.Text = ViewModel.UserGiftCardsText;
+            userCardsView.Text = ViewModel.UserCardsText;
             salesAndNews.Text = ViewModel.SalesAndNewsText;
             userCarsView.Text = ViewModel.UserCarsText;
             lanmerioPayView.Text = ViewModel.LanmerioPayText;
@@ -212,6 +214,7 @@ namespace Lanmerio.Android.Profile
                 { navUserOrders, "Click", ViewModel.OnUserOrdersClick },
                 { navFavorites, "Click", ViewModel.OnUserFavoritesClick },
                 { userGiftCardsView, "Click", ViewModel.NavigateToGiftCardsCommand.Trigger },
+                { userCardsView, "Click", ViewModel.OnUserCardsClick },
                 { salesAndNews, "Click", ViewModel.NavigateToSalesAndNewsCommand.Trigger },
                 { userCarsView, "Click", ViewModel.OnUserCarsClick },
                 { lanmerioPayView, "Click", ViewModel.OnLanmerioPayClick },

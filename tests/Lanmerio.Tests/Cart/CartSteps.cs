@@ -147,10 +147,24 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
+        /// On the bank's card form, the card's number and expiry typed and the form sent: the web
+        /// view goes where the form leads, then where the bank's answer redirects it.
+        /// </summary>
+        public static void SubmitCardForm(WebView page, string pan, string expiry)
+        {
+            var action = System.Text.RegularExpressions.Regex.Match(Fetch(page.Url).Content.ReadAsStringAsync().Result, "action=\"([^\"]+)\"").Groups[1].Value;
+            var sent = $"{action}?pan={Uri.EscapeDataString(pan)}&exp={Uri.EscapeDataString(expiry)}";
+            page.ClickLink(sent);
+            var answer = Fetch(sent);
+            if (answer.Headers.Location != null)
+                page.ClickLink(answer.Headers.Location.ToString());
+        }
+
+        /// <summary>
         /// What the server replacement answers for an address of another host, as the device's
         /// network stand-in asks it (redirects not followed).
         /// </summary>
-        private static HttpResponseMessage Fetch(string url)
+        public static HttpResponseMessage Fetch(string url)
         {
             var uri = new Uri(url);
             using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });

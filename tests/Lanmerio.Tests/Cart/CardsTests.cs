@@ -1,0 +1,67 @@
+using System.Linq;
+using Android.App;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android;
+using Lanmerio.Tests.Account;
+using Lanmerio.Tests.Catalog;
+using Xunit;
+using static Lanmerio.Tests.Cart.CartSteps;
+
+namespace Lanmerio.Tests.Cart
+{
+    public class CardsTests
+    {
+        /// <summary>
+        /// K18: "Мои карты" in the profile lists no card; a card added on the bank's form (a wrong
+        /// number first, which the form refuses) is listed masked, and removed after the
+        /// confirmation; the bank's list follows.
+        /// </summary>
+        [Fact]
+        public void BankCards_Added_Listed_Removed()
+        {
+            TestApp.StartMain();
+            AccountSteps.SignIn();
+            var account = AccountSteps.User.Profile.MagentoAccountId.ToString();
+            Carts.Cards.TryRemove(account, out _);
+            try
+            {
+                TestApp.OpenTab(Resource.Id.profile_graph);
+                for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
+                    AndroidHost.PressBack();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ncv_user_cards).PerformClick();
+                CatalogSteps.WaitForScreen("UserCardsFragment");
+                var screen = TestApp.CurrentScreen().RequireView();
+                Wait(() => screen.FindViewById(Resource.Id.userCardsEmptyLayout).Visibility == ViewStates.Visible, "the empty list is not shown");
+
+                CatalogSteps.AfterLastTap();
+                screen.FindViewById(Resource.Id.userCardsAddButton).PerformClick();
+                CatalogSteps.WaitForScreen("UserCardsAddFragment");
+                var form = TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web);
+                Wait(() => form.Url?.Contains("/cards/") == true, "the bank's form did not open");
+                SubmitCardForm(form, "4111 1111 1111 1112", "12/30");
+                Assert.Contains("error=", form.Url);
+                Assert.Equal("UserCardsAddFragment", TestApp.CurrentScreen().GetType().Name);
+                SubmitCardForm(form, "4111 1111 1111 1111", "12/30");
+
+                CatalogSteps.WaitForScreen("UserCardsFragment");
+                screen = TestApp.CurrentScreen().RequireView();
+                var cards = screen.FindViewById<RecyclerView>(Resource.Id.userCardsRecyclerView);
+                Wait(() => CatalogSteps.Texts(cards, Resource.Id.userCardPan).SequenceEqual(new[] { "4111 11•• •••• 1111" }), "the card is not listed");
+                Assert.Equal("VISA", cards.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.userCardScheme).Text);
+
+                CatalogSteps.AfterLastTap();
+                cards.Holders[0].ItemView.FindViewById(Resource.Id.userCardDeleteButton).PerformClick();
+                Confirm();
+                Wait(() => Carts.Cards[account].Count == 0, "the card was not removed at the bank");
+                Wait(() => screen.FindViewById(Resource.Id.userCardsEmptyLayout).Visibility == ViewStates.Visible, "the list still shows the card");
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
