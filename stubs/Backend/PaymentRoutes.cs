@@ -2,7 +2,8 @@
 // the signed-in user's cart priced for a receive method and a promo code the server checks, with the
 // store's time slots; the order made from the cart on commit (the cart then empties); the orders read
 // back; and the billing stand-in's payment page, whose "pay" answers with the failure address (unpaid)
-// unless a test's own call set the order paid (CartState.SetPaid), then with the return address.
+// unless a test's own call set the order paid (CartState.SetPaid), then with the return address;
+// and the pay service's cashback balance.
 using System.Globalization;
 using Lanmerio.Common.Ecom.AddressStoreSelection;
 using Lanmerio.Common.Ecom.DTO;
@@ -115,6 +116,23 @@ namespace Lanmerio.Backend
                 return state.Orders.TryGetValue(orderId, out var order) && order.Account == account && account != null
                     ? Routes.Json(Details(state, order))
                     : Routes.Json(new { message = "Заказ не найден" }, 404);
+            });
+
+            // The pay service's cashback balance of the user the L80 token signs in (seed.json's
+            // "cart"/"cashback" by phone; none is 0).
+            app.MapPost("/cashback/balance", async (HttpRequest request) =>
+            {
+                var body = await CartRoutes.Body(request);
+                var account = accounts.AccountOf(body.Value<string>("token"));
+                if (account == null)
+                    return Routes.Json(new { code = "401", message = "Требуется авторизация" }, 401);
+                return Routes.Json(new
+                {
+                    avlBalAmount = state.Seed["cashback"]?[account.Phone ?? ""]?.Value<decimal>() ?? 0,
+                    avlBalCurrency = "RUB",
+                    code = "0",
+                    panDisplay = account.Card?.Number,
+                });
             });
 
             // The billing stand-in: its page offers one "Оплатить" link; the link answers with a
