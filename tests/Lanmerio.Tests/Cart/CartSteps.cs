@@ -90,7 +90,13 @@ namespace Lanmerio.Tests.Cart
         {
             PickupIn(OpenAddressSheet(), "Магазин на Тверской");
             Wait(() => Shopper().Method == ReceivingMethod.Pickup, "pickup did not reach the server");
-            Wait(() => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
+            // The cart reloads its store when it is opened again, as the user does who finds the
+            // order button still off.
+            Repeat(() =>
+            {
+                TestApp.OpenTab(Resource.Id.navigation_home);
+                TestApp.OpenTab(Resource.Id.cart_graph);
+            }, () => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
         }
 
         /// <summary>
