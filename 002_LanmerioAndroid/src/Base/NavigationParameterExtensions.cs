@@ -86,7 +86,8 @@ namespace Lanmerio.Android.Base
         /// </summary>
         public static void ReturnResult<T>(this Fragment fragment, T result)
         {
-            var requestCode = fragment.Arguments?.GetInt(RequestCodeKey) ?? 0;
+            // A fragment opened with SetTargetFragment carries the request code there.
+            var requestCode = fragment.TargetFragment != null ? fragment.TargetRequestCode : fragment.Arguments?.GetInt(RequestCodeKey) ?? 0;
             var receiver = fragment.TargetFragment as IFragmentResultReceiver<T>
                 ?? fragment.ParentFragment as IFragmentResultReceiver<T>
                 ?? fragment.Activity as IFragmentResultReceiver<T>;

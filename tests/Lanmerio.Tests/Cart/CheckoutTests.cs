@@ -23,8 +23,9 @@ namespace Lanmerio.Tests.Cart
 
         /// <summary>
         /// J28: the cart's fruits (566 ₽) ordered for pickup: a promo code the server does not know
-        /// shows its message, the one it knows takes 10 % off; paying on receipt, the server makes
-        /// the order from the cart (which empties) and the success screen shows.
+        /// shows its message, the one it knows takes 10 % off; a slot of the store's third day
+        /// chosen; paying on receipt, the server makes the order from the cart (which empties) for
+        /// that slot and the success screen shows it.
         /// </summary>
         [Fact]
         public void Checkout_PromoCodeCheckedByTheServer_OrderMadeFromTheCart()
@@ -48,6 +49,21 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeDiscount).Text == "-¤56.00"
                            && checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "¤510.00", "the code's discount is not shown");
 
+                // The pickup's date and time chosen among the store's slots: the last day's first.
+                Catalog.CatalogSteps.AfterLastTap();
+                checkout.FindViewById(Resource.Id.checkoutDeliveryDateTimeInput).PerformClick();
+                Wait(() => Catalog.CatalogSteps.FindFragment("DeliveryDateTimeDialog")?.View != null, "the date and time did not open");
+                var slots = Catalog.CatalogSteps.FindFragment("DeliveryDateTimeDialog").RequireView();
+                var days = slots.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.deliveryDateTimeDates);
+                var times = slots.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.deliveryDateTimeTimes);
+                Wait(() => days.Holders.Count == 3, "the store's days are not offered");
+                days.Holders[2].ItemView.PerformClick();
+                Wait(() => times.Holders.Count > 0 && times.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.timeRange).Text != "", "the day's slots are not offered");
+                var slot = times.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.timeRange).Text;
+                times.Holders[0].ItemView.PerformClick();
+                slots.FindViewById(Resource.Id.deliveryDateTimeSaveButton).PerformClick();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutDeliveryDateTimeInput).Text.EndsWith(slot), "the chosen slot is not shown");
+
                 Pay(checkout, "Оплата при получении");
                 Catalog.CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
                 var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
@@ -55,6 +71,9 @@ namespace Lanmerio.Tests.Cart
                 Assert.Equal("SPRING10", order.Commit["receive"]?.Value<string>("promocode")?.ToUpperInvariant());
                 Assert.Equal(new long[] { 1, 4, 5, 3 }, order.Lines.Select(l => l.OfferId));
                 Assert.Empty(Shopper().Lines);
+                var day = System.DateTime.UtcNow.AddHours(3).AddDays(2);
+                Assert.Equal($"{day:yyyy-MM-dd}", order.Commit["receive"]?.Value<string>("pickup_date"));
+                Assert.Equal($"{day:yyyyMMdd}-{slot.Split('-')[0]}", order.Commit["receive"]?.Value<string>("pickup_time"));
                 Receipt($"Заказ №{order.Id}", "Оплата при получении");
             }
             finally

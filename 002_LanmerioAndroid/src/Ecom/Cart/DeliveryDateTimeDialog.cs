@@ -95,6 +95,58 @@ namespace Lanmerio.Android.Ecom.Cart
                 .AutoDispose(this, Lifecycle.Event.OnDestroy);
         }
 
+        /// <summary>
+        /// The dates in a row, the chosen date's slots below them with their header, and the save
+        /// (enabled once a date and a slot are chosen) and clear buttons.
+        /// </summary>
+        public override void OnViewCreated(View view, Bundle savedInstanceState)
+        {
+            base.OnViewCreated(view, savedInstanceState);
+
+            _title = view.RequireView<TextView>(Resource.Id.deliveryDateTimeTitle);
+            _description = view.RequireView<TextView>(Resource.Id.deliveryDateTimeDescription);
+            _timeHeader = view.RequireView<TextView>(Resource.Id.deliveryDateTimeTimeHeader);
+            var datesRecyclerView = view.RequireView<RecyclerView>(Resource.Id.deliveryDateTimeDates);
+            var timesRecyclerView = view.RequireView<RecyclerView>(Resource.Id.deliveryDateTimeTimes);
+            var saveButton = view.RequireView<Button>(Resource.Id.deliveryDateTimeSaveButton);
+            var clearButton = view.RequireView<Button>(Resource.Id.deliveryDateTimeClearButton);
+
+            _title.Text = ViewModel.DateTitle;
+            _description.Text = ViewModel.ReceiveTimeSubTitleString;
+            _timeHeader.Text = ViewModel.ReceiveTimeTitleString;
+            saveButton.Text = ViewModel.SaveButtonText;
+            clearButton.Text = ViewModel.ClearButtonText;
+
+            datesRecyclerView.SetLayoutManager(new LinearLayoutManager(Context, LinearLayoutManager.Horizontal, false));
+            timesRecyclerView.SetLayoutManager(new GridLayoutManager(Context, 3));
+            _datesAdapter = new ObservableRecyclerAdapter<DeliveryDateItemViewModel, CachingViewHolder>
+            {
+                CellLayoutId = Resource.Layout.delivery_date_cell,
+                DataSource = ViewModel.DeliveryDates,
+                BindViewHolderDelegate = BindDate
+            };
+            _timeAdapter = new ObservableRecyclerAdapter<DeliveryTimeItemViewModel, CachingViewHolder>
+            {
+                CellLayoutId = Resource.Layout.delivery_time_cell,
+                DataSource = ViewModel.DeliveryTimes,
+                BindViewHolderDelegate = BindTime
+            };
+            datesRecyclerView.SetAdapter(_datesAdapter);
+            timesRecyclerView.SetAdapter(_timeAdapter);
+
+            ViewModel.DeliveryTimes.CollectionChangedAsObservable()
+                .ObserveOn(MainThread.Scheduler)
+                .SafeSubscribe(_ => CheckHeader(), ViewLifecycleOwner);
+            CheckHeader();
+
+            new EBind.EBinding
+            {
+                () => saveButton.Enabled == ViewModel.CanSave,
+                { saveButton, nameof(saveButton.Click), ViewModel.Save },
+                { clearButton, nameof(clearButton.Click), ViewModel.Clear },
+            }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+        }
+
         public override void OnDestroyView()
         {
             base.OnDestroyView();
