@@ -128,7 +128,7 @@ namespace Lanmerio.Backend
                     return Routes.Json(new { code = "401", message = "Требуется авторизация" }, 401);
                 return Routes.Json(new
                 {
-                    avlBalAmount = state.Seed["cashback"]?[account.Phone ?? ""]?.Value<decimal>() ?? 0,
+                    avlBalAmount = state.Seed["cashback"]?[account.Phone ?? ""] ?? 0,
                     avlBalCurrency = "RUB",
                     code = "0",
                     panDisplay = account.Card?.Number,

@@ -63,5 +63,33 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
+
+        /// <summary>
+        /// K19: with a cashback balance the profile offers the pay service; its screen shows the
+        /// balance the pay service's server holds for the user.
+        /// </summary>
+        [Fact]
+        public void PayService_ShowsTheUsersCashbackBalance()
+        {
+            TestApp.StartMain();
+            AccountSteps.SignIn();
+            try
+            {
+                TestApp.OpenTab(Resource.Id.profile_graph);
+                for (var i = 0; i < 5 && TestApp.CurrentScreen().GetType().Name != "ProfileFragment"; i++)
+                    AndroidHost.PressBack();
+                var row = TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ncv_lanmerio_pay);
+                Wait(() => row.Visibility == ViewStates.Visible, "the pay service is not offered");
+                CatalogSteps.AfterLastTap();
+                row.PerformClick();
+                CatalogSteps.WaitForScreen("LanmerioPayFragment");
+                Wait(() => TestApp.CurrentScreen().RequireView().FindViewById<TextView>(Resource.Id.lanmerioPayBalance).Text == "250 ₽", "the balance is not shown");
+                Assert.StartsWith("Баланс на ", TestApp.CurrentScreen().RequireView().FindViewById<TextView>(Resource.Id.lanmerioPayBalanceTimeStamp).Text);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 }
