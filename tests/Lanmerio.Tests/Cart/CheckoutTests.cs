@@ -64,6 +64,14 @@ namespace Lanmerio.Tests.Cart
                 slots.FindViewById(Resource.Id.deliveryDateTimeSaveButton).PerformClick();
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutDeliveryDateTimeInput).Text.EndsWith(slot), "the chosen slot is not shown");
 
+                // "Pay" before a payment method is chosen: the screen's own check asks for one.
+                Catalog.CatalogSteps.AfterLastTap();
+                checkout.FindViewById(Resource.Id.checkoutPaymentButton).PerformClick();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPaymentsErrorText).Text == "Необходимо выбрать способ оплаты"
+                           && checkout.FindViewById(Resource.Id.checkoutPaymentsErrorText).Visibility == global::Android.Views.ViewStates.Visible,
+                    "the missing payment method is not pointed out");
+                Assert.DoesNotContain(Carts.Orders.Values, o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
+
                 Pay(checkout, "Оплата при получении");
                 Catalog.CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
                 var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
