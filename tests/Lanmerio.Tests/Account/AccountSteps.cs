@@ -81,7 +81,7 @@ namespace Lanmerio.Tests.Account
         {
             OpenCodeScreen(phone);
             EnterCode(SentCode(phone));
-            Assert.True(WaitForServer(() => User.Authorized && SignedInDialog != null));
+            Assert.True(WaitForServer(() => User.Authorized && SignedInDialog?.View != null));
             SignedInDialog.RequireView().FindViewById<Button>(Resource.Id.login_successful_proceed_button).PerformClick();
             Assert.True(TestApp.WaitFor(() => SignInSheet == null && SignedInDialog == null && TestApp.CurrentScreen()?.GetType().Name == "HomeFragment"));
         }

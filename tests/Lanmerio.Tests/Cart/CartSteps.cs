@@ -96,7 +96,8 @@ namespace Lanmerio.Tests.Cart
             {
                 TestApp.OpenTab(Resource.Id.navigation_home);
                 TestApp.OpenTab(Resource.Id.cart_graph);
-            }, () => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
+            }, () => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled,
+                $"the cart does not allow the order ({Text(Resource.Id.cartCheckoutButton)}; {Text(Resource.Id.cartReceiveAddressTextView)}; {Text(Resource.Id.cartTotalPriceTextView)})");
         }
 
         /// <summary>
@@ -273,14 +274,33 @@ namespace Lanmerio.Tests.Cart
         /// </summary>
         public static void Repeat(Action steps, Func<bool> done, string message)
         {
+            bool Done()
+            {
+                try
+                {
+                    return done();
+                }
+                catch (InvalidOperationException)
+                {
+                    return false;
+                }
+            }
+
             for (var attempt = 0; attempt < 5; attempt++)
             {
                 CatalogSteps.AfterLastTap();
-                steps();
+                try
+                {
+                    steps();
+                }
+                catch (InvalidOperationException)
+                {
+                    // The row was being replaced; the steps are done again on the new one.
+                }
                 var until = DateTime.UtcNow.AddSeconds(4);
                 while (DateTime.UtcNow < until)
                 {
-                    if (done())
+                    if (Done())
                         return;
                     System.Threading.Thread.Sleep(50);
                 }
