@@ -44,6 +44,7 @@ namespace Lanmerio.Backend
             builder.Services.AddSingleton(new AccountState(state));
             builder.Services.AddSingleton<FeedbackState>();
             builder.Services.AddSingleton<LoyaltyState>();
+            builder.Services.AddSingleton(new CartState(state));
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -64,6 +65,10 @@ namespace Lanmerio.Backend
             LoyaltyRoutes.Map(app);
             OrdersRoutes.Map(app);
             CarsRoutes.Map(app);
+            CartRoutes.Map(app);
+            PaymentRoutes.Map(app);
+            AddressRoutes.Map(app);
+            CardRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

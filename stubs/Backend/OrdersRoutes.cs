@@ -6,6 +6,7 @@ using Lanmerio.Common.Profile.Orders.Dto;
 using Lanmerio.Common.Profile.Orders.Enums;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Newtonsoft.Json.Linq;
 
 namespace Lanmerio.Backend
 {
@@ -15,16 +16,18 @@ namespace Lanmerio.Backend
 
         public static void Map(WebApplication app)
         {
-            app.MapGet(Base, (HttpRequest request, AccountState accounts, ShopState shop) =>
+            // The account's orders with those it made at checkout (PaymentRoutes), newest first.
+            app.MapGet(Base, (HttpRequest request, AccountState accounts, ShopState shop, CartState cart) =>
             {
-                var phone = accounts.AccountOf(request.Headers.Authorization.ToString())?.Phone;
-                if (phone == null)
+                var account = accounts.AccountOf(request.Headers.Authorization.ToString());
+                if (account?.Phone == null)
                     return Results.Unauthorized();
                 var page = int.TryParse(request.Query["page"], out var p) && p > 0 ? p : 1;
                 var size = int.TryParse(request.Query["page_size"], out var s) && s > 0 ? s : 20;
-                var orders = OrdersState.Of(shop).Orders.GetValueOrDefault(phone, new List<OrderDto>());
+                var orders = OrdersState.Of(shop).Orders.GetValueOrDefault(account.Phone, new List<OrderDto>());
                 lock (orders)
-                    return Routes.Json(new OrdersDto { Orders = orders.OrderByDescending(o => o.CreatedAt).Skip((page - 1) * size).Take(size).ToList() });
+                    return Routes.Json(new { orders = orders.Select(o => JObject.FromObject(o)).Concat(PaymentRoutes.OrdersOf(cart, account))
+                        .OrderByDescending(o => (DateTime)o["created_at"]).Skip((page - 1) * size).Take(size).ToList() });
             });
 
             app.MapGet(Base + "/cancellation-reasons", (HttpRequest request, AccountState accounts, ShopState shop) =>
@@ -32,8 +35,10 @@ namespace Lanmerio.Backend
                     ? Results.Unauthorized()
                     : Routes.Json(new PossibleOrderCancellationReasonsDto { Reasons = OrdersState.Of(shop).Reasons }));
 
-            app.MapGet(Base + "/{orderId:int}", (HttpRequest request, int orderId, AccountState accounts, ShopState shop) =>
-                WithOrder(request, orderId, accounts, shop, order => Routes.Json(new OrderApiDto { Order = order })));
+            app.MapGet(Base + "/{orderId:int}", (HttpRequest request, int orderId, AccountState accounts, ShopState shop, CartState cart) =>
+                PaymentRoutes.DetailsOf(cart, orderId.ToString(), accounts.AccountOf(request.Headers.Authorization.ToString())) is { } made
+                    ? Routes.Json(made)
+                    : WithOrder(request, orderId, accounts, shop, order => Routes.Json(new OrderApiDto { Order = order })));
 
             app.MapPost(Base + "/{orderId:int}/cancel", async (HttpRequest request, int orderId, AccountState accounts, ShopState shop) =>
             {
