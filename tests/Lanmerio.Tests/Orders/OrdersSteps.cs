@@ -9,6 +9,7 @@ using Lanmerio.Backend;
 using Lanmerio.Common.Ecom.DTO;
 using Lanmerio.Tests.Account;
 using Lanmerio.Tests.Profile;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Lanmerio.Tests.Orders
@@ -37,6 +38,9 @@ namespace Lanmerio.Tests.Orders
             TestApp.StartMain();
             Orders.Reset();
             Cars.Reset();
+            var checkout = TestApp.Server.App.Services.GetRequiredService<CartState>();
+            foreach (var made in checkout.Orders.Where(o => o.Value.Account?.Phone == AccountSteps.RegisteredPhone).ToList())
+                checkout.Orders.TryRemove(made.Key, out _);
             AccountSteps.SignIn();
             ProfileSteps.OpenProfile();
             return ProfileSteps.Tap(rowId, screen);

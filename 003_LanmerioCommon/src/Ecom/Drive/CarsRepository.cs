@@ -25,7 +25,8 @@ namespace Lanmerio.Common.Ecom.Drive
                 return Result.Success<IReadOnlyList<Car>, DomainError>(Cars.ToList());
             }
 
-            return Apply(await _carsService.Cars().ConfigureAwait(false));
+            // Back on the caller's thread (the main one), where the screens read Cars.
+            return Apply(await _carsService.Cars());
         }
 
         public async Task<Result<IReadOnlyList<Car>, DomainError>> UpdateCar(Car car)
@@ -43,7 +44,7 @@ namespace Lanmerio.Common.Ecom.Drive
             var index = car.Id == null ? -1 : Cars.ToList().FindIndex(c => c.Id == car.Id);
             cars.Insert(index < 0 ? cars.Count : index, car);
 
-            return Apply(await _carsService.UpdateCars(cars).ConfigureAwait(false));
+            return Apply(await _carsService.UpdateCars(cars));
         }
 
         private Result<IReadOnlyList<Car>, DomainError> Apply(Result<List<Car>, DomainError> result)
