@@ -76,9 +76,17 @@ namespace Lanmerio.Tests.Orders
                 var select = OrdersSteps.Sheet("SelectCarFragment").RequireView();
                 OrdersSteps.Row(select, Resource.Id.carsRecyclerView, "А123ВС777");
                 OrdersSteps.Row(select, Resource.Id.carsRecyclerView, "Добавить автомобиль");
-                OrdersSteps.Row(select, Resource.Id.carsRecyclerView, "Е777КХ750").ItemView.FindViewById(Resource.Id.userCarCell).PerformClick();
-
                 var chosen = OrdersSteps.ServerCars.Single(c => c.CarNumber == "Е777КХ750");
+                // The list is rebuilt when the cars reload from the server; a tap on a row it dropped
+                // meanwhile is lost, so the user taps again.
+                bool Chosen() => OrdersSteps.ServerCars.ToList().Any(c => c.Default && c.CarNumber == "Е777КХ750");
+                for (var i = 0; i < 3 && !Chosen(); i++)
+                {
+                    OrdersSteps.Row(select, Resource.Id.carsRecyclerView, "Е777КХ750").ItemView.FindViewById(Resource.Id.userCarCell).PerformClick();
+                    for (var waited = 0; waited < 50 && !Chosen(); waited++)
+                        System.Threading.Thread.Sleep(100);
+                }
+
                 Assert.True(TestApp.WaitFor(() => OrdersSteps.ServerCars.Single(c => c.Default).Id == chosen.Id && !OrdersSteps.Shown("SelectCarFragment")));
                 Assert.True(TestApp.WaitFor(() => OrdersSteps.Texts(car).SequenceEqual(new[] { "Е777КХ750", "Чёрная Шкода" })));
                 arrived.FindViewById<Button>(Resource.Id.yesButton).PerformClick();
