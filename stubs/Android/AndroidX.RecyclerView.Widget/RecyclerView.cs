@@ -205,6 +205,20 @@ namespace AndroidX.RecyclerView.Widget
             Insert(0, adapter.ItemCount);
         }
 
+        /// <summary>
+        /// The data set changed: the holders shown are bound again to what now stands at their
+        /// position (one whose view type changed is made anew), as RecyclerView reuses its holders;
+        /// the rows beyond the new count go, new ones are added.
+        /// </summary>
+        void Refresh()
+        {
+            int count = adapter.ItemCount;
+            if (holders.Count > count)
+                Removed(count, holders.Count - count);
+            Changed(0, holders.Count, null);
+            Insert(holders.Count, count - holders.Count);
+        }
+
         void Insert(int start, int count)
         {
             for (int i = start; i < start + count; i++)
@@ -282,7 +296,7 @@ namespace AndroidX.RecyclerView.Widget
                 this.view = view;
             }
 
-            public override void OnChanged() => view.Rebuild();
+            public override void OnChanged() => view.Refresh();
 
             public override void OnItemRangeChanged(int positionStart, int itemCount) => view.Changed(positionStart, itemCount, null);
 

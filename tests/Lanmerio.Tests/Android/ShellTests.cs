@@ -14,6 +14,9 @@ namespace Lanmerio.Tests.Android
         public void Tabs_ShowTheirScreens_AndEachTabKeepsItsBackStack()
         {
             var main = TestApp.StartMain();
+            // What another test left open over the shell is closed first.
+            for (var i = 0; i < 5 && AndroidHost.Dialogs.Count > 0; i++)
+                AndroidHost.PressBack();
             Assert.Empty(AndroidHost.Dialogs);
             // A tab's first screen, under what the user opened in it.
             Fragment TabRoot() => main.SupportFragmentManager.Fragments.OfType<BottomNavigationHostFragment>().Single()
