@@ -120,9 +120,7 @@ namespace Lanmerio.Backend
                 if (state.IsRegistered(account))
                     return Error(203, "Аккаунт с этим телефоном уже зарегистрирован");
                 var profile = await Routes.Body<ProfileDto>(request);
-                if (string.IsNullOrWhiteSpace(profile?.GivenName))
-                    return Error(203, "Укажите имя");
-                var owner = ByEmail(state, profile.Mail);
+                var owner = ByEmail(state, profile?.Mail);
                 if (owner != null)
                     return Error(202, "Этот e-mail уже привязан к другому аккаунту");
                 Save(account, profile);

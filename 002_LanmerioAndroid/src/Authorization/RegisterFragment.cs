@@ -9,6 +9,8 @@ using Lanmerio.Android.Extensions;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.PersonalCabinet.Authorization;
 using Lanmerio.Common.PersonalCabinet.DomainModels;
+using Lanmerio.Common.Profile.DateOfBirthSelection;
+using Lanmerio.Android.Profile.DateOfBirthSelection;
 using Lanmerio.Common.Profile.EditProfile;
 
 namespace Lanmerio.Android.Authorization
@@ -16,7 +18,7 @@ namespace Lanmerio.Android.Authorization
     /// <summary>
     /// Sign-up: name, birth date, gender, e-mail and the two required consents.
     /// </summary>
-    internal class RegisterFragment : BaseFragment<SignUpViewModel>
+    internal class RegisterFragment : BaseFragment<SignUpViewModel>, IFragmentResultReceiver<DateTime>
     {
         protected override int LayoutId => Resource.Layout.fragment_register;
 
@@ -31,7 +33,10 @@ namespace Lanmerio.Android.Authorization
 
             ViewModel.OnLoginByEmailCommand.SafeSubscribe(p => NavigateTo<LoginFragment, LoginViewModel.Parameter>(p), this);
             ViewModel.RestartAuthCommand.SafeSubscribe(OpenAuthOrRegister, this);
+            ViewModel.OnDateOfBirthChangeCommand.SafeSubscribe(p => Show<DateOfBirthSelectionFragment, DateOfBirthSelectionViewModel.Parameter>(p), this);
         }
+
+        public void OnResult(int requestCode, DateTime value) => ViewModel.OnDateOfBirthSelected(value);
 
         public override void OnViewCreated(View view, Bundle savedInstanceState)
         {

@@ -1,3 +1,4 @@
+using System.Linq;
 using Android.Views;
 using Android.Widget;
 using Lanmerio.Android;
@@ -62,7 +63,7 @@ namespace Lanmerio.Tests.Account
         }
     
         [Fact]
-        public void RegisteringANewPhone_LeadsThroughTheCardChoice_ToTheSignUpForm()
+        public void RegisteringANewPhone_ThroughTheCardChoiceAndTheForm_CreatesTheAccount()
         {
             const string phone = "79995550202";
             try
@@ -73,14 +74,49 @@ namespace Lanmerio.Tests.Account
 
                 AccountSteps.SheetScreen.RequireView().FindViewById<Button>(Resource.Id.buttonCreateVirtualCard).PerformClick();
                 Assert.True(TestApp.WaitFor(() => AccountSteps.SheetScreen?.GetType().Name == "SignUpFragment"));
-                Assert.NotNull(AccountSteps.SheetScreen.RequireView().FindViewById<TextView>(Resource.Id.register_date_of_birth));
+                var form = AccountSteps.SheetScreen;
+                var view = form.RequireView();
                 Assert.False(AccountSteps.User.Authorized);
                 Assert.False(AccountSteps.Accounts.Accounts.ContainsKey(phone));
+                view.FindViewById<EditText>(Resource.Id.register_first_name_input).Text = "Олег";
+                view.FindViewById<EditText>(Resource.Id.register_last_name_input).Text = "Новиков";
+                view.FindViewById<EditText>(Resource.Id.register_email_input).Text = "oleg@mail.example";
+                view.FindViewById<RadioButton>(Resource.Id.register_gender_male).PerformClick();
+                view.FindViewById<CheckBox>(Resource.Id.register_loyalty_agreement).PerformClick();
+                view.FindViewById<CheckBox>(Resource.Id.register_personal_data_agreement).PerformClick();
+
+                // The date is picked on its own sheet: year, month, day, then "Сохранить".
+                view.FindViewById<TextView>(Resource.Id.register_date_of_birth).PerformClick();
+                AndroidX.Fragment.App.Fragment picker = null;
+                Assert.True(TestApp.WaitFor(() => (picker = form.ChildFragmentManager.Fragments.FirstOrDefault(f => f.GetType().Name == "DateOfBirthSelectionFragment"))?.View != null));
+                Pick(picker, Resource.Id.dateOfBirth_years, "1990");
+                Pick(picker, Resource.Id.dateOfBirth_months, null, 4);
+                Pick(picker, Resource.Id.dateOfBirth_days, "15");
+                Assert.Equal("15 мая 1990", picker.RequireView().FindViewById<TextView>(Resource.Id.dateOfBirth_subtitle).Text);
+                picker.RequireView().FindViewById<Button>(Resource.Id.dateOfBirth_save).PerformClick();
+                Assert.True(TestApp.WaitFor(() => view.FindViewById<TextView>(Resource.Id.register_date_of_birth).Text == "15.05.1990"));
+
+                view.FindViewById<Button>(Resource.Id.register_sign_up_button).PerformClick();
+
+                Assert.True(AccountSteps.WaitForServer(() => AccountSteps.User.Authorized
+                    && AccountSteps.Activity.Fragments.Any(f => f.GetType().Name == "SuccessfulSignUpDialogFragment")));
+                var account = AccountSteps.Accounts.Accounts[phone].Profile;
+                Assert.Equal(("Олег", "Новиков", "oleg@mail.example", "15.05.1990"), (account.GivenName, account.Sn, account.Mail, account.Birthday));
             }
             finally
             {
+                AccountSteps.SignOut();
                 AccountSteps.LeaveAsGuest();
             }
+        }
+
+        private static void Pick(AndroidX.Fragment.App.Fragment picker, int listId, string title, int position = -1)
+        {
+            var list = picker.RequireView().FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(listId);
+            Assert.True(TestApp.WaitFor(() => list.Holders.Count > 0));
+            var row = position >= 0 ? list.Holders[position]
+                : list.Holders.Single(h => h.ItemView.FindViewById<TextView>(Resource.Id.date_selector_title).Text == title);
+            row.ItemView.PerformClick();
         }
     }
 }

@@ -382,7 +382,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 						_openPhoneNotFound.OnNext(
 							new PhoneNotFoundViewModel.Parameter(new UserPhoneCredentionals(Phone, PinText, phoneToken80)));
 					else if (Source == CameFrom.Register)
-						await NavigateAfterLogin(false);
+						await NavigateAfterLogin(true);
 					break;
 				case PhoneStatus.Registered:
 					if (Source == CameFrom.Login)
