@@ -38,7 +38,8 @@ namespace Lanmerio.Backend
                     body["city"]?.ToObject<FeedbackCity>(), (string)body["email"], (string)body["full_name"], (int?)body["category"] ?? 0,
                     (string)body["text"], (bool?)body["urgent"] ?? false,
                     (body["attachments"] as JArray ?? new JArray()).Select(a => new Lanmerio.Common.Feedback.FeedbackAttachment((int)a["id"])).ToArray());
-                if (state.Config.Categories.All(c => c.Id != message.CategoryId))
+                // 0 is a message with no topic: the chat and return forms offer none to choose.
+                if (message.CategoryId != 0 && state.Config.Categories.All(c => c.Id != message.CategoryId))
                     return Refused("category", "Выберите тему обращения");
                 if (string.IsNullOrWhiteSpace(message.Text))
                     return Refused("text", "Опишите, что случилось");

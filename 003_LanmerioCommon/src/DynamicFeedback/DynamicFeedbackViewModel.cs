@@ -113,10 +113,9 @@ namespace Lanmerio.Common.DynamicFeedback
         {
             await base.Start();
 
-            if (WithTopicAndCategory)
-            {
-                await LoadCategories();
-            }
+            // The server's form fields are asked for in every state; its topics show only where
+            // the form offers them.
+            await LoadCategories();
         }
 
         public void UploadImage() => RunTask(PickImage());

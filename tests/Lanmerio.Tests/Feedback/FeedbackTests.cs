@@ -76,6 +76,30 @@ namespace Lanmerio.Tests.Feedback
         }
 
         [Fact]
+        public void SupportChat_FromTheProfile_SendsTheFormWithoutATopic()
+        {
+            var sent = Server.Messages.Count;
+            try
+            {
+                OpenProfile();
+                var form = Tap(Resource.Id.ncv_chat, "ChatFragment").RequireView();
+                Assert.True(TestApp.WaitFor(() => form.FindViewById(Resource.Id.editText) != null));
+                Assert.Equal(ViewStates.Gone, form.FindViewById(Resource.Id.CategoriesAndTopicsWidget).Visibility);
+                form.FindViewById<EditText>(Resource.Id.editText).Text = "02.12.2026";
+                form.FindViewById<CheckBox>(Resource.Id.userAgreementCheckbox).Checked = true;
+
+                form.FindViewById(Resource.Id.sendComplaint).PerformClick();
+
+                Assert.True(TestApp.WaitFor(() => Server.Messages.Count > sent));
+                Assert.Equal((0, "Дата покупки: 02.12.2026"), (Server.Messages.Last().CategoryId, Server.Messages.Last().Text));
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        [Fact]
         public void Logs_HoldingTheVersionFiveSeconds_SendsTheLogSpreadsheetAsFeedback()
         {
             var sent = Server.Messages.Count;
