@@ -67,7 +67,7 @@ namespace Lanmerio.Tests.Profile
         }
 
         [Fact]
-        public void Logs_FromTheDevMenu_ListWhatTheAppLogged_NewestFirst()
+        public void Logs_FromTheDevMenu_ListWhatTheAppLogged_NewestFirst_AndExportThemAsASpreadsheet()
         {
             try
             {
@@ -82,6 +82,11 @@ namespace Lanmerio.Tests.Profile
                 // The device's facts come first, then the log file's records, the newest first.
                 Assert.Equal("App And Device Info", rows[0].Item1);
                 Assert.Equal(("DevMenuViewModel", "Открыто DevMenu"), rows[2]);
+
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.copy_log).PerformClick();
+                Assert.True(TestApp.WaitFor(() => Xamarin.Essentials.Share.Shown?.ContentType.EndsWith("spreadsheetml.sheet") == true));
+                using var sheet = System.IO.Compression.ZipFile.OpenRead(Xamarin.Essentials.Share.Shown.FullPath);
+                Assert.Contains(sheet.Entries, e => new System.IO.StreamReader(e.Open()).ReadToEnd().Contains("Открыто DevMenu"));
             }
             finally
             {
