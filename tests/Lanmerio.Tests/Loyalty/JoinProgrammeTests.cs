@@ -1,0 +1,59 @@
+using Android.App;
+using Android.Widget;
+using Lanmerio.Android;
+using Lanmerio.Android.LoyaltyProgram;
+using Lanmerio.Tests.Account;
+using Xunit;
+using static Lanmerio.Tests.Loyalty.LoyaltySteps;
+
+namespace Lanmerio.Tests.Loyalty
+{
+    public class JoinProgrammeTests
+    {
+        /// <summary>
+        /// Nothing in the app opens the programme's steps (LoyaltyHelper has no caller), so the test
+        /// opens them through LoyaltyHelper as a caller would; the rest is the user's taps.
+        /// </summary>
+        [Fact]
+        public void JoinTheProgramme_ThroughItsSteps_SavesTheConsentOnTheServer()
+        {
+            TestApp.StartMain();
+            var account = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone];
+            try
+            {
+                AccountSteps.SignIn();
+                account.Profile.LoyaltyFlag = 0;
+                AndroidHost.OnMainThread(() => { LoyaltyHelper.OpenLoyaltyStepTwoPage(AndroidHost.CurrentActivity); return 0; });
+
+                Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "LoyaltyStepTwoFragment" && Current().View != null));
+                Current().RequireView().FindViewById(Resource.Id.continueButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "PersonalProfileCheckFragment" && Current().View != null));
+                Assert.Equal($"Привет, {account.Profile.GivenName}!", Text(Current(), Resource.Id.welcomeTextViewWithTitle));
+                Current().RequireView().FindViewById(Resource.Id.continueButton).PerformClick();
+
+                AndroidX.Fragment.App.Fragment signUp = null;
+                Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "LoyaltyAuthContainerFragment"
+                    && (signUp = Current().ChildFragmentManager.FindFragmentById(Resource.Id.signupStepsFrontContainer))?.View != null));
+                var form = signUp.RequireView();
+                Assert.Equal(account.Profile.GivenName, form.FindViewById<EditText>(Resource.Id.register_first_name_input).Text);
+                form.FindViewById<CheckBox>(Resource.Id.register_loyalty_agreement).PerformClick();
+                form.FindViewById<CheckBox>(Resource.Id.register_personal_data_agreement).PerformClick();
+                form.FindViewById(Resource.Id.register_sign_up_button).PerformClick();
+
+                Assert.True(AccountSteps.WaitForServer(() => account.Profile.LoyaltyFlag == 1));
+                Assert.NotNull(Dialog("SuccessfulSignUpDialogFragment"));
+            }
+            finally
+            {
+                account.Profile.LoyaltyFlag = 1;
+                AccountSteps.CloseDialogs();
+                if (AndroidHost.CurrentActivity is { } steps && steps.GetType().Name == "LoyaltyProgramContainerActivity")
+                    AndroidHost.OnMainThread(() => { steps.Finish(); return 0; });
+                AccountSteps.SignOut();
+            }
+        }
+
+        private static AndroidX.Fragment.App.Fragment Current() =>
+            (AndroidHost.CurrentActivity as AndroidX.Fragment.App.FragmentActivity)?.SupportFragmentManager.FindFragmentById(Resource.Id.container);
+    }
+}
