@@ -19,7 +19,7 @@ namespace Lanmerio.Tests.Loyalty
         {
             TestApp.StartMain();
             var account = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone];
-            var (card, number, status, loyaltyId) = (account.Card, account.Card.Number, account.Card.Status, account.Profile.LoyaltyId);
+            var (card, number, status, loyaltyId, subscribes) = (account.Card, account.Card.Number, account.Card.Status, account.Profile.LoyaltyId, account.Profile.Subscribes);
             try
             {
                 AccountSteps.SignIn();
@@ -46,8 +46,8 @@ namespace Lanmerio.Tests.Loyalty
             }
             finally
             {
-                // The sign-up gave the account a new virtual card; its own comes back for the other tests.
-                (account.Profile.LoyaltyFlag, account.Card, card.Number, card.Status, account.Profile.LoyaltyId) = (1, card, number, status, loyaltyId);
+                // The sign-up gave the account a new virtual card and subscriptions; its own come back for the other tests.
+                (account.Profile.LoyaltyFlag, account.Card, card.Number, card.Status, account.Profile.LoyaltyId, account.Profile.Subscribes) = (1, card, number, status, loyaltyId, subscribes);
                 AccountSteps.CloseDialogs();
                 if (AndroidHost.CurrentActivity is { } steps && steps.GetType().Name == "LoyaltyProgramContainerActivity")
                     AndroidHost.OnMainThread(() => { steps.Finish(); return 0; });
