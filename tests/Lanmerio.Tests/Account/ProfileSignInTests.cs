@@ -8,7 +8,7 @@ namespace Lanmerio.Tests.Account
     public class ProfileSignInTests
     {
         [Fact]
-        public void AGuestsProfile_OffersTheSignIn_AndAfterItShowsTheUser()
+        public void AGuestsProfile_OffersTheSignIn_AndAfterItShowsTheUser_UntilSignOut()
         {
             try
             {
@@ -31,6 +31,11 @@ namespace Lanmerio.Tests.Account
                 Assert.True(TestApp.WaitFor(() => profile.FindViewById<TextView>(Resource.Id.tv_authorized_user_name).Text == "Анна Орлова"));
                 Assert.Equal(ViewStates.Visible, profile.FindViewById(Resource.Id.stub_authorized_header).Visibility);
                 Assert.Equal(ViewStates.Gone, profile.FindViewById(Resource.Id.stub_navigation_user_header).Visibility);
+
+                // "Выйти" on the personal data screen: the app is a guest's again.
+                AccountSteps.SignOut();
+                profile = AccountSteps.OpenProfile().RequireView();
+                Assert.True(TestApp.WaitFor(() => profile.FindViewById(Resource.Id.stub_navigation_user_header).Visibility == ViewStates.Visible));
             }
             finally
             {
