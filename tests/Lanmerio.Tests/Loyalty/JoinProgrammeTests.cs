@@ -2,6 +2,8 @@ using Android.App;
 using Android.Widget;
 using Lanmerio.Android;
 using Lanmerio.Android.LoyaltyProgram;
+using Lanmerio.Common.LoyaltyProgram.Enums;
+using Lanmerio.Common.LoyaltyProgram.ViewModels.Triggers;
 using Lanmerio.Tests.Account;
 using Xunit;
 using static Lanmerio.Tests.Loyalty.LoyaltySteps;
@@ -24,9 +26,19 @@ namespace Lanmerio.Tests.Loyalty
             {
                 AccountSteps.SignIn();
                 account.Profile.LoyaltyFlag = 0;
-                AndroidHost.OnMainThread(() => { LoyaltyHelper.OpenLoyaltyStepTwoPage(AndroidHost.CurrentActivity); return 0; });
+                // Step one greets the user; "Понятно" closes it.
+                var main = AndroidHost.CurrentActivity;
+                AndroidHost.OnMainThread(() => { LoyaltyHelper.OpenLoyaltyStepOnePage(main, new LoyaltyStepOneViewModel.Parameter(LoyaltyTriggerSource.Loyalty)); return 0; });
+                Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "LoyaltyStepOneFragment" && Current().View != null));
+                Assert.Equal($"Привет, {account.Profile.GivenName}!", Text(Current(), Resource.Id.welcomeTextViewWithTitle));
+                Current().RequireView().FindViewById(Resource.Id.continueButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => AndroidHost.CurrentActivity == main));
 
+                // Step two: its agreement opens the rules sheet; "Продолжить" goes on to the profile check.
+                AndroidHost.OnMainThread(() => { LoyaltyHelper.OpenLoyaltyStepTwoPage(main); return 0; });
                 Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "LoyaltyStepTwoFragment" && Current().View != null));
+                Current().RequireView().FindViewById(Resource.Id.privacyLanmerioPayTextView).PerformClick();
+                Dialog("BottomSheetInfoPageFragmentContainer").Dismiss();
                 Current().RequireView().FindViewById(Resource.Id.continueButton).PerformClick();
                 Assert.True(TestApp.WaitFor(() => Current()?.GetType().Name == "PersonalProfileCheckFragment" && Current().View != null));
                 Assert.Equal($"Привет, {account.Profile.GivenName}!", Text(Current(), Resource.Id.welcomeTextViewWithTitle));
