@@ -44,6 +44,7 @@ namespace Lanmerio.Backend
             builder.Services.AddSingleton(new AccountState(state));
             builder.Services.AddSingleton<FeedbackState>();
             builder.Services.AddSingleton<LoyaltyState>();
+            builder.Services.AddSingleton<GameState>();
             builder.Services.AddSingleton(new CartState(state));
             var app = builder.Build();
             var server = new BackendServer(app, state);
@@ -69,6 +70,7 @@ namespace Lanmerio.Backend
             PaymentRoutes.Map(app);
             AddressRoutes.Map(app);
             CardRoutes.Map(app);
+            GameRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");
