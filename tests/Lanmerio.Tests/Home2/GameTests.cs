@@ -25,13 +25,14 @@ namespace Lanmerio.Tests.Home2
         /// <summary>
         /// The server's config runs the game from yesterday to tomorrow, and the app starts again.
         /// </summary>
-        private static void StartTheGame(bool withBanner = false)
+        private static void StartTheGame(bool withBanner = false, params string[] animations)
         {
             TestApp.Server.State.AppConfig.Game = new GameConfig
             {
                 GameEnabled = true, BeginsOn = DateTime.UtcNow.AddDays(-1), EndsOn = DateTime.UtcNow.AddDays(1), Url = GameUrl,
                 PopupText = "Соберите подарки под ёлкой", ButtonText = "Играть сейчас",
                 BannerAnimationUrl = withBanner ? "https://cdn.shop.example/game/banner.json" : null,
+                Animations = animations.Select(a => new GameAnimation { AnimationUrl = a, CloseButtonEnabled = true, CloseButtonImageUrl = "https://cdn.shop.example/game/close.png" }).ToList(),
             };
             TestApp.WaitOutConfigCache();
             HomeSteps.Relaunch();
@@ -140,6 +141,48 @@ namespace Lanmerio.Tests.Home2
             finally
             {
                 Lanmerio.Tests.Home2.Home2Steps.Admin.GamePopupDontShowFlag = false;
+                EndTheGame();
+            }
+        }
+    
+        /// <summary>
+        /// K27's animated popup: with the game's animations in the config, home shows the next one
+        /// (after the first, the device's stored turn moves on: the second), once; its close button
+        /// closes it, and the next start shows the plain invitation instead.
+        /// </summary>
+        [Fact]
+        public void NewYearGame_AnimatedPopupOnce_ThenTheInvitation()
+        {
+            HomeSteps.StartHome();
+            AccountSteps.SignOut();
+            try
+            {
+                ((Lanmerio.Common.AdminTool.AdminContext)Admin).ShowedGameAnimationPopup = false;
+                Xamarin.Essentials.Preferences.Set("LastGameAnimationIndex", 0, Lanmerio.Common.AdminTool.AdminContext.ADMIN_CONTEXT_PREFERENCES);
+                StartTheGame(false, "https://cdn.shop.example/game/santa-1.json", "https://cdn.shop.example/game/santa-2.json");
+                Assert.True(TestApp.WaitFor(() =>
+                {
+                    if (Dialog("TooltipFragment") != null)
+                        AndroidHost.PressBack();
+                    return Dialog("SantaPopupDialogFragment") != null;
+                }));
+                var santa = Dialog("SantaPopupDialogFragment").RequireView();
+                Assert.Equal("https://cdn.shop.example/game/santa-2.json", santa.FindViewById<Com.Airbnb.Lottie.LottieAnimationView>(Resource.Id.animationView).AnimationUrl);
+                var close = santa.FindViewById<ImageView>(Resource.Id.closeButton);
+                Assert.Equal(ViewStates.Visible, close.Visibility);
+                close.PerformClick();
+                Assert.True(TestApp.WaitFor(() => Dialog("SantaPopupDialogFragment") == null));
+                Assert.Null(Dialog("NewYearGamePopupDialogFragment"));
+
+                TestApp.WaitOutConfigCache();
+                HomeSteps.Relaunch();
+                Assert.NotNull(GamePopup());
+                Assert.Null(Dialog("SantaPopupDialogFragment"));
+                Dialog("NewYearGamePopupDialogFragment").RequireView().FindViewById<ImageView>(Resource.Id.closeButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => Dialog("NewYearGamePopupDialogFragment") == null));
+            }
+            finally
+            {
                 EndTheGame();
             }
         }
