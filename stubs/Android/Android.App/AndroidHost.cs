@@ -176,15 +176,18 @@ namespace Android.App
             var launcher = LauncherActivity ?? throw new InvalidOperationException("The app declares no MainLauncher activity.");
             var intent = new Intent(Application.Context, launcher).SetAction(Intent.ActionMain).AddCategory(Intent.CategoryLauncher);
             intent.AddFlags(ActivityFlags.NewTask);
+            ExitCode = null;
             StartActivity(null, intent, null);
             return CurrentActivity;
         }
 
         /// <summary>
-        /// Starts the activity the intent names, as Context.StartActivity does; gives the activity on top afterwards.
+        /// Starts the activity the intent names, as Context.StartActivity does (from outside the app, so a
+        /// killed app's process starts again); gives the activity on top afterwards.
         /// </summary>
         public static Activity StartActivity(Intent intent)
         {
+            ExitCode = null;
             StartActivity(Application.Context, intent, null);
             return CurrentActivity;
         }
@@ -223,6 +226,9 @@ namespace Android.App
         {
             using (Xamarin.Essentials.MainThread.Enter())
             {
+                // The work a killed process left running starts nothing: its process is gone.
+                if (ExitCode != null)
+                    return;
                 var type = ResolveActivity(intent);
                 if (type == null)
                 {
