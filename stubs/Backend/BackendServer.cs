@@ -70,6 +70,7 @@ namespace Lanmerio.Backend
             AddressRoutes.Map(app);
             CardRoutes.Map(app);
             FavoritesRoutes.Map(app);
+            PriceCheckerRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -1,32 +1,45 @@
+using System;
 using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Lanmerio.Android.Base;
+using Lanmerio.Android.Catalog;
+using Lanmerio.Common.Ecom.PriceChecker;
+using Lanmerio.Common.Ecom.Products.ViewModels;
+using Com.Google.Zxing;
+using EBind;
 
 namespace Lanmerio.Android.Ecom.PriceChecker
 {
     /// <summary>
-    /// The price checker screen. 003 holds no view model for it, so it only offers its close
-    /// button, which pops the back stack the home screen and the deeplink pushed it on.
+    /// The price checker screen, opened from home and by its deeplink over the whole activity: the
+    /// camera reads product barcodes; a product found opens its details over this screen, a code
+    /// the store does not know shows its message, after which the camera reads again.
     /// </summary>
-    internal class PriceCheckerFragment : BaseFragment
+    [ScannerFragment]
+    internal class PriceCheckerFragment : BaseScannerFragment<PriceCheckerViewModel>
     {
+        public PriceCheckerFragment(Func<PriceCheckerViewModel> newViewModel) : base(f => newViewModel())
+        {
+        }
+
         protected override int LayoutId => Resource.Layout.fragment_price_checker;
+
+        protected override BarcodeFormat[] Formats => new[] { BarcodeFormat.Ean8, BarcodeFormat.Ean13 };
 
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            var cancelButton = view.FindViewById<ImageView>(Resource.Id.imageViewCancel);
-            cancelButton.Click += (_, _) => Close();
-        }
-
-        private void Close()
-        {
-            if (IsAdded)
+            new EBinding
             {
-                ParentFragmentManager.PopBackStack();
-            }
+                () => HeaderTextView.Text == ViewModel.Title,
+                () => SubHeaderTextView.Text == ViewModel.Hint,
+            }.AutoDisposeOnDestroy(ViewLifecycleOwner);
+
+            ViewModel.OpenProductCommand.SafeSubscribe(
+                p => NavigateTo<ProductDetailsFragment, ProductDetailsViewModel.Parameter>(p, true), ViewLifecycleOwner);
+            ViewModel.ShowMessageCommand.SafeSubscribe(ShowAlert, ViewLifecycleOwner);
         }
     }
 }
