@@ -234,6 +234,7 @@ namespace Lanmerio.Backend
             ["image"] = product.Media?.Count > 0 ? new JObject { ["id"] = product.Media[0] } : null,
             ["isAdult"] = product.IsAdult == true,
             ["categoryCodes"] = new JArray((product.CategoryCodes ?? new List<CategoryCodeDto>()).Select(c => c.Code)),
+            ["modifications"] = JArray.FromObject(product.Modifications ?? new List<ProductModificationDto>()),
         };
 
         private static JObject Basket(CartState state, CartState.Shopper shopper)

@@ -1,0 +1,57 @@
+using System.Linq;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android;
+using Xunit;
+using static Lanmerio.Tests.Cart.CartSteps;
+using static Lanmerio.Tests.Catalog.CatalogSteps;
+
+namespace Lanmerio.Tests.Catalog
+{
+    public class ModificationTests
+    {
+        /// <summary>
+        /// J20: on the details of bread sold whole or sliced, the to-cart button is off until the
+        /// slicing is picked; "sliced" picked, the row shows it and the bread goes into the
+        /// server's cart with that modification.
+        /// </summary>
+        [Fact]
+        public void ProductDetails_AModificationPicked_GoesIntoTheCartWithTheProduct()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                Tap(OpenCatalog(), Resource.Id.title, "Хлеб");
+                WaitForScreen("ProductsFragment");
+                var products = List(Resource.Id.productsRecyclerView);
+                Wait(() => Loaded(products) && Texts(products, Resource.Id.TitleLabel).Contains("Хлеб белый"), "the breads did not load");
+                Tap(products, Resource.Id.TitleLabel, "Хлеб белый");
+                WaitForScreen("ProductDetailsFragment");
+                var screen = TestApp.CurrentScreen().RequireView();
+                var button = screen.FindViewById<Button>(Resource.Id.toCartButton);
+                var pickers = screen.FindViewById(Resource.Id.modificationsView).FindViewById<RecyclerView>(Resource.Id.contentModifications_list);
+                Wait(() => button.Text == "В корзину" && Loaded(pickers), "the details did not load");
+                var row = pickers.Holders.Single().ItemView;
+                Assert.Equal("Нарезка:", row.FindViewById<TextView>(Resource.Id.cellJustTextAppearance_textView).Text);
+                Assert.Equal("выберите нарезка", row.FindViewById<TextView>(Resource.Id.cellModificationImage_textView).Text);
+                Assert.False(button.Enabled);
+
+                var values = row.FindViewById<RecyclerView>(Resource.Id.contentModifications_list);
+                Assert.Equal(new[] { "Целым", "Нарезанный" }, Texts(values, Resource.Id.cellModificationValueText_textView));
+                Tap(values, Resource.Id.cellModificationValueText_textView, "Нарезанный");
+                Wait(() => row.FindViewById<TextView>(Resource.Id.cellModificationImage_textView).Text == "Нарезанный" && button.Enabled,
+                    "the pick is not shown");
+
+                Repeat(() => button.PerformClick(), () => Shopper().Lines.Any(l => l.OfferId == 11), "the bread did not reach the cart");
+                var line = Shopper().Lines.Single();
+                Assert.Equal(1, line.Count);
+                Assert.Equal(("slicing", "sliced"), (line.Modifications.Single().Value<string>("code"), line.Modifications.Single().Value<string>("value")));
+                Wait(() => button.Text.StartsWith("В корзине"), "the button does not show the cart's count");
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
