@@ -71,6 +71,7 @@ namespace Lanmerio.Backend
             CardRoutes.Map(app);
             FavoritesRoutes.Map(app);
             PriceCheckerRoutes.Map(app);
+            RecommendationRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -57,6 +57,11 @@ namespace Lanmerio.Backend
                     ? Routes.Json(CatalogState.InStore(product, storeId))
                     : Routes.Json(new { message = "Товар не найден" }, 404));
 
+            // The products of these gima ids the catalogue holds, as the store sells them.
+            app.MapGet(Base + "/stores/{storeId:int}/products/by-gima", (HttpRequest request, int storeId, ShopState state) =>
+                Routes.Json(request.Query["gimaIds"].SelectMany(g => CatalogState.Of(state).Products.Where(p => p.GimaId == g))
+                    .Select(p => CatalogState.InStore(p, storeId))));
+
             app.MapPost(Base + "/stores/{storeId:int}/categories/{code}/filters", async (HttpRequest request, string code, ShopState state) =>
             {
                 var all = CatalogState.Of(state).InCategory(code).ToList();
