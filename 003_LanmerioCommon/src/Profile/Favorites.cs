@@ -5,27 +5,35 @@ using System.Threading.Tasks;
 using Lanmerio.Common.Ecom;
 using Lanmerio.Common.Ecom.DTO;
 using Lanmerio.Common.Ecom.ProducModels;
+using AsyncAwaitBestPractices;
 using Lanmerio.Common.Networking;
+using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Common.PersonalCabinet.DomainModels;
 
 namespace Lanmerio.Common.Profile
 {
     /// <summary>
     /// The user's favourite products: keeps the ids known to be favourite and tells every heart
-    /// button when one is added or removed.
+    /// button when one is added or removed. The ids are read from the server once for each
+    /// signed-in user (at sign-in, or when a heart first asks) and forgotten at sign-out.
     /// </summary>
     public class Favorites
     {
         private readonly IFavoritesApi _api;
         private readonly IRequestExecutor _requestExecutor;
         private readonly IEcomContext _ecomContext;
+        private readonly IUserContext _userContext;
         private readonly HashSet<int> _ids = new HashSet<int>();
+        private bool _loaded;
 
-        public Favorites(IFavoritesApi api, IRequestExecutor requestExecutor, IEcomContext ecomContext)
+        public Favorites(IFavoritesApi api, IRequestExecutor requestExecutor, IEcomContext ecomContext, IUserContext userContext)
         {
             _api = api;
             _requestExecutor = requestExecutor;
             _ecomContext = ecomContext;
+            _userContext = userContext;
+            _userContext.AfterLoggedIn += OnLoggedIn;
+            _userContext.AfterLoggedOut += OnLoggedOut;
         }
 
         /// <summary>
@@ -35,6 +43,12 @@ namespace Lanmerio.Common.Profile
 
         public bool Contains(int productId)
         {
+            if (!_loaded && _userContext.Authorized)
+            {
+                _loaded = true;
+                RefreshIds().SafeFireAndForget();
+            }
+
             lock (_ids)
             {
                 return _ids.Contains(productId);
@@ -137,6 +151,29 @@ namespace Lanmerio.Common.Profile
             }
             Changed?.Invoke(productId, isFavorite);
             return true;
+        }
+
+        private Task OnLoggedIn()
+        {
+            _loaded = true;
+            return RefreshIds();
+        }
+
+        private Task OnLoggedOut()
+        {
+            _loaded = false;
+            int[] forgotten;
+            lock (_ids)
+            {
+                forgotten = _ids.ToArray();
+                _ids.Clear();
+            }
+
+            foreach (var id in forgotten)
+            {
+                Changed?.Invoke(id, false);
+            }
+            return Task.CompletedTask;
         }
     }
 }

@@ -66,21 +66,30 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// K5: the favourites the server holds for the user, opened from the profile, newest first;
+        /// K5: the favourites the server holds for the user: their hearts filled on the tiles once
+        /// signed in; their list, opened from the profile, newest first;
         /// one taken out with its heart leaves the list and the server, the last leaves the empty
         /// text.
         /// </summary>
         [Fact]
         public void Favourites_ListTheServersFavourites_AndAHeartTakesOneOut()
         {
-            AccountSteps.SignIn();
+            TestApp.StartMain();
+            AccountSteps.SignOut();
             lock (Favorites)
             {
                 Favorites.Clear();
                 Favorites.AddRange(new[] { 8, 2 });
             }
+            AccountSteps.SignIn();
             try
             {
+                // Signed in, the tiles show the hearts of the server's favourites.
+                var products = OpenProducts("Фрукты и овощи", "Фрукты");
+                Wait(() => HeartFilled(Tile(products, "Яблоко зелёное")), "the favourite's heart is not filled");
+                Assert.False(HeartFilled(Tile(products, "Бананы")));
+                LeaveToHome();
+
                 AccountSteps.OpenProfile().RequireView().FindViewById(Resource.Id.ncv_favorites).PerformClick();
                 WaitForScreen("FavoritesFragment");
                 var list = List(Resource.Id.productsRecyclerView);
