@@ -18,7 +18,7 @@ namespace Lanmerio.Android.Catalog
     /// Bottom sheet that lets the shopper pick one product modification; the caller awaits
     /// Execute() for the chosen value.
     /// </summary>
-    class ModificationDropDownFragment : BaseBottomSheetDialogFragment<ModificationDropDownViewModel>
+    partial class ModificationDropDownFragment : BaseBottomSheetDialogFragment<ModificationDropDownViewModel>
     {
         override protected int LayoutId => Resource.Layout.ModificationDropDownFragment;
         public override int Theme => 2131886090;

@@ -1,16 +1,20 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Lanmerio.Android.Catalog;
+using Lanmerio.Android.Common;
 using Lanmerio.Common.Ecom.Cart;
 using Lanmerio.Common.Ecom.ProducModels;
+using Lanmerio.Common.Ecom.Products.Modifications;
 using Lanmerio.Common.Managers.Dialogs;
 
 namespace Lanmerio.Android.Dialogs
 {
     /// <summary>
-    /// Answers the basket's modification questions. No picker page for them is in the parts, so
-    /// each question gets the answer its dialog starts with: deleted lines are dropped and every
-    /// modification keeps its first value.
+    /// Answers the basket's modification questions. Each modification of a product put into the
+    /// cart is picked in its sheet over the current activity (ModificationDropDownFragment), which
+    /// starts on the first value; the other questions get the answer their dialog starts with:
+    /// deleted lines are dropped.
     /// </summary>
     internal class ModificationsDialogService : IModificationsDialogService
     {
@@ -19,11 +23,19 @@ namespace Lanmerio.Android.Dialogs
         public Task<DeletedContentSelection> Show(IReadOnlyList<ProductOffer> products) =>
             Task.FromResult(new DeletedContentSelection(products, new List<ProductOffer>()));
 
-        public Task<List<SelectedModification>> Show(IReadOnlyList<ProductModification> modifications) =>
-            Task.FromResult(modifications
-                .Where(m => m.Values.Count > 0)
-                .Select(m => new SelectedModification(m.Code, m.Name, m.Values[0]))
-                .ToList());
+        public async Task<List<SelectedModification>> Show(IReadOnlyList<ProductModification> modifications)
+        {
+            var selected = new List<SelectedModification>();
+            foreach (var modification in modifications.Where(m => m.Values.Count > 0))
+            {
+                var first = modification.Values[0];
+                var sheet = CurrentActivity.ShowDialog<ModificationDropDownFragment>(
+                    new ModificationDropDownViewModel.Parameter(modification.Name, modification.Values, first.Key));
+                var value = sheet == null ? first : await sheet.Execute() ?? first;
+                selected.Add(new SelectedModification(modification.Code, modification.Name, value));
+            }
+            return selected;
+        }
 
         public List<SelectedModification> CreateModificationsCollection(IEnumerable<ProductOffer> changedProducts) =>
             changedProducts.SelectMany(p => p.SelectedModifications).ToList();

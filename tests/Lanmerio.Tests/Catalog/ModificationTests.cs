@@ -53,5 +53,44 @@ namespace Lanmerio.Tests.Catalog
                 Leave();
             }
         }
+
+        /// <summary>
+        /// J20 from the tile: "to cart" on the bread's tile opens the slicing's sheet, which starts
+        /// on its first value; "sliced" picked, the sheet closes and the bread goes into the
+        /// server's cart with that modification.
+        /// </summary>
+        [Fact]
+        public void ProductTile_ToCartOpensTheModificationsSheet_AndThePickGoesIntoTheCart()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                Tap(OpenCatalog(), Resource.Id.title, "Хлеб");
+                WaitForScreen("ProductsFragment");
+                var products = List(Resource.Id.productsRecyclerView);
+                Wait(() => Loaded(products) && Texts(products, Resource.Id.TitleLabel).Contains("Хлеб белый"), "the breads did not load");
+                AfterLastTap();
+                products.Holders.Select(h => h.ItemView).First(v => v.FindViewById<TextView>(Resource.Id.TitleLabel).Text == "Хлеб белый")
+                    .FindViewById(Resource.Id.AtctionClickableView).PerformClick();
+
+                Wait(() => FindFragment("ModificationDropDownFragment")?.View != null, "the modification's sheet did not open");
+                var sheet = FindFragment("ModificationDropDownFragment").RequireView();
+                Assert.Equal("Выберите нарезка", sheet.FindViewById<TextView>(Resource.Id.modificationDropDownTitle).Text);
+                var options = sheet.FindViewById<RecyclerView>(Resource.Id.modificationDropDownOptions);
+                Wait(() => Loaded(options), "the options are not shown");
+                Assert.Equal(new[] { ("Целым", true), ("Нарезанный", false) },
+                    options.Holders.Select(h => (RadioButton)h.ItemView).Select(r => (r.Text, r.Checked)));
+                AfterLastTap();
+                options.Holders.Select(h => (RadioButton)h.ItemView).Single(r => r.Text == "Нарезанный").PerformClick();
+
+                Wait(() => FindFragment("ModificationDropDownFragment") == null && Shopper().Lines.Any(l => l.OfferId == 11), "the pick did not reach the cart");
+                var line = Shopper().Lines.Single();
+                Assert.Equal(("slicing", "sliced"), (line.Modifications.Single().Value<string>("code"), line.Modifications.Single().Value<string>("value")));
+            }
+            finally
+            {
+                Leave();
+            }
+        }
     }
 }
