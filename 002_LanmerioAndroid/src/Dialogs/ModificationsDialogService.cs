@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Lanmerio.Android.Catalog;
 using Lanmerio.Android.Common;
+using Lanmerio.Common.Common;
 using Lanmerio.Common.Ecom.Cart;
 using Lanmerio.Common.Ecom.ProducModels;
 using Lanmerio.Common.Ecom.Products.Modifications;
@@ -14,11 +15,19 @@ namespace Lanmerio.Android.Dialogs
     /// Answers the basket's modification questions. Each modification of a product put into the
     /// cart is picked in its sheet over the current activity (ModificationDropDownFragment), which
     /// starts on the first value; the other questions get the answer their dialog starts with:
-    /// deleted lines are dropped.
+    /// deleted lines are dropped. A message is an alert with its one button.
     /// </summary>
     internal class ModificationsDialogService : IModificationsDialogService
     {
-        public Task ShowMessage(string message, string title, string buttonText) => Task.CompletedTask;
+        private readonly IInfoMessageService _infoMessageService;
+
+        public ModificationsDialogService(IInfoMessageService infoMessageService)
+        {
+            _infoMessageService = infoMessageService;
+        }
+
+        public Task ShowMessage(string message, string title, string buttonText) =>
+            _infoMessageService.ShowAlertAsync(title, message, new[] { new AlertButton { Title = buttonText, Type = ActionType.Positive } });
 
         public Task<DeletedContentSelection> Show(IReadOnlyList<ProductOffer> products) =>
             Task.FromResult(new DeletedContentSelection(products, new List<ProductOffer>()));

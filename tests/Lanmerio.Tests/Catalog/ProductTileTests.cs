@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.App;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
@@ -6,6 +7,7 @@ using Lanmerio.Android;
 using Lanmerio.Backend;
 using Lanmerio.Tests.Account;
 using Xunit;
+using AlertDialog = AndroidX.AppCompat.App.AlertDialog;
 using static Lanmerio.Tests.Cart.CartSteps;
 using static Lanmerio.Tests.Catalog.CatalogSteps;
 
@@ -61,6 +63,34 @@ namespace Lanmerio.Tests.Catalog
             }
             finally
             {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// J24's check: a product sold out after the list was loaded is not put into the cart; the
+        /// tile's check says so in the code's own message.
+        /// </summary>
+        [Fact]
+        public void ProductTile_AProductSoldOutMeanwhile_IsRefusedWithTheCodesMessage()
+        {
+            SignInWithEmptyCart();
+            var pear = CatalogState.Of(TestApp.Server.State).Products.Single(p => p.Code == "pear");
+            try
+            {
+                var products = OpenProducts("Фрукты и овощи", "Фрукты");
+                pear.Stock.Qty = 0;
+                AfterLastTap();
+                Tile(products, "Груша сочная").FindViewById(Resource.Id.AtctionClickableView).PerformClick();
+                Wait(() => AndroidHost.Dialogs.OfType<AlertDialog>().Any(), "no message was shown");
+                var dialog = AndroidHost.Dialogs.OfType<AlertDialog>().Last();
+                Assert.Equal(("Увы, товара нет в наличии", "Возможно, ограничено наличие для данного региона."), (dialog.Title, dialog.Message));
+                dialog.GetButton(AlertDialog.ButtonPositive).PerformClick();
+                Assert.Empty(Shopper().Lines);
+            }
+            finally
+            {
+                pear.Stock.Qty = 20;
                 Leave();
             }
         }
