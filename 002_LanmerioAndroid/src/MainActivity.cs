@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.Content.PM;
 using Android.OS;
 using Lanmerio.Android.Base;
@@ -7,6 +8,7 @@ using Lanmerio.Common.DependencyInjection;
 using DryIoc;
 using System.Linq;
 using AsyncAwaitBestPractices;
+using Lanmerio.Android.Authorization;
 using Lanmerio.Android.Deeplinks;
 
 namespace Lanmerio.Android
@@ -31,6 +33,20 @@ namespace Lanmerio.Android
                 SupportFragmentManager.BeginTransaction()
                     .Add(Resource.Id.mainContainer, new BottomNavigationHostFragment())
                     .Commit();
+            }
+        }
+
+        /// <summary>
+        /// The signed-out catalogue (MainNotAuthActivity) closes with stateCode Auth when the guest
+        /// chose a section that needs an account: its caller signs him in, with the sign-in sheet.
+        /// </summary>
+        protected override void OnActivityResult(int requestCode, Result resultCode, Intent? data)
+        {
+            base.OnActivityResult(requestCode, resultCode, data);
+
+            if (resultCode == Result.Ok && data?.GetIntExtra("stateCode", 0) == (int)MainNotAuthActivity.AuthStates.Auth)
+            {
+                SupportFragmentManager.FragmentFactory.Instantiate<ToolbarContainerFragment>().Show(SupportFragmentManager, nameof(ToolbarContainerFragment));
             }
         }
 

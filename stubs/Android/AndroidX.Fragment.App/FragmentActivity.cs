@@ -1,6 +1,7 @@
 // Stand-in for AndroidX.Fragment.App.FragmentActivity and FragmentContainerView (androidx.fragment): the activity
 // that holds a SupportFragmentManager and moves its fragments along its own lifecycle (fragments added in
-// OnCreate get their views at OnStart, once the content view is there), and the container view fragments go in.
+// OnCreate get their views at OnStart, once the content view is there), and the container view fragments go in
+// (with android:name, the fragment it names).
 using System;
 using Android.Content;
 using Android.OS;
@@ -70,8 +71,18 @@ namespace AndroidX.Fragment.App
         {
         }
 
+        /// <summary>
+        /// Inflated in a FragmentActivity's layout with android:name, it adds the fragment that names
+        /// (made by the activity's FragmentFactory) in itself, unless one is there already, as androidx does.
+        /// </summary>
         public FragmentContainerView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
+            var name = attrs?.GetAttributeValue(Android.Views.LayoutInflater.AndroidNamespace, "name");
+            if (name == null || context is not FragmentActivity activity || Id == Android.Views.View.NoId
+                || activity.SupportFragmentManager.FindFragmentById(Id) != null)
+                return;
+            var manager = activity.SupportFragmentManager;
+            manager.BeginTransaction().Add(Id, manager.FragmentFactory.Instantiate(activity.ClassLoader, name), null).CommitNowAllowingStateLoss();
         }
 
         public FragmentContainerView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
