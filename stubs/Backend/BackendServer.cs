@@ -45,6 +45,7 @@ namespace Lanmerio.Backend
             builder.Services.AddSingleton<FeedbackState>();
             builder.Services.AddSingleton<LoyaltyState>();
             builder.Services.AddSingleton(new CartState(state));
+            builder.Services.AddSingleton<AccessState>();
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -54,6 +55,7 @@ namespace Lanmerio.Backend
                     server.Requests.Add((DateTime.UtcNow, $"{context.Request.Method} {Routes.Host(context)}{context.Request.Path}{context.Request.QueryString}"));
                 await next();
             });
+            AccessRoutes.Map(app);
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);
             AccountRoutes.Map(app);

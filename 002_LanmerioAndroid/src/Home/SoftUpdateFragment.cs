@@ -43,23 +43,23 @@ namespace Lanmerio.Android.Home
                 { laterButton, nameof(laterButton.Click), ViewModel.OnLaterClick }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
-            ViewModel.OpenStoreCommand.SafeSubscribe(_ => OpenStore(), ViewLifecycleOwner);
+            ViewModel.OpenStoreCommand.SafeSubscribe(_ => OpenStore(this), ViewLifecycleOwner);
             ViewModel.CloseCommand.SafeSubscribe(_ => Dismiss(), ViewLifecycleOwner);
         }
 
         /// <summary>
         /// Opens the app's page in the store app, or in the browser when no store app handles it.
         /// </summary>
-        private void OpenStore()
+        internal static void OpenStore(AndroidX.Fragment.App.Fragment fragment)
         {
-            var packageName = RequireContext().PackageName;
+            var packageName = fragment.RequireContext().PackageName;
             try
             {
-                StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse("market://details?id=" + packageName)));
+                fragment.StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse("market://details?id=" + packageName)));
             }
             catch (ActivityNotFoundException)
             {
-                StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse("https://play.google.com/store/apps/details?id=" + packageName)));
+                fragment.StartActivity(new Intent(Intent.ActionView, global::Android.Net.Uri.Parse("https://play.google.com/store/apps/details?id=" + packageName)));
             }
         }
     }

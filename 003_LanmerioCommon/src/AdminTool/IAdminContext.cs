@@ -18,6 +18,11 @@ namespace Lanmerio.Common.AdminTool
 
         bool AppConfigIsNotNull { get; }
 
+        /// <summary>
+        /// The newer app version last offered to the user; kept until sign-out.
+        /// </summary>
+        string LastNewAppVersion { get; set; }
+
         bool ShowedTooltipThisSession { get; }
         bool ShowedGameAnimationPopup { get; }
         bool GamePopupDontShowFlag { get; set; }

@@ -61,6 +61,7 @@ namespace Lanmerio.Common.AdminTool
             GameConfig = dto.Game,
             StampsConfig = dto.Stamps,
             LoyaltyConfig = dto.Loyalty,
+            NewAppVersion = dto.NewAppVersion,
         };
     }
 }

@@ -1,10 +1,11 @@
 using Lanmerio.Common.Base;
+using Lanmerio.Common.Common.Binding;
 
 namespace Lanmerio.Common.HardUpdate
 {
     /// <summary>
-    /// The screen asking the user to update the app; the server's message is shown when it gives
-    /// one.
+    /// The screen that asks the user to update the app when the server refuses this version; it
+    /// cannot be put off. The error's message (technical) is kept in the parameter, not shown.
     /// </summary>
     public class HardUpdateViewModel : ScreenViewModel
     {
@@ -17,11 +18,15 @@ namespace Lanmerio.Common.HardUpdate
 
         public string Title => "Обновите приложение";
 
-        public string Message => string.IsNullOrWhiteSpace(_parameter?.Message)
-            ? "Эта версия приложения устарела. Установите новую версию, чтобы продолжить."
-            : _parameter.Message;
+        public string Message => "Эта версия приложения устарела. Установите новую версию, чтобы продолжить.";
 
         public string ButtonTitle => "Обновить";
+
+        public UICommand OpenStoreCommand { get; } = new UICommand();
+
+        protected override string ScreenName => "hard_update";
+
+        public void OnUpdateClick() => OpenStoreCommand.Trigger();
 
         public class Parameter
         {

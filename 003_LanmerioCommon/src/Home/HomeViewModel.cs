@@ -397,6 +397,16 @@ namespace Lanmerio.Common.Home
             }
 
             await _adminContext.UpdateExtraPromotions();
+
+            // A newer version in the store is offered once (the soft update); the one offered is remembered.
+            var newVersion = _adminContext.AppConfigIsNotNull ? _adminContext.AppConfig.NewAppVersion : null;
+            if (Version.TryParse(newVersion, out var offered) && Version.TryParse(Xamarin.Essentials.AppInfo.VersionString, out var installed)
+                && offered > installed && newVersion != _adminContext.LastNewAppVersion)
+            {
+                _adminContext.LastNewAppVersion = newVersion;
+                OpenSoftUpdatePopupCommand.Trigger();
+            }
+
             var extraPromotion = _adminContext.ExtraPromotions().FirstOrDefault(p => !_adminContext.IsShowedExtraPromotion(p.Id));
             if (extraPromotion != null)
             {

@@ -49,6 +49,12 @@ namespace Lanmerio.Common.AdminTool.DTO
         public LoyaltyConfig Loyalty { get; set; }
 
         /// <summary>
+        /// The newest version of the app in the store; one newer than the app's is offered once.
+        /// </summary>
+        [JsonProperty("new_app_version")]
+        public string NewAppVersion { get; set; }
+
+        /// <summary>
         /// Filled on a refused request, e.g. a leading "update_required" when the app is too old.
         /// </summary>
         [JsonProperty("errors")]

@@ -22,5 +22,7 @@ namespace Lanmerio.Common.AdminTool.Models
         public GameConfig GameConfig { get; set; }
         public StampsConfig StampsConfig { get; set; }
         public LoyaltyConfig LoyaltyConfig { get; set; }
+
+        public string NewAppVersion { get; set; }
     }
 }

@@ -89,7 +89,7 @@ namespace Lanmerio.Common.Base.Errors.Service
                     var logService = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<ILogService>();
                     logService.LogInfo(nameof(ApiErrorCatchExtensions), "Ошибка Qrator",LogType.ApiRequest, SystemType.MobileApp);
                     
-                    return new ConnectionError(ConnectionErrorType.QratorError) { Exception = ex, Message = ex.Message};
+                    return new QratorError() { Exception = ex, Message = ex.Message};
                 }
                 
                 // First parse the body as GenericError. Code 102 requests a logout, and
