@@ -2,6 +2,7 @@ using Android.App;
 using Android.Widget;
 using DryIoc;
 using Lanmerio.Android;
+using Lanmerio.Backend;
 using Lanmerio.Common.AdminTool;
 using Lanmerio.Tests.Account;
 using Lanmerio.Tests.Home;
@@ -45,6 +46,46 @@ namespace Lanmerio.Tests.Shell
             finally
             {
                 config.NewAppVersion = null;
+                CloseDialogs();
+            }
+        }
+
+        [Fact]
+        public void TheUpdateOffer_IsNotRepeatedForAVersionOffered_NorMadeForOneNotNewer()
+        {
+            StartHome();
+            var admin = TestApp.Container.Resolve<IAdminContext>();
+            var config = TestApp.Server.State.AppConfig;
+            try
+            {
+                foreach (var (offered, inStore, marker) in new[] { ("99.0", "99.0", 291), ("", Xamarin.Essentials.AppInfo.VersionString, 292) })
+                {
+                    admin.LastNewAppVersion = offered;
+                    config.NewAppVersion = inStore;
+                    // A popup promotion of the region comes after the offer's turn: once it shows, the offer was decided.
+                    lock (TestApp.Server.State.ExtraPromotions)
+                        TestApp.Server.State.ExtraPromotions.Add(new ExtraPromotionSeed { Id = marker, Name = "Неделя " + marker, Url = "https://shop.example/" + marker });
+                    TestApp.WaitOutConfigCache();
+                    Relaunch();
+                    var offeredAgain = false;
+                    Assert.True(TestApp.WaitFor(() =>
+                    {
+                        offeredAgain |= Find("SoftUpdateFragment") != null;
+                        if (Find("ExtraPromotionFragment") != null)
+                            return true;
+                        if (AndroidHost.Dialogs.Count > 0)
+                            AndroidHost.PressBack();
+                        return false;
+                    }));
+                    Assert.False(offeredAgain);
+                    Assert.Equal(offered, admin.LastNewAppVersion);
+                }
+            }
+            finally
+            {
+                config.NewAppVersion = null;
+                lock (TestApp.Server.State.ExtraPromotions)
+                    TestApp.Server.State.ExtraPromotions.RemoveAll(p => p.Id == 291 || p.Id == 292);
                 CloseDialogs();
             }
         }
