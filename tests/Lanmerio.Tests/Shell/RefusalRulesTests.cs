@@ -1,6 +1,5 @@
 using DryIoc;
 using Lanmerio.Common.AdminTool;
-using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.PersonalCabinet;
 using Lanmerio.Tests.Account;
@@ -10,8 +9,8 @@ using static Lanmerio.Tests.Shell.ShellSteps;
 namespace Lanmerio.Tests.Shell
 {
     /// <summary>
-    /// How the app reads the servers' refusals: the filter's page is "update the app", a bare 403 is a
-    /// VPN to turn off.
+    /// How the app reads the filter's refusal: its page is "update the app" (a bare 403 is a VPN, as the
+    /// VPN screen's test shows).
     /// </summary>
     public class RefusalRulesTests
     {
@@ -38,23 +37,6 @@ namespace Lanmerio.Tests.Shell
                 Access.MinBuild = null;
                 AccountSteps.Accounts.Codes.TryRemove(AccountSteps.RegisteredPhone, out _);
             }
-        }
-
-        [Fact]
-        public void ABare403FromTheFilter_IsAVpnToTurnOff_NotAnUpdate()
-        {
-            var service = TestApp.Container.Resolve<IAdminToolService>();
-            try
-            {
-                Access.VpnAddresses["127.0.0.1"] = true;
-                Assert.IsType<DisableVpnError>(service.AppConfig().GetAwaiter().GetResult().Error);
-            }
-            finally
-            {
-                Access.VpnAddresses.Clear();
-            }
-
-            Assert.True(service.AppConfig().GetAwaiter().GetResult().IsSuccess);
         }
     }
 }
