@@ -46,6 +46,7 @@ namespace Lanmerio.Backend
             builder.Services.AddSingleton<LoyaltyState>();
             builder.Services.AddSingleton<GameState>();
             builder.Services.AddSingleton(new CartState(state));
+            builder.Services.AddSingleton<AccessState>();
             var app = builder.Build();
             var server = new BackendServer(app, state);
 
@@ -55,6 +56,7 @@ namespace Lanmerio.Backend
                     server.Requests.Add((DateTime.UtcNow, $"{context.Request.Method} {Routes.Host(context)}{context.Request.Path}{context.Request.QueryString}"));
                 await next();
             });
+            AccessRoutes.Map(app);
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);
             AccountRoutes.Map(app);
