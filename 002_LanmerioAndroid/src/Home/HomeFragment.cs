@@ -356,7 +356,7 @@ namespace Lanmerio.Android.Home
                 .SafeSubscribe(NavigateTo<OrderDetailsFragment, OrderDetailsViewModel.Parameter>, ViewLifecycleOwner);
 
             ViewModel.OrdersHomeViewModel.OnOpenCartCommand
-                .SafeSubscribe(_ => NavigateToTab(Resource.Id.navigation_cart), ViewLifecycleOwner);
+                .SafeSubscribe(_ => NavigateToTab(Resource.Id.cart_graph), ViewLifecycleOwner);
 
             ViewModel.OpenPaymentCommand
                 .SafeSubscribe(NavigateTo<CheckoutWebViewFragment, CheckoutWebViewModel.Parameter>, ViewLifecycleOwner);
@@ -755,7 +755,7 @@ namespace Lanmerio.Android.Home
         /// </summary>
         private void NavigateToTab(int resourceId)
         {
-            var bottomNavigation = Activity.FindViewById<BottomNavigationView>(Resource.Id.navigation);
+            var bottomNavigation = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
             if (bottomNavigation == null) return;
             bottomNavigation.SelectedItemId = resourceId;
         }

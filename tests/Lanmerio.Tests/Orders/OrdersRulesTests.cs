@@ -17,6 +17,8 @@ namespace Lanmerio.Tests.Orders
             try
             {
                 var list = OrdersSteps.SignInAndOpen(Resource.Id.ncv_cars, "UserCarsFragment").RequireView();
+                // The shopper's cars loaded first: the row that adds one then stays where it is.
+                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "А123ВС777");
                 OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "Добавить автомобиль").ItemView.FindViewById(Resource.Id.addNewCarCell).PerformClick();
                 var form = OrdersSteps.Sheet("AddCarPopupFragment").RequireView();
                 var save = form.FindViewById<Button>(Resource.Id.saveButton);

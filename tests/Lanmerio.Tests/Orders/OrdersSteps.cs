@@ -4,6 +4,7 @@ using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
+using DryIoc;
 using Lanmerio.Android;
 using Lanmerio.Backend;
 using Lanmerio.Common.Ecom.DTO;
@@ -30,10 +31,10 @@ namespace Lanmerio.Tests.Orders
         public static List<CarDto> ServerCars => Cars.Cars[AccountSteps.RegisteredPhone];
 
         /// <summary>
-        /// The seeded shopper signed in, his orders and cars as seeded, on the screen a row of his
-        /// profile opens.
+        /// The seeded shopper signed in, his orders and cars as seeded (and what a test makes before
+        /// he signs in), on the screen a row of his profile opens.
         /// </summary>
-        public static Fragment SignInAndOpen(int rowId, string screen)
+        public static Fragment SignInAndOpen(int rowId, string screen, System.Action<CartState> make = null)
         {
             TestApp.StartMain();
             Orders.Reset();
@@ -41,6 +42,7 @@ namespace Lanmerio.Tests.Orders
             var checkout = TestApp.Server.App.Services.GetRequiredService<CartState>();
             foreach (var made in checkout.Orders.Where(o => o.Value.Account?.Phone == AccountSteps.RegisteredPhone).ToList())
                 checkout.Orders.TryRemove(made.Key, out _);
+            make?.Invoke(checkout);
             AccountSteps.SignIn();
             ProfileSteps.OpenProfile();
             return ProfileSteps.Tap(rowId, screen);
@@ -49,7 +51,46 @@ namespace Lanmerio.Tests.Orders
         /// <summary>
         /// The shopper's orders list, opened from his profile once signed in.
         /// </summary>
-        public static View OpenOrders() => SignInAndOpen(Resource.Id.ncv_orders, "OrdersFragment").RequireView();
+        public static View OpenOrders(System.Action<CartState> make = null) => SignInAndOpen(Resource.Id.ncv_orders, "OrdersFragment", make).RequireView();
+
+        /// <summary>
+        /// The shopper's cart empty, with no cart of an earlier user left on the device.
+        /// </summary>
+        public static void EmptyCart(CartState state)
+        {
+            var shopper = Cart.CartSteps.Shopper();
+            lock (shopper)
+                shopper.Lines.Clear();
+            TestApp.Container.Resolve<Lanmerio.Common.Ecom.Cart.Cart>().ClearCache().Wait();
+        }
+
+        /// <summary>
+        /// An order to pay online the shopper made a minute ago (apples for pickup today in his
+        /// store), unpaid: the server keeps it with the orders made at checkout. Returns its id.
+        /// </summary>
+        public static string MadeUnpaid(CartState state)
+        {
+            var urls = TestApp.Container.Resolve<Lanmerio.Common.Ecom.Cart.PaymentUrlHelper>();
+            var today = System.DateTime.UtcNow.AddHours(3);
+            var order = new CartState.Order
+            {
+                Id = state.NewOrderId(),
+                Account = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone],
+                Store = state.Shop.Shops.First(),
+                Method = Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod.Pickup,
+                Lines = new List<CartState.Line> { new CartState.Line { OfferId = 1, Count = 2 } },
+                Total = 258,
+                PaymentType = "online",
+                CreatedAt = System.DateTime.UtcNow.AddMinutes(-1),
+                Commit = Newtonsoft.Json.Linq.JObject.FromObject(new
+                {
+                    receive = new { method_id = 2, pickup_date = $"{today:yyyy-MM-dd}", pickup_time = $"{today:yyyyMMdd}-20:00" },
+                    payment = new { payment_method = "online", return_url = urls.ReturnUrl, failure_url = urls.FailureUrl },
+                }),
+            };
+            state.Orders[order.Id] = order;
+            return order.Id;
+        }
 
         /// <summary>
         /// A tap on the order (a row of its own, or its line in the card of orders ready in one

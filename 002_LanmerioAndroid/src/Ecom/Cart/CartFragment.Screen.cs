@@ -465,7 +465,7 @@ namespace Lanmerio.Android.Ecom.Cart
 
         private void NavigateToTab(int tabId)
         {
-            var bottomNavigation = Activity?.FindViewById<BottomNavigationView>(Resource.Id.navigation);
+            var bottomNavigation = Activity?.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
             if (bottomNavigation != null)
             {
                 bottomNavigation.SelectedItemId = tabId;

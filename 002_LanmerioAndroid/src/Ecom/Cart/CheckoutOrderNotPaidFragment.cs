@@ -42,7 +42,7 @@ namespace Lanmerio.Android.Ecom.Cart
             // Looked up once here; the handlers below assume the activity has this bottom
             // navigation view and throw otherwise.
             var _bottomNavigation =
-                (Activity as global::Android.App.Activity)?.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigationView);
+                (Activity as global::Android.App.Activity)?.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
             
             ViewModel.ReturnToCheckoutCommand.SafeSubscribe(_ => { ParentFragmentManager.PopBackStack(); }, this);
             
@@ -50,7 +50,7 @@ namespace Lanmerio.Android.Ecom.Cart
             {
                 // Flag 1 is POP_BACK_STACK_INCLUSIVE with a null name, clearing the whole back
                 // stack to return to the cart root.
-                if (_bottomNavigation.SelectedItemId ==  Resource.Id.FragmentCart)
+                if (_bottomNavigation.SelectedItemId ==  Resource.Id.cart_graph)
                     ParentFragmentManager.PopBackStack(null, 1);
                 else
                     ParentFragmentManager.PopBackStack();
@@ -82,8 +82,8 @@ namespace Lanmerio.Android.Ecom.Cart
                 var manager = ParentFragmentManager;
                 // From the cart or main tab the stack is cleared before orders open; from other
                 // tabs only this screen is removed.
-                if (_bottomNavigation.SelectedItemId == Resource.Id.FragmentCart ||
-                    _bottomNavigation.SelectedItemId == Resource.Id.mainFragment)
+                if (_bottomNavigation.SelectedItemId == Resource.Id.cart_graph ||
+                    _bottomNavigation.SelectedItemId == Resource.Id.navigation_home)
                 {
                     manager.PopBackStackImmediate(null, 1);
                 }

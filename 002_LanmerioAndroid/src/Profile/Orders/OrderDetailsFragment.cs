@@ -166,7 +166,7 @@ internal class OrderDetailsFragment : BaseToolbarFragment<OrderDetailsViewModel>
 
         ViewModel.NavigateToProductCommand.SafeSubscribe(NavigateToProduct, ViewLifecycleOwner);
 
-        ViewModel.OnOpenCart.SafeSubscribe(_ => NavigateToTab(Resource.Id.cartFragment), ViewLifecycleOwner);
+        ViewModel.OnOpenCart.SafeSubscribe(_ => NavigateToTab(Resource.Id.cart_graph), ViewLifecycleOwner);
 
         // Debounced so repeated triggers do not stack several arrival dialogs; subscribed with
         // plain Subscribe and disposed with the view lifecycle rather than through SafeSubscribe.
@@ -462,7 +462,7 @@ internal class OrderDetailsFragment : BaseToolbarFragment<OrderDetailsViewModel>
     {
         // Switching tabs goes through the bottom navigation view; if the activity has no such view
         // the request is ignored.
-        var navMenu = Activity.FindViewById<Google.Android.Material.BottomNavigation.BottomNavigationView>(Resource.Id.navigation);
+        var navMenu = Activity.FindViewById<Google.Android.Material.BottomNavigation.BottomNavigationView>(Resource.Id.bottomNavigation);
 
         if (navMenu == null)
         {
