@@ -278,6 +278,10 @@ namespace Lanmerio.Android.Home
             SetupOrdersBySelfBlock(view);
             SetupOrderBlock(view);
             SetupGameView();
+            // The card shows the one active order; its "I am here" is answered by the view model.
+            ViewModel.OrdersHomeViewModel.OnPropertyChanges(x => x.LastOrder)
+                .StartWith(ViewModel.OrdersHomeViewModel.LastOrder)
+                .SafeSubscribe(order => _ordersBlockViewHandler.Bind(order, ViewLifecycleOwner, _ => Task.CompletedTask), ViewLifecycleOwner);
 
             // These bindings live until the view is destroyed, not the fragment, because they hold
             // the views found above. The order block is visible when there is a last order or the

@@ -86,6 +86,9 @@ namespace Lanmerio.Common.Home
             ReceiveMethodViewModel.OpenAddressSelectionCommand
                 .Subscribe(OpenAddressCheckCommand.Trigger)
                 .AddTo(CloseDisposable);
+            OrdersHomeViewModel.OpenPaymentCommand
+                .Subscribe(OpenPaymentCommand.Trigger)
+                .AddTo(CloseDisposable);
 
             RefreshCommand
                 .PerformDebouncingTask(async _ =>

@@ -36,6 +36,17 @@ namespace Lanmerio.Tests.Orders
         /// </summary>
         public static Fragment SignInAndOpen(int rowId, string screen, System.Action<CartState> make = null)
         {
+            SignIn(make);
+            ProfileSteps.OpenProfile();
+            return ProfileSteps.Tap(rowId, screen);
+        }
+
+        /// <summary>
+        /// The seeded shopper signed in on the home screen, his orders and cars as seeded (and
+        /// what a test makes before he signs in).
+        /// </summary>
+        public static void SignIn(System.Action<CartState> make = null)
+        {
             TestApp.StartMain();
             Orders.Reset();
             Cars.Reset();
@@ -44,8 +55,6 @@ namespace Lanmerio.Tests.Orders
                 checkout.Orders.TryRemove(made.Key, out _);
             make?.Invoke(checkout);
             AccountSteps.SignIn();
-            ProfileSteps.OpenProfile();
-            return ProfileSteps.Tap(rowId, screen);
         }
 
         /// <summary>

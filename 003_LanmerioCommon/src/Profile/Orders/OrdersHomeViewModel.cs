@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
 using Lanmerio.Common.Ecom.Cart;
+using Lanmerio.Common.Ecom.Cart.ViewModels;
 using Lanmerio.Common.Ecom.Extensions;
 using Lanmerio.Common.Ecom.Products;
 using Lanmerio.Common.Extensions;
@@ -29,6 +30,7 @@ namespace Lanmerio.Common.Profile.Orders
         private readonly IUserContext _userContext;
         private readonly IProductsManager _productsManager;
         private readonly Cart _cart;
+        private readonly PaymentUrlHelper _paymentUrlHelper;
         private readonly Func<OrderListModel, HomeOrderItemViewModel> _newItem;
         private readonly SerialDisposable _lastOrderSubscription = new SerialDisposable();
         private LastOrderViewModel _lastOrder;
@@ -41,6 +43,7 @@ namespace Lanmerio.Common.Profile.Orders
             IUserContext userContext,
             IProductsManager productsManager,
             Cart cart,
+            PaymentUrlHelper paymentUrlHelper,
             Func<OrderListModel, HomeOrderItemViewModel> newItem)
             : base(parentViewModel)
         {
@@ -48,6 +51,7 @@ namespace Lanmerio.Common.Profile.Orders
             _userContext = userContext;
             _productsManager = productsManager;
             _cart = cart;
+            _paymentUrlHelper = paymentUrlHelper;
             _newItem = newItem;
 
             RepeatLastCompletedOrderCommand
@@ -82,6 +86,8 @@ namespace Lanmerio.Common.Profile.Orders
         public UICommand<OrderDetailsViewModel.Parameter> NavigateToOrderDetailsCommand { get; } = new UICommand<OrderDetailsViewModel.Parameter>();
 
         public UICommand OnOpenCartCommand { get; } = new UICommand();
+
+        public UICommand<CheckoutWebViewModel.Parameter> OpenPaymentCommand { get; } = new UICommand<CheckoutWebViewModel.Parameter>();
 
         public UICommand<IssuingAreaViewModel.Parameter> OpenIssuingZonePopupCommand { get; } = new UICommand<IssuingAreaViewModel.Parameter>();
 
@@ -145,7 +151,20 @@ namespace Lanmerio.Common.Profile.Orders
                 order.OrderId, order.Order.PickupPointDescription, order.Order.PickupPointImageUrls));
         }
 
-        public Task RepeatOrder() => LastOrder == null ? Task.CompletedTask : Repeat(LastOrder.Order);
+        /// <summary>
+        /// The card's action: an order awaiting payment is paid (its payment page opens), any
+        /// other is put back in the cart.
+        /// </summary>
+        public Task RepeatOrder()
+        {
+            if (LastOrder?.Order is { AwaitingPayment: true } order && !string.IsNullOrEmpty(order.PaymentUrl))
+            {
+                OpenPaymentCommand.Trigger(_paymentUrlHelper.GetParameter(order.PaymentUrl, new[] { order.Id.ToString() }));
+                return Task.CompletedTask;
+            }
+
+            return LastOrder == null ? Task.CompletedTask : Repeat(LastOrder.Order);
+        }
 
         private Task RepeatLastCompletedOrder() => _lastCompletedOrder == null ? Task.CompletedTask : Repeat(_lastCompletedOrder);
 
