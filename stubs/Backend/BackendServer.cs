@@ -69,6 +69,7 @@ namespace Lanmerio.Backend
             PaymentRoutes.Map(app);
             AddressRoutes.Map(app);
             CardRoutes.Map(app);
+            RecommendationRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

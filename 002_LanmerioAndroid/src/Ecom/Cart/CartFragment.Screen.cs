@@ -31,6 +31,9 @@ using Lanmerio.Common.Ecom.Products.ViewModels;
 using Lanmerio.Common.Extensions;
 using Lanmerio.Common.InfoPages;
 using Lanmerio.Common.Profile.Orders;
+using Lanmerio.Common.Recommendations.ViewModels;
+using Lanmerio.Common.Ecom.Reviews.ViewModels;
+using Lanmerio.Common.Ecom.Products;
 using View = Android.Views.View;
 using ReceiveMethodItem = Lanmerio.Common.Ecom.Address.ReceiveMethodSelectElementViewModel.ReceiveMethodSelectElementItemViewModel;
 
@@ -196,6 +199,7 @@ namespace Lanmerio.Android.Ecom.Cart
                 () => errorMessage.Text == ViewModel.ErrorMessage,
                 () => reservedTitle.Visibility == ViewModel.CanExpand.ToVisibility(),
                 () => unavailableLayout.Visibility == ViewModel.HasUnavailableItems.ToVisibility(),
+                () => findReplacementButton.Visibility == ViewModel.HasReplacements.ToVisibility(),
                 () => warningLayout.Visibility == ViewModel.IsWarningVisible.ToVisibility(),
                 () => warningMessage.Text == ViewModel.WarningMessage,
                 () => warningDescription.Text == ViewModel.WarningDescription,
@@ -227,6 +231,26 @@ namespace Lanmerio.Android.Ecom.Cart
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
             BindReceiveMethods(receiveMethodViews);
+            var scrollView = view.RequireView<AndroidX.Core.Widget.NestedScrollView>(Resource.Id.cartScrollView);
+            BindRecommendations(view.RequireView<Recommendations.RecommendationsView>(Resource.Id.cartRecommendationsView), ViewModel.Recommendations, scrollView);
+            BindRecommendations(view.RequireView<Recommendations.RecommendationsView>(Resource.Id.cartEmptyRecommendationsView), ViewModel.EmptyRecommendations, scrollView);
+        }
+
+        /// <summary>
+        /// A block of recommended products: a tile opens its product, "show all" the block's list,
+        /// the quantity its dialog, the rating the reviews.
+        /// </summary>
+        private void BindRecommendations(Recommendations.RecommendationsView view, RecommendationsViewModel recommendations, AndroidX.Core.Widget.NestedScrollView scrollView)
+        {
+            view.SetupWithScrollView(recommendations, ViewLifecycleOwner, scrollView);
+            recommendations.ShowQtyDialogCommand
+                .SafeSubscribe(vm => ProductItemViewHolder.ShowQtyInputDialog(vm, LayoutInflater, Context), ViewLifecycleOwner);
+            recommendations.ShowAllCommand
+                .SafeSubscribe(NavigateTo<StaticProductListFragment, StaticProductListViewModel.Parameter>, ViewLifecycleOwner);
+            recommendations.NavigateToProductCommand
+                .SafeSubscribe(NavigateTo<ProductDetailsFragment, ProductDetailsViewModel.Parameter>, ViewLifecycleOwner);
+            recommendations.OpenReviewsCommand
+                .SafeSubscribe(p => NavigateTo<ProductReviewsFragment, ProductReviewsViewModel.Parameter>(p), ViewLifecycleOwner);
         }
 
         public override void OnDestroyView()

@@ -128,7 +128,10 @@ namespace Lanmerio.Common.Ecom.Cart
 
             var model = result.Value;
             Items.ReplaceRange(model.Items);
-            ItemsUnavailable.ReplaceRange(model.ItemsUnavailable);
+            // The unavailable ones are announced as added: the cart screen looks for their
+            // replacements when some are added.
+            ItemsUnavailable.Clear();
+            ItemsUnavailable.AddRange(model.ItemsUnavailable);
             Discounts.ReplaceRange(model.Discounts);
             DeliveryTotalPrice = (int)model.DeliveryTotalPrice;
             foreach (var item in model.Items)

@@ -1,0 +1,74 @@
+// Stand-in for the recommendation service (its /api/3.0 paths) and the shop's lookup of a store's
+// products by their gima ids (under /ecom), which the app reads the recommended ids with. "Related"
+// products are those bought in the same orders as the given ones (the shop's order history and the
+// orders made at checkout), most often first; "alternatives" are the other products of the given
+// ones' categories. Only products in stock are recommended; none is an empty list. The service's
+// calls carry the partner's id and key the app config gives the app; others are refused.
+using Lanmerio.Common.Ecom.DTO;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Lanmerio.Backend
+{
+    internal static class RecommendationRoutes
+    {
+        private const string Base = "/api/3.0/recommendation";
+
+        public static void Map(WebApplication app)
+        {
+            var shop = app.Services.GetRequiredService<ShopState>();
+            var carts = app.Services.GetRequiredService<CartState>();
+
+            app.MapGet(Base + "/related", (HttpRequest request) =>
+            {
+                if (!IsPartner(request, shop))
+                    return Results.Unauthorized();
+                var given = Given(request, shop);
+                var orders = OrdersState.Of(shop).Orders.Values.SelectMany(list => { lock (list) return list.ToList(); })
+                    .Select(o => o.Deliveries?.SelectMany(d => d.Products).Select(p => p.Code).ToList() ?? new List<string>())
+                    .Concat(carts.Orders.Values.Select(o => o.Lines.Select(l => carts.Product(l.OfferId)?.Code).ToList()));
+                var related = orders.Where(codes => codes.Any(c => given.Any(p => p.Code == c)))
+                    .SelectMany(codes => codes.Distinct())
+                    .GroupBy(code => code)
+                    .OrderByDescending(g => g.Count())
+                    .Select(g => CatalogState.Of(shop).Products.FirstOrDefault(p => p.Code == g.Key));
+                return Answer(related, given);
+            });
+
+            app.MapGet(Base + "/alternatives", (HttpRequest request) =>
+            {
+                if (!IsPartner(request, shop))
+                    return Results.Unauthorized();
+                var given = Given(request, shop);
+                var categories = given.SelectMany(p => p.CategoryCodes ?? new List<CategoryCodeDto>()).Select(c => c.Code).ToHashSet();
+                return Answer(CatalogState.Of(shop).Products.Where(p => p.CategoryCodes?.Any(c => categories.Contains(c.Code)) == true), given);
+            });
+
+            app.MapGet(StoreRoutes.Base + "/stores/{storeId:int}/products/by-gima", (HttpRequest request, int storeId) =>
+            {
+                var products = CatalogState.Of(shop).Products;
+                return Routes.Json(request.Query["gimaIds"].Select(id => products.FirstOrDefault(p => p.GimaId == id))
+                    .Where(p => p != null).Select(p => CatalogState.InStore(p, storeId)).ToArray());
+            });
+        }
+
+        private static bool IsPartner(HttpRequest request, ShopState shop) =>
+            shop.AppConfig.RocketRetail is { } partner && request.Query["apiKey"] == partner.ApiKey && request.Query["partnerId"] == partner.PartnerId;
+
+        /// <summary>
+        /// The products of the request's ids (comma-separated gima ids).
+        /// </summary>
+        private static List<ProductDto> Given(HttpRequest request, ShopState shop)
+        {
+            var ids = request.Query["productIds"].ToString().Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+            return CatalogState.Of(shop).Products.Where(p => ids.Contains(p.GimaId)).ToList();
+        }
+
+        private static IResult Answer(IEnumerable<ProductDto> products, List<ProductDto> given) => Routes.Json(new
+        {
+            recommendations = products.Where(p => p != null && !given.Contains(p) && (p.Stock?.Qty ?? 0) > 0)
+                .Select(p => long.Parse(p.GimaId)).Distinct().ToArray(),
+        });
+    }
+}
