@@ -91,5 +91,35 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
+
+        /// <summary>
+        /// K19: the user's cashback spent to nothing since the profile offered the pay service: its
+        /// screen shows the "unavailable" popup, and "Понятно" closes both, back to the profile.
+        /// </summary>
+        [Fact]
+        public void PayService_WithNoBalanceLeft_IsUnavailable()
+        {
+            TestApp.StartMain();
+            AccountSteps.SignIn();
+            try
+            {
+                var profile = Profile.ProfileSteps.OpenProfile().RequireView();
+                var row = profile.FindViewById(Resource.Id.ncv_lanmerio_pay);
+                Wait(() => row.Visibility == ViewStates.Visible, "the pay service is not offered");
+                Carts.Seed["cashback"][AccountSteps.RegisteredPhone] = 0;
+                CatalogSteps.AfterLastTap();
+                row.PerformClick();
+                var popup = Orders.OrdersSteps.Sheet("LanmerioPayUnavailablePopupFragment").RequireView();
+                Assert.Equal("Понятно", popup.FindViewById<Button>(Resource.Id.lanmerioPayUnavailableButton).Text);
+                popup.FindViewById(Resource.Id.lanmerioPayUnavailableButton).PerformClick();
+                Wait(() => !Orders.OrdersSteps.Shown("LanmerioPayUnavailablePopupFragment") && TestApp.CurrentScreen().GetType().Name == "ProfileFragment",
+                    "the unavailable pay service did not close");
+            }
+            finally
+            {
+                Carts.Seed["cashback"][AccountSteps.RegisteredPhone] = 250;
+                Leave();
+            }
+        }
     }
 }

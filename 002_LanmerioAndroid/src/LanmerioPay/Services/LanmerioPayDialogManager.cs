@@ -1,13 +1,15 @@
 using System.Threading.Tasks;
+using Lanmerio.Android.Common;
 using Lanmerio.Common.LanmerioPay.Services;
 
 namespace Lanmerio.Android.LanmerioPay.Services
 {
     /// <summary>
-    /// The parts hold no page for the unavailable popup, so there is nothing to open.
+    /// Shows the pay service's popups over the current activity.
     /// </summary>
     internal class LanmerioPayDialogManager : ILanmerioPayDialogManager
     {
-        public Task OpenLanmerioPayUnavailablePopup() => Task.CompletedTask;
+        public Task OpenLanmerioPayUnavailablePopup() =>
+            CurrentActivity.ShowDialog<LanmerioPayUnavailablePopupFragment>()?.Closed ?? Task.CompletedTask;
     }
 }
