@@ -15,10 +15,7 @@ namespace Lanmerio.Tests.Orders
             try
             {
                 var list = OrdersSteps.SignInAndOpen(Resource.Id.ncv_cars, "UserCarsFragment").RequireView();
-                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "А123ВС777");
-                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "Добавить автомобиль").ItemView.FindViewById(Resource.Id.addNewCarCell).PerformClick();
-
-                var form = OrdersSteps.Sheet("AddCarPopupFragment").RequireView();
+                var form = OrdersSteps.OpenCarForm(list);
                 Type(form, Resource.Id.carNumberTextInputLayout, "В456ОР199");
                 Type(form, Resource.Id.carColorTextInputLayout, "Синяя");
                 Type(form, Resource.Id.carBrandTextInputLayout, "Киа");

@@ -69,6 +69,36 @@ namespace Lanmerio.Tests.Orders
         }
 
         /// <summary>
+        /// With no active order, the home screen offers to repeat the last completed one (5005,
+        /// oranges): its lines go to the cart.
+        /// </summary>
+        [Fact]
+        public void HomeWithNoActiveOrder_RepeatsTheLastCompletedOne()
+        {
+            try
+            {
+                OrdersSteps.SignIn(s =>
+                {
+                    OnlyActive(null);
+                    OrdersSteps.EmptyCart(s);
+                });
+                var home = TestApp.CurrentScreen().RequireView();
+                home.FindViewById<AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout).PerformRefresh();
+                var repeat = home.FindViewById(Resource.Id.repeatCompletedOrderView);
+                CartSteps.Wait(() => repeat.Visibility == ViewStates.Visible, "the last completed order is not offered");
+                Assert.Equal(ViewStates.Gone, home.FindViewById(Resource.Id.homeOrdersBlock).Visibility);
+                repeat.PerformClick();
+                CartSteps.Wait(() => CartSteps.Shopper().Lines.Select(l => l.OfferId).SequenceEqual(new long[] { 5 }), "the order's lines did not reach the cart");
+                CatalogSteps.WaitForScreen("CartFragment");
+            }
+            finally
+            {
+                OrdersSteps.Orders.Reset();
+                CartSteps.Leave();
+            }
+        }
+
+        /// <summary>
         /// An active order awaiting online payment: the card's action opens its payment page (the
         /// billing stand-in's), which answers unpaid, and "order not paid" shows the order.
         /// </summary>

@@ -77,5 +77,30 @@ namespace Lanmerio.Tests.Orders
                 CartSteps.Leave();
             }
         }
+
+        /// <summary>
+        /// An order whose 15 minutes to pay are over (5006, made days ago): leaving its payment
+        /// page, "order not paid" closes itself and the user is back on the details.
+        /// </summary>
+        [Fact]
+        public void PayAnOrderPastItsTimeToPay_NotPaidClosesBackToTheDetails()
+        {
+            try
+            {
+                var details = OrdersSteps.OpenOrder(OrdersSteps.OpenOrders(), 5006);
+                var pay = details.FindViewById<Button>(Resource.Id.PayButton);
+                CartSteps.Wait(() => pay.Visibility == ViewStates.Visible, "pay is not offered");
+                pay.PerformClick();
+                CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
+                CatalogSteps.AfterLastTap();
+                global::Android.App.AndroidHost.PressBack();
+                CatalogSteps.WaitForScreen("OrderDetailsFragment");
+                Assert.Same(details, TestApp.CurrentScreen().View);
+            }
+            finally
+            {
+                CartSteps.Leave();
+            }
+        }
     }
 }

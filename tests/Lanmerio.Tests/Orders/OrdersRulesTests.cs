@@ -17,10 +17,7 @@ namespace Lanmerio.Tests.Orders
             try
             {
                 var list = OrdersSteps.SignInAndOpen(Resource.Id.ncv_cars, "UserCarsFragment").RequireView();
-                // The shopper's cars loaded first: the row that adds one then stays where it is.
-                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "А123ВС777");
-                OrdersSteps.Row(list, Resource.Id.carsRecyclerView, "Добавить автомобиль").ItemView.FindViewById(Resource.Id.addNewCarCell).PerformClick();
-                var form = OrdersSteps.Sheet("AddCarPopupFragment").RequireView();
+                var form = OrdersSteps.OpenCarForm(list);
                 var save = form.FindViewById<Button>(Resource.Id.saveButton);
                 CarsTests.Type(form, Resource.Id.carColorTextInputLayout, "Красная");
                 CarsTests.Type(form, Resource.Id.carBrandTextInputLayout, "Нива");

@@ -120,6 +120,18 @@ namespace Lanmerio.Tests.Orders
         }
 
         /// <summary>
+        /// In the user's cars (loaded), "add a car" tapped: the car form. The list may be read again
+        /// meanwhile (its rows made anew), so the tap is made again on the row shown then.
+        /// </summary>
+        public static View OpenCarForm(View list)
+        {
+            Row(list, Resource.Id.carsRecyclerView, "А123ВС777");
+            Cart.CartSteps.Repeat(() => Row(list, Resource.Id.carsRecyclerView, "Добавить автомобиль").ItemView.FindViewById(Resource.Id.addNewCarCell).PerformClick(),
+                () => Shown("AddCarPopupFragment"), "the car form did not open");
+            return Sheet("AddCarPopupFragment").RequireView();
+        }
+
+        /// <summary>
         /// The sheet of that class shown over the activity, once its view is there.
         /// </summary>
         public static DialogFragment Sheet(string name)
