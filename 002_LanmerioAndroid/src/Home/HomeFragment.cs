@@ -278,6 +278,10 @@ namespace Lanmerio.Android.Home
             SetupOrdersBySelfBlock(view);
             SetupOrderBlock(view);
             SetupGameView();
+            // The card shows the one active order; its "I am here" is answered by the view model.
+            ViewModel.OrdersHomeViewModel.OnPropertyChanges(x => x.LastOrder)
+                .StartWith(ViewModel.OrdersHomeViewModel.LastOrder)
+                .SafeSubscribe(order => _ordersBlockViewHandler.Bind(order, ViewLifecycleOwner, _ => Task.CompletedTask), ViewLifecycleOwner);
 
             // These bindings live until the view is destroyed, not the fragment, because they hold
             // the views found above. The order block is visible when there is a last order or the
@@ -356,7 +360,7 @@ namespace Lanmerio.Android.Home
                 .SafeSubscribe(NavigateTo<OrderDetailsFragment, OrderDetailsViewModel.Parameter>, ViewLifecycleOwner);
 
             ViewModel.OrdersHomeViewModel.OnOpenCartCommand
-                .SafeSubscribe(_ => NavigateToTab(Resource.Id.navigation_cart), ViewLifecycleOwner);
+                .SafeSubscribe(_ => NavigateToTab(Resource.Id.cart_graph), ViewLifecycleOwner);
 
             ViewModel.OpenPaymentCommand
                 .SafeSubscribe(NavigateTo<CheckoutWebViewFragment, CheckoutWebViewModel.Parameter>, ViewLifecycleOwner);
@@ -755,7 +759,7 @@ namespace Lanmerio.Android.Home
         /// </summary>
         private void NavigateToTab(int resourceId)
         {
-            var bottomNavigation = Activity.FindViewById<BottomNavigationView>(Resource.Id.navigation);
+            var bottomNavigation = Activity.FindViewById<BottomNavigationView>(Resource.Id.bottomNavigation);
             if (bottomNavigation == null) return;
             bottomNavigation.SelectedItemId = resourceId;
         }
