@@ -132,6 +132,7 @@ namespace Lanmerio.Backend
             var copy = JObject.FromObject(product).ToObject<ProductDto>();
             copy.Stock ??= new StockDto { Qty = 0 };
             copy.Stock.StoreId = storeId;
+            ProductExtrasState.Apply(product, copy, storeId);
             return copy;
         }
 

@@ -345,6 +345,8 @@ namespace Lanmerio.Android.Catalog
             {
                 _oldPriceLabel.Visibility = _oldPriceCrossingLine.Visibility = ViewStates.Gone;
                 _promoLayout.Visibility = ViewStates.Gone;
+                _availableInShopLabel.Text = availableInShopText;
+                _availableInShopLabel.Visibility = ViewStates.Visible;
                 _priceLabel.SetTextColor(ColorStateList.ValueOf(
                     new Color(ContextCompat.GetColor(_outOfStockLabel.Context, Resource.Color.gray))));
                 // When the flag is true the label is 11sp normal, otherwise 14sp bold.

@@ -147,7 +147,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
                     if (!string.IsNullOrEmpty(p.BrandCode))
                     {
                         return string.IsNullOrEmpty(p.Slug)
-                            ? _productsManager.GetProductsByBrandAsync(p.BrandCode, offset, SortType, null, perPage: PageSize)
+                            ? _productsManager.GetProductsByBrandAsync(p.BrandCode, offset, SortType, new List<string>(), perPage: PageSize)
                             : _productsManager.GetProductsByCategoryAndBrandAsync(p.Slug, p.BrandCode, offset, SortType, perPage: PageSize);
                     }
                     return _productsManager.GetProductsByCategoryAsync(p.Slug, offset, SortType, true, (List<string>)null, PageSize);
