@@ -25,6 +25,7 @@ namespace Android.App
         static readonly HashSet<Activity> launching = new HashSet<Activity>();
         static readonly List<Dialog> dialogs = new List<Dialog>();
         static readonly List<Intent> externalIntents = new List<Intent>();
+        static readonly HashSet<Activity> killed = new HashSet<Activity>();
         static readonly Dictionary<string, Java.Lang.Object> services = new Dictionary<string, Java.Lang.Object>();
         static readonly Dictionary<string, string> serviceClasses = new Dictionary<string, string>
         {
@@ -227,7 +228,7 @@ namespace Android.App
             using (Xamarin.Essentials.MainThread.Enter())
             {
                 // The work a killed process left running starts nothing: its process is gone.
-                if (ExitCode != null)
+                if (ExitCode != null || from is Activity starter && killed.Contains(starter))
                     return;
                 var type = ResolveActivity(intent);
                 if (type == null)
@@ -338,6 +339,7 @@ namespace Android.App
             using (Xamarin.Essentials.MainThread.Enter())
             {
                 dialogs.Clear();
+                killed.UnionWith(stack);
                 FinishAll();
                 ExitCode = status;
             }
