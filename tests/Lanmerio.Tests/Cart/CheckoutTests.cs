@@ -99,11 +99,12 @@ namespace Lanmerio.Tests.Cart
         public void PayOnline_Unpaid_ThenPaidByTheTest_Succeeds()
         {
             var checkout = CheckoutWithFruits(Fruits);
+            var before = Carts.Orders.Keys.ToList();
             try
             {
                 Pay(checkout, "Оплата онлайн");
                 Catalog.CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
-                var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.PaymentType == "online" && !o.Paid);
+                var order = Carts.Orders.Values.Single(o => !before.Contains(o.Id) && o.PaymentType == "online" && !o.Paid);
                 PayOnBillingPage(TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web));
                 Catalog.CatalogSteps.WaitForScreen("CheckoutOrderNotPaidFragment");
                 var notPaid = TestApp.CurrentScreen().RequireView();
