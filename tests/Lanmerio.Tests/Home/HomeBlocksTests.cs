@@ -22,6 +22,9 @@ namespace Lanmerio.Tests.Home
                 Assert.True(TestApp.WaitFor(() => LoyaltySteps.Text(home, Resource.Id.loyalty_card_view_epoints) == "20"));
 
                 LoyaltySteps.Back(home, LoyaltySteps.Tap(home, Resource.Id.loyalty_card_view_points_layout, "MyPurchasesFragment"));
+                LoyaltySteps.Back(home, LoyaltySteps.Tap(home, Resource.Id.receiveMethodFavoritesButton, "FavoritesFragment"));
+                LoyaltySteps.Back(home, LoyaltySteps.Tap(home, Resource.Id.shopsCardBtn, "StoresFragment"));
+                LoyaltySteps.Back(home, LoyaltySteps.Tap(home, Resource.Id.suggestionBtn, "MyOffersFragment"));
 
                 System.Threading.Thread.Sleep(350);
                 home.RequireView().FindViewById<TextView>(Resource.Id.receiveMethodEmptyButton).PerformClick();
