@@ -76,6 +76,7 @@ namespace Lanmerio.Backend
             FavoritesRoutes.Map(app);
             PriceCheckerRoutes.Map(app);
             RecommendationRoutes.Map(app);
+            CheckoutExtrasRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

@@ -52,6 +52,7 @@ namespace Lanmerio.Backend
                                 ["pickup_info"] = new JObject { ["dates"] = new JArray(Dates(store)) },
                             })),
                             ["user_addresses"] = shopper.Address == null ? new JArray() : new JArray(shopper.Address),
+                            ["sbermarket_errors"] = CheckoutExtrasRoutes.Unavailable(state, shopper),
                         },
                         ["summary"] = new JObject
                         {

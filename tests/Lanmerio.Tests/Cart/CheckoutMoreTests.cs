@@ -1,0 +1,139 @@
+using System.Linq;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Lanmerio.Android;
+using Lanmerio.Backend;
+using Lanmerio.Tests.Account;
+using Lanmerio.Tests.Catalog;
+using Lanmerio.Tests.Orders;
+using Xunit;
+using static Lanmerio.Tests.Cart.CartSteps;
+
+namespace Lanmerio.Tests.Cart
+{
+    public class CheckoutMoreTests
+    {
+        private static readonly string[] Fruits = { "Яблоко красное", "Груша сочная", "Апельсины", "Бананы" };
+
+        private static void PearsInStock(double qty) => CatalogState.Of(TestApp.Server.State).Products.Single(p => p.Code == "pear").Stock.Qty = qty;
+
+        /// <summary>
+        /// From the cart, "checkout" tapped while the store has run out of a product: the sheet of
+        /// unavailable products opens over checkout.
+        /// </summary>
+        private static View ErrorProducts()
+        {
+            var cart = TestApp.CurrentScreen().RequireView();
+            Repeat(() => cart.FindViewById(Resource.Id.cartCheckoutButton).PerformClick(),
+                () => CatalogSteps.FindFragment("ErrorProductsFragment")?.View != null, "the unavailable products were not shown");
+            return CatalogSteps.FindFragment("ErrorProductsFragment").RequireView();
+        }
+
+        /// <summary>
+        /// J28: the store has less of the cart's pears than the cart holds (the cart, which lists
+        /// a product while any is in stock, lets the order through): checkout lists them as
+        /// unavailable; "close" leaves them in the cart and goes back to it, "delete the products"
+        /// takes them out of the cart on the server and goes back to the cart.
+        /// </summary>
+        [Fact]
+        public void Checkout_ProductRanOut_ListedUnavailable_ClosedThenDeleted()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                AddFromCatalog("Фрукты и овощи", "Фрукты", Fruits);
+                OpenCart(4);
+                ChoosePickup();
+                PearsInStock(0.5);
+
+                var sheet = ErrorProducts();
+                Assert.Equal("Товары недоступны для заказа", sheet.FindViewById<TextView>(Resource.Id.title).Text);
+                var list = sheet.FindViewById<RecyclerView>(Resource.Id.errorProductsRecyclerView);
+                Wait(() => CatalogSteps.Texts(list, Resource.Id.title).SequenceEqual(new[] { "Груша сочная" }), "the pears are not listed");
+                CatalogSteps.AfterLastTap();
+                sheet.FindViewById(Resource.Id.btnClose).PerformClick();
+                CatalogSteps.WaitForScreen("CartFragment");
+                Assert.Equal(4, Shopper().Lines.Count);
+
+                sheet = ErrorProducts();
+                CatalogSteps.AfterLastTap();
+                sheet.FindViewById(Resource.Id.deleteButton).PerformClick();
+                Wait(() => Shopper().Lines.Select(l => l.OfferId).SequenceEqual(new long[] { 1, 5, 3 }), "the pears were not deleted on the server");
+                CatalogSteps.WaitForScreen("CartFragment");
+            }
+            finally
+            {
+                PearsInStock(20);
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// Paid online, the billing stand-in answers unpaid: the user is on "order not paid".
+        /// </summary>
+        private static (View Screen, CartState.Order Order) NotPaid()
+        {
+            var checkout = CheckoutWithFruits(Fruits);
+            Pay(checkout, "Оплата онлайн");
+            CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
+            var order = Carts.Orders.Values.Single(o => o.Account == AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone] && o.PaymentType == "online" && !o.Paid && !o.Cancelled);
+            PayOnBillingPage(TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web));
+            CatalogSteps.WaitForScreen("CheckoutOrderNotPaidFragment");
+            var screen = TestApp.CurrentScreen().RequireView();
+            Wait(() => screen.FindViewById<TextView>(Resource.Id.checkoutOrderNotPaidTitle).Text == $"Заказ №{order.Id} не оплачен", "the unpaid order is not shown");
+            return (screen, order);
+        }
+
+        /// <summary>
+        /// J29: on "order not paid", closing goes back to the cart (the order took its lines, so it
+        /// is empty); the order stays unpaid and not cancelled.
+        /// </summary>
+        [Fact]
+        public void OrderNotPaid_Closed_BackToTheCart()
+        {
+            try
+            {
+                var (screen, order) = NotPaid();
+                CatalogSteps.AfterLastTap();
+                screen.FindViewById(Resource.Id.closeBtn).PerformClick();
+                CatalogSteps.WaitForScreen("CartFragment");
+                Wait(() => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartEmptyLayout).Visibility == ViewStates.Visible, "the empty cart is not shown");
+                Assert.False(order.Cancelled || order.Confirmed);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// J29: on "order not paid", "cancel the order" confirmed with one of the server's reasons:
+        /// the server cancels the order and the orders list opens.
+        /// </summary>
+        [Fact]
+        public void OrderNotPaid_Cancelled_TheServerCancelsIt()
+        {
+            try
+            {
+                var (screen, order) = NotPaid();
+                CatalogSteps.AfterLastTap();
+                screen.FindViewById(Resource.Id.cancelOrderButton).PerformClick();
+                OrdersSteps.Sheet("AskDoYouWantToCancelOrderFragment").RequireView().FindViewById<Button>(Resource.Id.approveButton).PerformClick();
+                var reasons = OrdersSteps.Sheet("AskForOrderCancellationReasonFragment").RequireView();
+                OrdersSteps.Row(reasons, Resource.Id.possibleReasonsRecyclerView, "Нашёл(ла) дешевле").ItemView.PerformClick();
+                var proceed = reasons.FindViewById<Button>(Resource.Id.proceedButton);
+                Wait(() => proceed.Enabled, "the reason cannot be sent");
+                proceed.PerformClick();
+                Wait(() => order.Cancelled, "the server did not cancel the order");
+                Assert.Equal(2, OrdersSteps.Orders.Cancellations[int.Parse(order.Id)].ReasonId);
+                CatalogSteps.WaitForScreen("OrdersFragment");
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+    }
+}
