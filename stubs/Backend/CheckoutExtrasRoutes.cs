@@ -4,6 +4,7 @@
 // cancellation of an order made at checkout (the orders service's cancel, for those orders), with one
 // of the service's reasons, refused once the order is cancelled or paid. Needs an L80 token.
 using System.Text.RegularExpressions;
+using Lanmerio.Common.Ecom.DTO;
 using Lanmerio.Common.Profile.Orders.Dto;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -65,6 +66,34 @@ namespace Lanmerio.Backend
             var ids = lines.Select(l => (Line: l, Product: state.Product(l.OfferId))).Where(x => x.Product != null && (x.Product.Stock?.Qty ?? 0) < x.Line.Count)
                 .Select(x => x.Product.GimaId).ToList();
             return ids.Count == 0 ? new JArray() : new JArray(new JObject { ["data"] = new JArray(ids) });
+        }
+    
+        /// <summary>
+        /// The points the order pays with, checked against what checkout offers (the card's points,
+        /// at most half of the goods) and taken from the card: the card's kinds of points in turn.
+        /// </summary>
+        internal static (decimal Used, IResult Error) UsePoints(CartState state, AccountState.Account account, CartState.Shopper shopper, JObject receive)
+        {
+            var used = receive.Value<int?>("used_points") ?? 0;
+            if (used <= 0)
+                return (0, null);
+            var card = account?.Card;
+            if (card == null)
+                return (0, Routes.Json(new BaseCheckoutResponseDto { Error = "no_points_payment", Message = "Баллы нельзя списать без карты" }, 400));
+            lock (card)
+            {
+                var available = Math.Min(card.Points.Values.Sum(), Math.Floor(state.TotalsOf(shopper).Sum / 2));
+                if (used > available)
+                    return (0, Routes.Json(new BaseCheckoutResponseDto { Error = "no_points_payment", Message = $"Списать можно не более {available:0} баллов" }, 400));
+                decimal left = used;
+                foreach (var kind in card.Points.Keys.ToList())
+                {
+                    var taken = Math.Min(left, card.Points[kind]);
+                    card.Points[kind] -= taken;
+                    left -= taken;
+                }
+            }
+            return (used, null);
         }
     }
 }

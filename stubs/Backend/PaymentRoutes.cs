@@ -159,6 +159,9 @@ namespace Lanmerio.Backend
             var promo = Promo(state, receive.Value<string>("promocode"));
             if (promo.Error != null)
                 return promo.Error;
+            var points = CheckoutExtrasRoutes.UsePoints(state, account, shopper, receive);
+            if (points.Error != null)
+                return points.Error;
             var totals = state.TotalsOf(shopper, method);
             var order = new CartState.Order
             {
@@ -168,7 +171,7 @@ namespace Lanmerio.Backend
                 Store = store,
                 Method = method,
                 Delivery = totals.Delivery + totals.OverWeight,
-                Total = totals.Sum - Change(totals, promo.Code) + totals.Delivery + totals.OverWeight,
+                Total = totals.Sum - Change(totals, promo.Code) + totals.Delivery + totals.OverWeight - points.Used,
                 PaymentType = body["payment"]?.Value<string>("payment_method"),
                 CreatedAt = DateTime.UtcNow,
             };

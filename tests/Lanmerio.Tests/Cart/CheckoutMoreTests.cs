@@ -135,5 +135,115 @@ namespace Lanmerio.Tests.Cart
                 Leave();
             }
         }
+
+        /// <summary>
+        /// J28: the shopper's card has 370 points; checkout offers at most half of the goods
+        /// (283 of the fruits' 566); points added take them off the total, the info button opens
+        /// the points informer; the order paid on receipt costs the rest and the card loses the
+        /// points.
+        /// </summary>
+        [Fact]
+        public void Checkout_PaysWithPoints_TheCardLosesThem()
+        {
+            var card = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone].Card;
+            var seeded = card.Points.ToDictionary(p => p.Key, p => p.Value);
+            var checkout = CheckoutWithFruits(Fruits);
+            try
+            {
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPointsAvailable).Text == "Доступно 283 из 370"
+                           && checkout.FindViewById(Resource.Id.checkoutPointsAddButton).Visibility == ViewStates.Visible, "the points are not offered");
+                CatalogSteps.AfterLastTap();
+                checkout.FindViewById(Resource.Id.checkoutPointsAddButton).PerformClick();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "¤283.00"
+                           && checkout.FindViewById<EditText>(Resource.Id.checkoutPointsInput).Text == "283", "the points are not taken off the total");
+
+                CatalogSteps.AfterLastTap();
+                checkout.FindViewById(Resource.Id.checkoutPointsInfoButton).PerformClick();
+                Wait(() => CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment")?.View != null, "the points informer did not open");
+                var informer = CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment").RequireView();
+                Assert.Equal("Списание баллов", informer.FindViewById<TextView>(Resource.Id.bottomDialogTitle).Text);
+                CatalogSteps.AfterLastTap();
+                informer.FindViewById(Resource.Id.btnClose).PerformClick();
+                Wait(() => CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment") == null, "the points informer did not close");
+
+                Pay(checkout, "Оплата при получении");
+                CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
+                var order = Carts.Orders.Values.Single(o => o.Account?.Phone == AccountSteps.RegisteredPhone && o.Commit["receive"]?.Value<int?>("used_points") == 283);
+                Assert.Equal(283m, order.Total);
+                Assert.Equal(87m, card.Points.Values.Sum());
+            }
+            finally
+            {
+                lock (card)
+                {
+                    card.Points.Clear();
+                    foreach (var kind in seeded)
+                        card.Points[kind.Key] = kind.Value;
+                }
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// J28: pickup by car chosen in the cart; the shopper has no car, so checkout offers to add
+        /// one; the car typed in the form is saved on the server and becomes the order's car; the
+        /// order is made for pickup by car.
+        /// </summary>
+        [Fact]
+        public void Checkout_PickupByCar_ACarAdded()
+        {
+            try
+            {
+                TestApp.StartMain();
+                OrdersSteps.Cars.Reset();
+                OrdersSteps.ServerCars.Clear();
+                SignInWithEmptyCart();
+                AddFromCatalog("Фрукты и овощи", "Фрукты", Fruits);
+                OpenCart(4);
+                var sheet = OpenAddressSheet();
+                var byCar = sheet.FindViewById(Resource.Id.addressCarPickupRadioButton);
+                Wait(() => byCar.Visibility == ViewStates.Visible, "pickup by car is not offered");
+                CatalogSteps.AfterLastTap();
+                byCar.PerformClick();
+                var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
+                Wait(() => CatalogSteps.Texts(stores, Resource.Id.storeNameTextView).Contains("Магазин на Тверской"), "the store is not offered");
+                CatalogSteps.AfterLastTap();
+                CatalogSteps.Tap(stores, Resource.Id.storeNameTextView, "Магазин на Тверской");
+                Wait(() => sheet.FindViewById(Resource.Id.addressSaveButton).Enabled, "the store cannot be saved");
+                CatalogSteps.AfterLastTap();
+                sheet.FindViewById(Resource.Id.addressSaveButton).PerformClick();
+                Wait(() => Shopper().Method == Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod.CarPickup, "pickup by car did not reach the server");
+                Repeat(() =>
+                {
+                    TestApp.OpenTab(Resource.Id.navigation_home);
+                    TestApp.OpenTab(Resource.Id.cart_graph);
+                }, () => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartCheckoutButton).Enabled, "the cart does not allow the order");
+                var checkout = OpenCheckout();
+
+                var add = checkout.FindViewById(Resource.Id.checkoutDriveAddCarLayout);
+                Wait(() => add.Visibility == ViewStates.Visible, "adding a car is not offered");
+                CatalogSteps.AfterLastTap();
+                add.PerformClick();
+                var form = OrdersSteps.Sheet("AddCarPopupFragment").RequireView();
+                CarsTests.Type(form, Resource.Id.carNumberTextInputLayout, "В456ОР199");
+                CarsTests.Type(form, Resource.Id.carColorTextInputLayout, "Синяя");
+                CarsTests.Type(form, Resource.Id.carBrandTextInputLayout, "Киа");
+                CatalogSteps.AfterLastTap();
+                form.FindViewById<Button>(Resource.Id.saveButton).PerformClick();
+                Wait(() => OrdersSteps.ServerCars.Count == 1 && OrdersSteps.ServerCars[0].CarNumber == "В456ОР199", "the car did not reach the server");
+                Wait(() => checkout.FindViewById(Resource.Id.checkoutDriveNumberLayout).Visibility == ViewStates.Visible
+                           && checkout.FindViewById<TextView>(Resource.Id.checkoutDriveCarNumber).Text == "В456ОР199"
+                           && checkout.FindViewById<TextView>(Resource.Id.checkoutDriveCarDescription).Text == "Синяя Киа", "the car is not the order's");
+
+                Pay(checkout, "Оплата при получении");
+                CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
+                Assert.Contains(Carts.Orders.Values, o => o.Account?.Phone == AccountSteps.RegisteredPhone && o.Method == Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod.CarPickup);
+            }
+            finally
+            {
+                OrdersSteps.Cars.Reset();
+                Leave();
+            }
+        }
     }
 }
