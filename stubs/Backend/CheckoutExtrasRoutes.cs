@@ -1,8 +1,10 @@
 // Stand-in for the parts of the shop's checkout service (under /ecom) the other files leave out: the
 // cart's lines the store has less of than the cart holds (the cart itself lists a product while any is
-// in stock), which checkout reports by their gima ids; and the
-// cancellation of an order made at checkout (the orders service's cancel, for those orders), with one
-// of the service's reasons, refused once the order is cancelled or paid. Needs an L80 token.
+// in stock), which checkout reports by their gima ids; the cancellation of an order made at checkout
+// (the orders service's cancel, for those orders), with one of the service's reasons, refused once the
+// order is cancelled or paid; the points an order pays with (at most half of the goods and what the
+// card has), taken from the card; and the informer texts of the loyalty mechanic checkout offers
+// (seed.json's "checkoutInformers"). Needs an L80 token.
 using System.Text.RegularExpressions;
 using Lanmerio.Common.Ecom.DTO;
 using Lanmerio.Common.Profile.Orders.Dto;
@@ -94,6 +96,16 @@ namespace Lanmerio.Backend
                 }
             }
             return (used, null);
+        }
+
+        /// <summary>
+        /// The loyalty mechanic checkout offers, with the informer texts shown beside it.
+        /// </summary>
+        internal static JObject Segment(ShopState shop, int mechanic)
+        {
+            var content = (JObject)(shop.Seed["checkoutInformers"]?.DeepClone() ?? new JObject());
+            content["active_mechanic_id"] = mechanic;
+            return content;
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Lanmerio.Backend
                 var account = accounts.AccountOf(request.Headers.Authorization.ToString());
                 if (account == null)
                     return Routes.Json(new { message = "Требуется авторизация" }, 401);
-                return Routes.Json(new { content = new { active_mechanic_id = Points(account) > 0 ? 3 : 2 } });
+                return Routes.Json(new { content = CheckoutExtrasRoutes.Segment(state.Shop, Points(account) > 0 ? 3 : 2) });
             });
 
             // Points pay at most half of the goods.

@@ -139,12 +139,13 @@ namespace Lanmerio.Tests.Cart
         /// <summary>
         /// J28: the shopper's card has 370 points; checkout offers at most half of the goods
         /// (283 of the fruits' 566); points added take them off the total, the info button opens
-        /// the points informer; the order paid on receipt costs the rest and the card loses the
+        /// the points informer with the server's text; the order paid on receipt costs the rest and the card loses the
         /// points.
         /// </summary>
         [Fact]
         public void Checkout_PaysWithPoints_TheCardLosesThem()
         {
+            TestApp.StartMain();
             var card = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone].Card;
             var seeded = card.Points.ToDictionary(p => p.Key, p => p.Value);
             var checkout = CheckoutWithFruits(Fruits);
@@ -162,6 +163,8 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment")?.View != null, "the points informer did not open");
                 var informer = CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment").RequireView();
                 Assert.Equal("Списание баллов", informer.FindViewById<TextView>(Resource.Id.bottomDialogTitle).Text);
+                Assert.Equal("Баллами нельзя оплатить алкоголь и табак, они оплачиваются в магазине. Правила программы",
+                    informer.FindViewById<TextView>(Resource.Id.checkoutPointsPaymentInformerDescription).Text);
                 CatalogSteps.AfterLastTap();
                 informer.FindViewById(Resource.Id.btnClose).PerformClick();
                 Wait(() => CatalogSteps.FindFragment("CheckoutPointsPaymentInformerFragment") == null, "the points informer did not close");
