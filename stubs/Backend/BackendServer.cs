@@ -77,6 +77,7 @@ namespace Lanmerio.Backend
             PriceCheckerRoutes.Map(app);
             RecommendationRoutes.Map(app);
             ProductExtrasRoutes.Map(app);
+            CheckoutExtrasRoutes.Map(app);
             app.MapFallback((HttpContext context) =>
             {
                 Console.Error.WriteLine($"server replacement: no route for {context.Request.Method} {Routes.Host(context)}{context.Request.Path}");

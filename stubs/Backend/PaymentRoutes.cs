@@ -52,6 +52,7 @@ namespace Lanmerio.Backend
                                 ["pickup_info"] = new JObject { ["dates"] = new JArray(Dates(store)) },
                             })),
                             ["user_addresses"] = shopper.Address == null ? new JArray() : new JArray(shopper.Address),
+                            ["sbermarket_errors"] = CheckoutExtrasRoutes.Unavailable(state, shopper),
                         },
                         ["summary"] = new JObject
                         {
@@ -79,7 +80,7 @@ namespace Lanmerio.Backend
                 var account = accounts.AccountOf(request.Headers.Authorization.ToString());
                 if (account == null)
                     return Routes.Json(new { message = "Требуется авторизация" }, 401);
-                return Routes.Json(new { content = new { active_mechanic_id = Points(account) > 0 ? 3 : 2 } });
+                return Routes.Json(new { content = CheckoutExtrasRoutes.Segment(state.Shop, Points(account) > 0 ? 3 : 2) });
             });
 
             // Points pay at most half of the goods.
@@ -158,6 +159,9 @@ namespace Lanmerio.Backend
             var promo = Promo(state, receive.Value<string>("promocode"));
             if (promo.Error != null)
                 return promo.Error;
+            var points = CheckoutExtrasRoutes.UsePoints(state, account, shopper, receive);
+            if (points.Error != null)
+                return points.Error;
             var totals = state.TotalsOf(shopper, method);
             var order = new CartState.Order
             {
@@ -167,7 +171,7 @@ namespace Lanmerio.Backend
                 Store = store,
                 Method = method,
                 Delivery = totals.Delivery + totals.OverWeight,
-                Total = totals.Sum - Change(totals, promo.Code) + totals.Delivery + totals.OverWeight,
+                Total = totals.Sum - Change(totals, promo.Code) + totals.Delivery + totals.OverWeight - points.Used,
                 PaymentType = body["payment"]?.Value<string>("payment_method"),
                 CreatedAt = DateTime.UtcNow,
             };
