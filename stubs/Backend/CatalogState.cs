@@ -95,7 +95,7 @@ namespace Lanmerio.Backend
                     items = list.Select(key).Distinct().OrderBy(k => k.Name).Select(k => new
                     {
                         name = k.Name, code = k.Code, counter = Others(code).Count(p => key(p) == k),
-                        disabled = !Others(code).Any(p => key(p) == k),
+                        disabled = !Others(code).Any(p => key(p) == k), forActive = true,
                     }),
                 });
             var prices = list.Select(p => p.Price.Value ?? 0).DefaultIfEmpty(0).ToList();

@@ -18,8 +18,9 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
             IProductsManager productsManager,
             IErrorTranslator errorTranslator,
             Func<Product, ICollection<IDisposable>, ProductItemViewModel> itemFactory,
-            ProductsListDataStore productsListDataStore)
-            : base(brokerToken, productsManager, errorTranslator, itemFactory, productsListDataStore)
+            ProductsListDataStore productsListDataStore,
+            AdminTool.IAdminContext adminContext)
+            : base(brokerToken, productsManager, errorTranslator, itemFactory, productsListDataStore, adminContext)
         {
         }
     }

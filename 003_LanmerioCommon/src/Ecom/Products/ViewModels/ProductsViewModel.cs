@@ -3,21 +3,26 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using AsyncAwaitBestPractices;
+using Lanmerio.Common.AdminTool;
 using Lanmerio.Common.Analytics.YandexAppMetrica.DataStores;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Base.Errors;
 using Lanmerio.Common.Base.Errors.Domain;
 using Lanmerio.Common.Common;
 using Lanmerio.Common.Common.Binding;
+using Lanmerio.Common.Common.Models;
 using Lanmerio.Common.Ecom.ProducModels;
 using Lanmerio.Common.Ecom.ProducModels.ViewModels;
+using Lanmerio.Common.Ecom.Products.ViewModels.Filters;
+using Lanmerio.Common.Promotions;
 using CSharpFunctionalExtensions;
 
 namespace Lanmerio.Common.Ecom.Products.ViewModels
 {
     /// <summary>
     /// A product list of the catalog: a category (or a brand within it), promo products or
-    /// products with cashback, loaded page by page in the active store.
+    /// products with cashback, loaded page by page in the active store. A category's list is
+    /// narrowed by the filters chosen on its filters screen and shows the banners placed on it.
     /// </summary>
     public class ProductsViewModel : ScreenViewModel<ProductsViewModel.Parameter>
     {
@@ -26,6 +31,9 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
         private readonly IErrorTranslator _errorTranslator;
         private readonly Func<Product, ICollection<IDisposable>, ProductItemViewModel> _itemFactory;
         private readonly ProductsListDataStore _productsListDataStore;
+        private readonly IAdminContext _adminContext;
+        private ProductFiltersViewModel.Selection _filters;
+        private IReadOnlyList<SalesAndNewsItemViewModel> _banners = new List<SalesAndNewsItemViewModel>();
         private VisualState _state;
         private string _errorMessage = string.Empty;
         private int _totalCount;
@@ -35,8 +43,10 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
             IProductsManager productsManager,
             IErrorTranslator errorTranslator,
             Func<Product, ICollection<IDisposable>, ProductItemViewModel> itemFactory,
-            ProductsListDataStore productsListDataStore) : base(brokerToken)
+            ProductsListDataStore productsListDataStore,
+            IAdminContext adminContext) : base(brokerToken)
         {
+            _adminContext = adminContext;
             _productsManager = productsManager;
             _errorTranslator = errorTranslator;
             _itemFactory = itemFactory;
@@ -70,9 +80,51 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
         public UICommand<ProductDetailsViewModel.Parameter> NavigateToProductCommand { get; } =
             new UICommand<ProductDetailsViewModel.Parameter>();
 
+        public bool HasFilters => Argument.ProductsToLoad == ProductsToLoad.ByCategory && string.IsNullOrEmpty(Argument.BrandCode);
+
+        public UICommand<ProductFiltersViewModel.Parameter> OpenFiltersCommand { get; } = new UICommand<ProductFiltersViewModel.Parameter>();
+
+        /// <summary>
+        /// The promotions placed on this category's screen.
+        /// </summary>
+        public IReadOnlyList<SalesAndNewsItemViewModel> Banners
+        {
+            get => _banners;
+            private set => SetProperty(ref _banners, value);
+        }
+
+        public UICommand<PromotionViewModel.Parameter> OpenPromotionCommand { get; } = new UICommand<PromotionViewModel.Parameter>();
+
         public override async Task Start()
         {
             await base.Start().ConfigureAwait(false);
+            await Reload().ConfigureAwait(false);
+            var promotions = await _adminContext.GetPromotions().ConfigureAwait(false);
+            if (promotions.IsSuccess && !string.IsNullOrEmpty(Argument.Slug))
+            {
+                Banners = promotions.Value
+                    .Where(p => p.CategoryCode == Argument.Slug && p.Positions?.Contains(Position.CategorySubcategory) == true)
+                    .Select(p => new SalesAndNewsItemViewModel(p, _adminContext))
+                    .ToList();
+            }
+        }
+
+        public void OnBannerClicked(SalesAndNewsItemViewModel banner) =>
+            OpenPromotionCommand.Trigger(new PromotionViewModel.Parameter(banner.Id));
+
+        /// <summary>
+        /// Opens the filters with the current choice; an applied choice loads the list again.
+        /// </summary>
+        public async Task OpenFilters()
+        {
+            var parameter = new ProductFiltersViewModel.Parameter(Argument.Slug, _filters);
+            OpenFiltersCommand.Trigger(parameter);
+            var selection = await parameter.WaitForResultAsync().ConfigureAwait(false);
+            if (selection == null)
+            {
+                return;
+            }
+            _filters = selection;
             await Reload().ConfigureAwait(false);
         }
 
@@ -150,7 +202,9 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
                             ? _productsManager.GetProductsByBrandAsync(p.BrandCode, offset, SortType, new List<string>(), perPage: PageSize)
                             : _productsManager.GetProductsByCategoryAndBrandAsync(p.Slug, p.BrandCode, offset, SortType, perPage: PageSize);
                     }
-                    return _productsManager.GetProductsByCategoryAsync(p.Slug, offset, SortType, true, (List<string>)null, PageSize);
+                    return _filters == null
+                        ? _productsManager.GetProductsByCategoryAsync(p.Slug, offset, SortType, true, (List<string>)null, PageSize)
+                        : _productsManager.GetProductsByCategoryAsync(p.Slug, offset, SortType, true, _filters.Filters, PageSize);
             }
         }
 
