@@ -99,9 +99,9 @@ namespace Lanmerio.Common.Home
                 .Subscribe()
                 .AddTo(CloseDisposable);
 
-            // Another store has other banners, offers and recommendations.
+            // Another store has other banners, offers and recommendations. The change comes only when
+            // the store changes, the first one too (the store chosen after this screen started).
             _ecomContext.OnPropertyChanges(x => x.ActiveStore)
-                .Skip(1)
                 .PerformSamplingTask(_ => Load(true))
                 .Subscribe()
                 .AddTo(CloseDisposable);

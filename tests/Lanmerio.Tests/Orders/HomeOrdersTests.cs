@@ -54,7 +54,8 @@ namespace Lanmerio.Tests.Orders
                 CatalogSteps.WaitForScreen("OrderDetailsFragment");
                 CartSteps.Wait(() => OrdersSteps.Texts(TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.ContentLinearLayout)).Contains("Заказ №5001"), "the order's details are not shown");
 
-                AndroidHost.PressBack();
+                // Back on home (a popup home queued meanwhile is closed first).
+                CatalogSteps.LeaveToHome();
                 CatalogSteps.WaitForScreen("HomeFragment");
                 CatalogSteps.AfterLastTap();
                 TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.repeatOrderView).PerformClick();
