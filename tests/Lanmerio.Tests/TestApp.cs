@@ -73,14 +73,20 @@ namespace Lanmerio.Tests
 
         /// <summary>
         /// Waits up to 20 s for the condition, as for a screen that loads over the network; it is
-        /// checked on the main thread, between the app's steps.
+        /// checked on the main thread, between the app's steps. A check that reads the server's state
+        /// while a request changes it (a collection modified meanwhile) counts as not yet.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
         {
+            bool Check()
+            {
+                try { return condition(); }
+                catch (InvalidOperationException) { return false; }
+            }
             var until = DateTime.UtcNow.AddSeconds(20);
-            while (!AndroidHost.OnMainThread(condition) && DateTime.UtcNow < until)
+            while (!AndroidHost.OnMainThread(Check) && DateTime.UtcNow < until)
                 Thread.Sleep(20);
-            return AndroidHost.OnMainThread(condition);
+            return AndroidHost.OnMainThread(Check);
         }
 
         /// <summary>

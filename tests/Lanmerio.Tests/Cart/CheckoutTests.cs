@@ -31,6 +31,8 @@ namespace Lanmerio.Tests.Cart
         public void Checkout_PromoCodeCheckedByTheServer_OrderMadeFromTheCart()
         {
             var checkout = CheckoutWithFruits(Fruits);
+            // Orders another test made before this one are left out.
+            var earlier = Carts.Orders.Keys.ToHashSet();
             try
             {
                 Assert.Equal("¤566.00", checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text);
@@ -70,11 +72,11 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPaymentsErrorText).Text == "Необходимо выбрать способ оплаты"
                            && checkout.FindViewById(Resource.Id.checkoutPaymentsErrorText).Visibility == global::Android.Views.ViewStates.Visible,
                     "the missing payment method is not pointed out");
-                Assert.DoesNotContain(Carts.Orders.Values, o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
+                Assert.DoesNotContain(Carts.Orders.Values, o => !earlier.Contains(o.Id) && o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
 
                 Pay(checkout, "Оплата при получении");
                 Catalog.CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
-                var order = Carts.Orders.Values.Single(o => o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
+                var order = Carts.Orders.Values.Single(o => !earlier.Contains(o.Id) && o.Account == Account.AccountSteps.Accounts.Accounts[Account.AccountSteps.RegisteredPhone] && o.Lines.Count == 4 && o.PaymentType == "offline");
                 Assert.Equal(510m, order.Total);
                 Assert.Equal("SPRING10", order.Commit["receive"]?.Value<string>("promocode")?.ToUpperInvariant());
                 Assert.Equal(new long[] { 1, 4, 5, 3 }, order.Lines.Select(l => l.OfferId));
