@@ -76,9 +76,10 @@ namespace Lanmerio.Tests.Cart
         private static (View Screen, CartState.Order Order) NotPaid()
         {
             var checkout = CheckoutWithFruits(Fruits);
+            var before = Carts.Orders.Keys.ToHashSet();
             Pay(checkout, "Оплата онлайн");
             CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
-            var order = Carts.Orders.Values.Single(o => o.Account == AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone] && o.PaymentType == "online" && !o.Paid && !o.Cancelled);
+            var order = Carts.Orders.Values.Single(o => !before.Contains(o.Id) && o.Account == AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone] && o.PaymentType == "online" && !o.Paid && !o.Cancelled);
             PayOnBillingPage(TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web));
             CatalogSteps.WaitForScreen("CheckoutOrderNotPaidFragment");
             var screen = TestApp.CurrentScreen().RequireView();
@@ -149,6 +150,7 @@ namespace Lanmerio.Tests.Cart
             var card = AccountSteps.Accounts.Accounts[AccountSteps.RegisteredPhone].Card;
             var seeded = card.Points.ToDictionary(p => p.Key, p => p.Value);
             var checkout = CheckoutWithFruits(Fruits);
+            var before = Carts.Orders.Keys.ToHashSet();
             try
             {
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPointsAvailable).Text == "Доступно 283 из 370"
@@ -171,7 +173,7 @@ namespace Lanmerio.Tests.Cart
 
                 Pay(checkout, "Оплата при получении");
                 CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
-                var order = Carts.Orders.Values.Single(o => o.Account?.Phone == AccountSteps.RegisteredPhone && o.Commit["receive"]?.Value<int?>("used_points") == 283);
+                var order = Carts.Orders.Values.Single(o => !before.Contains(o.Id) && o.Account?.Phone == AccountSteps.RegisteredPhone && o.Commit["receive"]?.Value<int?>("used_points") == 283);
                 Assert.Equal(283m, order.Total);
                 Assert.Equal(87m, card.Points.Values.Sum());
             }
