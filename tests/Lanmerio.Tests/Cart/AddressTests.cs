@@ -12,7 +12,7 @@ namespace Lanmerio.Tests.Cart
     public class AddressTests
     {
         /// <summary>
-        /// J30: on the address sheet the city is changed in the city list; its store is then the
+        /// City choice: on the address sheet the city is changed in the city list; its store is then the
         /// one offered for pickup, and once saved (the store change confirmed for the cart's line)
         /// the server keeps it and the cart shows its address.
         /// </summary>
@@ -50,7 +50,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// K13: delivery chosen on the address sheet; the street typed gets the server's
+        /// The delivery address: delivery chosen on the address sheet; the street typed gets the server's
         /// suggestions of the city; the one tapped is checked for a store that delivers there and,
         /// saved, becomes the user's delivery address on the server and the cart's address.
         /// </summary>

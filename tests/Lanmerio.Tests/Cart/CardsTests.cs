@@ -15,7 +15,7 @@ namespace Lanmerio.Tests.Cart
     public class CardsTests
     {
         /// <summary>
-        /// K18: "Мои карты" in the profile lists no card; a card added on the bank's form (a wrong
+        /// Bank cards: "Мои карты" in the profile lists no card; a card added on the bank's form (a wrong
         /// number first, which the form refuses) is listed masked, and removed after the
         /// confirmation; the bank's list follows.
         /// </summary>
@@ -65,7 +65,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// K19: with a cashback balance the profile offers the pay service; its screen shows the
+        /// The pay service: with a cashback balance the profile offers the pay service; its screen shows the
         /// balance the pay service's server holds for the user.
         /// </summary>
         [Fact]
@@ -93,7 +93,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// K19: the user's cashback spent to nothing since the profile offered the pay service: its
+        /// The pay service: the user's cashback spent to nothing since the profile offered the pay service: its
         /// screen shows the "unavailable" popup, and "Понятно" closes both, back to the profile.
         /// </summary>
         [Fact]

@@ -10,7 +10,7 @@ namespace Lanmerio.Tests.Cart
     public class CartTests
     {
         /// <summary>
-        /// J25: lines put in from the catalogue show in the cart tab; a quantity raised, a line
+        /// The cart: lines put in from the catalogue show in the cart tab; a quantity raised, a line
         /// commented, a line lowered to zero (and deleted on "Да"), the cart cleared: each change
         /// goes to the server, whose cart (read again after each change) the totals follow.
         /// </summary>
@@ -58,7 +58,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J26: delivered to an address, 12 kg of apples typed in the quantity dialog weigh more
+        /// Delivery priced by weight: delivered to an address, 12 kg of apples typed in the quantity dialog weigh more
         /// than the store's standard 10 kg: the server adds 25 ₽ for each kilogram over to the
         /// 199 ₽ delivery, and the delivery sheet shows both parts.
         /// </summary>

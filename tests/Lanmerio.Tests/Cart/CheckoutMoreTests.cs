@@ -32,7 +32,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J28: the store has less of the cart's pears than the cart holds (the cart, which lists
+        /// Checkout: the store has less of the cart's pears than the cart holds (the cart, which lists
         /// a product while any is in stock, lets the order through): checkout lists them as
         /// unavailable; "close" leaves them in the cart and goes back to it, "delete the products"
         /// takes them out of the cart on the server and goes back to the cart.
@@ -88,7 +88,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J29: on "order not paid", closing goes back to the cart (the order took its lines, so it
+        /// Paying online: on "order not paid", closing goes back to the cart (the order took its lines, so it
         /// is empty); the order stays unpaid and not cancelled.
         /// </summary>
         [Fact]
@@ -110,7 +110,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J29: on "order not paid", "cancel the order" confirmed with one of the server's reasons:
+        /// Paying online: on "order not paid", "cancel the order" confirmed with one of the server's reasons:
         /// the server cancels the order and the orders list opens.
         /// </summary>
         [Fact]
@@ -138,7 +138,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J28: the shopper's card has 370 points; checkout offers at most half of the goods
+        /// Checkout: the shopper's card has 370 points; checkout offers at most half of the goods
         /// (283 of the fruits' 566); points added take them off the total, the info button opens
         /// the points informer with the server's text; the order paid on receipt costs the rest and the card loses the
         /// points.
@@ -190,7 +190,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J28: pickup by car chosen in the cart; the shopper has no car, so checkout offers to add
+        /// Checkout: pickup by car chosen in the cart; the shopper has no car, so checkout offers to add
         /// one; the car typed in the form is saved on the server and becomes the order's car; the
         /// order is made for pickup by car.
         /// </summary>

@@ -22,7 +22,7 @@ namespace Lanmerio.Tests.Cart
         private static readonly string[] Fruits = { "Яблоко красное", "Груша сочная", "Апельсины", "Бананы" };
 
         /// <summary>
-        /// J28: the cart's fruits (566 ₽) ordered for pickup: a promo code the server does not know
+        /// Checkout: the cart's fruits (566 ₽) ordered for pickup: a promo code the server does not know
         /// shows its message, the one it knows takes 10 % off; a slot of the store's third day
         /// chosen; paying on receipt, the server makes the order from the cart (which empties) for
         /// that slot and the success screen shows it.
@@ -93,7 +93,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J29: paying online opens the payment page; the billing stand-in answers unpaid, so the
+        /// Paying online: "pay" opens the payment page; the billing stand-in answers unpaid, so the
         /// user lands on "order not paid". Once the test's own call sets the order paid, "back to
         /// payment" and the page's pay link lead to the success screen, and the order is paid.
         /// </summary>

@@ -21,7 +21,7 @@ namespace Lanmerio.Tests.Cart
         private static RecyclerView Rows(View view, int id) => view.FindViewById<RecyclerView>(id);
 
         /// <summary>
-        /// J25: under a cart with apples, the recommendations block shows what the server says is
+        /// The cart: under a cart with apples, the recommendations block shows what the server says is
         /// bought with them (milk, bought with apples in an earlier order); a tile opens its product.
         /// </summary>
         [Fact]
@@ -52,7 +52,7 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
-        /// J27: the store picked for pickup has sold out of the cart's pears: the cart shows them
+        /// Unavailable products replaced: the store picked for pickup has sold out of the cart's pears: the cart shows them
         /// unavailable and finds replacements; the replacement screen offers the other fruits in stock, "similar" lists
         /// them, and "delete" takes the pears out of the cart on the server.
         /// </summary>

@@ -11,7 +11,7 @@ namespace Lanmerio.Tests.Catalog
     public class ModificationTests
     {
         /// <summary>
-        /// J20: on the details of bread sold whole or sliced, the to-cart button is off until the
+        /// Bread sold whole or sliced: on its details, the to-cart button is off until the
         /// slicing is picked; "sliced" picked, the row shows it and the bread goes into the
         /// server's cart with that modification.
         /// </summary>
@@ -55,7 +55,7 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// J20 from the tile: "to cart" on the bread's tile opens the slicing's sheet, which starts
+        /// Bread sold whole or sliced, from the tile: "to cart" on the bread's tile opens the slicing's sheet, which starts
         /// on its first value; "sliced" picked, the sheet closes and the bread goes into the
         /// server's cart with that modification.
         /// </summary>

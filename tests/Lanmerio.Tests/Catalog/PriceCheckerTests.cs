@@ -29,7 +29,7 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// K11: signed in, at the next start home's price checker button opens the scanner; a code the store does not
+        /// The price checker: signed in, at the next start home's price checker button opens the scanner; a code the store does not
         /// know shows the checker's message and, once it is closed, the camera reads again; a milk's
         /// barcode opens the product the server found for it, with its price.
         /// </summary>

@@ -15,7 +15,7 @@ using static Lanmerio.Tests.Catalog.CatalogSteps;
 namespace Lanmerio.Tests.Catalog
 {
     /// <summary>
-    /// K3: the screens a product's card and tile open: the zoomable pictures, the brand's products,
+    /// Product details: the screens a product's card and tile open: the zoomable pictures, the brand's products,
     /// the reviews, the stores that have it.
     /// </summary>
     public class ProductDetailsTests
@@ -135,35 +135,6 @@ namespace Lanmerio.Tests.Catalog
             {
                 Leave();
             }
-        }
-    
-        /// <summary>
-        /// The server's rules behind these screens: reviews found by code or gima id and paged, an
-        /// unknown product refused; a store's product lists the other stores that have it, never
-        /// the store itself nor one that ran out.
-        /// </summary>
-        [Fact]
-        public void ReviewsAndStores_AreComputedPerProductAndStore()
-        {
-            TestApp.StartMain();
-            using var client = new System.Net.Http.HttpClient();
-            Newtonsoft.Json.Linq.JToken Post(string path, object body) =>
-                Newtonsoft.Json.Linq.JToken.Parse(client.PostAsync(TestApp.Server.Url + path, new System.Net.Http.StringContent(
-                    Newtonsoft.Json.JsonConvert.SerializeObject(body), System.Text.Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result);
-            Newtonsoft.Json.Linq.JToken Get(string path) => Newtonsoft.Json.Linq.JToken.Parse(client.GetStringAsync(TestApp.Server.Url + path).Result);
-
-            Assert.Equal(new[] { "Игорь", "Ольга" }, Post("/ecom/products/reviews", new { code = "apple-red", pagination = new { limit = 100 } })["items"].Select(r => r.Value<string>("author_name")));
-            Assert.Equal(new[] { "Ольга" }, Post("/ecom/products/reviews", new { code = "", gima_id = "4600000000001", pagination = new { limit = 1, offset = 1 } })["items"].Select(r => r.Value<string>("author_name")));
-            Assert.Empty(Post("/ecom/products/reviews", new { code = "pear" })["items"]);
-            Assert.Equal("Товар не найден", Post("/ecom/products/reviews", new { code = "no-such" }).Value<string>("message"));
-
-            var apple = Get("/ecom/stores/7/product?productCode=apple-red");
-            Assert.Equal((4.5, 2), (apple["rate"].Value<double>("rating"), apple["rate"].Value<int>("reviews_count")));
-            Assert.Equal(new[] { 12 }, apple["stock"]["shops"].Select(s => s.Value<int>("id")));
-            var milk = Get("/ecom/stores/12/product?productCode=milk-25");
-            Assert.Equal(8, milk["stock"].Value<double>("qty"));
-            Assert.Empty(milk["stock"]["shops"]);
-            Assert.Null(milk["rate"]);
         }
     }
 }

@@ -31,7 +31,7 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// J24: signed in, on a subcategory's tile the product is put into the cart, raised to two
+        /// The product tile: signed in, on a subcategory's tile the product is put into the cart, raised to two
         /// and lowered to one (each count is the server's cart line), and made a favourite and
         /// taken out again (the server's favourites follow).
         /// </summary>
@@ -68,7 +68,7 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// J24's check: a product sold out after the list was loaded is not put into the cart; the
+        /// The product tile's check: a product sold out after the list was loaded is not put into the cart; the
         /// tile's check says so in the code's own message.
         /// </summary>
         [Fact]
@@ -96,7 +96,7 @@ namespace Lanmerio.Tests.Catalog
         }
 
         /// <summary>
-        /// K5: the favourites the server holds for the user: their hearts filled on the tiles once
+        /// Favourites: the favourites the server holds for the user: their hearts filled on the tiles once
         /// signed in; their list, opened from the profile, newest first;
         /// one taken out with its heart leaves the list and the server, the last leaves the empty
         /// text.

@@ -11,7 +11,7 @@ namespace Lanmerio.Tests.Catalog
     public class ShowAllTests
     {
         /// <summary>
-        /// K4: home's "Рекомендуем вам" block holds the products the recommendation server picked
+        /// "Show all": home's "Рекомендуем вам" block holds the products the recommendation server picked
         /// for the store; its "show all" opens them as one list with its title and count, and a
         /// product of the list opens its details.
         /// </summary>

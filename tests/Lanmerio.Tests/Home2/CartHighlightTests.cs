@@ -18,7 +18,7 @@ namespace Lanmerio.Tests.Home2
             layer.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, x, y, 0));
 
         /// <summary>
-        /// K30: 586 ₽ of fruit to be delivered, below the store's 1000 ₽ for delivery but above its
+        /// The cart highlight: 586 ₽ of fruit to be delivered, below the store's 1000 ₽ for delivery but above its
         /// 500 ₽ for pickup: "checkout" dims the cart but for its pickup methods, saying what
         /// delivery still needs. A tap beside them closes it and delivery stays; a tap on store
         /// pickup, shown again, chooses it, and the server keeps the choice.

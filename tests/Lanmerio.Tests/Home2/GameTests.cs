@@ -58,7 +58,7 @@ namespace Lanmerio.Tests.Home2
         }) ? Dialog("NewYearGamePopupDialogFragment").RequireView() : null;
 
         /// <summary>
-        /// K27: while the game runs, home's popup invites to it; "Играть сейчас" opens the game's page
+        /// The New Year game: while the game runs, home's popup invites to it; "Играть сейчас" opens the game's page
         /// with the session id the server issued to the signed-in user. Its own pages stay in it,
         /// another site opens in the browser, and the page's "close" message closes the game.
         /// </summary>
@@ -146,7 +146,7 @@ namespace Lanmerio.Tests.Home2
         }
     
         /// <summary>
-        /// K27's animated popup: with the game's animations in the config, home shows the next one
+        /// The New Year game's animated popup: with the game's animations in the config, home shows the next one
         /// (after the first, the device's stored turn moves on: the second), once; its close button
         /// closes it, and the next start shows the plain invitation instead.
         /// </summary>

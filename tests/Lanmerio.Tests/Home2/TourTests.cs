@@ -12,7 +12,7 @@ namespace Lanmerio.Tests.Home2
     public class TourTests
     {
         /// <summary>
-        /// J5: on a device that never showed the tour, the sign-out starts a new session: home shows
+        /// The tooltip tour: on a device that never showed the tour, the sign-out starts a new session: home shows
         /// the tour, each "Далее" moves to the next target, "Понятно" closes it; the device counts the
         /// session and a new start in the same session shows none.
         /// </summary>
@@ -42,7 +42,7 @@ namespace Lanmerio.Tests.Home2
         }
     
         /// <summary>
-        /// J5 from the loyalty tab, and the tour's limits: on a device that showed the tour on three
+        /// The tooltip tour from the loyalty tab, and the tour's limits: on a device that showed the tour on three
         /// sessions, the sign-out's new session shows none. Home runs its popups once, when its
         /// content loads; with the device's count back at two afterwards, the loyalty tab, opened
         /// next, shows its own tour; "Пропустить" closes it, and the tab opened again shows none.

@@ -13,7 +13,7 @@ using Xunit;
 namespace Lanmerio.Tests.Orders
 {
     /// <summary>
-    /// J4's orders block: the home screen's card of the shopper's one active order.
+    /// Home's orders block: the home screen's card of the shopper's one active order.
     /// </summary>
     public class HomeOrdersTests
     {

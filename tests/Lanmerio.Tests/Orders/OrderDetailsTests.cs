@@ -12,7 +12,7 @@ namespace Lanmerio.Tests.Orders
     public class OrderDetailsTests
     {
         /// <summary>
-        /// J31: "repeat" on a new order (1.5 kg of apples, 2 bottles of milk) puts its lines in the
+        /// Order details: "repeat" on a new order (1.5 kg of apples, 2 bottles of milk) puts its lines in the
         /// shopper's cart on the server and switches to the cart tab, which shows them.
         /// </summary>
         [Fact]
@@ -39,7 +39,7 @@ namespace Lanmerio.Tests.Orders
         }
 
         /// <summary>
-        /// J31: an order made to pay online and left unpaid shows "pay" in its details; the billing
+        /// Order details: an order made to pay online and left unpaid shows "pay" in its details; the billing
         /// stand-in answers unpaid, so "order not paid" shows it, and closing that goes back to
         /// the details. Once the test's own call sets it paid, "pay" leads to the success screen.
         /// </summary>

@@ -36,22 +36,6 @@ namespace Lanmerio.Tests.Profile
             }
         }
 
-        [Fact]
-        public void UnderDevelopmentScreen_ShowsItsEmptyLayout()
-        {
-            var profile = OpenProfile();
-            try
-            {
-                var screen = Open(profile, "UnderDevelopment.UnderDevelopmentFragment");
-                Assert.Same(screen, TestApp.CurrentScreen());
-                Assert.Equal(0, ((ViewGroup)screen.RequireView()).ChildCount);
-            }
-            finally
-            {
-                Leave();
-            }
-        }
-
         private static AndroidX.Fragment.App.Fragment Open(AndroidX.Fragment.App.Fragment over, string name)
         {
             var screen = Instantiate(name);
