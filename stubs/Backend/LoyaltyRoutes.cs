@@ -32,6 +32,7 @@ namespace Lanmerio.Backend
                         dateOperation = o.Date,
                         total = o.Total,
                         pointsBalances = Balances(o),
+                        source = o.Source,
                         storeExternalId = o.StoreExternalId,
                         comments = o.Comments,
                     }).ToList());

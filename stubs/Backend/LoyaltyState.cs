@@ -129,6 +129,11 @@ namespace Lanmerio.Backend
             public decimal Total { get; set; }
 
             /// <summary>
+            /// Where it was made: a code of a purchase in a shop (S), none for an order delivered.
+            /// </summary>
+            public string Source { get; set; }
+
+            /// <summary>
             /// The points the operation added (positive) or took (negative), by their type.
             /// </summary>
             public Dictionary<string, decimal> Points { get; set; } = new Dictionary<string, decimal>();

@@ -235,6 +235,8 @@ namespace Lanmerio.Backend
         {
             var online = order.PaymentType == "online";
             var slot = order.Method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery ? "delivery" : "pickup";
+            // The slot's id ends with its start; a slot lasts two hours.
+            var from = order.Commit["receive"]?.Value<string>($"{slot}_time")?.Split('-').Last();
             return new JObject
             {
                 ["id"] = int.Parse(order.Id),
@@ -260,7 +262,7 @@ namespace Lanmerio.Backend
                         _ => "BySelf",
                     },
                     ["delivery_date"] = order.Commit["receive"]?.Value<string>($"{slot}_date"),
-                    ["delivery_time"] = order.Commit["receive"]?.Value<string>($"{slot}_time"),
+                    ["delivery_time"] = from == null ? null : $"{from}-{TimeSpan.Parse(from, CultureInfo.InvariantCulture).Add(TimeSpan.FromHours(2)):hh\\:mm}",
                     ["address_info"] = new JObject { ["address"] = (order.Commit["receive"]?["delivery_address"] as JObject)?.Value<string>("address_string") ?? order.Store.AddressString },
                     ["products"] = new JArray(order.Lines.Select(l => (Line: l, Product: state.Product(l.OfferId))).Select(x => new JObject
                     {

@@ -118,6 +118,7 @@ namespace Lanmerio.Tests.Catalog
             Assert.True(TestApp.WaitFor(() => screen.FindViewById<Button>(Resource.Id.toCartButton).Text == "В корзину"));
             Assert.Equal("Яблоко зелёное", screen.FindViewById<TextView>(Resource.Id.productTitle).Text);
             Assert.Contains("119", screen.FindViewById<TextView>(Resource.Id.productPrice).Text);
+            Assert.Contains("149", screen.FindViewById<TextView>(Resource.Id.productOldPrice).Text);
             Assert.Equal("Яблоко зелёное: описание товара", screen.FindViewById<TextView>(Resource.Id.labelDescription).Text);
             Assert.Equal("Сад у дома", screen.FindViewById<TextView>(Resource.Id.tvBrand).Text);
             LeaveToHome();

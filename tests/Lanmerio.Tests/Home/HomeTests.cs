@@ -86,6 +86,7 @@ namespace Lanmerio.Tests.Home
                 Assert.True(WaitForScreen("SalesAndNewsFragment"));
                 var list = TestApp.CurrentScreen().RequireView().FindViewById<RecyclerView>(Resource.Id.salesAndNewsRecyclerView);
                 Assert.True(TestApp.WaitFor(() => list.Visibility == ViewStates.Visible && list.Holders.Count == 1));
+                Assert.Equal("Новый каталог", list.Holders.Single().ItemView.FindViewById<TextView>(Resource.Id.title).Text);
 
                 // The news item names the catalogue as its deeplink: the tap switches to that tab.
                 list.Holders.Single().ItemView.PerformClick();

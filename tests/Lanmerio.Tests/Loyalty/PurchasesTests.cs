@@ -37,6 +37,7 @@ namespace Lanmerio.Tests.Loyalty
                 Assert.True(TestApp.WaitFor(() => Texts(products, Resource.Id.purchase_product_name).SequenceEqual(new[] { "Яблоки сезонные", "Сыр полутвердый" })));
                 Assert.Equal("199.90 ₽/шт · 2 шт", products.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.purchase_product_unit_price).Text);
                 Assert.Equal("2 товара", Text(receipt, Resource.Id.purchase_details_products_count));
+                Assert.Equal("Дата и время покупки", Text(receipt, Resource.Id.purchase_details_date_title));
                 Assert.Equal("1,250.50 ₽", Text(receipt, Resource.Id.purchase_details_sum));
                 Assert.Equal("+62.00", Text(receipt, Resource.Id.purchase_details_added_points));
                 Assert.Equal("+ 25.00", Text(receipt, Resource.Id.purchase_details_delayed_points));

@@ -100,8 +100,8 @@ namespace Lanmerio.Tests.Orders
         }
 
         /// <summary>
-        /// An active order awaiting online payment: the card's action opens its payment page (the
-        /// billing stand-in's), which answers unpaid, and "order not paid" shows the order.
+        /// An active order awaiting online payment: the card shows its slot's hours, its action opens
+        /// its payment page (the billing stand-in's), which answers unpaid, and "order not paid" shows the order.
         /// </summary>
         [Fact]
         public void HomeOrderCard_AnOrderAwaitingPayment_OpensItsPaymentPage()
@@ -114,7 +114,9 @@ namespace Lanmerio.Tests.Orders
                     OnlyActive(null);
                     id = OrdersSteps.MadeUnpaid(s);
                 });
-                Card($"Заказ №{id}").FindViewById(Resource.Id.repeatOrderView).PerformClick();
+                var home = Card($"Заказ №{id}");
+                Assert.EndsWith(" 20:00-22:00", home.FindViewById<TextView>(Resource.Id.deliveryTimeTextView).Text);
+                home.FindViewById(Resource.Id.repeatOrderView).PerformClick();
                 CatalogSteps.WaitForScreen("CheckoutWebViewFragment");
                 var page = TestApp.CurrentScreen().RequireView().FindViewById<WebView>(Resource.Id.web);
                 Assert.Equal($"https://pay.shop.example/billing/{id}", page.Url);
