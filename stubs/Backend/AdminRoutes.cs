@@ -10,6 +10,11 @@ namespace Lanmerio.Backend
     {
         public const string Base = "/v2/api";
 
+        /// <summary>
+        /// The admin tool's hosts of the other environments (Test, DevOps and the stages; Dev).
+        /// </summary>
+        public static readonly string[] OtherHosts = { "test-mobile.shop.example", "epromo.shop.example" };
+
         public static void Map(WebApplication app)
         {
             app.MapPost(Base + "/auth/udid", async (HttpRequest request, ShopState state) =>

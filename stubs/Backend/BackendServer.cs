@@ -1,6 +1,7 @@
 // Stand-in for the shop's servers: builds the server replacement, an ASP.NET Core program on
 // 127.0.0.1. Requests arrive from the device's network stand-in with the host they were meant for in
-// X-Original-Host; each area's routes answer from the shared in-memory state.
+// X-Original-Host; each area's routes answer from the shared in-memory state, the same for every
+// environment of the developer menu.
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server;
@@ -56,6 +57,15 @@ namespace Lanmerio.Backend
                     server.Requests.Add((DateTime.UtcNow, $"{context.Request.Method} {Routes.Host(context)}{context.Request.Path}{context.Request.QueryString}"));
                 await next();
             });
+            // The developer menu's other environments: their admin tool serves the same under /api
+            // (Production's under /v2/api); their other services differ from Production's by host only.
+            app.Use(async (context, next) =>
+            {
+                if (AdminRoutes.OtherHosts.Contains(Routes.Host(context)) && context.Request.Path.StartsWithSegments("/api", out var rest))
+                    context.Request.Path = AdminRoutes.Base + rest;
+                await next();
+            });
+            app.UseRouting();
             AccessRoutes.Map(app);
             AdminRoutes.Map(app);
             StoreRoutes.Map(app);

@@ -17,24 +17,21 @@ namespace Lanmerio.Tests.Profile
 {
     public class DevMenuTests
     {
+        /// <summary>
+        /// Test chosen, the restarted app starts against the test environment; Production chosen
+        /// back from there, against Production again.
+        /// </summary>
         [Fact]
         public void DevMenu_OpenedByTenTapsOnTheVersion_SavesTheChosenEnvironment_AndTheRestartedAppCallsIt()
         {
             var environments = TestApp.Container.Resolve<IEnvironmentManager>();
             try
             {
-                var menu = OpenDevMenu();
-
-                menu.FindViewById<AppCompatSpinner>(Resource.Id.environment_selector).SetSelection((int)Environment.Test);
-                var since = DateTime.UtcNow;
-                var running = AndroidHost.CurrentActivity;
-                menu.FindViewById(Resource.Id.save_button).PerformClick();
-
-                // The app started anew (its task cleared) and signs in to the test environment's admin tool.
-                Assert.True(TestApp.WaitFor(() => TestApp.Server.Requests.ToList()
-                    .Any(r => r.At > since && r.Request == "POST test-mobile.shop.example/api/auth/udid")));
+                Choose(Environment.Test, "POST test-mobile.shop.example/api/auth/udid");
                 Assert.Equal(Environment.Test, environments.CurrentEnvironment);
-                Assert.DoesNotContain(running, AndroidHost.Activities);
+
+                Choose(Environment.Production, "POST mobile.shop.example/v2/api/auth/udid");
+                Assert.Equal(Environment.Production, environments.CurrentEnvironment);
             }
             finally
             {
@@ -92,6 +89,24 @@ namespace Lanmerio.Tests.Profile
             {
                 Leave();
             }
+        }
+
+        /// <summary>
+        /// The environment chosen in the menu and saved: the app starts anew (its task cleared),
+        /// signs in to that environment's admin tool and reaches MainActivity.
+        /// </summary>
+        private static void Choose(Environment environment, string udidRequest)
+        {
+            var menu = OpenDevMenu();
+            menu.FindViewById<AppCompatSpinner>(Resource.Id.environment_selector).SetSelection((int)environment);
+            TestApp.WaitOutConfigCache();
+            var since = DateTime.UtcNow;
+            var running = AndroidHost.CurrentActivity;
+            menu.FindViewById(Resource.Id.save_button).PerformClick();
+
+            Assert.True(TestApp.WaitFor(() => TestApp.Server.Requests.ToList().Any(r => r.At > since && r.Request == udidRequest)));
+            Assert.True(TestApp.WaitFor(() => AndroidHost.CurrentActivity is { } shown && shown != running && shown.GetType().Name == "MainActivity"));
+            Assert.DoesNotContain(running, AndroidHost.Activities);
         }
 
         /// <summary>
