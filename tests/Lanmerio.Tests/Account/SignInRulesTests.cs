@@ -102,6 +102,12 @@ namespace Lanmerio.Tests.Account
                     && AccountSteps.Activity.Fragments.Any(f => f.GetType().Name == "SuccessfulSignUpDialogFragment")));
                 var account = AccountSteps.Accounts.Accounts[phone].Profile;
                 Assert.Equal(("Олег", "Новиков", "oleg@mail.example", "15.05.1990"), (account.GivenName, account.Sn, account.Mail, account.Birthday));
+
+                // "Продолжить" closes the dialog and the sign-in sheet under it: home is shown.
+                AccountSteps.Activity.Fragments.First(f => f.GetType().Name == "SuccessfulSignUpDialogFragment").RequireView()
+                    .FindViewById<Button>(Resource.Id.sign_up_successful_proceed_button).PerformClick();
+                Assert.True(TestApp.WaitFor(() => AccountSteps.SignInSheet == null && AccountSteps.Activity.Fragments.All(f => f.GetType().Name != "SuccessfulSignUpDialogFragment")
+                    && TestApp.CurrentScreen()?.GetType().Name == "HomeFragment"));
             }
             finally
             {

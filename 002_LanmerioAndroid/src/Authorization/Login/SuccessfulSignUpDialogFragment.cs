@@ -10,7 +10,7 @@ using Lanmerio.Common.PersonalCabinet.Authorization;
 namespace Lanmerio.Android.Authorization.Login
 {
     /// <summary>
-    /// The dialog after a sign-up: title, message and a proceed button that closes it.
+    /// The dialog after a sign-up: title, message and a proceed button that closes it and the sign-in sheet.
     /// </summary>
     internal class SuccessfulSignUpDialogFragment : BaseDialogFragment<SuccessfulSignUpViewModel>
     {
@@ -38,7 +38,12 @@ namespace Lanmerio.Android.Authorization.Login
                 { proceedButton, nameof(proceedButton.Click), ViewModel.Proceed }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
-            ViewModel.CloseCommand.SafeSubscribe(_ => Dismiss(), ViewLifecycleOwner);
+            // As after a login, the sign-in sheet under this dialog closes with it.
+            ViewModel.CloseCommand.SafeSubscribe(_ =>
+            {
+                (ParentFragmentManager.FindFragmentByTag(ToolbarContainerFragment.Tag) as AndroidX.Fragment.App.DialogFragment)?.Dismiss();
+                Dismiss();
+            }, ViewLifecycleOwner);
         }
     }
 }
