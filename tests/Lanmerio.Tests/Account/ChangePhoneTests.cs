@@ -1,3 +1,4 @@
+using Android.App;
 using Android.Widget;
 using Google.Android.Material.TextField;
 using Lanmerio.Android;
@@ -45,6 +46,10 @@ namespace Lanmerio.Tests.Account
                 Assert.Equal("Евгений", AccountSteps.Accounts.Accounts[NewPhone].Profile.GivenName);
                 Assert.False(AccountSteps.Accounts.Accounts.ContainsKey(Phone));
                 Assert.Equal(NewPhone, AccountSteps.User.Profile.Phone);
+
+                // With the code sheet closed, Back leaves "Мои данные" for the profile.
+                AndroidHost.PressBack();
+                Assert.True(TestApp.WaitFor(() => TestApp.CurrentScreen()?.GetType().Name == "ProfileFragment"));
             }
             finally
             {
