@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.App;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
@@ -176,6 +177,13 @@ namespace Lanmerio.Tests.Cart
                 var order = Carts.Orders.Values.Single(o => !before.Contains(o.Id) && o.Account?.Phone == AccountSteps.RegisteredPhone && o.Commit["receive"]?.Value<int?>("used_points") == 283);
                 Assert.Equal(283m, order.Total);
                 Assert.Equal(87m, card.Points.Values.Sum());
+
+                // Back in another tab then closes that tab's screen; the cart keeps its success screen.
+                CatalogSteps.OpenProducts("Фрукты и овощи", "Фрукты");
+                AndroidHost.PressBack();
+                CatalogSteps.WaitForScreen("CatalogFragment");
+                TestApp.OpenTab(Resource.Id.cart_graph);
+                CatalogSteps.WaitForScreen("CheckoutSuccessFragment");
             }
             finally
             {

@@ -40,6 +40,7 @@ namespace Lanmerio.Android.Ecom.Cart
 
         private readonly FragmentFactory _fragmentFactory;
 
+        private AndroidX.Activity.OnBackPressedCallback _backPressCallback = null!;
         private NestedScrollView _scrollView = null!;
         private RecyclerView _paymentsRecycleView = null!;
         private RecyclerView _replacementsRecycleView = null!;
@@ -96,7 +97,7 @@ namespace Lanmerio.Android.Ecom.Cart
         {
             base.OnCreate(savedInstanceState);
 
-            RequireActivity().OnBackPressedDispatcher.AddCallback(this, ViewModel.OnBackPressed);
+            _backPressCallback = RequireActivity().OnBackPressedDispatcher.AddCallback(this, ViewModel.OnBackPressed);
 
             ViewModel.SelectDeliveryCommand.SafeSubscribe(ShowDeliveryDateTime, this);
             ViewModel.GoToPaymentCommand.SafeSubscribe(OnOpenAcquiringPayment, this);
@@ -111,6 +112,16 @@ namespace Lanmerio.Android.Ecom.Cart
             ViewModel.OpenErrorProductsPopup.SafeSubscribe(OnOpenErrorProductsScreen, this);
             ViewModel.OpenDeliveryInfoCommand
                 .SafeSubscribe(p => Show<DeliveryWeightFragment, Lanmerio.Common.Ecom.Cart.ViewModels.DeliveryWeightViewModel.Parameter>(p), this);
+        }
+
+        /// <summary>
+        /// The screens opened after an order hide checkout in its tab; Back then belongs to the
+        /// screen shown, in whichever tab, not to checkout.
+        /// </summary>
+        public override void OnHiddenChanged(bool hidden)
+        {
+            base.OnHiddenChanged(hidden);
+            _backPressCallback.Enabled = !hidden;
         }
 
         public override void OnViewCreated(View view, Bundle? savedInstanceState)
