@@ -176,6 +176,8 @@ namespace Lanmerio.Common.LoyaltyProgram
         {
             await base.OnResumed();
 
+            // Shown again (after points were sent, say): the card's balance is loaded again.
+            LoyaltyCardViewModel.LoadCommand.Trigger();
             UpdateBanners();
             ShowPopups();
         }

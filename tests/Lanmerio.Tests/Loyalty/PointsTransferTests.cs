@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.App;
 using Android.Widget;
 using AndroidX.Fragment.App;
 using AndroidX.RecyclerView.Widget;
@@ -42,6 +43,15 @@ namespace Lanmerio.Tests.Loyalty
                 Assert.Equal(received + 120, Points(Friend));
                 Assert.Equal("Вы перевели 120 баллов\nполучателю +7 (***) 000-00-03", Text(done, Resource.Id.titleLabel));
                 Assert.Equal($"На вашем счету {sent - 120:0} баллов.", Text(done, Resource.Id.descriptionLabel));
+
+                // Closed, the card tab shows the new balance, also after switching tabs and back.
+                done.RequireView().FindViewById(Resource.Id.closeButton).PerformClick();
+                Assert.True(TestApp.WaitFor(() => Screen() == "LoyaltyPointsTransferOptionsFragment"));
+                AndroidHost.PressBack();
+                Assert.True(TestApp.WaitFor(() => Screen() == "LoyaltyTabFragment"));
+                TestApp.OpenTab(Resource.Id.navigation_home);
+                TestApp.OpenTab(Resource.Id.cashback_graph);
+                Assert.True(TestApp.WaitFor(() => Text(TestApp.CurrentScreen(), Resource.Id.loyalty_card_view_points) == ((int)(sent - 120)).ToString()));
             }
             finally
             {
