@@ -38,6 +38,8 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => city.Text == "Санкт-Петербург", "the chosen city is not shown");
 
                 PickupIn(sheet, "Магазин на Невском");
+                // Beside the listed store, no "no stores in your region" message.
+                Assert.False(sheet.FindViewById(Resource.Id.addressNoStoresTextView).IsShown);
                 Wait(() => CatalogSteps.FindFragment("ChangeCartItemsPopupFragment")?.View != null, "the store change was not asked about");
                 CatalogSteps.FindFragment("ChangeCartItemsPopupFragment").RequireView().FindViewById(Resource.Id.changeCartItemsConfirmButton).PerformClick();
                 Wait(() => Shopper().StoreId == 12 && Shopper().Method == ReceivingMethod.Pickup, "the store did not reach the server");

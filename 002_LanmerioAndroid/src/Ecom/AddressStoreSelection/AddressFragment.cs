@@ -135,6 +135,9 @@ namespace Lanmerio.Android.Ecom.AddressStoreSelection
                 () => carPickupButton.Visibility == ViewModel.CarPickupAvailable.ToVisibility(),
                 () => ShowReceivingMethod(ViewModel.ChosenReceivingMethod, deliveryButton, pickupButton, carPickupButton,
                     deliveryLayout, storesLayout, storesTitle, noStoresText, carPickupInfo, storesAdapter),
+                // Decided again when the stores have loaded, not only when the method changes.
+                () => noStoresText.Visibility == (!ViewModel.ChosenReceivingMethod.IsDelivery()
+                    && (ViewModel.ChosenReceivingMethod == ReceivingMethod.CarPickup ? ViewModel.CarPickUpStores : ViewModel.PickUpStores).Count == 0).ToVisibility(),
                 () => selectAddressText.Text == ViewModel.SelectAddressText,
                 () => addressInformer.Visibility == ViewModel.SelectAddressInformerVisible.ToVisibility(),
                 () => addressText.Text == ViewModel.Address,
@@ -173,7 +176,6 @@ namespace Lanmerio.Android.Ecom.AddressStoreSelection
             var stores = method == ReceivingMethod.CarPickup ? ViewModel.CarPickUpStores : ViewModel.PickUpStores;
             storesTitle.Text = method == ReceivingMethod.CarPickup ? ViewModel.CarPickupTitle : ViewModel.PickupTitle;
             noStoresText.Text = method == ReceivingMethod.CarPickup ? ViewModel.NoCarPickupStoresMessage : ViewModel.NoPickupStoresMessage;
-            noStoresText.Visibility = (!isDelivery && stores.Count == 0).ToVisibility();
             storesAdapter.DataSource = isDelivery ? null : stores;
         }
 
