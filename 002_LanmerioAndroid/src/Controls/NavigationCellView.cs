@@ -29,6 +29,8 @@ namespace Lanmerio.Android.Controls
             Clickable = true;
             _textView = new TextView(context);
             AddView(_textView, new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent));
+            // A row its screen gives no text carries it in the layout.
+            _textView.Text = attrs?.GetAttributeValue("http://schemas.android.com/apk/res/android", "text");
         }
 
         public string? Text

@@ -34,6 +34,8 @@ namespace Lanmerio.Tests.Catalog
                 WaitForScreen("ProductDetailsFragment");
                 var screen = TestApp.CurrentScreen().RequireView();
                 Assert.True(TestApp.WaitFor(() => screen.FindViewById<Button>(Resource.Id.toCartButton).Text == "В корзину"));
+                // The product is neither new nor discounted nor with cashback: no badge is shown.
+                Assert.True(TestApp.WaitFor(() => new[] { Resource.Id.newProductTextView, Resource.Id.cashbackTextView, Resource.Id.discountTextView }.All(id => !screen.FindViewById(id).IsShown)));
 
                 var pictures = screen.FindViewById<ViewPager2>(Resource.Id.productImages);
                 Assert.True(TestApp.WaitFor(() => pictures.Holders.Count == 2));

@@ -45,6 +45,7 @@ namespace Lanmerio.Tests.Loyalty
                 TestApp.OpenTab(Resource.Id.profile_graph);
                 Assert.True(TestApp.WaitFor(() => Screen() == "ProfileFragment"));
                 var profile = TestApp.CurrentScreen();
+                Assert.Equal("Социальный Статус", profile.RequireView().FindViewById<Lanmerio.Android.Controls.NavigationCellView>(Resource.Id.ncv_social_status).Text);
                 System.Threading.Thread.Sleep(350);
                 profile.RequireView().FindViewById(Resource.Id.ncv_social_status).PerformClick();
                 Dialog("ConfirmedSocialStatusFragment");

@@ -20,6 +20,7 @@ namespace Lanmerio.Tests.Orders
                 Assert.Contains("Заказ №5003", card);
                 Assert.Contains("Заказ №5004", card);
                 Assert.Contains("самовывоз Ланмерио Тверская • 8 декабря 14:00-16:00", card);
+                Assert.Contains("Я на месте", card);
 
                 var order = OrdersSteps.Texts(OrdersSteps.Row(orders, Resource.Id.ordersRecyclerView, "Заказ №5001").ItemView);
                 Assert.Equal(new[] { "Заказ №5001", "Новый", "2 товара", "371,50 ₽", "10 декабря 2026", "Самовывоз 11 декабря 10:00-12:00" },

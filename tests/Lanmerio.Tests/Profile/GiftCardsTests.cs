@@ -51,6 +51,9 @@ namespace Lanmerio.Tests.Profile
                 giftCards.RequireView().FindViewById(Resource.Id.checkBalanceButton).PerformClick();
                 Assert.True(TestApp.WaitFor(() => Home.HomeSteps.Find("GiftCardBalanceFragment")?.View != null));
                 var sheet = Home.HomeSteps.Find("GiftCardBalanceFragment").RequireView();
+                Assert.Equal(("Баланс подарочной карты", "Номер карты", "PIN-код", "Проверить баланс"),
+                    (sheet.FindViewById<TextView>(Resource.Id.giftCardBalanceTitleTextView).Text, sheet.FindViewById<EditText>(Resource.Id.giftCardNumberEditText).Hint,
+                        sheet.FindViewById<EditText>(Resource.Id.giftCardPinEditText).Hint, sheet.FindViewById<Button>(Resource.Id.giftCardCheckButton).Text));
                 string Check(string pin)
                 {
                     sheet.FindViewById<EditText>(Resource.Id.giftCardNumberEditText).Text = "6100000000012";

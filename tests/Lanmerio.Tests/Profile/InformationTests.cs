@@ -17,9 +17,12 @@ namespace Lanmerio.Tests.Profile
         [Fact]
         public void ProfileRows_AsAGuest_OpenTheirScreens_AndTheHotLineIsDialled()
         {
-            OpenProfile();
+            var profile = OpenProfile().RequireView();
             try
             {
+                Assert.Equal(new[] { "Вакансии АШАН", "Мои покупки" }, new[] { Resource.Id.ncv_vacancy, Resource.Id.ncv_purchase_history }.Select(id => profile.FindViewById<Lanmerio.Android.Controls.NavigationCellView>(id).Text));
+                // No unread messages: the chat row shows no count.
+                Assert.False(profile.FindViewById(Resource.Id.tv_unread_messages).IsShown);
                 foreach (var (row, screen) in new[]
                          {
                              (Resource.Id.ncv_modify, "UserDataFragment"), (Resource.Id.ncv_orders, "OrdersFragment"),

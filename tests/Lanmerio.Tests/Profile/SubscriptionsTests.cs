@@ -20,6 +20,8 @@ namespace Lanmerio.Tests.Profile
                 AccountSteps.SignIn();
                 var sms = OpenSubscriptions().Single(r => r.FindViewById<TextView>(Resource.Id.title).Text == "SMS").FindViewById<Switch>(Resource.Id.subSwitch);
                 Assert.False(sms.Checked);
+                // Loaded, the screen shows no error block's "Повторить".
+                Assert.False(TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.errorButton).IsShown);
 
                 sms.Checked = true;
 
