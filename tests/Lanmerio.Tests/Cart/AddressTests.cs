@@ -27,6 +27,10 @@ namespace Lanmerio.Tests.Cart
                 var sheet = OpenAddressSheet();
                 var city = sheet.FindViewById<TextView>(Resource.Id.addressCityTextView);
                 Wait(() => city.Text == "Москва", "the city is not shown");
+                // The city's store is listed, with no "no stores in your region" beside it.
+                var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
+                Wait(() => stores.IsShown && stores.Holders.Count > 0, "no store is listed");
+                Assert.False(sheet.FindViewById(Resource.Id.addressNoStoresTextView).IsShown);
                 CatalogSteps.AfterLastTap();
                 city.PerformClick();
                 Wait(() => CatalogSteps.FindFragment("CitySelectionBottomSheet")?.View != null, "the city list did not open");
@@ -38,8 +42,6 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => city.Text == "Санкт-Петербург", "the chosen city is not shown");
 
                 PickupIn(sheet, "Магазин на Невском");
-                // Beside the listed store, no "no stores in your region" message.
-                Assert.False(sheet.FindViewById(Resource.Id.addressNoStoresTextView).IsShown);
                 Wait(() => CatalogSteps.FindFragment("ChangeCartItemsPopupFragment")?.View != null, "the store change was not asked about");
                 CatalogSteps.FindFragment("ChangeCartItemsPopupFragment").RequireView().FindViewById(Resource.Id.changeCartItemsConfirmButton).PerformClick();
                 Wait(() => Shopper().StoreId == 12 && Shopper().Method == ReceivingMethod.Pickup, "the store did not reach the server");
