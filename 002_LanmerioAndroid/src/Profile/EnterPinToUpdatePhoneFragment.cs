@@ -38,7 +38,7 @@ namespace Lanmerio.Android.Profile
             base.OnCreate(savedInstanceState);
             
             // Back press is routed to the dispatcher callback, so the caller always gets a result
-            // of false when the user leaves this way. The callback lives only as long as this sheet.
+            // of false when the user leaves this way.
             Activity!.OnBackPressedDispatcher.AddCallback(this, new DelegateOnBackPressedCallback(() => this.ReturnResult(false)));
 
             // CloseCommand can fire off the UI thread. It is observed on the main thread because
