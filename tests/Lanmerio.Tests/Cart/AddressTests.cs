@@ -27,6 +27,10 @@ namespace Lanmerio.Tests.Cart
                 var sheet = OpenAddressSheet();
                 var city = sheet.FindViewById<TextView>(Resource.Id.addressCityTextView);
                 Wait(() => city.Text == "Москва", "the city is not shown");
+                // The city's store is listed, with no "no stores in your region" beside it.
+                var stores = sheet.FindViewById<RecyclerView>(Resource.Id.addressStoresRecyclerView);
+                Wait(() => stores.IsShown && stores.Holders.Count > 0, "no store is listed");
+                Assert.False(sheet.FindViewById(Resource.Id.addressNoStoresTextView).IsShown);
                 CatalogSteps.AfterLastTap();
                 city.PerformClick();
                 Wait(() => CatalogSteps.FindFragment("CitySelectionBottomSheet")?.View != null, "the city list did not open");
