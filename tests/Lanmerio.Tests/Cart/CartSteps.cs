@@ -222,6 +222,20 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
+        /// On home, with no receive method chosen, its button tapped: the sheet where the city, the
+        /// receive method and the store or address are chosen.
+        /// </summary>
+        public static View OpenAddressSheetFromHome()
+        {
+            View Button() => TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.receiveMethodEmptyButton);
+            Wait(() => Button().IsShown, "home does not offer to choose the receive method");
+            CatalogSteps.AfterLastTap();
+            Button().PerformClick();
+            Wait(() => CatalogSteps.FindFragment("AddressFragment")?.View != null, "the address sheet did not open");
+            return CatalogSteps.FindFragment("AddressFragment").RequireView();
+        }
+
+        /// <summary>
         /// In the cart, delivery chosen on the address sheet: the query typed in the address
         /// search, the server's one suggestion for it tapped, saved; the server keeps it.
         /// </summary>

@@ -24,7 +24,7 @@ namespace Lanmerio.Tests.Home
             {
                 var home = TestApp.CurrentScreen().RequireView();
                 var slider = home.FindViewById<SliderView>(Resource.Id.first_carousel);
-                Assert.True(TestApp.WaitFor(() => slider.Visibility == ViewStates.Visible && slider.ViewPager.Holders.Count > 0));
+                Assert.True(TestApp.WaitFor(() => slider.IsShown && slider.ViewPager.Holders.Count > 0));
                 // The guest's region is the default one (1): its slider promotion only; the other region's is not shown.
                 Assert.Single(slider.ViewPager.Holders);
                 Assert.Equal(ViewStates.Gone, home.FindViewById<SliderView>(Resource.Id.second_carousel).Visibility);
@@ -64,7 +64,7 @@ namespace Lanmerio.Tests.Home
                 lock (TestApp.Server.State.Promotions)
                     TestApp.Server.State.Promotions.Add(added);
                 refresh.PerformRefresh();
-                Assert.True(TestApp.WaitFor(() => second.Visibility == ViewStates.Visible && second.ViewPager.Holders.Count == 1));
+                Assert.True(TestApp.WaitFor(() => second.IsShown && second.ViewPager.Holders.Count == 1));
                 Assert.True(TestApp.WaitFor(() => !refresh.Refreshing));
             }
             finally

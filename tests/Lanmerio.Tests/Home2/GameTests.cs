@@ -124,7 +124,7 @@ namespace Lanmerio.Tests.Home2
                 HomeSteps.Relaunch();
                 Assert.True(TestApp.WaitFor(() => HomeSteps.Screen() == "HomeFragment"));
                 var banner = TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.newYearPlayView);
-                Assert.True(TestApp.WaitFor(() => banner.Visibility == ViewStates.Visible));
+                Assert.True(TestApp.WaitFor(() => banner.IsShown));
                 System.Threading.Thread.Sleep(2000);
                 Assert.Null(Dialog("NewYearGamePopupDialogFragment"));
 

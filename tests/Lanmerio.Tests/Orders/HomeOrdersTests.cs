@@ -25,7 +25,7 @@ namespace Lanmerio.Tests.Orders
         {
             var home = TestApp.CurrentScreen().RequireView();
             home.FindViewById<AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout).PerformRefresh();
-            CartSteps.Wait(() => home.FindViewById(Resource.Id.homeOrderCard).Visibility == ViewStates.Visible
+            CartSteps.Wait(() => home.FindViewById(Resource.Id.homeOrderCard).IsShown
                                  && home.FindViewById<TextView>(Resource.Id.numberTextView).Text == number, $"the home screen does not show {number}");
             return home;
         }
@@ -86,7 +86,7 @@ namespace Lanmerio.Tests.Orders
                 var home = TestApp.CurrentScreen().RequireView();
                 home.FindViewById<AndroidX.SwipeRefreshLayout.Widget.SwipeRefreshLayout>(Resource.Id.swipe_refresh_layout).PerformRefresh();
                 var repeat = home.FindViewById(Resource.Id.repeatCompletedOrderView);
-                CartSteps.Wait(() => repeat.Visibility == ViewStates.Visible, "the last completed order is not offered");
+                CartSteps.Wait(() => repeat.IsShown, "the last completed order is not offered");
                 Assert.Equal(ViewStates.Gone, home.FindViewById(Resource.Id.homeOrdersBlock).Visibility);
                 repeat.PerformClick();
                 CartSteps.Wait(() => CartSteps.Shopper().Lines.Select(l => l.OfferId).SequenceEqual(new long[] { 5 }), "the order's lines did not reach the cart");
