@@ -1,6 +1,6 @@
 // Stand-in for Android.App.Activity and Result (Mono.Android): a screen. The host stand-in
 // (AndroidHost) creates it for an intent and runs its lifecycle; its content view is inflated from
-// the app's layout XML, and FindViewById searches that view tree.
+// the app's layout XML, and FindViewById searches that view tree, which is in its window until it is destroyed.
 using System;
 using Android.Content;
 using Android.Content.PM;
@@ -80,7 +80,9 @@ namespace Android.App
 
         public virtual void SetContentView(View view)
         {
+            ViewRoot.Detach(ContentView);
             ContentView = view;
+            ViewRoot.Attach(view);
         }
 
         public T FindViewById<T>(int id) where T : View
@@ -262,6 +264,7 @@ namespace Android.App
 
         internal void PerformDestroy()
         {
+            ViewRoot.Detach(ContentView);
             OnDestroy();
             State = ActivityState.Destroyed;
             Application?.Dispatch(c => c.OnActivityDestroyed(this));

@@ -1,6 +1,7 @@
 // Stand-in for Android.App.Dialog and AlertDialog with its Builder (Mono.Android): a window over the
-// activity. Showing one puts it in AndroidHost.Dialogs and calls its show listener; dismissing takes
-// it out and calls the dismiss listener; PerformClick on an alert's button does what a tap does.
+// activity. Showing one puts it in AndroidHost.Dialogs and its content view in a window, and calls its show
+// listener; dismissing takes them out and calls the dismiss listener; PerformClick on an alert's button does
+// what a tap does.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -138,6 +139,7 @@ namespace Android.App
                 return;
             Create();
             IsShowing = true;
+            ViewRoot.Attach(ContentView);
             OnStart();
             AndroidHost.DialogShown(this);
             showListener?.OnShow(this);
@@ -154,6 +156,7 @@ namespace Android.App
             if (!IsShowing)
                 return;
             IsShowing = false;
+            ViewRoot.Detach(ContentView);
             OnStop();
             AndroidHost.DialogDismissed(this);
             dismissListener?.OnDismiss(this);

@@ -1,7 +1,8 @@
 // Stand-in for Android.Views.View (Mono.Android): the base of every view. It keeps its state (id,
 // visibility, enabled, selected, tag, layout params, padding) and raises its C# events when the code,
 // a test or the example acts on it (PerformClick, PerformLongClick, DispatchTouchEvent, RequestFocus);
-// nothing is drawn or measured.
+// a tap on a view not shown (it or a parent not visible, or its tree in no window) does nothing.
+// Nothing is drawn or measured.
 using System;
 using System.Collections.Generic;
 using Android.Animation;
@@ -148,12 +149,13 @@ namespace Android.Views
         {
             get
             {
-                for (View view = this; view != null; view = view.Parent as View)
+                for (View view = this; ; view = (View)view.Parent)
                 {
-                    if (view.Visibility != ViewStates.Visible)
+                    if (view.Visibility != ViewStates.Visible || view.Parent == null)
                         return false;
+                    if (view.Parent is not View)
+                        return true; // the root of a window's tree
                 }
-                return true;
             }
         }
 
@@ -619,7 +621,7 @@ namespace Android.Views
         public virtual bool PerformClick()
         {
             using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
-            if (!Enabled)
+            if (!Enabled || !IsShown)
                 return false;
             var handled = false;
             if (clickListener != null)
@@ -640,7 +642,7 @@ namespace Android.Views
         public virtual bool PerformLongClick()
         {
             using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
-            if (!Enabled)
+            if (!Enabled || !IsShown)
                 return false;
             var handled = longClickListener?.OnLongClick(this) ?? false;
             if (LongClick != null)
@@ -655,6 +657,8 @@ namespace Android.Views
         public virtual bool DispatchTouchEvent(MotionEvent e)
         {
             using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
+            if (!IsShown)
+                return false;
             if (touchListener != null && Enabled && touchListener.OnTouch(this, e))
                 return true;
             if (Touch != null)
@@ -988,5 +992,34 @@ namespace Android.Views
 
     sealed class WindowTokenBinder : Java.Lang.Object, IBinder
     {
+    }
+
+    /// <summary>
+    /// Stand-in for ViewRootImpl: the parent of a window's root view while the window shows (an activity's
+    /// content until it is destroyed, a dialog's while it shows).
+    /// </summary>
+    sealed class ViewRoot : Java.Lang.Object, IViewParent
+    {
+        IViewParent IViewParent.Parent => null;
+
+        public void RequestLayout()
+        {
+        }
+
+        public void RequestDisallowInterceptTouchEvent(bool disallowIntercept)
+        {
+        }
+
+        internal static void Attach(View root)
+        {
+            if (root != null && root.Parent == null)
+                root.Parent = new ViewRoot();
+        }
+
+        internal static void Detach(View root)
+        {
+            if (root?.Parent is ViewRoot)
+                root.Parent = null;
+        }
     }
 }

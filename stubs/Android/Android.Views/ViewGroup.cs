@@ -1,5 +1,5 @@
 // Stand-in for Android.Views.ViewGroup (Mono.Android): a view holding child views, in order. Finding a
-// view by id searches the whole tree below it; touches go to the children first.
+// view by id searches the whole tree below it; touches go to the children first (none while the group is not shown).
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -154,6 +154,8 @@ namespace Android.Views
         public override bool DispatchTouchEvent(MotionEvent e)
         {
             using var turn = Xamarin.Essentials.MainThread.Enter(); // the user's input comes on the main thread
+            if (!IsShown)
+                return false;
             if (!OnInterceptTouchEvent(e))
             {
                 for (var i = children.Count - 1; i >= 0; i--)

@@ -1,6 +1,6 @@
 // Stand-in for Android.Widget's checkable views (Mono.Android): CompoundButton, CheckBox, Switch,
 // RadioButton, RadioGroup, CheckedTextView. Checked is kept; changing it raises CheckedChange (and
-// the listener); a click toggles it, as a tap does.
+// the listener); a click toggles it, as a tap does (on a view that is shown).
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -77,7 +77,7 @@ namespace Android.Widget
         public override bool PerformClick()
         {
             using var turn = Xamarin.Essentials.MainThread.Tap(); // the user's input comes on the main thread
-            if (!Enabled)
+            if (!Enabled || !IsShown)
                 return false;
             Toggle();
             base.PerformClick();

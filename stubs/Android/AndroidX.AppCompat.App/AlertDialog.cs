@@ -1,6 +1,6 @@
 // Stand-in for AndroidX.AppCompat.App.AlertDialog (androidx.appcompat): a dialog with a title, a message, an
-// optional view and up to three buttons, made by its Builder. The buttons are stand-in Buttons (GetButton):
-// clicking one calls its handler, then dismisses the dialog.
+// optional view and up to three buttons, made by its Builder. The buttons are stand-in Buttons (GetButton), in
+// the dialog's window while it shows: clicking one calls its handler, then dismisses the dialog.
 using System;
 using System.Collections.Generic;
 using Android.Content;
@@ -37,6 +37,20 @@ namespace AndroidX.AppCompat.App
         public void SetMessage(string message)
         {
             Message = message;
+        }
+
+        public override void Show()
+        {
+            base.Show();
+            foreach (var button in buttons.Values)
+                ViewRoot.Attach(button);
+        }
+
+        public override void Dismiss()
+        {
+            foreach (var button in buttons.Values)
+                ViewRoot.Detach(button);
+            base.Dismiss();
         }
 
         void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)

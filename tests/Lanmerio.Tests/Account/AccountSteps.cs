@@ -46,13 +46,30 @@ namespace Lanmerio.Tests.Account
         /// The guest taps the loyalty card tab, which asks him to sign in; the phone is typed and
         /// "Войти" tapped: the code screen waits for the SMS.
         /// </summary>
-        public static void OpenCodeScreen(string phone, bool register = false)
+        public static void OpenCodeScreen(string phone)
         {
             TestApp.StartMain();
             SignOut();
             TestApp.OpenTab(Resource.Id.cashback_graph);
-            RequestCode(phone, register);
+            RequestCode(phone);
         }
+
+        /// <summary>
+        /// The code of a phone with no account entered: "Аккаунт не найден", where "Зарегистрироваться"
+        /// is tapped; the card choice opens.
+        /// </summary>
+        public static void Register()
+        {
+            Assert.True(WaitForServer(() => SheetScreen?.GetType().Name == "PhoneNotFoundFragment"));
+            SheetScreen.RequireView().FindViewById<Button>(Resource.Id.phoneNotFound_firstButton).PerformClick();
+            Assert.True(TestApp.WaitFor(() => SheetScreen?.GetType().Name == "LoyaltyRolloutCardOptionsFragment" && SheetScreen.View != null));
+        }
+
+        /// <summary>
+        /// Back pressed while the sign-in sheet shows: its dialog hears the key.
+        /// </summary>
+        public static void SheetBack() =>
+            AndroidHost.OnMainThread(() => SignInSheet.Dialog.OnKeyListener.OnKey(SignInSheet.Dialog, Keycode.Back, new KeyEvent(KeyEventActions.Up, Keycode.Back)));
 
         /// <summary>
         /// On the sign-in sheet, the phone is typed and "Войти" (or "Зарегистрироваться") tapped:

@@ -47,9 +47,11 @@ namespace Lanmerio.Tests.Account
                 var view = AccountSteps.SheetScreen.RequireView();
                 Assert.Equal("Аккаунт не найден", view.FindViewById<TextView>(Resource.Id.phoneNotFound_title).Text);
                 Assert.False(AccountSteps.User.Authorized);
-                AccountSteps.CloseDialogs();
 
-                AccountSteps.OpenCodeScreen(AccountSteps.RegisteredPhone, register: true);
+                // Registering instead, then Back on the card choice: the sheet offers to register a phone.
+                AccountSteps.Register();
+                AccountSteps.SheetBack();
+                AccountSteps.RequestCode(AccountSteps.RegisteredPhone, register: true);
                 AccountSteps.EnterCode(AccountSteps.SentCode(AccountSteps.RegisteredPhone));
                 Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SheetScreen?.GetType().Name == "AlreadyRegisteredFragment"));
                 view = AccountSteps.SheetScreen.RequireView();
@@ -68,9 +70,9 @@ namespace Lanmerio.Tests.Account
             const string phone = "79995550202";
             try
             {
-                AccountSteps.OpenCodeScreen(phone, register: true);
+                AccountSteps.OpenCodeScreen(phone);
                 AccountSteps.EnterCode(AccountSteps.SentCode(phone));
-                Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SheetScreen?.GetType().Name == "LoyaltyRolloutCardOptionsFragment"));
+                AccountSteps.Register();
 
                 AccountSteps.SheetScreen.RequireView().FindViewById<Button>(Resource.Id.buttonCreateVirtualCard).PerformClick();
                 Assert.True(TestApp.WaitFor(() => AccountSteps.SheetScreen?.GetType().Name == "SignUpFragment"));

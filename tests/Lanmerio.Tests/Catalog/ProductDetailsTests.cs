@@ -107,8 +107,7 @@ namespace Lanmerio.Tests.Catalog
             SignInWithEmptyCart();
             try
             {
-                TestApp.OpenTab(Resource.Id.cart_graph);
-                PickupIn(OpenAddressSheet(), "Магазин на Тверской");
+                PickupIn(OpenAddressSheetFromHome(), "Магазин на Тверской");
                 Wait(() => Shopper().Method == Lanmerio.Common.Ecom.AddressStoreSelection.ReceivingMethod.Pickup, "pickup did not reach the server");
 
                 var products = OpenProducts("Молочные продукты", "Молоко");

@@ -198,7 +198,7 @@ namespace Lanmerio.Android.Ecom.Cart
                 () => errorTitle.Text == ViewModel.ErrorTitle,
                 () => errorMessage.Text == ViewModel.ErrorMessage,
                 () => reservedTitle.Visibility == ViewModel.CanExpand.ToVisibility(),
-                () => unavailableLayout.Visibility == ViewModel.HasUnavailableItems.ToVisibility(),
+                () => unavailableLayout.Visibility == (ViewModel.ItemsUnavailable.Count > 0).ToVisibility(),
                 () => findReplacementButton.Visibility == ViewModel.HasReplacements.ToVisibility(),
                 () => warningLayout.Visibility == ViewModel.IsWarningVisible.ToVisibility(),
                 () => warningMessage.Text == ViewModel.WarningMessage,
