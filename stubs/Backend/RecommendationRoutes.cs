@@ -3,9 +3,10 @@
 // turns them into products): for a session in a store, the store's popular products; "related",
 // those bought in the same orders as the given ones (the shop's order history and the orders made
 // at checkout), most often first; "alternatives", the other products of the given ones'
-// categories. Only products in stock are recommended; none is an empty list. Every call carries
-// the partner's id and key the app config gives the app (seed.json's "appConfig"); others are
-// refused.
+// categories; "search", the store's products whose title holds the phrase; "personal/viewed" and
+// "personal/ordered", what its tracking events told it (none: the app sends none). Only products
+// in stock are recommended; none is an empty list. Every call carries the partner's id and key
+// the app config gives the app (seed.json's "appConfig"); others are refused.
 using Lanmerio.Common.Ecom.DTO;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
@@ -41,6 +42,24 @@ namespace Lanmerio.Backend
                     .Take(6)
                     .Select(p => long.Parse(p.GimaId));
                 return Routes.Json(new { recommendations = popular });
+            });
+
+            // What the shopper viewed and ordered is what the tracking events told the service;
+            // nothing in the app sends them, so there is none.
+            app.MapGet(Base + "/personal/viewed", (HttpRequest request) =>
+                IsPartner(request, shop) ? Routes.Json(new { recommendations = new long[0] }) : Results.Unauthorized());
+
+            app.MapGet(Base + "/personal/ordered", (HttpRequest request) =>
+                IsPartner(request, shop) ? Routes.Json(new { recommendations = new long[0] }) : Results.Unauthorized());
+
+            app.MapGet(Base + "/search", (HttpRequest request) =>
+            {
+                if (!IsPartner(request, shop))
+                    return Results.Unauthorized();
+                if (!int.TryParse(request.Query["stockId"], out var storeId) || shop.Shops.All(s => s.MerchantId != storeId))
+                    return Routes.Json(new { recommendations = new long[0] });
+                var phrase = request.Query["searchPhrase"].ToString();
+                return Answer(CatalogState.Of(shop).Products.Where(p => phrase != "" && p.Title.Contains(phrase, StringComparison.OrdinalIgnoreCase)), new List<ProductDto>());
             });
 
             app.MapGet(Base + "/related", (HttpRequest request) =>
