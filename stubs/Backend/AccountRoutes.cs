@@ -1,7 +1,9 @@
 // Stand-in for the account service (personal cabinet, under /v2/api/personal-cabinet) and the loyalty
 // program's card basics (/v2/api/loyalty): tokens L10/L20/L80 issued and checked, SMS codes sent per
 // phone and checked, the profile read and saved, accounts created, the phone changed, sign-out; the
-// card's balance, code and enrollment. Errors come as 400 with the service's code and message.
+// card's balance, code and enrollment, and its wallet pass link (/v2/api/wallet). Errors come as 400
+// with the service's code and message.
+using Lanmerio.Common.Cashback.Wallet.DTO;
 using Lanmerio.Common.LoyaltyProgram.Dtos;
 using Lanmerio.Common.LoyaltyProgram.Dtos.Balance;
 using Lanmerio.Common.PersonalCabinet.DTO;
@@ -15,6 +17,7 @@ namespace Lanmerio.Backend
     {
         public const string Base = "/v2/api/personal-cabinet";
         public const string Loyalty = "/v2/api/loyalty";
+        public const string Wallet = "/v2/api/wallet";
         private const int MaxWrongCodes = 3;
 
         public static void Map(WebApplication app)
@@ -212,6 +215,26 @@ namespace Lanmerio.Backend
                 return account.Card == null
                     ? Error(404, "Карта не найдена", 404)
                     : Routes.Json(new LoyaltyProgramQrCodeResponseDto { QrCode = $"{account.Card.Number}{DateTime.UtcNow:yyMMddHHmm}" });
+            });
+
+            // Google Wallet's pass of the card: it can be added while the account has a card; the
+            // link adds the pass made for that card's number.
+            app.MapGet(Wallet + "/loyalty/android/check", (HttpRequest request) =>
+            {
+                var account = state.AccountOf(Token(request));
+                if (account == null)
+                    return Error(102, "Токен недействителен", 401);
+                return account.Card == null ? Error(404, "Карта не найдена", 404) : Routes.Json(new PassCheckAndroidDTO { CanAdd = true });
+            });
+
+            app.MapGet(Wallet + "/loyalty/android", (HttpRequest request) =>
+            {
+                var account = state.AccountOf(Token(request));
+                if (account == null)
+                    return Error(102, "Токен недействителен", 401);
+                return account.Card == null
+                    ? Error(404, "Карта не найдена", 404)
+                    : Routes.Json(new PassAndroidDTO { AddUrl = $"{request.Scheme}://{request.Host}{Wallet}/pass/{account.Card.Number}" });
             });
 
             app.MapPost(Loyalty + "/enrollment", (HttpRequest request) =>

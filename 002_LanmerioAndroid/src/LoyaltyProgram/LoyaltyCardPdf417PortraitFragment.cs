@@ -11,7 +11,8 @@ using Xamarin.Interfaces.Android.Extensions;
 namespace Lanmerio.Android.LoyaltyProgram
 {
     /// <summary>
-    /// The loyalty card's barcode, upright, shown at the till.
+    /// The loyalty card's barcode, upright, shown at the till, with saving it to the wallet when
+    /// the wallet allows it.
     /// </summary>
     internal class LoyaltyCardPdf417PortraitFragment : BaseBottomSheetDialogFragment<LoyaltyCardQrPreviewViewModel>
     {
@@ -36,11 +37,14 @@ namespace Lanmerio.Android.LoyaltyProgram
 
             var barcode = view.RequireView<ImageView>(Resource.Id.image_loyaltyCard);
             var description = view.RequireView<TextView>(Resource.Id.tv_cardDescription);
+            var saveToWallet = view.RequireView(Resource.Id.button_saveToWallet);
 
             new EBinding
             {
                 () => barcode.SetPDF417Code(ViewModel.QrCode),
                 () => description.Text == ViewModel.CardNumber,
+                () => saveToWallet.SetVisibility(ViewModel.SaveToWalletEnabled),
+                { saveToWallet, nameof(View.Click), ViewModel.SaveToWalletCommand.Trigger },
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
         }
     }

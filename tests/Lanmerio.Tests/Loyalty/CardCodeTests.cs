@@ -1,3 +1,6 @@
+using System.Linq;
+using Android.App;
+using Android.Content;
 using Android.Views;
 using Android.Widget;
 using AndroidX.SwipeRefreshLayout.Widget;
@@ -10,7 +13,7 @@ namespace Lanmerio.Tests.Loyalty
     public class CardCodeTests
     {
         [Fact]
-        public void CardCode_OpensLandscapeFromTheCard_AndPortraitFromHomeOffline_WithTheCodeTheServerMade()
+        public void CardCode_OpensLandscapeFromTheCard_WhichSavesItToTheWallet_AndPortraitFromHomeOffline_WithTheCodeTheServerMade()
         {
             try
             {
@@ -23,6 +26,13 @@ namespace Lanmerio.Tests.Loyalty
                 Assert.Equal("2775 0000 0001 7", landscape.FindViewById<TextView>(Resource.Id.tv_cardDescription).Text);
                 Assert.Equal(ViewStates.Gone, landscape.FindViewById(Resource.Id.layout_noInternetConnection).Visibility);
                 var code = barcode.ContentDescription;
+
+                // Saving the card to the wallet opens the pass link the server made for that card.
+                var saveToWallet = landscape.FindViewById(Resource.Id.button_saveToWallet);
+                Assert.True(TestApp.WaitFor(() => saveToWallet.Visibility == ViewStates.Visible));
+                saveToWallet.PerformClick();
+                var pass = $"{TestApp.Server.Url}/v2/api/wallet/pass/{Card().Number}";
+                Assert.True(TestApp.WaitFor(() => AndroidHost.ExternalIntents.Any(i => i.Action == Intent.ActionView && i.Data?.ToString() == pass)));
                 landscape.FindViewById<Button>(Resource.Id.button_close).PerformClick();
                 Assert.True(TestApp.WaitFor(() => landscape.Parent == null || !landscape.IsShown));
 
