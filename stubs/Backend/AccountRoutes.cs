@@ -130,6 +130,7 @@ namespace Lanmerio.Backend
                 account.Profile.UserStatus = "active";
                 account.Profile.ConfirmPhoneDt = DateTime.UtcNow.ToString("dd.MM.yyyy");
                 account.Profile.PhoneConfirmation = true;
+                account.Profile.MagentoAccountId = state.NewAccountId();
                 state.Accounts[account.Phone] = account;
                 return Routes.Json(new CreateNewAccountResponseDto { Profile = account.Profile, AccessToken = state.Issue(80, account) });
             });

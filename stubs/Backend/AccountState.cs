@@ -1,6 +1,7 @@
 // Stand-in for the account service's and loyalty program's data (personal cabinet): accounts by phone
-// with their profile and loyalty card, the SMS codes sent to each phone, and the tokens issued (level
-// and the phone they were issued for). Seeded from seed.json's "accounts" section.
+// with their profile (each with its own shop account number) and loyalty card, the SMS codes sent to
+// each phone, and the tokens issued (level and the phone they were issued for). Seeded from
+// seed.json's "accounts" section.
 using System.Collections.Concurrent;
 using Lanmerio.Common.PersonalCabinet.DTO;
 using Newtonsoft.Json.Linq;
@@ -17,8 +18,9 @@ namespace Lanmerio.Backend
             foreach (var account in seed["users"].ToObject<List<Account>>())
                 Accounts[account.Phone ?? account.Profile.Mail] = account;
             Subscriptions = seed["subscriptions"].ToObject<SubscriptionsListDto>();
-            // New cards take ids after the seeded ones.
+            // New cards and accounts take numbers after the seeded ones.
             _lastCardId = Math.Max(_lastCardId, Accounts.Values.Max(a => a.Card?.Id ?? 0));
+            _lastAccountId = Accounts.Values.Max(a => a.Profile.MagentoAccountId);
         }
 
         /// <summary>
@@ -27,6 +29,13 @@ namespace Lanmerio.Backend
         public SubscriptionsListDto Subscriptions { get; }
 
         private int _lastCardId = 1000;
+
+        private int _lastAccountId;
+
+        /// <summary>
+        /// The shop account number of an account registered now.
+        /// </summary>
+        public int NewAccountId() => Interlocked.Increment(ref _lastAccountId);
 
         public Card NewCard()
         {

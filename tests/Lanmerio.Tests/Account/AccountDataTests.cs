@@ -9,11 +9,13 @@ namespace Lanmerio.Tests.Account
         private const string Phone = "79990000003";
 
         [Fact]
-        public void PersonalData_ShowsTheProfile_SavesAChange_AndAnotherAccountsEmailIsRefused()
+        public void PersonalData_ShowsTheClientNumberAndTheProfile_SavesAChange_AndAnotherAccountsEmailIsRefused()
         {
             try
             {
                 AccountSteps.SignIn(Phone);
+                var profile = AccountSteps.OpenProfile().RequireView();
+                Assert.True(TestApp.WaitFor(() => profile.FindViewById<TextView>(Resource.Id.tv_muid).Text == "Номер клиента: 6000004"));
                 var view = AccountSteps.OpenUserData().RequireView();
                 var firstName = view.FindViewById<EditText>(Resource.Id.firstName);
                 var email = view.FindViewById<EditText>(Resource.Id.email);
