@@ -218,8 +218,8 @@ namespace Android.App
             State = ActivityState.Created;
             OnCreate(savedInstanceState);
             OnPostCreate(savedInstanceState);
-            // One that finished and was destroyed in OnCreate (it started another) was created and
-            // gone before the callbacks hear of it here, so they are not told of it now.
+            // One destroyed in OnCreate (it closed the app's activities, or ended its process) was
+            // created and gone before the callbacks hear of it here, so they are not told of it now.
             if (State != ActivityState.Destroyed)
                 Application?.Dispatch(c => c.OnActivityCreated(this, savedInstanceState));
         }

@@ -1,7 +1,8 @@
 // Stand-in for the Android system's part in running an app (no counterpart in Mono.Android): it
 // creates the Application and calls OnCreate, starts activities for intents and runs their
-// lifecycle, keeps the back stack and the dialogs shown, hands out system services and delivers
-// broadcasts to the app's receivers. A test or the example drives the app through it.
+// lifecycle (a start asked for while another activity is launched runs after that launch), keeps
+// the back stack and the dialogs shown, hands out system services and delivers broadcasts to the
+// app's receivers. A test or the example drives the app through it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,6 +24,7 @@ namespace Android.App
         static readonly object gate = Xamarin.Essentials.MainThread.Gate;
         static readonly List<Activity> stack = new List<Activity>();
         static readonly HashSet<Activity> launching = new HashSet<Activity>();
+        static readonly Queue<(Context From, Intent Intent, int? RequestCode)> pending = new Queue<(Context, Intent, int?)>();
         static readonly List<Dialog> dialogs = new List<Dialog>();
         static readonly List<Intent> externalIntents = new List<Intent>();
         static readonly HashSet<Activity> killed = new HashSet<Activity>();
@@ -227,6 +229,12 @@ namespace Android.App
         {
             using (Xamarin.Essentials.MainThread.Enter())
             {
+                // As on Android, a start asked for while an activity is launched (in its OnCreate) runs after that launch.
+                if (launching.Count > 0)
+                {
+                    pending.Enqueue((from, intent, requestCode));
+                    return;
+                }
                 // The work a killed process left running starts nothing: its process is gone.
                 if (ExitCode != null || from is Activity starter && killed.Contains(starter))
                     return;
@@ -306,6 +314,11 @@ namespace Android.App
                     previous.PerformStop();
                 foreach (var activity in Enumerable.Reverse(cleared))
                     Destroy(activity);
+                while (pending.Count > 0)
+                {
+                    var next = pending.Dequeue();
+                    StartActivity(next.From, next.Intent, next.RequestCode);
+                }
             }
         }
 

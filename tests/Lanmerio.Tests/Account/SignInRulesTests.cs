@@ -1,4 +1,5 @@
 using System.Linq;
+using Android.App;
 using Android.Views;
 using Android.Widget;
 using Lanmerio.Android;
@@ -68,6 +69,10 @@ namespace Lanmerio.Tests.Account
             const string phone = "79995550202";
             try
             {
+                // The user leaves the app with Back on home and opens it again at once, while its config is still fresh.
+                TestApp.StartMain();
+                TestApp.OpenTab(Resource.Id.navigation_home);
+                AndroidHost.PressBack();
                 AccountSteps.OpenCodeScreen(phone, register: true);
                 AccountSteps.EnterCode(AccountSteps.SentCode(phone));
                 Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SheetScreen?.GetType().Name == "LoyaltyRolloutCardOptionsFragment"));
