@@ -1,10 +1,12 @@
 // Stand-in for the Android system's part in running an app (no counterpart in Mono.Android): it
-// creates the Application and calls OnCreate, starts activities for intents and runs their
-// lifecycle (a start asked for while another activity is launched runs after that launch), keeps
-// the back stack and the dialogs shown, hands out system services and delivers broadcasts to the
-// app's receivers. A test or the example drives the app through it.
+// creates the Application, with the device's locale (ru-RU) as the process's culture, and calls
+// OnCreate, starts activities for intents and runs their lifecycle (a start asked for while another
+// activity is launched runs after that launch), keeps the back stack and the dialogs shown, hands
+// out system services and delivers broadcasts to the app's receivers. A test or the example drives
+// the app through it.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -151,6 +153,7 @@ namespace Android.App
                 var type = LoadableTypes(assembly).FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
                     && t.GetCustomAttribute<ApplicationAttribute>() != null) ?? typeof(Application);
                 UseAppHome();
+                UseDeviceLocale();
                 var application = (Application)Create(type);
                 Application = application;
                 Application.SetContext(application);
@@ -169,6 +172,16 @@ namespace Android.App
             var home = Path.Combine(Path.GetTempPath(), $"lanmerio-home-{Environment.ProcessId}");
             Directory.CreateDirectory(Path.Combine(home, "Documents"));
             Environment.SetEnvironmentVariable("HOME", home);
+        }
+
+        /// <summary>
+        /// As on a device, the phone's locale (ru-RU) is the process's culture, for numbers, dates and texts.
+        /// </summary>
+        static void UseDeviceLocale()
+        {
+            var locale = CultureInfo.GetCultureInfo("ru-RU");
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = locale;
+            CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = locale;
         }
 
         /// <summary>

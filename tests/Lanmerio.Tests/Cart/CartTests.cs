@@ -22,12 +22,12 @@ namespace Lanmerio.Tests.Cart
             {
                 AddFromCatalog("Фрукты и овощи", "Фрукты", "Яблоко красное", "Бананы");
                 var rows = OpenCart(2);
-                Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "¤228.00", "the totals are not shown");
+                Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "228,00 ₽", "the totals are not shown");
 
                 Repeat(() => Row(rows, "Яблоко красное").FindViewById(Resource.Id.cartItemIncreaseButton).PerformClick(),
                     () => Shopper().Lines.First(l => l.OfferId == 1).Count == 2, "the quantity did not reach the server");
                 Wait(() => Row(rows, "Яблоко красное").FindViewById<TextView>(Resource.Id.cartItemCount).Text == "2,00 кг"
-                           && Text(Resource.Id.cartTotalPriceTextView) == "¤357.00", "the totals did not follow");
+                           && Text(Resource.Id.cartTotalPriceTextView) == "357,00 ₽", "the totals did not follow");
                 Assert.Equal(357m, Carts.TotalsOf(Shopper()).Sum);
 
                 Repeat(() =>
@@ -43,7 +43,7 @@ namespace Lanmerio.Tests.Cart
                     () => AndroidHost.Dialogs.Count > 0, "no confirmation was asked");
                 Assert.Equal("Вы точно хотите удалить товар?", Confirm());
                 Wait(() => Shopper().Lines.Count == 1 && rows.Holders.Count == 1, "the line was not deleted");
-                Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "¤258.00", "the totals did not follow the deletion");
+                Wait(() => Text(Resource.Id.cartTotalPriceTextView) == "258,00 ₽", "the totals did not follow the deletion");
 
                 TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartClearButton).PerformClick();
                 Assert.Equal("Вы действительно хотите удалить товары?", Confirm());
@@ -71,7 +71,7 @@ namespace Lanmerio.Tests.Cart
                 AddFromCatalog("Фрукты и овощи", "Фрукты", "Яблоко красное");
                 var rows = OpenCart(1);
                 ChooseDelivery("тверская 15", "г Москва, ул Тверская, д 15");
-                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "¤199", "the delivery price is not shown");
+                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "199 ₽", "the delivery price is not shown");
 
                 Repeat(() => Row(rows, "Яблоко красное").FindViewById(Resource.Id.cartItemCount).PerformClick(),
                     () => AndroidHost.Dialogs.OfType<AndroidX.AppCompat.App.AlertDialog>().Any(), "the quantity dialog did not open");
@@ -79,17 +79,17 @@ namespace Lanmerio.Tests.Cart
                 ((EditText)dialog.View).Text = "12";
                 dialog.GetButton(AndroidX.AppCompat.App.AlertDialog.ButtonPositive).PerformClick();
                 Wait(() => Shopper().Lines.Single().Count == 12, "the quantity did not reach the server");
-                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "¤249" && Text(Resource.Id.cartTotalPriceTextView) == "¤1,797.00",
+                Wait(() => Text(Resource.Id.cartDeliveryPriceTextView) == "249 ₽" && Text(Resource.Id.cartTotalPriceTextView) == "1\u00a0797,00 ₽",
                     "the weight's surcharge is not in the delivery price");
 
                 Catalog.CatalogSteps.AfterLastTap();
                 TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.cartDeliveryInfoButton).PerformClick();
                 Wait(() => Catalog.CatalogSteps.FindFragment("DeliveryWeightFragment")?.View != null, "the delivery sheet did not open");
                 var sheet = Catalog.CatalogSteps.FindFragment("DeliveryWeightFragment").RequireView();
-                Assert.Equal("Стоимость доставки до 10.0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPriceText).Text);
-                Assert.Equal("¤199.00", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPrice).Text);
-                Assert.Equal("Доплата за вес, более 10.0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedeliveryText).Text);
-                Assert.Equal("¤50.00", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedelivery).Text);
+                Assert.Equal("Стоимость доставки до 10,0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPriceText).Text);
+                Assert.Equal("199,00 ₽", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvDeliveryPrice).Text);
+                Assert.Equal("Доплата за вес, более 10,0 кг", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedeliveryText).Text);
+                Assert.Equal("50,00 ₽", sheet.FindViewById<TextView>(Resource.Id.actionSheetDelivery_weight_tvOverPricedelivery).Text);
             }
             finally
             {

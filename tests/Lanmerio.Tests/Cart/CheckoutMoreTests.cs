@@ -157,7 +157,7 @@ namespace Lanmerio.Tests.Cart
                            && checkout.FindViewById(Resource.Id.checkoutPointsAddButton).Visibility == ViewStates.Visible, "the points are not offered");
                 CatalogSteps.AfterLastTap();
                 checkout.FindViewById(Resource.Id.checkoutPointsAddButton).PerformClick();
-                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "¤283.00"
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "283,00 ₽"
                            && checkout.FindViewById<EditText>(Resource.Id.checkoutPointsInput).Text == "283", "the points are not taken off the total");
 
                 CatalogSteps.AfterLastTap();

@@ -35,7 +35,7 @@ namespace Lanmerio.Tests.Cart
             var earlier = Carts.Orders.Keys.ToHashSet();
             try
             {
-                Assert.Equal("¤566.00", checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text);
+                Assert.Equal("566,00 ₽", checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text);
                 var promo = checkout.FindViewById<EditText>(Resource.Id.checkoutPromocodeInput);
                 if (checkout.FindViewById(Resource.Id.checkoutPromocodeAddButton).Visibility == global::Android.Views.ViewStates.Visible)
                     checkout.FindViewById(Resource.Id.checkoutPromocodeAddButton).PerformClick();
@@ -48,8 +48,8 @@ namespace Lanmerio.Tests.Cart
                 promo.Text = "spring10";
                 Catalog.CatalogSteps.AfterLastTap();
                 checkout.FindViewById(Resource.Id.checkoutPromocodeOkButton).PerformClick();
-                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeDiscount).Text == "-¤56.00"
-                           && checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "¤510.00", "the code's discount is not shown");
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeDiscount).Text == "-56,00 ₽"
+                           && checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "510,00 ₽", "the code's discount is not shown");
 
                 // The pickup's date and time chosen among the store's slots: the last day's first.
                 Catalog.CatalogSteps.AfterLastTap();

@@ -32,7 +32,7 @@ namespace Lanmerio.Tests.Loyalty
                 list.Holders.ToArray().First(h => h.ItemView.FindViewById<TextView>(Resource.Id.nameLabel) != null).ItemView.PerformClick();
                 Assert.True(TestApp.WaitFor(() => Screen() == "PurchaseDetailsFragment"));
                 var receipt = TestApp.CurrentScreen();
-                Assert.True(TestApp.WaitFor(() => Text(receipt, Resource.Id.purchase_details_delayed_points) == "+ 25.00"));
+                Assert.True(TestApp.WaitFor(() => Text(receipt, Resource.Id.purchase_details_delayed_points) == "+ 25,00"));
                 System.Threading.Thread.Sleep(350);
                 receipt.RequireView().FindViewById(Resource.Id.purchase_details_delayed_info).PerformClick();
                 informer = Dialog("DelayedPointsInformerFragment");

@@ -22,7 +22,7 @@ namespace Lanmerio.Tests.Loyalty
                 Assert.Equal(((int)Points()).ToString(), Text(screen, Resource.Id.points_expiration_basic_points_value));
                 Assert.Equal("20", Text(screen, Resource.Id.points_expiration_express_points_value));
                 // Two batches in ten days, one in forty; the one that expired three days ago is gone.
-                Assert.Equal(new[] { "50.00", "30.00", "100.00" }, Texts(list, Resource.Id.points_expiration_item_points));
+                Assert.Equal(new[] { "50,00", "30,00", "100,00" }, Texts(list, Resource.Id.points_expiration_item_points));
                 var dates = Texts(list, Resource.Id.points_expiration_date_label);
                 Assert.Equal(2, dates.Length);
                 Assert.StartsWith($"{DateTime.Today.AddDays(10).Day} ", dates[0]);

@@ -46,7 +46,7 @@ namespace Lanmerio.Tests.Orders
                 var header = OrdersSteps.Texts(details.FindViewById(Resource.Id.ItemView));
                 Assert.Contains("Новый", header);
                 var apples = OrdersSteps.Texts(OrdersSteps.Row(details, Resource.Id.ProductsRecycler, "Яблоко красное").ItemView);
-                Assert.Equal(new[] { "Яблоко красное", "193.50 ₽", "129.00 ₽/кг.", "1.5 кг" }, apples);
+                Assert.Equal(new[] { "Яблоко красное", "193.50 ₽", "129.00 ₽/кг.", "1,5 кг" }, apples);
                 Assert.Contains("2 шт.", OrdersSteps.Texts(OrdersSteps.Row(details, Resource.Id.ProductsRecycler, "Молоко 3,2%").ItemView));
                 Assert.Equal("Ланмерио Тверская", details.FindViewById<TextView>(Resource.Id.ShopNameValueTextView).Text);
                 Assert.Equal(ViewStates.Visible, details.FindViewById(Resource.Id.CancelOrderButton).Visibility);
