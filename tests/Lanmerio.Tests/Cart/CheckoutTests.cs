@@ -51,15 +51,16 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutPromocodeDiscount).Text == "-56,00 ₽"
                            && checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text == "510,00 ₽", "the code's discount is not shown");
 
-                // The pickup's date and time chosen among the store's slots: the last day's first.
+                // The pickup's date and time chosen among the store's slots: the last day's first (the
+                // third day from today; today is not offered once its last slot has begun).
                 Catalog.CatalogSteps.AfterLastTap();
                 checkout.FindViewById(Resource.Id.checkoutDeliveryDateTimeInput).PerformClick();
                 Wait(() => Catalog.CatalogSteps.FindFragment("DeliveryDateTimeDialog")?.View != null, "the date and time did not open");
                 var slots = Catalog.CatalogSteps.FindFragment("DeliveryDateTimeDialog").RequireView();
                 var days = slots.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.deliveryDateTimeDates);
                 var times = slots.FindViewById<AndroidX.RecyclerView.Widget.RecyclerView>(Resource.Id.deliveryDateTimeTimes);
-                Wait(() => days.Holders.Count == 3, "the store's days are not offered");
-                days.Holders[2].ItemView.PerformClick();
+                Wait(() => days.Holders.Count >= 2, "the store's days are not offered");
+                days.Holders[^1].ItemView.PerformClick();
                 Wait(() => times.Holders.Count > 0 && times.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.timeRange).Text != "", "the day's slots are not offered");
                 var slot = times.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.timeRange).Text;
                 times.Holders[0].ItemView.PerformClick();
