@@ -81,7 +81,7 @@ namespace Lanmerio.Tests
             bool Check()
             {
                 try { return condition(); }
-                catch (InvalidOperationException) { return false; }
+                catch (Exception e) when (e is InvalidOperationException or ArgumentException) { return false; }
             }
             var until = DateTime.UtcNow.AddSeconds(20);
             while (!AndroidHost.OnMainThread(Check) && DateTime.UtcNow < until)

@@ -218,7 +218,8 @@ namespace Android.App
         }
 
         /// <summary>
-        /// Presses Back: the top dialog gets it if one shows, else the top activity.
+        /// Presses Back: the top dialog gets it if one shows (its key listener first, as the key's
+        /// release), else the top activity.
         /// </summary>
         public static void PressBack()
         {
@@ -232,7 +233,10 @@ namespace Android.App
             using (Xamarin.Essentials.MainThread.Enter())
             {
                 if (dialog != null)
-                    dialog.OnBackPressed();
+                {
+                    if (dialog.OnKeyListener?.OnKey(dialog, Android.Views.Keycode.Back, new Android.Views.KeyEvent(Android.Views.KeyEventActions.Up, Android.Views.Keycode.Back)) != true)
+                        dialog.OnBackPressed();
+                }
                 else
                     activity?.OnBackPressed();
             }

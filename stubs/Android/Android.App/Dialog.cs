@@ -46,7 +46,7 @@ namespace Android.App
         public string Title { get; private set; }
 
         /// <summary>
-        /// The listener SetOnKeyListener gave, for a caller that sends the dialog a key.
+        /// The listener SetOnKeyListener gave, which hears Back before the dialog does.
         /// </summary>
         public IDialogInterfaceOnKeyListener OnKeyListener { get; private set; }
 

@@ -66,12 +66,6 @@ namespace Lanmerio.Tests.Account
         }
 
         /// <summary>
-        /// Back pressed while the sign-in sheet shows: its dialog hears the key.
-        /// </summary>
-        public static void SheetBack() =>
-            AndroidHost.OnMainThread(() => SignInSheet.Dialog.OnKeyListener.OnKey(SignInSheet.Dialog, Keycode.Back, new KeyEvent(KeyEventActions.Up, Keycode.Back)));
-
-        /// <summary>
         /// On the sign-in sheet, the phone is typed and "Войти" (or "Зарегистрироваться") tapped:
         /// the code screen waits for the SMS.
         /// </summary>

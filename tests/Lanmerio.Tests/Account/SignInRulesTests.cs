@@ -51,7 +51,7 @@ namespace Lanmerio.Tests.Account
 
                 // Registering instead, then Back on the card choice: the sheet offers to register a phone.
                 AccountSteps.Register();
-                AccountSteps.SheetBack();
+                AndroidHost.PressBack();
                 AccountSteps.RequestCode(AccountSteps.RegisteredPhone, register: true);
                 AccountSteps.EnterCode(AccountSteps.SentCode(AccountSteps.RegisteredPhone));
                 Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SheetScreen?.GetType().Name == "AlreadyRegisteredFragment"));

@@ -118,7 +118,8 @@ namespace Lanmerio.Tests.Catalog
             Assert.True(TestApp.WaitFor(() => screen.FindViewById<Button>(Resource.Id.toCartButton).Text == "В корзину"));
             Assert.Equal("Яблоко зелёное", screen.FindViewById<TextView>(Resource.Id.productTitle).Text);
             Assert.Contains("119", screen.FindViewById<TextView>(Resource.Id.productPrice).Text);
-            Assert.Contains("149", screen.FindViewById<TextView>(Resource.Id.productOldPrice).Text);
+            // The old price comes with the details the server sent, maybe after the list's product shows.
+            Assert.True(TestApp.WaitFor(() => screen.FindViewById<TextView>(Resource.Id.productOldPrice).Text?.Contains("149") == true));
             Assert.Equal("Яблоко зелёное: описание товара", screen.FindViewById<TextView>(Resource.Id.labelDescription).Text);
             Assert.Equal("Сад у дома", screen.FindViewById<TextView>(Resource.Id.tvBrand).Text);
             LeaveToHome();
