@@ -2,6 +2,7 @@
 // stock, and the filters computed over them, seeded from seed.json's "catalog" section.
 using System.Runtime.CompilerServices;
 using Lanmerio.Common.Ecom.DTO;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 namespace Lanmerio.Backend
@@ -14,7 +15,8 @@ namespace Lanmerio.Backend
         {
             Categories = seed["categories"].ToObject<List<CategoryDto>>();
             SortTypes = seed["sortTypes"].ToObject<List<ProductSortTypeDto>>();
-            Products = seed["products"].ToObject<List<ProductDto>>();
+            // Dates such as a discount's end are sent as the seed writes them (ISO 8601), not in a culture's form.
+            Products = JsonConvert.DeserializeObject<List<ProductDto>>(seed["products"].ToString(), new JsonSerializerSettings { DateParseHandling = DateParseHandling.None });
         }
 
         public List<CategoryDto> Categories { get; }

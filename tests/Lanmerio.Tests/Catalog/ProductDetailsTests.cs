@@ -34,8 +34,10 @@ namespace Lanmerio.Tests.Catalog
                 WaitForScreen("ProductDetailsFragment");
                 var screen = TestApp.CurrentScreen().RequireView();
                 Assert.True(TestApp.WaitFor(() => screen.FindViewById<Button>(Resource.Id.toCartButton).Text == "В корзину"));
-                // The product is neither new nor discounted nor with cashback: no badge is shown.
-                Assert.True(TestApp.WaitFor(() => new[] { Resource.Id.newProductTextView, Resource.Id.cashbackTextView, Resource.Id.discountTextView }.All(id => !screen.FindViewById(id).IsShown)));
+                // The product is discounted, neither new nor with cashback: only the discount's badge is shown.
+                Assert.True(TestApp.WaitFor(() => screen.FindViewById(Resource.Id.discountTextView).IsShown
+                    && new[] { Resource.Id.newProductTextView, Resource.Id.cashbackTextView }.All(id => !screen.FindViewById(id).IsShown)));
+                Assert.Equal("-20", screen.FindViewById<TextView>(Resource.Id.discountTextView).Text);
 
                 var pictures = screen.FindViewById<ViewPager2>(Resource.Id.productImages);
                 Assert.True(TestApp.WaitFor(() => pictures.Holders.Count == 2));
