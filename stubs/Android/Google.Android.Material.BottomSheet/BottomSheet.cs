@@ -1,6 +1,7 @@
 // Stand-in for Google.Android.Material.BottomSheet (Material Components): BottomSheetBehavior (its
 // state, and the callbacks told of each change), BottomSheetDialog (its content sits in the
-// design_bottom_sheet container, whose behavior it exposes) and BottomSheetDialogFragment.
+// design_bottom_sheet container, whose behavior it exposes; the sheet hidden cancels it) and
+// BottomSheetDialogFragment.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -107,6 +108,7 @@ namespace Google.Android.Material.BottomSheet
         {
             bottomSheet = new FrameLayout(context) { Id = MaterialResources.Id("design_bottom_sheet") };
             Behavior = BottomSheetBehavior.From(bottomSheet);
+            Behavior.AddBottomSheetCallback(new CancelWhenHidden(this));
         }
 
         public BottomSheetBehavior Behavior { get; }
@@ -118,6 +120,26 @@ namespace Google.Android.Material.BottomSheet
         {
             bottomSheet.AddView(view);
             base.SetContentView(bottomSheet);
+        }
+
+        /// <summary>
+        /// A sheet that settles hidden cancels its dialog.
+        /// </summary>
+        sealed class CancelWhenHidden : BottomSheetBehavior.BottomSheetCallback
+        {
+            readonly BottomSheetDialog dialog;
+
+            public CancelWhenHidden(BottomSheetDialog dialog) => this.dialog = dialog;
+
+            public override void OnSlide(View bottomSheet, float slideOffset)
+            {
+            }
+
+            public override void OnStateChanged(View bottomSheet, int newState)
+            {
+                if (newState == BottomSheetBehavior.StateHidden)
+                    dialog.Cancel();
+            }
         }
     }
 

@@ -65,6 +65,7 @@ namespace Lanmerio.Tests.Cart
                 var slot = times.Holders[0].ItemView.FindViewById<TextView>(Resource.Id.timeRange).Text;
                 times.Holders[0].ItemView.PerformClick();
                 slots.FindViewById(Resource.Id.deliveryDateTimeSaveButton).PerformClick();
+                Wait(() => Catalog.CatalogSteps.FindFragment("DeliveryDateTimeDialog") == null, "the date and time did not close");
                 Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutDeliveryDateTimeInput).Text.EndsWith(slot), "the chosen slot is not shown");
 
                 // "Pay" before a payment method is chosen: the screen's own check asks for one.
