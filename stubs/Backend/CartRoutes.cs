@@ -216,7 +216,7 @@ namespace Lanmerio.Backend
         public static JObject Money(decimal value) => new JObject { ["value"] = value, ["currency"] = "RUB" };
 
         /// <summary>
-        /// A cart line's product: its price is the line's (unit price times count).
+        /// A cart line's product: its price, and a product on sale's old price, are the line's (unit price times count).
         /// </summary>
         private static JObject CartProduct(CartState state, ProductDto product, double count, int storeId) => new JObject
         {
@@ -226,6 +226,7 @@ namespace Lanmerio.Backend
             ["code"] = product.Code,
             ["gimaId"] = product.GimaId,
             ["price"] = new JObject { ["value"] = (product.Price.Value ?? 0) * count, ["currency"] = product.Price.Currency, ["per"] = product.Price.UnitType?.ToString() },
+            ["oldPrice"] = product.OldPrice?.Value is { } oldPrice ? new JObject { ["value"] = oldPrice * count, ["currency"] = product.OldPrice.Currency } : null,
             ["pricePerOne"] = product.Price.Value,
             ["saleActive"] = product.IsSaleActive ?? false,
             ["weight"] = state.WeightOf(product),

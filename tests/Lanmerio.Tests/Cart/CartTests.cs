@@ -1,7 +1,9 @@
 using System.Linq;
 using Android.App;
+using Android.Views;
 using Android.Widget;
 using Lanmerio.Android;
+using Lanmerio.Tests.Catalog;
 using Xunit;
 using static Lanmerio.Tests.Cart.CartSteps;
 
@@ -50,6 +52,42 @@ namespace Lanmerio.Tests.Cart
                 Wait(() => Shopper().Lines.Count == 0, "the cart was not cleared on the server");
                 OpenCart(0);
                 Assert.Equal("В вашей корзине пусто", Text(Resource.Id.cartEmptyTitleTextView));
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
+        /// A cart line shows an old price only for a product on sale: the green apple's 149 ₽ over
+        /// its 119 ₽ as the server's cart sends it; none for the red apple, also while its line is
+        /// still the catalogue's, the cart not read from an unreachable server.
+        /// </summary>
+        [Fact]
+        public void CartLine_ShowsAnOldPrice_OnlyForAProductOnSale()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                AddFromCatalog("Фрукты и овощи", "Фрукты", "Яблоко зелёное");
+                var rows = OpenCart(1);
+                TextView OldPrice(string title) => Row(rows, title).FindViewById<TextView>(Resource.Id.cartItemOldPrice);
+                Wait(() => OldPrice("Яблоко зелёное") is { Visibility: ViewStates.Visible, Text: "149,00 ₽" }, "the old price is not shown");
+                Assert.Equal("119,00 ₽", Row(rows, "Яблоко зелёное").FindViewById<TextView>(Resource.Id.cartItemPrice).Text);
+
+                // The user leaves the app with Back and comes back; the cart screen is made anew.
+                TestApp.OpenTab(Resource.Id.navigation_home);
+                AndroidHost.PressBack();
+                TestApp.StartMain();
+                AddFromCatalog("Фрукты и овощи", "Фрукты", "Яблоко красное");
+                using (TestApp.ServerUnreachable())
+                {
+                    TestApp.OpenTab(Resource.Id.cart_graph);
+                    rows = CatalogSteps.List(Resource.Id.cartItemsRecyclerView);
+                    Wait(() => rows.Holders.Count == 2 && CatalogSteps.Loaded(rows), "the cart's rows are not shown");
+                    Assert.Equal(ViewStates.Gone, OldPrice("Яблоко красное").Visibility);
+                }
             }
             finally
             {

@@ -21,6 +21,8 @@ namespace Lanmerio.Tests.Loyalty
                 Assert.True(TestApp.WaitFor(() => Texts(list, Resource.Id.promotion_carousel_page_collection_view_title).Length > 0));
                 // The region's personal offer only: the other region's is not offered here.
                 Assert.Equal(new[] { "Тройные баллы на кофе" }, Texts(list, Resource.Id.promotion_carousel_page_collection_view_title));
+                // The period is the offer's own, as the server sends it.
+                Assert.Equal(new[] { "с 10.12.2026 до 10.01.2027" }, Texts(list, Resource.Id.promotion_carousel_page_collection_view_date));
 
                 list.Holders[0].ItemView.PerformClick();
                 Assert.True(TestApp.WaitFor(() => Screen() == "PromotionFragment"));

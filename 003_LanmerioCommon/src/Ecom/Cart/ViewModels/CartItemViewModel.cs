@@ -68,7 +68,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
         public string Price => $"{ProductOffer.Price * QtyValue:C2}";
 
-        public string OldPrice => ProductOffer.OldPrice is { } oldPrice ? $"{oldPrice * QtyValue:C2}" : string.Empty;
+        public string OldPrice => ProductOffer.OldPrice is { } oldPrice && oldPrice > 0 ? $"{oldPrice * QtyValue:C2}" : string.Empty;
 
         public double QtyValue
         {
