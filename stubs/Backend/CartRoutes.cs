@@ -198,7 +198,7 @@ namespace Lanmerio.Backend
             {
                 ["summary"] = new JObject
                 {
-                    ["sum"] = Money(totals.Sum),
+                    ["sum"] = Money(totals.Full),
                     ["total"] = Money(totals.Sum + delivery),
                     ["discounts"] = new JArray(),
                     ["promoCodes"] = new JArray(),
@@ -216,7 +216,8 @@ namespace Lanmerio.Backend
         public static JObject Money(decimal value) => new JObject { ["value"] = value, ["currency"] = "RUB" };
 
         /// <summary>
-        /// A cart line's product: its price, and a product on sale's old price, are the line's (unit price times count).
+        /// A cart line's product: its price, and a product on sale's old price, are the line's (unit price times count);
+        /// its discount is the catalogue's, for one unit.
         /// </summary>
         private static JObject CartProduct(CartState state, ProductDto product, double count, int storeId) => new JObject
         {
@@ -229,6 +230,7 @@ namespace Lanmerio.Backend
             ["oldPrice"] = product.OldPrice?.Value is { } oldPrice ? new JObject { ["value"] = oldPrice * count, ["currency"] = product.OldPrice.Currency } : null,
             ["pricePerOne"] = product.Price.Value,
             ["saleActive"] = product.IsSaleActive ?? false,
+            ["discount"] = product.Discount == null ? null : JObject.FromObject(product.Discount),
             ["weight"] = state.WeightOf(product),
             ["basketStep"] = product.BasketStep,
             ["stock"] = new JObject { ["qty"] = product.Stock?.Qty ?? 0, ["storeId"] = storeId },

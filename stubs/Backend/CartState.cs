@@ -72,7 +72,8 @@ namespace Lanmerio.Backend
         /// <summary>
         /// The cart's totals for its store and receive method: the goods' sum, their weight, and for
         /// delivery its price (free from the store's free-delivery sum) plus a surcharge for each
-        /// kilogram over the store's standard weight.
+        /// kilogram over the store's standard weight; and each line on sale's discount (its old price
+        /// less its price, times the count).
         /// </summary>
         public Totals TotalsOf(Shopper shopper, ReceivingMethod? method = null)
         {
@@ -82,6 +83,7 @@ namespace Lanmerio.Backend
                 lines = shopper.Lines.ToList();
             var store = StoreOf(shopper);
             decimal sum = 0, weight = 0;
+            var sales = new List<(string Name, decimal Change)>();
             foreach (var line in lines)
             {
                 var product = Product(line.OfferId);
@@ -89,6 +91,8 @@ namespace Lanmerio.Backend
                     continue;
                 sum += (decimal)(product.Price.Value ?? 0) * (decimal)line.Count;
                 weight += WeightOf(product) * (decimal)line.Count;
+                if (product.OldPrice?.Value > product.Price.Value)
+                    sales.Add((product.Title, (decimal)(product.OldPrice.Value - product.Price.Value) * (decimal)line.Count));
             }
             decimal delivery = 0, over = 0;
             if (method is ReceivingMethod.Delivery or ReceivingMethod.ExpressDelivery && lines.Count > 0)
@@ -98,7 +102,7 @@ namespace Lanmerio.Backend
                 if (standard > 0 && weight > standard)
                     over = Math.Ceiling(weight - standard) * Seed["overweightPricePerKg"].Value<decimal>();
             }
-            return new Totals(sum, weight, delivery, over);
+            return new Totals(sum, weight, delivery, over, sales);
         }
 
         public string NewOrderId() => Interlocked.Increment(ref _lastOrderId).ToString();
@@ -108,7 +112,13 @@ namespace Lanmerio.Backend
         /// </summary>
         public void SetPaid(string orderId) => Orders[orderId].Paid = true;
 
-        public sealed record Totals(decimal Sum, decimal Weight, decimal Delivery, decimal OverWeight);
+        public sealed record Totals(decimal Sum, decimal Weight, decimal Delivery, decimal OverWeight, List<(string Name, decimal Change)> Sales)
+        {
+            /// <summary>
+            /// The goods' sum at full prices.
+            /// </summary>
+            public decimal Full => Sum + Sales.Sum(s => s.Change);
+        }
 
         public sealed class Shopper
         {

@@ -58,11 +58,15 @@ namespace Lanmerio.Backend
                         {
                             ["price"] = CartRoutes.Money(price),
                             ["delivery_price"] = CartRoutes.Money(totals.Delivery + totals.OverWeight),
-                            ["non_adult_items_price"] = CartRoutes.Money(totals.Sum),
-                            ["discounts"] = promo.Code == null ? new JArray() : new JArray(new JObject
+                            // The goods at full prices, each line on sale a Product discount (ids from 2; 1 is the promo code's).
+                            ["non_adult_items_price"] = CartRoutes.Money(totals.Full),
+                            ["discounts"] = new JArray(totals.Sales.Select((s, i) => new JObject
+                            {
+                                ["id"] = i + 2, ["type"] = "Product", ["name"] = s.Name, ["value"] = s.Change, ["change"] = s.Change,
+                            }).Concat(promo.Code == null ? Enumerable.Empty<JObject>() : new[] { new JObject
                             {
                                 ["id"] = 1, ["type"] = "Order", ["name"] = $"Промокод {promo.Code["code"]}", ["value"] = change, ["change"] = change,
-                            }),
+                            } })),
                             ["promocodes"] = promo.Code == null ? new JArray() : new JArray(new JObject
                             {
                                 ["id"] = 1, ["type"] = "Discount", ["status"] = "Active", ["discount_id"] = 1, ["change"] = change,

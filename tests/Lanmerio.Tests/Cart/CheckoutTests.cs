@@ -95,6 +95,33 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
+        /// Products on sale: the cart and checkout both show the fruits and the green apple at full
+        /// prices (735 ₽), their sales (the apple's 30 ₽, the oranges' 20 ₽) as "Скидка" and the 685 ₽ paid.
+        /// </summary>
+        [Fact]
+        public void Checkout_ShowsTheSaleAsTheCartDoes()
+        {
+            SignInWithEmptyCart();
+            try
+            {
+                AddFromCatalog("Фрукты и овощи", "Фрукты", Fruits.Append("Яблоко зелёное").ToArray());
+                OpenCart(5);
+                Wait(() => Text(Resource.Id.cartItemsPriceTextView) == "735,00 ₽" && Text(Resource.Id.cartDiscountTextView) == "-50,00 ₽"
+                           && Text(Resource.Id.cartTotalPriceTextView) == "685,00 ₽", "the cart's sums are not shown");
+                ChoosePickup();
+                var checkout = OpenCheckout();
+                Wait(() => checkout.FindViewById<TextView>(Resource.Id.checkoutTotalItemsPrice).Text == "735,00 ₽", "checkout's goods are not at full prices");
+                Assert.Equal(global::Android.Views.ViewStates.Visible, checkout.FindViewById(Resource.Id.checkoutDiscountLayout).Visibility);
+                Assert.Equal("-50,00 ₽", checkout.FindViewById<TextView>(Resource.Id.checkoutDiscount).Text);
+                Assert.Equal("685,00 ₽", checkout.FindViewById<TextView>(Resource.Id.checkoutTotalPrice).Text);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
         /// Paying online: "pay" opens the payment page; the billing stand-in answers unpaid, so the
         /// user lands on "order not paid". Once the test's own call sets the order paid, "back to
         /// payment" and the page's pay link lead to the success screen, and the order is paid.
