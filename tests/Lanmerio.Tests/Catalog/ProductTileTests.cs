@@ -125,7 +125,7 @@ namespace Lanmerio.Tests.Catalog
                 var list = List(Resource.Id.productsRecyclerView);
                 Wait(() => Loaded(list) && list.Holders.Count == 2, "the favourites did not load");
                 Assert.Equal(new[] { "Яблоко зелёное", "Молоко 3,2%" }, Texts(list, Resource.Id.TitleLabel));
-                Assert.True(HeartFilled(Tile(list, "Молоко 3,2%")));
+                Wait(() => HeartFilled(Tile(list, "Молоко 3,2%")), "the favourite's heart is not filled in the list");
 
                 Repeat(() => Tile(list, "Яблоко зелёное").FindViewById(Resource.Id.ProductItemFavoriteIcon).PerformClick(),
                     () => Favorites.SequenceEqual(new[] { 8 }), "the favourite was not taken out on the server");
