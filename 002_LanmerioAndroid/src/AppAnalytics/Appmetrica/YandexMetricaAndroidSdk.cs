@@ -27,32 +27,41 @@ public class YandexMetricaAndroidSdk : IMetricaPlatformSdk
         // an empty string.
         var name = user?.LoyaltyId ?? user?.FullName ?? string.Empty;
 
-        // A gender outside the three mapped values throws, and then no profile is reported.
-        var gender = user.Gender switch
-        {
-            Gender.Female => GenderAttribute.Gender.Female,
-            Gender.Male => GenderAttribute.Gender.Male,
-            Gender.Other => GenderAttribute.Gender.Other,
-            _ => throw new ArgumentOutOfRangeException()
-        };
-
-        var birthday = user.Birthday.Value;
-            
-        var y = birthday.Day;
-        var m = birthday.Month;
-        var d = birthday.Year;
-            
-        var isEmployee = user.IsLanmerioEmployee;
-        var isConfirmedSocialStatus = user.IsConfirmedSocialStatus;
-
-        var profile = UserProfile.NewBuilder()
+        var builder = UserProfile.NewBuilder()
             .Apply(Attribute.Name().WithValue(name))
-            .Apply(Attribute.Gender().WithValue(gender))
-            .Apply(Attribute.BirthDate().WithBirthDate(d, m, y))
-            .Apply(Attribute.NotificationsEnabled().WithValue(false))
-            .Apply(Attribute.CustomBoolean("FLAG_EMPLOYEE").WithValue(isEmployee))
-            .Apply(Attribute.CustomBoolean("FLAG_SOCIAL").WithValue(isConfirmedSocialStatus))
-            .Build();
+            .Apply(Attribute.NotificationsEnabled().WithValue(false));
+
+        if (user != null)
+        {
+            // A gender outside the three mapped values throws, and then no profile is reported.
+            var gender = user.Gender switch
+            {
+                Gender.Female => GenderAttribute.Gender.Female,
+                Gender.Male => GenderAttribute.Gender.Male,
+                Gender.Other => GenderAttribute.Gender.Other,
+                _ => throw new ArgumentOutOfRangeException()
+            };
+            builder = builder.Apply(Attribute.Gender().WithValue(gender));
+
+            if (user.Birthday.HasValue)
+            {
+                var birthday = user.Birthday.Value;
+            
+                var y = birthday.Day;
+                var m = birthday.Month;
+                var d = birthday.Year;
+                builder = builder.Apply(Attribute.BirthDate().WithBirthDate(d, m, y));
+            }
+            
+            var isEmployee = user.IsLanmerioEmployee;
+            var isConfirmedSocialStatus = user.IsConfirmedSocialStatus;
+
+            builder = builder
+                .Apply(Attribute.CustomBoolean("FLAG_EMPLOYEE").WithValue(isEmployee))
+                .Apply(Attribute.CustomBoolean("FLAG_SOCIAL").WithValue(isConfirmedSocialStatus));
+        }
+
+        var profile = builder.Build();
 
         // With no profile, the profile ID is set to an empty string.
         var magentoAccountId = _userContext.Profile?.MagentoAccountId.ToString() ?? "";
