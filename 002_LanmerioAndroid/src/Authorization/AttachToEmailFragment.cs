@@ -43,12 +43,12 @@ namespace Lanmerio.Android.Authorization
             // Otherwise the cast throws.
             var host = (IToolbarContainer)RequireParentFragment();
             var toolbar = host.Toolbar;
-            // The host's toolbar is keyed to Loading together with the progress bar, so this
+            // The host's toolbar is keyed to Normal together with the form, so this
             // screen also drives a view it does not own.
             var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<Lanmerio.Common.Common.VisualState>(default)
             {
                 { Lanmerio.Common.Common.VisualState.Loading, progressBar },
-                { Lanmerio.Common.Common.VisualState.Loading, toolbar },
+                { Lanmerio.Common.Common.VisualState.Normal, toolbar },
                 { Lanmerio.Common.Common.VisualState.Normal, formLayout },
             };
             
