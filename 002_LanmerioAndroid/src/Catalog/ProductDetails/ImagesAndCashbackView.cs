@@ -135,7 +135,7 @@ public sealed class ImagesAndCashbackView : ConstraintLayout
                 {
                     var dialog = fragmentFactory.Instantiate<ZoomableImageSliderFragment>();
                     dialog.ImageItemViewModels.AddRange(imageUrls.Select(x => new ImageItemViewModel(x)));
-                    // The adapter position is passed as the gallery's start index, unmapped.
+                    // The position arrives already mapped to an index within the photo list.
                     dialog.CurrentIndex = position;
                     dialog.Show(fragmentManager, null);
                 }
