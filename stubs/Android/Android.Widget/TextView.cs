@@ -212,9 +212,9 @@ namespace Android.Widget
 
         public void SetRawInputType(InputTypes type) => InputType = type;
 
-        public void SetTextColor(Color color) => CurrentTextColor = color;
+        public void SetTextColor(Color color) => SetTextColor(Android.Content.Res.ColorStateList.ValueOf(color));
 
-        public void SetTextColor(int color) => CurrentTextColor = color;
+        public void SetTextColor(int color) => SetTextColor(new Color(color));
 
         public void SetTextColor(Android.Content.Res.ColorStateList colors)
         {
@@ -222,7 +222,7 @@ namespace Android.Widget
             CurrentTextColor = colors.DefaultColor;
         }
 
-        public Android.Content.Res.ColorStateList TextColors { get; private set; }
+        public Android.Content.Res.ColorStateList TextColors { get; private set; } = Android.Content.Res.ColorStateList.ValueOf(Color.Black);
 
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources?.DisplayMetrics ?? new DisplayMetrics());
 

@@ -3,6 +3,7 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using Android.Content;
 using Android.Content.Res;
+using Android.Runtime;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
@@ -75,10 +76,12 @@ namespace Lanmerio.Android.Catalog.ProductDetails
             var modificationNameTextView = vh.RequireCachedView<TextView>(Resource.Id.cellJustTextAppearance_textView);
             var modificationValueTextView = vh.RequireCachedView<TextView>(Resource.Id.cellModificationImage_textView);
             var modificationsList = vh.RequireCachedView<RecyclerView>(Resource.Id.contentModifications_list);
-            // Captures the row's starting colour state list before any binding runs, because line
-            // 94 restores it later and a recycled row would otherwise hand on an already swapped
-            // colour.
-            var originalValueColor = modificationValueTextView.TextColors;
+            // Captures the row's starting colour state list before any binding runs, because the
+            // colour binding below restores it later and a recycled row would otherwise hand on an
+            // already swapped colour.
+            if (modificationValueTextView.Tag == null)
+                modificationValueTextView.Tag = modificationValueTextView.TextColors;
+            var originalValueColor = modificationValueTextView.Tag.JavaCast<ColorStateList>();
 
             // Each selection the item reports is written back through the picker on the main
             // thread; the subscription lives in the row's disposable, so rebinding a recycled row
@@ -103,10 +106,9 @@ namespace Lanmerio.Android.Catalog.ProductDetails
             var eBinder = new EBinding();
             eBinder.Add(() => modificationNameTextView.Text == vm.ModificationName);
             eBinder.Add(() => modificationValueTextView.Text == vm.ModificationValue);
-            // Keeps the original text colour while the warning flag is on and swaps to the
-            // resource colour otherwise, so the colour follows the flag inverted from what its
-            // name suggests.
-            eBinder.Add(() => modificationValueTextView.SetTextColor(vm.IsNotSelectedWarningEnabled ? originalValueColor : ContextCompat.GetColorStateList(Context, 2131099949)));
+            // Swaps to the resource colour while the warning flag is on and keeps the original
+            // text colour otherwise.
+            eBinder.Add(() => modificationValueTextView.SetTextColor(vm.IsNotSelectedWarningEnabled ? ContextCompat.GetColorStateList(Context, 2131099949) : originalValueColor));
 
             eBinder.AddTo(disposable);
         }
