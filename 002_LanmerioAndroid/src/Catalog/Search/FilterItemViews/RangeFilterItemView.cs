@@ -85,7 +85,7 @@ namespace Lanmerio.Android.Catalog.Search.FilterItemViews
                     EqualityFlag.NoInitialTrigger,
                     () => _rangeSlider.SetSelectedMinValue(ViewModel.SelectedMin, false),
                     () => _rangeSlider.SetSelectedMaxValue(ViewModel.SelectedMax, false),
-                    EqualityFlag.OneWay | EqualityFlag.NoInitialTrigger,
+                    EqualityFlag.NoInitialTrigger,
                     () => _fromText.Text == ViewModel.SelectedMinText,
                     () => _toText.Text == ViewModel.SelectedMaxText,
                 }
