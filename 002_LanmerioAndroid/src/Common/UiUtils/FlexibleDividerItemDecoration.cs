@@ -34,7 +34,23 @@ namespace Lanmerio.Android.Common.UiUtils
         {
             return (SkipLastItem && IsLastItem(parent, currentView))
             ? 0
-            : GetDividerHeight(GetDividerForView(parent, currentView));
+            : GetDividerHeight(MeasureDivider(parent, GetDividerForView(parent, currentView)));
+        }
+
+        private static DrawableOrView.union MeasureDivider(RecyclerView parent, DrawableOrView.union divider)
+        {
+            divider.Match(
+                drawable => Unit.unit,
+                dividerView =>
+                {
+                    dividerView.Measure(
+                        View.MeasureSpec.MakeMeasureSpec(parent.Width, MeasureSpecMode.Exactly),
+                        View.MeasureSpec.MakeMeasureSpec(0, MeasureSpecMode.Unspecified)
+                    );
+                    dividerView.Layout(0, 0, dividerView.MeasuredWidth, dividerView.MeasuredHeight);
+                    return Unit.unit;
+                });
+            return divider;
         }
 
         public override void OnDraw(Canvas c, RecyclerView recycler, RecyclerView.State state)
