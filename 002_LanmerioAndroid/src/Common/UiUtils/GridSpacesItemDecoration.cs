@@ -51,9 +51,10 @@ namespace Lanmerio.Android.Common.UiUtils
                     adapterPosition++;
                 }
 
-                // Even positions are treated as the right column, so their outer margin goes on
-                // the right. Odd positions get it on the left. This assumes a span count of 2.
-                if (adapterPosition % 2 == 0)
+                // Right-column items get their outer margin on the right, left-column items on the
+                // left. After the shift above, the right column is at even positions with banners
+                // and at odd positions without them. This assumes a span count of 2.
+                if (adapterPosition % 2 == (_setUpWithBanners ? 0 : 1))
                 {
                     outRect.Right = _spaceInPx + _marginsInPx;
                     outRect.Left = _spaceInPx;
