@@ -9,9 +9,9 @@ namespace Lanmerio.Android.Common.UiUtils
     {
         public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
         {
-            // Builds the text as it would be after the edit. Only an insertion is modelled: the
-            // replaced range dstart..dend is not removed.
-            string resultingText = dest.ToString().Insert(dstart, source.ToString());
+            // Builds the text as it would be after the edit: the replaced range dstart..dend is
+            // removed and the source is inserted in its place.
+            string resultingText = dest.ToString().Remove(dstart, dend - dstart).Insert(dstart, source.ToString());
 
             // Rejects an edit that would leave a leading space or two spaces in a row. Returning
             // an empty string drops the input, and returning null accepts it.
