@@ -98,7 +98,8 @@ namespace Lanmerio.Android.Common
             _webView.SetInitialScale(300);
             _webView.Settings.UseWideViewPort = false;
             _webView.Settings.DefaultTextEncodingName = "utf-8";
-            _webView.LoadData(content, "text/html; charset=utf-8", "utf-8");
+            var encoded = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(content));
+            _webView.LoadData(encoded, "text/html; charset=utf-8", "base64");
         }
 
         private void LoadWeb(string url)

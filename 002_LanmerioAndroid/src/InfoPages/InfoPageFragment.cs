@@ -70,7 +70,8 @@ namespace Lanmerio.Android.InfoPages
             }
             else
             {
-                webView.LoadData(content, "text/html; charset=utf-8", "utf-8");
+                var encoded = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(content));
+                webView.LoadData(encoded, "text/html; charset=utf-8", "base64");
             }
         }
     }

@@ -135,9 +135,10 @@ namespace Lanmerio.Android.Promotions
             _webView.SetInitialScale(300);
             _webView.Settings.UseWideViewPort = false;
             _webView.Settings.DefaultTextEncodingName = "utf-8";
-            // Encoding is given both in the MIME type and as the encoding argument so non-ASCII
-            // text in the description is not garbled.
-            _webView.LoadData(ViewModel.DescriptionHtml!, "text/html; charset=utf-8", "utf-8");
+            // The description goes in as base64 with the charset in the MIME type, so a '#' or '%'
+            // in it does not cut it off and non-ASCII text is not garbled.
+            var encoded = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(ViewModel.DescriptionHtml!));
+            _webView.LoadData(encoded, "text/html; charset=utf-8", "base64");
         }
 
         /// <summary>

@@ -94,7 +94,8 @@ namespace Android.Webkit
             WebViewClient.OnPageFinished(this, url);
         }
 
-        public void LoadData(string data, string mimeType, string encoding) => LoadDataWithBaseURL(null, data, mimeType, encoding, null);
+        public void LoadData(string data, string mimeType, string encoding) =>
+            LoadDataWithBaseURL(null, encoding == "base64" ? System.Text.Encoding.UTF8.GetString(Convert.FromBase64String(data)) : data, mimeType, encoding, null);
 
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
