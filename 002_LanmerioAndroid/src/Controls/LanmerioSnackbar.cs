@@ -32,7 +32,7 @@ public class LanmerioSnackbar : BaseTransientBottomBar
     public static LanmerioSnackbar Make(ViewGroup parent, string message, SnackbarImage image, int topMargin)
     {
         // Walks up to a CoordinatorLayout or the content FrameLayout, failing if neither exists.
-        // The bar is still attached to the given parent, not to the one found.
+        // The bar is attached to the parent found, not to the given view.
         var parentView = FindSuitableParent(parent) ?? throw new Java.Lang.IllegalArgumentException("No suitable parent found from the given view. Please provide a valid view.");
 
         var content = LayoutInflater.From(parent.Context)!.Inflate(Resource.Layout.snackbar, parent, false) as LanmerioSnackbarView;
@@ -47,7 +47,7 @@ public class LanmerioSnackbar : BaseTransientBottomBar
             content.IconImage.SetImageResource(SnackbarImageHelper.GetImageId(image));
         }
 
-        var snackbar = new LanmerioSnackbar(parent, content);
+        var snackbar = new LanmerioSnackbar(parentView, content);
 
         var view = snackbar.View;
         var viewLayoutParams = view.LayoutParameters;

@@ -183,7 +183,7 @@ namespace Lanmerio.Tests.Account
             }
 
             if (SignInSheet?.View != null)
-                Walk(SignInSheet.View);
+                Walk(SignInSheet.View.RootView);
             return found;
         }
     }

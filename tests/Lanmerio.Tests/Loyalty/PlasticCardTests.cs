@@ -38,7 +38,7 @@ namespace Lanmerio.Tests.Loyalty
                 cardNumber.RequestFocus();
                 Assert.True(activate.Enabled);
                 activate.PerformClick();
-                Assert.True(TestApp.WaitFor(() => Snackbars(sheet).Contains("Некорректный номер карты или CVV-код")));
+                Assert.True(TestApp.WaitFor(() => Snackbars(sheet.RootView).Contains("Некорректный номер карты или CVV-код")));
                 Assert.Equal(number, Card().Number);
 
                 cvc.RequestFocus();

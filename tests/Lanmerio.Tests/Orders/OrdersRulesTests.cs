@@ -120,7 +120,7 @@ namespace Lanmerio.Tests.Orders
                 area.FindViewById<Button>(Resource.Id.yesButton).PerformClick();
 
                 var tab = global::Android.App.AndroidHost.CurrentActivity.FindViewById(Resource.Id.host);
-                Assert.True(TestApp.WaitFor(() => Snackbars(tab).Contains("Не удалось загрузить данные.")));
+                Assert.True(TestApp.WaitFor(() => Snackbars(tab.RootView).Contains("Не удалось загрузить данные.")));
                 Assert.Empty(OrdersSteps.Orders.Arrivals);
                 Assert.True(OrdersSteps.Shown("IssuingAreaPopupFragment"));
                 Assert.False(OrdersSteps.Shown("AlreadyBringingPopupFragment"));
