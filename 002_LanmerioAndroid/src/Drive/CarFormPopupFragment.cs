@@ -1,6 +1,7 @@
 using System;
 using System.Reactive;
 using System.Threading.Tasks;
+using Android.Content;
 using Android.Views;
 using Android.Widget;
 using AndroidX.Fragment.App;
@@ -85,6 +86,12 @@ namespace Lanmerio.Android.Drive
         {
             _tcs.TrySetResult(null);
             base.Dismiss();
+        }
+
+        public override void OnDismiss(IDialogInterface dialog)
+        {
+            _tcs.TrySetResult(null);
+            base.OnDismiss(dialog);
         }
 
         private void OnSaveClick()
