@@ -23,13 +23,15 @@ using ME.Leolin.Shortcutbadger;
 namespace Lanmerio.Android.Firebase
 {
     /// <summary>
-    /// Exported with the Firebase messaging action so that push messages are delivered to this
-    /// service.
+    /// Registered with the Firebase messaging action so that push messages are delivered to this
+    /// service; it is not exported, so only this app can start it.
     /// </summary>
-    [Service(Exported = true), IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
+    [Service(Exported = false), IntentFilter(new[] { "com.google.firebase.MESSAGING_EVENT" })]
     public class FirebasePushNotificationsService : FirebaseMessagingService
     {
         private const string Tag = "FirebasePushNotificationsService";
+
+        private static int _pendingIntentRequestCode;
         
         // These are resolved on every access because the system creates the service without
         // constructor injection.
@@ -232,8 +234,8 @@ namespace Lanmerio.Android.Firebase
             notificationManager.Notify(7421, notification);
         }
 
-        // Every call uses request code 0 with CancelCurrent, so creating one pending intent
-        // cancels the one made before it.
+        // Every call uses a new request code, so pending intents of one notification do not
+        // cancel each other.
         private PendingIntent GetPendingIntent(RemoteMessage remoteMessage, string url, string messageUniqueKey, string buttonUniqueKey = "")
         {
             var intent = new Intent(global::Android.App.Application.Context, typeof(StartActivity));
@@ -249,7 +251,8 @@ namespace Lanmerio.Android.Firebase
 
             var flags = (int)(PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
             
-            var pendingIntent = stackBuilder.GetPendingIntent(0, flags)!;
+            var requestCode = System.Threading.Interlocked.Increment(ref _pendingIntentRequestCode);
+            var pendingIntent = stackBuilder.GetPendingIntent(requestCode, flags)!;
             return pendingIntent;
         }
 
