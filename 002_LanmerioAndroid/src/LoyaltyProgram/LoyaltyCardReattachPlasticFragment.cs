@@ -185,10 +185,12 @@ namespace Lanmerio.Android.LoyaltyProgram
         private void ShowSuccessfullyReattached(LoyaltyCardReattachPlasticCardNavigationParameter parameter)
         {
             var dialog = _fragmentFactory.Instantiate<LoyaltyCardReattachedFragment>();
+            var manager = ParentFragmentManager;
             // Inside the rollout sheet that sheet is closed and no result comes back here;
             // otherwise this fragment is the target, so the final dialog can dismiss it.
             if (ParentFragment is LoyaltyRolloutCardOptionsDialogFragment rolloutPager)
             {
+                manager = rolloutPager.ParentFragmentManager;
                 rolloutPager.Dismiss();
             }
             else
@@ -196,7 +198,7 @@ namespace Lanmerio.Android.LoyaltyProgram
                 dialog.SetTargetFragment(this, FinalDialogRequestCode);
             }
             dialog.Arguments = parameter.ToNavBundle();
-            dialog.Show(ParentFragmentManager, null);
+            dialog.Show(manager, null);
         }
 
 
