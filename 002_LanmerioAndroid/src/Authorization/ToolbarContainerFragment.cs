@@ -173,7 +173,7 @@ namespace Lanmerio.Android.Authorization
 
         public bool OnKey(IDialogInterface dialog, Keycode keyCode, KeyEvent e)
         {
-            if (keyCode == Keycode.Back)
+            if (keyCode == Keycode.Back && e.Action == KeyEventActions.Up)
                 return OnBackPressed();
             
             return false;

@@ -135,7 +135,7 @@ namespace Lanmerio.Android.LoyaltyProgram
         /// key.
         /// </summary>
         public bool OnKey(IDialogInterface dialog, [GeneratedEnum] Keycode keyCode, KeyEvent e) =>
-            keyCode == Keycode.Back && OnBackPressed();
+            keyCode == Keycode.Back && e.Action == KeyEventActions.Up && OnBackPressed();
 
         /// <summary>
         /// Order matters: a custom action wins over the child back stack, and with neither, Back is

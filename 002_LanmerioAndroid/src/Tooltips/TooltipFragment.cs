@@ -388,7 +388,7 @@ internal class TooltipFragment : BaseDialogFragment<TooltipViewModel>, IDialogIn
 
     public bool OnKey(IDialogInterface dialog, Keycode keyCode, KeyEvent e)
     {
-        if (keyCode == Keycode.Back)
+        if (keyCode == Keycode.Back && e.Action == KeyEventActions.Up)
         {
             ViewModel.CloseCommand.Trigger();
             // Consumes the back key so the dialog's default cancel does not run in parallel with
