@@ -93,7 +93,11 @@ namespace Lanmerio.Android.Profile.Orders
             _ordersListView.LayoutParameters = childParams;
             _ordersListView.RequestLayout();
 
-            // Only drops the references to earlier bindings; they are not disposed here.
+            // Disposes earlier bindings, then drops the references to them.
+            foreach (var reuse in _reuseDisposable)
+            {
+                reuse.Dispose();
+            }
             _reuseDisposable.Clear();
 
             new EBind.EBinding()
