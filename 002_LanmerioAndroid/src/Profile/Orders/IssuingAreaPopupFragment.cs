@@ -117,6 +117,7 @@ namespace Lanmerio.Android.Profile.Orders
         ImageView _firstImage;
         ImageView _secondImage;
         CardView _oneImageCardView;
+        EBinding _clickBinding;
 
         /// <summary>
         /// Must run before Setup; it starts with the container visible and both variants hidden.
@@ -138,6 +139,7 @@ namespace Lanmerio.Android.Profile.Orders
 
         public void Setup(string[] imageUrls, ILifecycleOwner lifecycleOwner, Action<int> onImageClicked)
         {
+            _clickBinding?.Dispose();
             // An empty array or one of only blank URLs hides the whole block.
             if (imageUrls.Length == 0 || imageUrls.All(string.IsNullOrWhiteSpace))
             {
@@ -155,9 +157,8 @@ namespace Lanmerio.Android.Profile.Orders
                 _oneImageCardView.Visibility = ViewStates.Visible;
                 _oneImage.FromUrl(imageUrls.First());
 
-                // Click bindings end with the given lifecycle owner, so calling Setup again adds
-                // more bindings until then.
-                new EBinding()
+                // Click bindings end with the given lifecycle owner, or when Setup runs again.
+                _clickBinding = new EBinding()
                     .Add(_oneImage, nameof(_oneImage.Click), () => { onImageClicked(0); })
                     .AutoDisposeOnDestroy(lifecycleOwner);
             }
@@ -168,7 +169,7 @@ namespace Lanmerio.Android.Profile.Orders
 
                 _firstImage.FromUrl(imageUrls.First());
                 _secondImage.FromUrl(imageUrls.Last());
-                new EBinding()
+                _clickBinding = new EBinding()
                     .Add(_firstImage, nameof(_firstImage.Click), () => { onImageClicked(0); })
                     .Add(_secondImage, nameof(_secondImage.Click), () => { onImageClicked(1); })
                     .AutoDisposeOnDestroy(lifecycleOwner);

@@ -51,6 +51,8 @@ internal class OrderDetailsFragment : BaseToolbarFragment<OrderDetailsViewModel>
 
     private OneTwoImages _oneTwoImages = new();
 
+    private EBinding _mapBinding;
+
     public OrderDetailsFragment(FragmentFactory fragmentFactory, Func<OrderDetailsViewModel.Parameter, OrderDetailsViewModel> newViewModel) : base(thisFragment => newViewModel(thisFragment.RequireNavParam<OrderDetailsViewModel.Parameter>()))
     {
         _fragmentFactory = fragmentFactory;
@@ -246,9 +248,11 @@ internal class OrderDetailsFragment : BaseToolbarFragment<OrderDetailsViewModel>
         {
             shopImage.FromUrl(ViewModel.ShopImage);
             mapSubtitle.FromUrl(ViewModel.ShopImage);
-            // A new binding is made on every load and disposed only when the view is destroyed, so
-            // repeated reloads add further click handlers to the same view.
+            // A new binding is made on every load; the previous one is disposed first, so repeated
+            // reloads keep a single click handler on the view.
+            _mapBinding?.Dispose();
             var mapBinding = new EBinding();
+            _mapBinding = mapBinding;
             mapBinding.Add(mapSubtitle, "Click", () => NavigateToMap(ViewModel.LanmerioDriveMapBlockTitle, ViewModel.ShopImage));
             mapBinding.AutoDisposeOnDestroy(ViewLifecycleOwner);
         }
