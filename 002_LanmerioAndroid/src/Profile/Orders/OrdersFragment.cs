@@ -161,6 +161,10 @@ namespace Lanmerio.Android.Profile.Orders
             {
                 productImageView.FromUrl(item.ImagePath, loadOnlyFromCache: false);
             }
+            else
+            {
+                productImageView.SetImageDrawable(null);
+            }
         }
 
         /// <summary>

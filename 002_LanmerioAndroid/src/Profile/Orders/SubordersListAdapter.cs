@@ -42,48 +42,61 @@ namespace Lanmerio.Android.Profile.Orders
         {
             var retval = convertView;
 
-            // Views are filled in only when first created; a recycled convertView is returned as
-            // is and keeps the data of the position it was built for.
+            // Views are created only when no convertView is given; every view, recycled or new, is
+            // filled in with the data of the current position.
             if (retval == null)
             {
                 var inflater = LayoutInflater.From(Context);
                 retval = inflater?.Inflate(Resource.Layout.item_suborder_for_multi_order, parent, false);
+            }
 
-                var orderHeaderLayout = retval.RequireView<OrdersItemHeaderLayout>(Resource.Id.orderHeaderLayout);
-                var productsCountTextView = retval.FindViewById<TextView>(Resource.Id.productsCountTextView);
-                var priceTextView = retval.FindViewById<TextView>(Resource.Id.priceTextView);
-                var dateHeaderTextView = retval.FindViewById<TextView>(Resource.Id.dateHeaderTextView);
-                var detailTextView = retval.FindViewById<TextView>(Resource.Id.detailTextView);
-                var productsCarouselRecyclerView =
-                    retval.FindViewById<RecyclerView>(Resource.Id.productsCarouselRecyclerView);
+            retval.Tag = position;
 
-                // Captured by the click handlers below, so every handler on this row navigates to
-                // the order at this position.
-                var orderViewModel = _orderItemViewModels[position];
+            var orderHeaderLayout = retval.RequireView<OrdersItemHeaderLayout>(Resource.Id.orderHeaderLayout);
+            var productsCountTextView = retval.FindViewById<TextView>(Resource.Id.productsCountTextView);
+            var priceTextView = retval.FindViewById<TextView>(Resource.Id.priceTextView);
+            var dateHeaderTextView = retval.FindViewById<TextView>(Resource.Id.dateHeaderTextView);
+            var detailTextView = retval.FindViewById<TextView>(Resource.Id.detailTextView);
+            var productsCarouselRecyclerView =
+                retval.FindViewById<RecyclerView>(Resource.Id.productsCarouselRecyclerView);
 
-                productsCountTextView.Text = orderViewModel.CountOfProductsText;
-                priceTextView.Text = orderViewModel.PriceText;
-                detailTextView.Text = orderViewModel.DetailLabel;
+            // Captured by the carousel click callback below; the row and carousel touch handlers
+            // read the current position from the row's tag.
+            var orderViewModel = _orderItemViewModels[position];
 
-                dateHeaderTextView.Text = orderViewModel.DateHeader;
-                dateHeaderTextView.Visibility = orderViewModel.IsShowHeader ? ViewStates.Visible : ViewStates.Gone;
-                orderHeaderLayout.Bind(orderViewModel.HeaderViewModel);
-                var adapter = new ObservableRecyclerAdapter<OrderItemProductItemViewModel, CachingViewHolder>()
-                {
-                    CellLayoutId = Resource.Layout.item_order_product,
-                    DataSource = orderViewModel.Products,
-                    BindViewHolderDelegate = OnBindOrderProduct,
-                    ClickCallback = ((vh, m, i) => { _ordersViewModel.NavigateToDetails(orderViewModel); })
-                };
-                productsCarouselRecyclerView.SetAdapter(adapter);
+            productsCountTextView.Text = orderViewModel.CountOfProductsText;
+            priceTextView.Text = orderViewModel.PriceText;
+            detailTextView.Text = orderViewModel.DetailLabel;
+
+            dateHeaderTextView.Text = orderViewModel.DateHeader;
+            dateHeaderTextView.Visibility = orderViewModel.IsShowHeader ? ViewStates.Visible : ViewStates.Gone;
+            orderHeaderLayout.Bind(orderViewModel.HeaderViewModel);
+            var adapter = new ObservableRecyclerAdapter<OrderItemProductItemViewModel, CachingViewHolder>()
+            {
+                CellLayoutId = Resource.Layout.item_order_product,
+                DataSource = orderViewModel.Products,
+                BindViewHolderDelegate = OnBindOrderProduct,
+                ClickCallback = ((vh, m, i) => { _ordersViewModel.NavigateToDetails(orderViewModel); })
+            };
+            productsCarouselRecyclerView.SetAdapter(adapter);
+            if (convertView == null)
+            {
                 retval.Click += (o, e) =>
                 {
-                    _ordersViewModel.NavigateToDetails(orderViewModel);
+                    _ordersViewModel.NavigateToDetails(_orderItemViewModels[(int)retval.Tag]);
                 };
 
-                // Any touch event on the carousel, including scroll gestures, triggers navigation
-                // to the order.
-                productsCarouselRecyclerView.Touch += (o, e) => { _ordersViewModel.NavigateToDetails(orderViewModel); };
+                // A tap on the carousel that is not part of a scroll gesture navigates to the order;
+                // the touch is left unhandled so the carousel can still scroll.
+                productsCarouselRecyclerView.Touch += (o, e) =>
+                {
+                    e.Handled = false;
+                    if (e.Event?.Action == MotionEventActions.Up &&
+                        productsCarouselRecyclerView.ScrollState == RecyclerView.ScrollStateIdle)
+                    {
+                        _ordersViewModel.NavigateToDetails(_orderItemViewModels[(int)retval.Tag]);
+                    }
+                };
             }
 
             return retval;
@@ -94,10 +107,14 @@ namespace Lanmerio.Android.Profile.Orders
         {
             var productImageImageView = viewHolder.FindCachedView<ImageView>(Resource.Id.productImageImageView);
 
-            // Products without an image path keep whatever the cell's image view already shows.
+            // Products without an image path show an empty image view.
             if (!string.IsNullOrEmpty(item.ImagePath))
             {
                 productImageImageView.FromUrl(item.ImagePath, loadOnlyFromCache: false);
+            }
+            else
+            {
+                productImageImageView.SetImageDrawable(null);
             }
         }
     }
