@@ -49,7 +49,7 @@ namespace Lanmerio.Android.Profile
 
             // IsLocked may change off the UI thread, so it is observed on the main thread before
             // the callback is toggled.
-            ViewModel.OnPropertyChanges(x => x.IsLocked).ObserveOn(MainThread.Scheduler).Subscribe(l => _backPressCallback.Enabled = !l).AutoDispose(this, Lifecycle.Event.OnDestroy);;
+            ViewModel.OnPropertyChanges(x => x.IsLocked).ObserveOn(MainThread.Scheduler).Subscribe(l => _backPressCallback.Enabled = l).AutoDispose(this, Lifecycle.Event.OnDestroy);;
         }
 
         public override void OnViewCreated(global::Android.Views.View? view, global::Android.OS.Bundle? savedInstanceState)
@@ -212,10 +212,7 @@ namespace Lanmerio.Android.Profile
 
             // The switch shows off while notifications are blocked, whatever the stored value is.
             // This assignment runs before the handlers are attached, so it does not raise them.
-            if (needDisableValue)
-            {
-                subSwitch.Checked = false;
-            }
+            subSwitch.Checked = item.Enabled && !needDisableValue;
 
             subSwitch.CheckedChange += new EBind.DisposableDelegate<EventHandler<CompoundButton.CheckedChangeEventArgs>>(
                 (object? sender, CompoundButton.CheckedChangeEventArgs args) =>
@@ -238,11 +235,11 @@ namespace Lanmerio.Android.Profile
             var email = viewHolder.FindCachedView<TextView>(Resource.Id.email);
             var changeButton = viewHolder.FindCachedView<TextView>(Resource.Id.changeButton);
             changeButton.Text = item.ChangeEmailButton;
-            // This binding can set Checked from item.Enabled after the forced false above. Because
-            // the handlers are already attached, that change raises them.
+            // This binding keeps the switch off while notifications are blocked, and at bind time it
+            // matches the value already set above, so it does not raise the handlers.
             var binder = new EBind.EBinding
             {
-                () => subSwitch.Checked == item.Enabled,
+                () => subSwitch.Checked == (item.Enabled && !needDisableValue),
                 () => subSwitch.Enabled == !ViewModel.IsLocked,
                 () => email.Text == item.Email,
                 { changeButton, nameof(changeButton.Click), () => ViewModel.OnChangeEmailClicked() },
@@ -283,7 +280,9 @@ namespace Lanmerio.Android.Profile
             title.Text = item.CommType.Title;
 
             // A row without an email never passes the notification flag, so it never forces the
-            // switch off or shows the dialog.
+            // switch off or shows the dialog. The switch is set before the handler is attached, so
+            // binding does not raise it.
+            subSwitch.Checked = item.Enabled;
             subSwitch.CheckedChange += new EBind.DisposableDelegate<EventHandler<CompoundButton.CheckedChangeEventArgs>>(
                 (object? sender, CompoundButton.CheckedChangeEventArgs args) =>
                 {
