@@ -34,6 +34,7 @@ namespace Lanmerio.Android.Promotions
         private TextView? _salesAndNewsTitle;
         private TextView? _salesAndNewsDescription;
         private TextView? _salesAndNewsLinkTextView;
+        private EBind.EBinding? _linkClickBinding;
 
         public BannersInCategory(Context context, Action<SalesAndNewsItemViewModel> bannerClick) : base(context)
         {
@@ -131,10 +132,11 @@ namespace Lanmerio.Android.Promotions
                 _salesAndNewsLinkTextView.Visibility = ViewStates.Visible;
             }
             
-            // A new click binding is added on every sync and each is disposed only when the
-            // lifecycle owner is destroyed, so repeated syncs stack handlers on the same link
-            // view.
+            // Each sync replaces the previous click binding, so only one handler stays on the
+            // link view; the current one is also disposed when the lifecycle owner is destroyed.
+            _linkClickBinding?.Dispose();
             var binding = new EBind.EBinding();
+            _linkClickBinding = binding;
             binding.Add(_salesAndNewsLinkTextView, nameof(TextView.Click), () =>
             {
                 // Captures this call's list, so the click reports the first banner of the list
