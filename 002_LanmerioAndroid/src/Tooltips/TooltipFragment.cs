@@ -296,7 +296,7 @@ internal class TooltipFragment : BaseDialogFragment<TooltipViewModel>, IDialogIn
             // and next button.
             var isCard = target == TooltipTargetType.OverlayView90Degrees;
             _cardLayout.Visibility = isCard.ToVisibility();
-            _topHeaderIcon.Visibility = (!isCard).ToVisibility();
+            _topHeaderIcon.Visibility = (!isCard && ViewModel.TitleIconType == TooltipTitleIconType.Offers).ToVisibility();
             _headerLayout.Visibility = (!isCard).ToVisibility();
             _description.Visibility = (!isCard).ToVisibility();
             _nextButton.Visibility = (!isCard).ToVisibility();
