@@ -4,6 +4,7 @@ using AndroidX.RecyclerView.Widget;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.CompilerServices;
 
 namespace ViewSparsedRecycler
 {
@@ -33,6 +34,8 @@ namespace ViewSparsedRecycler
         private List<RecyclerView.Adapter> _adapters = new List<RecyclerView.Adapter>();
         private Dictionary<RecyclerView.Adapter, EventAdapterDataObserver> _subscriptions =
             new Dictionary<RecyclerView.Adapter, EventAdapterDataObserver>();
+        private ConditionalWeakTable<RecyclerView.ViewHolder, RecyclerView.Adapter> _holderAdapters =
+            new ConditionalWeakTable<RecyclerView.ViewHolder, RecyclerView.Adapter>();
 
         public ConcatAdapter(IEnumerable<RecyclerView.Adapter> adapters, bool usesCommonViews = false)
         {
@@ -53,8 +56,8 @@ namespace ViewSparsedRecycler
 
         /// <summary>
         /// When true, children's view types pass through unchanged. Holders are then created by
-        /// whichever child returns one first, and are routed back to a child by position instead of
-        /// by view type.
+        /// whichever child returns one first, and are routed back to the child that last bound them
+        /// (by position if never bound) instead of by view type.
         /// </summary>
         public bool UsesCommonViews { get; }
 
@@ -104,11 +107,13 @@ namespace ViewSparsedRecycler
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position)
         {
             var (adapterPosition, itemPosition) = ResolveAdapterPosition(position);
+            RememberAdapterForHolder(holder, _adapters[adapterPosition]);
             _adapters[adapterPosition].OnBindViewHolder(holder, itemPosition);
         }
         public override void OnBindViewHolder(RecyclerView.ViewHolder holder, int position, IList<Java.Lang.Object> payloads)
         {
             var (adapterPosition, itemPosition) = ResolveAdapterPosition(position);
+            RememberAdapterForHolder(holder, _adapters[adapterPosition]);
             _adapters[adapterPosition].OnBindViewHolder(holder, itemPosition, payloads);
         }
 
@@ -214,6 +219,7 @@ namespace ViewSparsedRecycler
             int adapterIndex = -1;
             if (UsesCommonViews)
             {
+                if (_holderAdapters.TryGetValue(holder, out var boundAdapter)) return boundAdapter;
                 adapterIndex = ResolveAdapterPosition(holder.AdapterPosition).Item1;
             }
             else
@@ -222,6 +228,12 @@ namespace ViewSparsedRecycler
             }
 
             return _adapters[adapterIndex];
+        }
+
+        private void RememberAdapterForHolder(RecyclerView.ViewHolder holder, RecyclerView.Adapter adapter)
+        {
+            _holderAdapters.Remove(holder);
+            _holderAdapters.Add(holder, adapter);
         }
 
         private int GetAdapterOffset(RecyclerView.Adapter adapter)
