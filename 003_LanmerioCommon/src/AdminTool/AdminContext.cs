@@ -111,7 +111,7 @@ namespace Lanmerio.Common.AdminTool
             return PreferencesEx.Get<string>(string.Format("VIEWED_MY_OFFER_{0}", id)) != null;
         }
 
-        public AppConfig AppConfig => _appConfig ?? throw new InvalidOperationException("AppConfig is not initialized yet");
+        public AppConfig AppConfig => _appConfig;
 
         public bool AppConfigIsNotNull => _appConfig != null;
 
@@ -486,7 +486,7 @@ namespace Lanmerio.Common.AdminTool
         /// </summary>
         public GameAnimation GetNextGameAnimation()
         {
-            if (AppConfig == null || AppConfig.GameConfig == null || AppConfig.GameConfig.Animations.Count == 0)
+            if (_appConfig == null || AppConfig.GameConfig == null || AppConfig.GameConfig.Animations.Count == 0)
             {
                 return null;
             }
@@ -526,7 +526,7 @@ namespace Lanmerio.Common.AdminTool
         /// </summary>
         public bool IsGameActive()
         {
-            return AppConfig is {GameConfig: { }} && AppConfig.GameConfig.GameEnabled &&
+            return _appConfig is {GameConfig: { }} && AppConfig.GameConfig.GameEnabled &&
                    AppConfig.GameConfig.BeginsOn <= DateTime.UtcNow && AppConfig.GameConfig.EndsOn >= DateTime.UtcNow;
         }
 

@@ -11,8 +11,7 @@ namespace Lanmerio.Common.AdminTool
     public interface IAdminContext : INotifyPropertyChanged
     {
         /// <summary>
-        /// Throws while no config has been loaded; check AppConfigIsNotNull first where that can
-        /// happen.
+        /// Null while no config has been loaded.
         /// </summary>
         AppConfig AppConfig { get; }
 
