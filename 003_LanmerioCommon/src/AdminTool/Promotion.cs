@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Lanmerio.Common.AdminTool.DTO;
 using Lanmerio.Common.Common.Models;
 using Newtonsoft.Json;
@@ -98,7 +99,8 @@ namespace Lanmerio.Common.AdminTool
                    CategoryLink == other.CategoryLink &&
                    Description == other.Description &&
                    Url == other.Url &&
-                   Positions == other.Positions &&
+                   (Positions == other.Positions ||
+                    (Positions != null && other.Positions != null && Positions.SequenceEqual(other.Positions))) &&
                    PromotionKind == other.PromotionKind &&
                    Deeplink == other.Deeplink &&
                    DeeplinkId == other.DeeplinkId &&
