@@ -547,14 +547,18 @@ namespace Lanmerio.Common.Analytics.YandexAppMetrica
                 // {"a":"b"} becomes "{""a"":""b""}" and its commas stay in one field.
                 eventJson = "\"" + eventJson.Replace("\"", "\"\"") + "\"";
 
-                // The header is chosen by the first row of a batch; later rows of the other kind
-                // share that header, so one batch can mix device ids and profile ids under one
-                // column name.
+                // The header is chosen by the first row of a batch; a row of the other kind sends
+                // the open batch first, so one batch never mixes device ids and profile ids.
+                var csvHeader = forceMetricaDevice
+                    ? "application_id,appmetrica_device_id,event_name,event_timestamp,event_json"
+                    : "application_id,profile_id,event_name,event_timestamp,event_json";
+                if (!string.IsNullOrEmpty(_csvString) && !_csvString.StartsWith(csvHeader + "\n"))
+                {
+                    SendIfLimitIsReached(_csvString, _eventsCount, 0);
+                }
                 if (string.IsNullOrEmpty(_csvString))
                 {
-                    _csvString = forceMetricaDevice
-                        ? "application_id,appmetrica_device_id,event_name,event_timestamp,event_json"
-                        : "application_id,profile_id,event_name,event_timestamp,event_json";
+                    _csvString = csvHeader;
                 }
 
                 var eventCsvString = "\n" + applicationId + "," + profileId + "," + eventName + "," + eventTimestamp + "," + eventJson;
