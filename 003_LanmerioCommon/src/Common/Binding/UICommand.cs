@@ -2,6 +2,7 @@ using System;
 using System.Reactive;
 using System.Reactive.Linq;
 using System.Reactive.Subjects;
+using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using Lanmerio.Common.Extensions;
 
@@ -42,10 +43,10 @@ namespace Lanmerio.Common.Common.Binding
 
         public async Task TriggerAsync()
         {
+            // Subscribe before emitting so the awaited task completes with this trigger's value.
+            var emitted = _subjectCommand.FirstOrDefaultAsync().ToTask();
             _subjectCommand.OnNext(Unit.Default);
-            // LastOrDefaultAsync completes only when the subject completes, and nothing in this
-            // class completes it.
-            await _subjectCommand.LastOrDefaultAsync();
+            await emitted;
         }
 
         public void Trigger()
