@@ -237,7 +237,7 @@ namespace Lanmerio.Common.Ecom.Address
             {
                 // The server address comes first, then the locally stored one. If both are
                 // missing, the result is an empty string, which leads to the Empty state below.
-                AddressText = selectedRM.DeliveryInfo.Address ?? this._ecomContext.DeliveryAddress?.AddressLine ?? string.Empty;
+                AddressText = selectedRM.DeliveryInfo?.Address ?? this._ecomContext.DeliveryAddress?.AddressLine ?? string.Empty;
             }
             else
             {
