@@ -24,6 +24,10 @@ namespace Lanmerio.Tests.Cart
             {
                 AddFromCatalog("Молочные продукты", "Молоко", "Молоко 3,2%");
                 OpenCart(1);
+                // The sheet's close button closes it.
+                OpenAddressSheet().FindViewById(Resource.Id.addressCloseButton).PerformClick();
+                Wait(() => CatalogSteps.FindFragment("AddressFragment") == null, "the address sheet did not close");
+                CatalogSteps.AfterLastTap();
                 var sheet = OpenAddressSheet();
                 var city = sheet.FindViewById<TextView>(Resource.Id.addressCityTextView);
                 Wait(() => city.Text == "Москва", "the city is not shown");

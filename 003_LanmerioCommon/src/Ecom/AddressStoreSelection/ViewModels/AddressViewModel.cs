@@ -161,6 +161,10 @@ namespace Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels
                 ChosenDeliveryMethod = ReceivingMethod.ExpressDelivery;
             }
 
+            _closeInputSubject
+                .Subscribe(_ => CloseCommand.Trigger())
+                .AddTo(CloseDisposable);
+
             // PerformDebouncingTask keeps repeated Save taps from starting overlapping saves while
             // one is still running.
             _saveSubject
@@ -1074,6 +1078,7 @@ namespace Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels
             if (_regionLocator.NeedToEmptyAddress(ChosenReceivingMethod))
             {
                 Address = string.Empty;
+                _emptyAddressWhenRegionChange = true;
                 if (ChosenReceivingMethod.IsDelivery())
                 {
                     SaveEnabled = false;
@@ -1142,7 +1147,7 @@ namespace Lanmerio.Common.Ecom.AddressStoreSelection.ViewModels
             // screen closes on success.
             if (_cart.TotalItemsQty > 0 && currentStore != newStore)
             {
-                OpenPopupChangeCartItemsCommand.Trigger(new ChangeCartItemsPopupViewModel.Parameter(ChosenReceivingMethod, _regionSelectedManually, _isFirstTimeAddressSelection, _lastSelectedAddressModel, _parameter.ProductOffer));
+                OpenPopupChangeCartItemsCommand.Trigger(new ChangeCartItemsPopupViewModel.Parameter(SelectedReceivingMethodItemViewModelData.ReceivingMethod, _regionSelectedManually, _isFirstTimeAddressSelection, _lastSelectedAddressModel, _parameter.ProductOffer));
             }
             else
             {
