@@ -774,7 +774,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                                     ReceiveMode);
                             }
 
-                            return new CheckoutViewModel.Parameter(Items.Any(item => item.IsAdult), info);
+                            return new CheckoutViewModel.Parameter(cart.Items.Any(item => item.IsAdult), info);
                         })
                     .Where(_ => State == VisualState.Default || State == VisualState.InProgress);
             }
@@ -1575,6 +1575,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                 }
 
                 RefreshAdultInformers();
+                return;
             }
 
             Result<ProductOffer, DomainError> changeQtyResult = await cart.ChangeItemQty(productOffer, newQty);
