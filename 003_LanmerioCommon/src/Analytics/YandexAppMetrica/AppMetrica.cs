@@ -275,7 +275,7 @@ namespace Lanmerio.Common.Analytics.YandexAppMetrica
                 if (order.Payments?.Length > 0)
                 {
                     // Only the first payment of an order is reported.
-                    paymentAmount = order.Payments.FirstOrDefault().Sum.Value;
+                    paymentAmount = order.Payments.FirstOrDefault().Sum?.Value ?? 0;
                 }
 
                 var sum = paymentAmount;

@@ -21,10 +21,10 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
         public string Name => $"Заказ №{_orderDetails.Order.Number}";
         public string ShopName => _orderDetails.Shop?.NameLanmerio;
         /// <summary>
-        /// This uses only the first payment. An empty Payments list or a null Sum throws here,
-        /// although Status guards the same list with ?. operators.
+        /// This uses only the first payment. With no payment or no Sum it is empty; like Status,
+        /// it guards the same list with ?. operators.
         /// </summary>
-        public string Price => string.Format("{0:C2}", _orderDetails.Payments.FirstOrDefault().Sum.Value);
+        public string Price => _orderDetails.Payments?.FirstOrDefault()?.Sum is { } sum ? string.Format("{0:C2}", sum.Value) : string.Empty;
         public string DeliveryTypeAndTime => GetDeliveryTypeAndTime();
         public bool IsPayed => _orderDetails.Order.IsPayed;
         
@@ -66,9 +66,9 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
         private string GetDeliveryTypeAndTime()
         {
-            // Unlike ReceivingMethod, this throws if Deliveries is empty. It also throws for ids
+            // Like ReceivingMethod, this falls back when Deliveries is empty. It throws for ids
             // 1–4 when DeliveryAt is null.
-            return _orderDetails.Deliveries.FirstOrDefault().MethodId switch
+            return _orderDetails.Deliveries.FirstOrDefault()?.MethodId switch
             {
                 1 => $"Доставка {_orderDetails.Deliveries.FirstOrDefault().DeliveryAt.Value:dd MMMM}",
                 2 => $"Самовывоз {_orderDetails.Deliveries.FirstOrDefault().DeliveryAt.Value:dd MMMM}",
