@@ -139,6 +139,35 @@ namespace Lanmerio.Tests.Cart
         }
 
         /// <summary>
+        /// Paying online: on "order not paid", the cancel sent after the shop has confirmed the order is
+        /// refused; the user is told so, and the order is shown again.
+        /// </summary>
+        [Fact]
+        public void OrderNotPaid_CancelRefused_TheOrderIsShownAgain()
+        {
+            try
+            {
+                var (screen, order) = NotPaid();
+                CatalogSteps.AfterLastTap();
+                screen.FindViewById(Resource.Id.cancelOrderButton).PerformClick();
+                OrdersSteps.Sheet("AskDoYouWantToCancelOrderFragment").RequireView().FindViewById<Button>(Resource.Id.approveButton).PerformClick();
+                var reasons = OrdersSteps.Sheet("AskForOrderCancellationReasonFragment").RequireView();
+                OrdersSteps.Row(reasons, Resource.Id.possibleReasonsRecyclerView, "Нашёл(ла) дешевле").ItemView.PerformClick();
+                var proceed = reasons.FindViewById<Button>(Resource.Id.proceedButton);
+                Wait(() => proceed.Enabled, "the reason cannot be sent");
+                order.Confirmed = true;
+                proceed.PerformClick();
+                OrdersSteps.Sheet("OrderCannotBeCanceledFragment");
+                Wait(() => screen.FindViewById(Resource.Id.orderNotPaidAdded).IsShown, "the order is not shown again");
+                Assert.False(order.Cancelled);
+            }
+            finally
+            {
+                Leave();
+            }
+        }
+
+        /// <summary>
         /// Checkout: the shopper's card has 370 points; checkout offers at most half of the goods
         /// (283 of the fruits' 566); points added take them off the total, the info button opens
         /// the points informer with the server's text; the order paid on receipt costs the rest and the card loses the

@@ -471,6 +471,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                     askForOrderCancellationReason.Commentary);
             if (orderCancellationResult.IsFailure)
             {
+                State = VisualState.OrderNotPaidAdded;
                 await DoCallToSupport();
                 AppMetrica.TrackEvent("pendingOrderCancel", (_unpaidOrder?.Number ?? string.Empty, "cancellationAborted"));
                 return;
