@@ -1876,11 +1876,11 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             else
             {
                 // A missing delivery price is not treated as free. isFree is false when
-                // DeliveryPrice is null, and then the formatting below reads its Value.
+                // DeliveryPrice is null, and then the formatting below shows it as 0.
                 var isFree = checkoutSummary.DeliveryPrice?.Value == 0;
                 DeliveryPrice = isFree
                     ? "Бесплатно"
-                    : $"{checkoutSummary.DeliveryPrice.Value:C}";
+                    : $"{(checkoutSummary.DeliveryPrice?.Value ?? 0):C}";
 
                 // The delivery info icon appears only for a delivery that is not free and whose
                 // over-price is not zero. A null parameter compares unequal to zero, so the icon
