@@ -215,6 +215,7 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
 
         public void Retry()
         {
+            Items.Clear();
             Load();
         }
 
