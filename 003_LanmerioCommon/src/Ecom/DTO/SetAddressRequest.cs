@@ -22,6 +22,6 @@ namespace Lanmerio.Common.Ecom.DTO
     public class SetAddressResponse
     {
         [JsonProperty("id", Required = Required.Always)]
-        public int Id { get; }
+        public int Id { get; private set; }
     }
 }
