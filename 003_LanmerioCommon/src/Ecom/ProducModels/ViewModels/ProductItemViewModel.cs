@@ -409,9 +409,8 @@ namespace Lanmerio.Common.Ecom.ProducModels.ViewModels {
             
             _cart.ClearErrorsSafe();
                     
-            // On error this Fold shows the message and returns null, so the flow goes on to the
-            // modifications Fold. That Fold shows the same error again and also returns null, and
-            // the method ends by adding ProductOffer unchanged.
+            // On error this Fold shows the message and returns null, and the method then ends
+            // before the modifications Fold without adding anything.
             var deletedContentVisitor = check.Fold(
                 v => v.DeletedContent,
                 e => {
@@ -446,6 +445,10 @@ namespace Lanmerio.Common.Ecom.ProducModels.ViewModels {
                 }
 
                 return true;
+            }
+            
+            if (check.Error != null) {
+                return false;
             }
             
             var modificationsVisitor = check.Fold(
