@@ -71,7 +71,7 @@ namespace Lanmerio.Common.Ecom.Products
             product.Modifications = dto.Modifications.Map();
             product.RegionalCategory = dto.RegionalCategory;
             product.PlusOnePromotion = dto.PlusOnePromotion?.Map();
-            product.Gluings = dto.Gluings.Map();
+            product.Gluings = dto.Gluings?.Map() ?? new List<GluingProperty>();
             product.Rate = dto.Rate?.Map();
             product.ReviewingIsAllowed = dto.ReviewingIsAllowed;
 
