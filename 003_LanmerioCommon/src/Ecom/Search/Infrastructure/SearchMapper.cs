@@ -32,9 +32,8 @@ namespace Lanmerio.Common.Ecom.Search.Infrastructure
 
       foreach (var itemDto in dto.Items)
       {
-        // Every entry uses the same key, so Add throws on a second item; only zero or one item
-        // maps without error.
-        items.Add("blank", itemDto.Map());
+        // The first entry keeps the "blank" key; later entries get the key with their position appended.
+        items.Add(items.Count == 0 ? "blank" : "blank" + items.Count, itemDto.Map());
       }
 
       return items;
