@@ -35,6 +35,8 @@ namespace Lanmerio.Common.Ecom.Search
 
         private readonly CompositeDisposable _pauseDisposables = new CompositeDisposable();
 
+        private readonly SerialDisposable _resultsDisposable = new SerialDisposable();
+
         private readonly ILogService _logService;
         private readonly SearchProductsManager _searchManager;
         private readonly SearchProductsRepository _searchRepository;
@@ -356,14 +358,17 @@ namespace Lanmerio.Common.Ecom.Search
             // Every change to the shared result collection rebuilds the whole list of item view
             // models. StartWithDefault runs that rebuild once immediately, so results already in
             // the repository show up when the screen starts. The item view models register their
-            // disposables with CloseDisposable, so they are kept until the screen closes, not just
-            // until the next rebuild.
+            // disposables with a per-rebuild container, which is released on the next rebuild or
+            // when the screen closes.
+            CloseDisposable.Add(_resultsDisposable);
             _searchRepository.CurrentSearchResults.CollectionChangedAsObservable()
                 .StartWithDefault()
                 .Subscribe(_ =>
                 {
+                    var itemDisposables = new CompositeDisposable();
                     SearchProductResults = _searchRepository.CurrentSearchResults
-                        .Select(p => _viewModelFactory(p, CloseDisposable)).ToList();
+                        .Select(p => _viewModelFactory(p, itemDisposables)).ToList();
+                    _resultsDisposable.Disposable = itemDisposables;
 
                     // The count shows the number of products currently in the repository
                     // collection; an empty search shows a count of zero.

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reactive.Disposables;
 using System.Threading.Tasks;
 using AsyncAwaitBestPractices;
 using Lanmerio.Common.AdminTool;
@@ -14,6 +15,7 @@ using Lanmerio.Common.Common.Models;
 using Lanmerio.Common.Ecom.ProducModels;
 using Lanmerio.Common.Ecom.ProducModels.ViewModels;
 using Lanmerio.Common.Ecom.Products.ViewModels.Filters;
+using Lanmerio.Common.Extensions;
 using Lanmerio.Common.Promotions;
 using CSharpFunctionalExtensions;
 
@@ -38,6 +40,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
         private string _errorMessage = string.Empty;
         private int _totalCount;
         private bool _isLoadingMore;
+        private readonly CompositeDisposable _itemDisposables = new CompositeDisposable();
 
         public ProductsViewModel(BrokerToken brokerToken,
             IProductsManager productsManager,
@@ -51,6 +54,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
             _errorTranslator = errorTranslator;
             _itemFactory = itemFactory;
             _productsListDataStore = productsListDataStore;
+            _itemDisposables.AddTo(CloseDisposable);
         }
 
         protected override string ScreenName => "Item_list";
@@ -159,6 +163,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
         {
             State = VisualState.InProgress;
             Products.Clear();
+            _itemDisposables.Clear();
             _totalCount = 0;
             await LoadPage(0).ConfigureAwait(false);
         }
@@ -181,7 +186,7 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels
 
             var items = result.Value?.Items ?? new List<Product>();
             _totalCount = result.Value?.TotalCount ?? 0;
-            Products.AddRange(items.Select(p => _itemFactory(p, CloseDisposable)));
+            Products.AddRange(items.Select(p => _itemFactory(p, _itemDisposables)));
             RaisePropertyChanged(nameof(CanLoadMore));
             State = Products.Any() ? VisualState.Default : VisualState.Empty;
         }
