@@ -45,6 +45,7 @@ namespace Lanmerio.Common.Ecom
 			if (Math.Abs(newQty) < 0.0001)
 			{
 				await _cart.RemoveItem(productOffer);
+				return;
 			}
 
 			await _cart.ChangeItemQty(productOffer, newQty);
