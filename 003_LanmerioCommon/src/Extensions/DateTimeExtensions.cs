@@ -58,12 +58,12 @@ namespace Lanmerio.Common.Extensions
 
         public static string ToProcessingFormat(this DateTime dateTime)
         {
-            return string.Format("{0:yyyy-MM-ddTH:mm:ss.fffZ}", dateTime);
+            return string.Format("{0:yyyy-MM-ddTHH:mm:ss.fffZ}", dateTime.ToUniversalTime());
         }
 
         public static int ToTimestamp(this DateTime dateTime)
         {
-            var sinceEpoch = DateTime.UtcNow - new DateTime(1970, 1, 1);
+            var sinceEpoch = dateTime.ToUniversalTime() - new DateTime(1970, 1, 1);
 
             return (int) sinceEpoch.TotalSeconds;
         }
@@ -116,17 +116,18 @@ namespace Lanmerio.Common.Extensions
         public static string GetTodayTomorrowOrDate(this DateTimeOffset dateTime)
         {
             string s;
-            // Days are compared by DayOfYear against local DateTimeOffset.Now. Past days fall
+            // Days are compared by calendar date against local DateTimeOffset.Now. Past days fall
             // through to an empty string.
-            if (dateTime.DayOfYear == DateTimeOffset.Now.DayOfYear)
+            var days = (dateTime.Date - DateTimeOffset.Now.Date).Days;
+            if (days == 0)
             {
                 s = "сегодня";
             }
-            else if (dateTime.DayOfYear - DateTimeOffset.Now.DayOfYear == 1)
+            else if (days == 1)
             {
                 s = "завтра";
             }
-            else if (dateTime.DayOfYear - DateTimeOffset.Now.DayOfYear >= 2)
+            else if (days >= 2)
             {
                 s = dateTime.ToString("dd.MM");
             }
