@@ -15,7 +15,7 @@ namespace Lanmerio.Common.Extensions
             // is returned.
             var descriptionAttributes =
                 (DescriptionAttribute[])source.GetType().GetField(source.ToString())
-                    .GetCustomAttributes(typeof(DescriptionAttribute), false);
+                    ?.GetCustomAttributes(typeof(DescriptionAttribute), false);
 
             if (descriptionAttributes == null || descriptionAttributes.Length == 0)
             {
