@@ -71,13 +71,20 @@ namespace Lanmerio.Common.Extensions
             {
                 var current = @this[currentIdx];
 
+                if (currentIdx < targetState.Count && targetState[currentIdx].Equals(current))
+                {
+                    continue;
+                }
+
                 for (int targetIdx = 0; targetIdx < targetState.Count; targetIdx++)
                 {
-                    if (currentIdx != targetIdx)
+                    if (currentIdx != targetIdx && targetIdx < @this.Count && !@this[targetIdx].Equals(current))
                     {
                         if (targetState[targetIdx].Equals(current))
                         {
                             @this.Move(currentIdx, targetIdx);
+                            currentIdx--;
+                            break;
                         }
                     }
                 }
