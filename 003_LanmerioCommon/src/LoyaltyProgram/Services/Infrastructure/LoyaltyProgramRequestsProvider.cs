@@ -84,7 +84,7 @@ namespace Lanmerio.Common.LoyaltyProgram.Services.Infrastructure
             var dto = new LoyaltyCardRolloutDto
             {
                 FirstName = _userContext.Profile?.FirstName,
-                LastName = string.IsNullOrWhiteSpace(_userContext.Profile?.LastName) ? _userContext.Profile?.FirstName.ToArray().FirstOrDefault().ToString() : _userContext.Profile?.LastName.ToArray().FirstOrDefault().ToString(),
+                LastName = string.IsNullOrWhiteSpace(_userContext.Profile?.LastName) ? (string.IsNullOrEmpty(_userContext.Profile?.FirstName) ? null : _userContext.Profile.FirstName.Substring(0, 1)) : _userContext.Profile?.LastName.ToArray().FirstOrDefault().ToString(),
                 BirthDate = _userContext.Profile?.Birthday?.ToString("yyyy-MM-dd"),
                 Permissions = new LoyaltyCardRolloutPermissionsDto()
             };
