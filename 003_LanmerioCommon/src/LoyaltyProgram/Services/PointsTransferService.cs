@@ -69,7 +69,8 @@ namespace Lanmerio.Common.LoyaltyProgram.Services
                 t => _loyaltyProgramApi.PointsTransferToLanmerioFund((string)tokenResult.Value, amount, t)).ConfigureAwait(false);
             if (result.IsFailure && result.Error.Message == string.Empty)
             {
-                Result.Success<int, DomainError>(result.Value.Error);
+                return result
+                    .Map(dto => dto, err => new PointsTransactionError(err.ToBaseDomainError()));
             }
 
             // Whatever the check above saw, the returned value is this mapped result.
