@@ -267,8 +267,7 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard
           
                 // Both regular and express points must be exactly zero. Stamps are not considered
                 // here.
-                if (result.Value.PointsAmount == decimal.Zero && result.Value.EPointsAmount == decimal.Zero)
-                    IsBalanceEmpty = true;
+                IsBalanceEmpty = result.Value.PointsAmount == decimal.Zero && result.Value.EPointsAmount == decimal.Zero;
 
                 // For these statuses the method hands off to the login manager and returns early.
                 // MessageText is then not updated and _isInitialized stays unset, so Refresh does
@@ -302,8 +301,9 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.NewLoyaltyCard
                     $"до {points.ExpirationDate:dd.MM.yy}";
             }
 
-            // This overwrites the empty flag set from the balance above, for both control types.
-            IsBalanceEmpty = pointsExpResult.IsFailure;
+            // Without a balance, the empty flag follows the expiration result, for both control types.
+            if (!result.IsSuccess)
+                IsBalanceEmpty = pointsExpResult.IsFailure;
 
             // In Balance mode the update time replaces any message. The expiration text above only
             // applies in Expiration mode.
