@@ -146,8 +146,9 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.PointsExpiration
                 return;
             }
 
-            // AddRange appends without clearing first, so a retry after a successful load would
-            // duplicate rows.
+            // AddRange appends, so clearing first keeps a retry after a successful load from
+            // duplicating rows.
+            ItemsCollection.Clear();
             ItemsCollection.AddRange(loadBalanceHistoryTask.Result.Value);
 
             IsDataLoaded = true;
