@@ -191,9 +191,9 @@ namespace ObservableLinq
             {
                 for (var i = 0; i < oldIndex; i++)
                 {
-                    // Scans backward from the group's own slot toward the start and stops at the
+                    // Scans backward from the slot before the group toward the start and stops at the
                     // first group that starts before it in the source.
-                    var idx = oldIndex - i;
+                    var idx = oldIndex - i - 1;
                     var prevGroup = (ObservableGrouping<TKey, TElement>)Items[idx];
                     if (sourceIndex > prevGroup.StartIndex)
                         break;
@@ -218,9 +218,8 @@ namespace ObservableLinq
             if (newIndex != oldIndex)
             {
                 MoveItem(oldIndex, newIndex);
-                // Stores the list position here, not a source index, which later moves compare
-                // against source indexes.
-                existingGrouping.StartIndex = newIndex;
+                // Stores the group's current source index, which later moves compare against.
+                existingGrouping.StartIndex = sourceIndex;
                 return true;
             }
 
@@ -315,9 +314,8 @@ namespace ObservableLinq
 
         private void OnSourceCollectionResetEvent(NotifyCollectionChangedEventArgs e)
         {
-            // Reset events normally carry no NewItems, so this rebuild often yields no groups at
-            // all.
-            var groupedItems = (e.NewItems?.Cast<TElement>() ?? Enumerable.Empty<TElement>()).GroupBy(_keySelector, (key, elements) => new ObservableGrouping<TKey, TElement>(key, elements));
+            // Reset events normally carry no NewItems, so the rebuild reads the whole source.
+            var groupedItems = _source.GroupBy(_keySelector, (key, elements) => new ObservableGrouping<TKey, TElement>(key, elements));
 
             // Counted before clearing; Count() enumerates the lazy grouping a first time, and
             // AddRange enumerates it again, building new group objects.
