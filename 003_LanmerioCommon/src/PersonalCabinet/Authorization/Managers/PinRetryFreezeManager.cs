@@ -18,10 +18,15 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization.Managers
             get
             {
                 var datetimeString = PreferencesEx.Get<string>(REQUEST_PIN_FREEZE_TIME_CACHE_KEY, null);
-                // The stored string is parsed back with Convert.ToDateTime, which goes by the
-                // current culture, so the value reads back correctly only while the culture used
-                // to write it is unchanged.
-                return datetimeString != null ? (DateTime?)Convert.ToDateTime(datetimeString) : null;
+                // The stored string is written in the round-trip format with the invariant culture,
+                // so it reads back the same whatever the current culture. Older values written in
+                // the current culture are still tried; an unreadable value counts as no freeze.
+                if (datetimeString == null)
+                    return null;
+                if (DateTime.TryParseExact(datetimeString, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out var parsed)
+                    || DateTime.TryParse(datetimeString, CultureInfo.CurrentCulture, DateTimeStyles.None, out parsed))
+                    return parsed;
+                return null;
             }
             set
             {
@@ -32,7 +37,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization.Managers
                 else
                 {
                     PreferencesEx.Set(REQUEST_PIN_FREEZE_TIME_CACHE_KEY,
-                        value.Value.ToString(CultureInfo.CurrentCulture));
+                        value.Value.ToString("o", CultureInfo.InvariantCulture));
                 }
             }
         }
