@@ -63,5 +63,34 @@ namespace Lanmerio.Tests.Loyalty
                 Leave();
             }
         }
+
+        [Fact]
+        public void CardOption_AMemberWithoutACard_GetsAVirtualCardAtSignIn_AndIsSignedIn()
+        {
+            var card = Card(NoCard);
+            var account = AccountSteps.Accounts.Accounts[NoCard];
+            // A member of the programme whose card is gone: a virtual card is issued on signing in.
+            account.Card = null;
+            try
+            {
+                AccountSteps.OpenCodeScreen(NoCard);
+                AccountSteps.EnterCode(AccountSteps.SentCode(NoCard));
+                Assert.True(AccountSteps.WaitForServer(() => AccountSteps.SignedInDialog != null));
+                Assert.NotNull(account.Card);
+                AccountSteps.SignedInDialog.RequireView().FindViewById<Button>(Resource.Id.login_successful_proceed_button).PerformClick();
+                Assert.True(TestApp.WaitFor(() => AccountSteps.SignInSheet == null && AccountSteps.SignedInDialog == null));
+
+                TestApp.OpenTab(Resource.Id.cashback_graph);
+                Assert.True(TestApp.WaitFor(() => Screen() == "LoyaltyTabFragment"), "the member is not signed in");
+                Assert.True(TestApp.WaitFor(() => Text(TestApp.CurrentScreen(), Resource.Id.loyalty_card_view_points) == ((int)Points(NoCard)).ToString()));
+            }
+            finally
+            {
+                account.Card = card;
+                account.Profile.LoyaltyId = null;
+                AccountSteps.LeaveAsGuest();
+                Leave();
+            }
+        }
     }
 }

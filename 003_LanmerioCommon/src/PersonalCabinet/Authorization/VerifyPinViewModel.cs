@@ -655,6 +655,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 				{
 					_infoMessageService.ShowSnackbar("Произошла неизвестная ошибка", SnackbarImage.Error);
 				}
+				await _userContext.LogIn();
 				_infoMessageService.ShowSuccessfulLogin(new SuccessfulLoginViewModel.Parameter(isFirstLogin: true));
 			}
 			else
