@@ -42,9 +42,12 @@ namespace Lanmerio.Common.PersonalCabinet.Interactors
                 }
             }
 
-            // Reached on success and also when GetProfile fails, so LogIn runs even when the
-            // profile could not be loaded.
-            await _userContext.LogIn().ConfigureAwait(false);
+            // Reached on success and also when GetProfile fails; LogIn runs only when the profile
+            // was loaded.
+            if (profileResult.IsSuccess)
+            {
+                await _userContext.LogIn().ConfigureAwait(false);
+            }
 
             return profileResult.Map(mdl => Unit.Default, err => err);
         }
