@@ -205,11 +205,12 @@ namespace Lanmerio.Common.Profile.DateOfBirthSelection
             if (_initialDate.HasValue)
             {
                 // An initial date later than the adult limit is reported and dropped. The lists
-                // are then built with no preselection. The _current* fields still hold its parts.
+                // are then built with no preselection. The _current* fields are reset to unselected.
                 if (_initialDate.Value.Date > _maxPossibleDate)
                 {
                     await ShowWrongSystemDateError(DateOfBirthSelectorInitializationErrorType.WrongInitialDate);
                     _initialDate = null;
+                    _currentYear = _currentMonth = _currentDay = -1;
                 }
             }
 
