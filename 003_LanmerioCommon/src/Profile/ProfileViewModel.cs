@@ -421,8 +421,7 @@ namespace Lanmerio.Common.Profile
             _navigationService = navigationService;
             _supportChatMessageManager = supportChatMessageManager;
 
-            // UserMuid is formatted only here; later profile changes raise its change notification
-            // but do not rebuild the text, so it keeps the account id seen at construction.
+            // UserMuid is formatted here and rebuilt on every later profile change.
             UserMuid = $"Номер клиента: {_userContext.Profile?.MagentoAccountId}";
 
             // StartWith pushes the current profile at once, so the name and number bindings
@@ -432,7 +431,7 @@ namespace Lanmerio.Common.Profile
                 .StartWith(_userContext.Profile)
                 .Subscribe((profile) =>
                 {
-                    RaisePropertyChanged(nameof(UserMuid));
+                    UserMuid = $"Номер клиента: {profile?.MagentoAccountId}";
                     RaisePropertyChanged(nameof(UserName));
                     RaisePropertyChanged(nameof(IsAuthorized));
                 }).AddTo(CloseDisposable);
@@ -461,11 +460,11 @@ namespace Lanmerio.Common.Profile
 
         public void OnUserCarsClick()
         {
-            // Onboarding is shown once per install, and only when the active store has no car
+            // Onboarding is shown once per install, and only when the active store has car
             // pickup and the user has no cars; the flag is saved before navigating so it is not
             // shown twice.
             var showOnboarding = !Xamarin.Essentials.Preferences.Get(IS_ONBOARDING_SHOWED_CACHE_KEY, false)
-                                 && !_ecomContext.ActiveStore.HasCarPickup
+                                 && _ecomContext.ActiveStore.HasCarPickup
                                  && _carsRepository.Cars.Count == 0;
 
             if (showOnboarding)
@@ -695,8 +694,8 @@ namespace Lanmerio.Common.Profile
             AppAnalytics.Firebase.Screen("profile_auth", "Профиль");
 
             IsCarsViewVisible = _ecomContext.ActiveStore.HasCarPickup;
-            // Profile is assumed to be non-null here; a null profile throws on resume.
-            IsSocialStatusViewVisible = !_userContext.Profile!.IsLanmerioEmployee;
+            // A null profile counts as a non-employee.
+            IsSocialStatusViewVisible = !(_userContext.Profile?.IsLanmerioEmployee ?? false);
         }
 
         public void OnEmailClientsNotFound()
