@@ -156,6 +156,13 @@ namespace Lanmerio.Common.Profile.Stores
                 ? await _storeRepository.FromCacheOrApiAsync(query)
                 : await _storeRepository.FromCacheOrApiAsync(query, location: _currentGeoPosition);
 
+            // The query was shortened below the minimum while waiting, so the results stay cleared.
+            if (SearchQuery.Length < MinSearchQueryLength)
+            {
+                SearchState = SearchVisualState.Content;
+                return;
+            }
+
             // A failure and an empty result both show NotFound but keep the previous
             // SearchProductResults in place.
             if (result.IsFailure)
