@@ -337,7 +337,7 @@ namespace Lanmerio.Common.Profile.UserCards
         }
 
         /// <summary>
-        /// On failure the state is left as InProgress and only a snackbar is shown; on success the
+        /// On failure the state returns to Default and a snackbar is shown; on success the
         /// full list is reloaded, which resets the state.
         /// </summary>
         private async Task DeleteCard(int id)
@@ -348,6 +348,7 @@ namespace Lanmerio.Common.Profile.UserCards
 
             if (result.IsFailure)
             {
+                State = VisualState.Default;
                 _infoMessageService.ShowSnackbar("Произошла ошибка во время удаления карты.", SnackbarImage.Error);
             }
             else
