@@ -17,7 +17,7 @@ namespace Org.Koin.Core.Context {
         [Register("INSTANCE")]
         public static GlobalContext Instance => Java.Lang.Object.GetObject<GlobalContext>(
             _members.StaticFields.GetObjectValue("INSTANCE.Lorg/koin/core/context/GlobalContext;").Handle,
-            JniHandleOwnership.DoNotTransfer
+            JniHandleOwnership.TransferLocalRef
         );
 
         internal static IntPtr class_ref => _members.JniPeerType.PeerReference.Handle;
