@@ -53,6 +53,9 @@ namespace Lanmerio.Tests.Cart
             }
             finally
             {
+                // The account's store on the server goes back to none, so the tests after this one
+                // that sign in without emptying the cart are not served the other city's offers.
+                Shopper().StoreId = null;
                 Leave();
             }
         }
