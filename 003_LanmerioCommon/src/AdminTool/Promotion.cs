@@ -43,7 +43,7 @@ namespace Lanmerio.Common.AdminTool
             string picture,
             long? beginsOn, 
             long? endsOn, 
-            string categoryСode, 
+            string categoryCode, 
             string categoryTitle,
             string categoryDescription,
             string categoryLinkText,
@@ -63,7 +63,7 @@ namespace Lanmerio.Common.AdminTool
             // converter.
             BeginsOn = Helpers.TimeHelper.ConvertFromUnixTimestamp(beginsOn ?? 0);
             EndsOn = Helpers.TimeHelper.ConvertFromUnixTimestamp(endsOn ?? 0);
-            CategoryCode = categoryСode;
+            CategoryCode = categoryCode;
             CategoryTitle = categoryTitle;
             CategoryDescription = categoryDescription;
             CategoryLinkText = categoryLinkText;

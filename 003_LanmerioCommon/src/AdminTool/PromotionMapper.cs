@@ -23,7 +23,7 @@ namespace Lanmerio.Common.AdminTool
                 dto.Picture,
                 dto.BeginsOn,
                 dto.EndsOn,
-                dto.СategoryСode,
+                dto.CategoryCode,
                 dto.CategoryTitle,
                 dto.CategoryDescription,
                 dto.CategoryLinkText,

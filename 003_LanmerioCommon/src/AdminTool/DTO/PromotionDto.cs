@@ -17,7 +17,7 @@ namespace Lanmerio.Common.AdminTool.DTO
         public long? BeginsOn { get; set; }
         
         [JsonProperty("category_code")]
-        public string СategoryСode { get; set; }
+        public string CategoryCode { get; set; }
         
         [JsonProperty("category_title")]
         public string CategoryTitle { get; set; }

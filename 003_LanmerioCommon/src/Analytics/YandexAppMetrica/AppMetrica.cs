@@ -335,7 +335,7 @@ namespace Lanmerio.Common.Analytics.YandexAppMetrica
             TrackEvent("ScanLoyaltyError", "");
         }
 
-        public void СreateLoyaltyVirtualCard()
+        public void CreateLoyaltyVirtualCard()
         {
             TrackEvent("СreateLoyaltyVirtualCard", "");
         }

@@ -125,7 +125,7 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.CardRollout
         public async void OnCreateVirtual()
         {
             AppAnalytics.Firebase.ButtonClick("loyality_create_virtual_card", ScreenName);
-            AppAnalytics.AppMetrica.СreateLoyaltyVirtualCard();
+            AppAnalytics.AppMetrica.CreateLoyaltyVirtualCard();
             _parameter.CardRolloutType = LoyaltyCardRolloutType.Virtual;
 
             // Both block flows reissue the card before moving on. Navigation happens even if the
