@@ -184,17 +184,17 @@ namespace Lanmerio.Android
 
             var qrCodeImageView = _qrCodeSplashLayout.RequireView<ImageView>(Resource.Id.image_loyaltyCard);
             var loyaltyStoreCard = _qrCodeSplashLayout.RequireView<TextView>(Resource.Id.text_lanmerioClubCard);
-            var className = _qrCodeSplashLayout.RequireView<TextView>(Resource.Id.tv_cardDescription);
+            var cardDescription = _qrCodeSplashLayout.RequireView<TextView>(Resource.Id.tv_cardDescription);
 
             // Screens 640 dp tall or less get the shorter subtitle; if display metrics are
             // missing, int.MaxValue forces the normal text.
-            className.Text = Converter.PxToDp(Resources?.DisplayMetrics?.HeightPixels ?? int.MaxValue) <= 640
+            cardDescription.Text = Converter.PxToDp(Resources?.DisplayMetrics?.HeightPixels ?? int.MaxValue) <= 640
                 ? vm.LoyaltyCardSubTextForSmallDisplays
                 : vm.LoyaltyCardSubText;
 
             qrCodeImageView.Visibility = ViewStates.Visible;
             loyaltyStoreCard.Visibility = ViewStates.Visible;
-            className.Visibility = ViewStates.Visible;
+            cardDescription.Visibility = ViewStates.Visible;
 
             qrCodeImageView.SetPDF417Code(qrCode);
         }
@@ -220,8 +220,8 @@ namespace Lanmerio.Android
 
         private void OpenQRCode(Unit unit)
         {
-            var viewModel = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<LoyaltyCardPdf417PortraitFragment>();
-            viewModel.Show(SupportFragmentManager, viewModel.Tag);
+            var cardFragment = DI.ResolverBecauseConstructorInjectionIsNotPossible.Resolve<LoyaltyCardPdf417PortraitFragment>();
+            cardFragment.Show(SupportFragmentManager, cardFragment.Tag);
         }
 
         private void GoToMainActivity(Unit unit)

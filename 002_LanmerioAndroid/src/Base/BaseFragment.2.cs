@@ -196,13 +196,13 @@ namespace Lanmerio.Android.Base
             // The last entry is the most recently added fragment. A dialog or any later screen
             // added there makes this false.
             Fragment? topFragment = containerFragment?.ChildFragmentManager?.Fragments?.LastOrDefault();
-            var isNoDialogsOnTop0 = false;
+            var noDialogsOnTop = false;
             if (topFragment != null && topFragment == this)
             {
-                isNoDialogsOnTop0 = true;
+                noDialogsOnTop = true;
             }
 
-            return isTopFragment && isNoDialogsOnTop0;
+            return isTopFragment && noDialogsOnTop;
         }
 
         private T CreateViewModel()

@@ -431,7 +431,7 @@ namespace Lanmerio.Android.Catalog
         public static void ShowQtyInputDialog(
             ProductItemViewModel vm,
             LayoutInflater layoutInflater,
-            Context ontext
+            Context context
         )
         {
             // Inflating with a null parent drops the layout's root params, and the dialog lays out
@@ -470,7 +470,7 @@ namespace Lanmerio.Android.Catalog
             var dismissAndCancelListener = new DialogInterfaceOnDismissListener(
                 () => input.TextChanged -= TextChangeListener);
 
-            var dialog = new AlertDialog.Builder(ontext)
+            var dialog = new AlertDialog.Builder(context)
                 .SetTitle(vm.QtyDialogTitle)
                 .SetMessage(vm.Name)
                 .SetPositiveButton(vm.QtyDialogDone, async (a, b) => await vm.OnChangeQtyDoneButtonClick(vm))

@@ -91,12 +91,12 @@ class DevMenuFragment : BaseToolbarFragment<DevMenuViewModel>
         var openLogs = View.FindViewById<ConstraintLayout>(Resource.Id.open_logs);
         // Both rows reuse one included layout, so each button is found inside its own container
         // under the shared id "button".
-        var computableOpenLogs = openLogs.FindViewById<Button>(Resource.Id.button);
+        var openLogsButton = openLogs.FindViewById<Button>(Resource.Id.button);
         var resetCache = View.FindViewById<ConstraintLayout>(Resource.Id.reset_cache);
         _resetCacheButton = resetCache.FindViewById<Button>(Resource.Id.button)!;
 
         _saveButton.Text = ViewModel.SaveButtonText;
-        computableOpenLogs.Text = ViewModel.OpenLogsButtonText;
+        openLogsButton.Text = ViewModel.OpenLogsButtonText;
         _resetCacheButton.Text = ViewModel.ResetCacheButtonText;
 
         var adapter = new ArrayAdapter<string>(RequireContext(), Resource.Layout.spiner_bold_28nm, ViewModel.EnvironmentVariants);
@@ -113,7 +113,7 @@ class DevMenuFragment : BaseToolbarFragment<DevMenuViewModel>
                 () => CanResetCache == ViewModel.CanResetCache,
                 EBind.EqualityFlag.TwoWay,
                 () => _environmentSpinner.SelectedItemPosition == ViewModel.SelectedEnvironment,
-                { computableOpenLogs, "Click", OpenLogs },
+                { openLogsButton, "Click", OpenLogs },
                 { _saveButton, "Click", () => SaveChanges() },
                 { _resetCacheButton, "Click", () => ResetCache() },
             }.AutoDispose(ViewLifecycleOwner, Lifecycle.Event.OnDestroy);

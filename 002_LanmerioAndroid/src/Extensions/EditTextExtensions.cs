@@ -34,10 +34,10 @@ namespace Lanmerio.Android.Extensions
 
                     var textViewEditorClass = editorObject.Class;
                 
-                    var preDrawListenerDisabledSel = textViewEditorClass.GetDeclaredField("mSelectHandleCenter");
+                    var selectHandleCenterField = textViewEditorClass.GetDeclaredField("mSelectHandleCenter");
 
-                    preDrawListenerDisabledSel.Accessible = true;
-                    preDrawListenerDisabledSel.Set(editorObject, handle);
+                    selectHandleCenterField.Accessible = true;
+                    selectHandleCenterField.Set(editorObject, handle);
                 }
 
             }

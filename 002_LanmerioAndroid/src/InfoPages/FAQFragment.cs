@@ -42,17 +42,17 @@ namespace Lanmerio.Android.InfoPages
 
 			var loadingView       = view.FindViewById(Resource.Id.loading_success);
 			var sucessView        = view.FindViewById(Resource.Id.loading_error);
-			var contentView       = view.FindViewById(Resource.Id.screen_content);
-            var errorMessage      = contentView.FindViewById<TextView>(Resource.Id.error_message);
-			var errorHint         = contentView.FindViewById<TextView>(Resource.Id.error_hint);
-			var retryButton       = contentView.FindViewById<Button>(Resource.Id.retry_button2);
-            var retryButton2       = contentView.RequireView<Button>(Resource.Id.retry_button);
+			var errorView         = view.FindViewById(Resource.Id.screen_content);
+            var errorMessage      = errorView.FindViewById<TextView>(Resource.Id.error_message);
+			var errorHint         = errorView.FindViewById<TextView>(Resource.Id.error_hint);
+			var retryButton       = errorView.FindViewById<Button>(Resource.Id.retry_button2);
+            var showCardButton     = errorView.RequireView<Button>(Resource.Id.retry_button);
 
             var visibilitySwitch = new VisibilitySwitch.VisibilitySwitch<FAQViewModel.VisualState>(ViewModel.State)
             {
                 { FAQViewModel.VisualState.Loading, loadingView },
                 { FAQViewModel.VisualState.Normal, sucessView },
-                { FAQViewModel.VisualState.Error, contentView }
+                { FAQViewModel.VisualState.Error, errorView }
             };
 
             retryButton.Text = ViewModel.ErrorButtonText;
@@ -64,7 +64,7 @@ namespace Lanmerio.Android.InfoPages
 				{ () => errorHint.Text == ViewModel.ErrorMessage},
                 { () => visibilitySwitch.SwitchState(ViewModel.State) },
 				{ retryButton, nameof(retryButton.Click), ViewModel.RetryClick },
-                { retryButton2, nameof(retryButton2.Click), () => Show<LoyaltyCardPdf417PortraitFragment>() }
+                { showCardButton, nameof(showCardButton.Click), () => Show<LoyaltyCardPdf417PortraitFragment>() }
             };
             // Disposal is tied to the view lifecycle so bindings do not outlive the view.
             eBinding.AutoDisposeOnDestroy(ViewLifecycleOwner);
@@ -94,7 +94,7 @@ namespace Lanmerio.Android.InfoPages
             var eBinding = new EBinding
 				{
 					{ () => answerLabel.Visibility == Converter.BoolToVisible(entry.isExpanded) },
-					{ holder.ItemView, "Click", () => GetAction(entry, position) },
+					{ holder.ItemView, "Click", () => ToggleEntry(entry, position) },
 				}
 				.AddTo(disposable);
 
@@ -106,7 +106,7 @@ namespace Lanmerio.Android.InfoPages
         /// binding. When expanding, it scrolls toward the next row so the opened answer comes into
         /// view.
         /// </summary>
-        private void GetAction(FAQEntry entry, int position)
+        private void ToggleEntry(FAQEntry entry, int position)
         {
             entry.isExpanded = !entry.isExpanded;
             if (entry.isExpanded) _faqList.SmoothScrollToPosition(position + 1);

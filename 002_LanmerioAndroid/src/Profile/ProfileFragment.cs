@@ -360,19 +360,19 @@ namespace Lanmerio.Android.Profile
         /// </summary>
         private void NavigateToSocialStatus(bool isConfirmedStatus)
         {
-            BaseBottomSheetDialogFragment? kek = null;
+            BaseBottomSheetDialogFragment? socialStatusSheet = null;
             if (isConfirmedStatus)
             {
-                kek = _fragmentFactory.Instantiate<ConfirmedSocialStatusFragment>();
+                socialStatusSheet = _fragmentFactory.Instantiate<ConfirmedSocialStatusFragment>();
             }
             else
             {
-                kek = _fragmentFactory.Instantiate<UnconfirmedSocialStatusFragment>();
+                socialStatusSheet = _fragmentFactory.Instantiate<UnconfirmedSocialStatusFragment>();
             }
             
             // Activity is null while the fragment is detached, so this must only run when the
             // fragment is attached.
-            kek.Show(Activity.SupportFragmentManager, null);
+            socialStatusSheet.Show(Activity.SupportFragmentManager, null);
         }
 
         private void NavigateToStores(Unit unit)

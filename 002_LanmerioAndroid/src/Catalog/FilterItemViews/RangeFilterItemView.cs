@@ -74,19 +74,19 @@ namespace Lanmerio.Android.Catalog.FilterItemViews
                 _blockView.Visibility = ViewModel.Filter?.Disabled?.ToVisibility() ?? ViewStates.Gone;
             }).AddTo(Disposables);
 
-            var bnds = new EBinding();
+            var bindings = new EBinding();
 
-            bnds.Add(EqualityFlag.OneWay);
-            bnds.Add(() => _rangeSlider.SetSelectedMinValue((float)ViewModel.SelectedMin, false));
-            bnds.Add(() => _rangeSlider.SetSelectedMaxValue((float)ViewModel.SelectedMax, false));
+            bindings.Add(EqualityFlag.OneWay);
+            bindings.Add(() => _rangeSlider.SetSelectedMinValue((float)ViewModel.SelectedMin, false));
+            bindings.Add(() => _rangeSlider.SetSelectedMaxValue((float)ViewModel.SelectedMax, false));
 
             // Text fields only write into SelectedMinText and SelectedMaxText here. Typed values
             // reach the selection only through the focus handlers below.
-            bnds.Add(EqualityFlag.OneWayToSource);
-            bnds.Add(() => _fromText.Text == ViewModel.SelectedMinText);
-            bnds.Add(() => _toText.Text == ViewModel.SelectedMaxText);
+            bindings.Add(EqualityFlag.OneWayToSource);
+            bindings.Add(() => _fromText.Text == ViewModel.SelectedMinText);
+            bindings.Add(() => _toText.Text == ViewModel.SelectedMaxText);
 
-            bnds.AddTo(Disposables);
+            bindings.AddTo(Disposables);
 
             EventHandler minChanged = (sender, args) =>
             {

@@ -294,7 +294,7 @@ namespace Lanmerio.Android.Ecom.Cart
                 () => ViewModel.Flat == flatInput.Text,
                 () => ViewModel.Intercom == intercomInput.Text,
                 () => ViewModel.Comment == commentInput.Text,
-                () => IsDeliveryToDoorAvaliable(ViewModel.HasDeliveryToDoor),
+                () => SetDeliveryToDoorVisible(ViewModel.HasDeliveryToDoor),
                 () => _hasDeliveryToDoorCheckBox.Checked == ViewModel.DeliveryToDoor,
                 () => _deliveryDateTimeInput.Text == ViewModel.SelectedDeliveryDate,
                 () => ResetErrorStateIfNeccessary(_deliveryDateTimeInputLayout, _deliveryDateTimeInput, ViewModel.DeliveryError),

@@ -42,9 +42,9 @@ namespace Lanmerio.Android.Ecom.Cart
         BaseFragment<CheckoutViewModel>,
         IFragmentResultReceiver<SelectedDateTime>
     {
-        private void IsDeliveryToDoorAvaliable(bool isDeliveryAvaliable)
+        private void SetDeliveryToDoorVisible(bool isVisible)
         {
-            _hasDeliveryToDoorCheckBox.Visibility = BoolToVisible(isDeliveryAvaliable);
+            _hasDeliveryToDoorCheckBox.Visibility = BoolToVisible(isVisible);
         }
 
         private void SetDeliveryToDoor(bool isDeliveryToDoor)

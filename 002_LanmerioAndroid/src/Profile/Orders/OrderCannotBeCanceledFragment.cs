@@ -61,14 +61,14 @@ namespace Lanmerio.Android.Profile.Orders
 
         private ICharSequence GetCallSupportButtonText()
         {
-            const string greyLevelString = "$";
+            const string iconPlaceholder = "$";
             // The leading "$" is a placeholder replaced by the icon span; the four spaces separate
             // the icon from the text.
-            var text = new SpannableString("$" + "    " + ViewModel.CallSupportButtonText);
+            var text = new SpannableString(iconPlaceholder + "    " + ViewModel.CallSupportButtonText);
             
             // Span covers only the first character (0 to 1), so the icon replaces exactly the "$"
             // and not the label text.
-            text.SetSpan(new ImageSpan(Context, Resource.Drawable.ic_phone_red), 0, greyLevelString.Length,
+            text.SetSpan(new ImageSpan(Context, Resource.Drawable.ic_phone_red), 0, iconPlaceholder.Length,
                 SpanTypes.ExclusiveExclusive);
             
             return text;

@@ -1248,9 +1248,9 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                 .Select(x => x.OldItems)
                 .Subscribe(items =>
                 {
-                    foreach (var potItem in items)
+                    foreach (var removedItem in items)
                     {
-                        if (potItem is IDisposable disposableItem)
+                        if (removedItem is IDisposable disposableItem)
                         {
                             disposableItem.Dispose();
                         }
@@ -1263,9 +1263,9 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
                 .Select(x => x.OldItems)
                 .Subscribe(items =>
                 {
-                    foreach (var potItem in items)
+                    foreach (var removedItem in items)
                     {
-                        if (potItem is IDisposable disposableItem)
+                        if (removedItem is IDisposable disposableItem)
                         {
                             disposableItem.Dispose();
                         }

@@ -342,9 +342,9 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
             State = VisualState.InProgress;
             
             var uri = new Uri(url);
-            var driedOut = HttpUtility.ParseQueryString(uri.Query);
+            var query = HttpUtility.ParseQueryString(uri.Query);
 
-            var orderId = driedOut.Get("orderId");
+            var orderId = query.Get("orderId");
             if (string.IsNullOrEmpty(orderId))
             {
                 _logService.LogError(typeof(CheckoutWebViewModel).Name,
@@ -384,8 +384,8 @@ namespace Lanmerio.Common.Ecom.Cart.ViewModels
         private void OnRedirectToFailureUrl(string url)
         {
             var uri = new Uri(url);
-            var driedOut = HttpUtility.ParseQueryString(uri.Query);
-            var orderId = driedOut.Get("orderId");
+            var query = HttpUtility.ParseQueryString(uri.Query);
+            var orderId = query.Get("orderId");
 
             if (string.IsNullOrEmpty(orderId))
             {

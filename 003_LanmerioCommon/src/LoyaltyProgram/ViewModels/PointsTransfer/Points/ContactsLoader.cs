@@ -26,8 +26,8 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points
 
                 var mappedContactResult = contacts.Select(contact =>
                 {
-                    var jobName = $"{contact.GivenName ?? string.Empty}";
-                    var jobsurname = $"{contact.FamilyName ?? string.Empty}";
+                    var givenName = $"{contact.GivenName ?? string.Empty}";
+                    var familyName = $"{contact.FamilyName ?? string.Empty}";
                     // A number longer than 10 characters is preferred. Otherwise the first
                     // non-blank one is used, otherwise an empty string.
                     var phoneNumber =
@@ -37,7 +37,7 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.PointsTransfer.Points
                         contact.Phones.FirstOrDefault(phone => !string.IsNullOrWhiteSpace(phone.PhoneNumber))
                             ?.PhoneNumber ?? string.Empty;
 
-                    return new ContactViewModel(jobName, jobsurname, phoneNumber);
+                    return new ContactViewModel(givenName, familyName, phoneNumber);
                 })
                     .Where(x => !string.IsNullOrEmpty(x.Phone));
                 

@@ -21,9 +21,9 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetail
         /// <summary>
         /// The argument is passed to the service as the transaction id.
         /// </summary>
-        public async Task<Result<LoyaltyTransactionDetails, DomainError>> GetPurchaseDetails(string transactionDetails)
+        public async Task<Result<LoyaltyTransactionDetails, DomainError>> GetPurchaseDetails(string transactionId)
         {
-            var transDe = await _transactionDetailsService.GetTransactionDetails(transactionDetails);
+            var transDe = await _transactionDetailsService.GetTransactionDetails(transactionId);
             return transDe.IsFailure
                 ? Result.Failure<LoyaltyTransactionDetails, DomainError>(transDe.Error)
                 : Result.Success<LoyaltyTransactionDetails, DomainError>(transDe.Value);
