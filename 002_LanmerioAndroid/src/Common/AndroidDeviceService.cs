@@ -14,7 +14,6 @@ using AndroidX.Core.App;
 using AndroidX.Core.Location;
 using AndroidX.Lifecycle;
 using Lanmerio.Common.Common;
-using TheNotification = AndroidX.Core.App.NotificationCompat;
 using ActivityState = AndroidX.Lifecycle.Lifecycle.State;
 
 namespace Lanmerio.Android.Common

@@ -98,7 +98,7 @@ public class LanmerioSnackbar : BaseTransientBottomBar
             if (parent != null)
             {
                 var p = parent.Parent;
-                parent = (ViewGroup)(p as ViewGroup);
+                parent = p as ViewGroup;
             }
         }
         while (parent != null);

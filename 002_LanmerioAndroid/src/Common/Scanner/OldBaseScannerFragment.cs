@@ -85,7 +85,7 @@ namespace Lanmerio.Android.Common.Scanner
             // StartWith applies the current flag at once, since the property stream only reports
             // later changes; ObserveOn keeps Start and Stop on the main thread.
             ViewModel.OnPropertyChanges(vm => vm.ScannerAnalysisEnabled)
-                     .StartWith(((IScannerViewModel)ViewModel).ScannerAnalysisEnabled)
+                     .StartWith(ViewModel.ScannerAnalysisEnabled)
                      .ObserveOn(MainThread.Scheduler)
                      .Subscribe(SetScannerState).AutoDispose(ViewLifecycleOwner);
         }
@@ -136,7 +136,7 @@ namespace Lanmerio.Android.Common.Scanner
         {
             if (result != null)
             {
-                ((IScannerViewModel) ViewModel).OnBarcodeResult(result.Text);
+                ViewModel.OnBarcodeResult(result.Text);
             }
             return Task.CompletedTask;
         }
@@ -185,7 +185,7 @@ namespace Lanmerio.Android.Common.Scanner
                 .SetMessage(message.Message)
                 .SetPositiveButton("OK", (a, b) =>
                 {
-                    ((IScannerViewModel)ViewModel).OnDialogErrorOkClicked();
+                    ViewModel.OnDialogErrorOkClicked();
                 })
                 .SetCancelable(false)
                 .Show().SetCanceledOnTouchOutside(false);

@@ -91,12 +91,9 @@ namespace Lanmerio.Android.LoyaltyProgram.PointsTransfer
             var _transferRulesLabel = view.FindViewById<TextView>(Resource.Id.fragmentLoyaltyPointsTransferToNumberTransferRulesLabel);
             var _onChangeAmountButton = view.FindViewById<View>(Resource.Id.fragmentLoyaltyPointsTransferToNumberOnChangePointsButton);
 
-            // ScreenTitle, AvailableToTransferText and TransferRulesText are read through casts to
-            // base view model types. The view model must derive from those types, or these lines
-            // throw.
-            ToolbarTitle = ((LoyaltyBaseTransferViewModel)ViewModel).ScreenTitle;
+            ToolbarTitle = ViewModel.ScreenTitle;
             _operationDescriptionLabel.Text = ViewModel.TransferOperationDescriptionText;
-            _availablePointsLabel.Text = ((LoyaltyBaseTransferViewModel)ViewModel).AvailableToTransferText;
+            _availablePointsLabel.Text = ViewModel.AvailableToTransferText;
             // The mask listener replaces plain text handling for the phone field. Every edit
             // reports whether the mask is filled, plus the raw and formatted values, to
             // OnPhoneChanged.
@@ -105,7 +102,7 @@ namespace Lanmerio.Android.LoyaltyProgram.PointsTransfer
             _amountInputLayout.Hint = ViewModel.PointsAmountHint;
             _phoneInputLayout.Hint = ViewModel.PhoneNumberHint;
             _transferButton.Text = ViewModel.TransferButtonText;
-            _transferRulesLabel.Text = ((LoyaltyBaseTransferPointsViewModel)ViewModel).TransferRulesText;
+            _transferRulesLabel.Text = ViewModel.TransferRulesText;
             _amountInput.OnClick(ViewModel.PointsFieldClicked, ViewLifecycleOwner);
             _phoneInput.OnClick(ViewModel.PhoneFieldClicked, ViewLifecycleOwner);
 

@@ -159,11 +159,10 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels.ProductDetails
                 .ConfigureAwait(false);
 
             // Error texts are set before State switches to Error, so a view reacting to Error
-            // reads the new title and message. The cast assumes every loader failure is a
-            // DomainError; any other error type throws here.
+            // reads the new title and message.
             if (result.IsFailure)
             {
-                (ErrorTitle, ErrorMessage) = _errorTranslator.Translate((DomainError)result.Error);
+                (ErrorTitle, ErrorMessage) = _errorTranslator.Translate(result.Error);
             }
 
             // Success and failure both leave InProgress; there is no path that keeps the progress
