@@ -252,8 +252,7 @@ namespace Lanmerio.Android.Firebase
             var flags = (int)(PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
             
             var requestCode = System.Threading.Interlocked.Increment(ref _pendingIntentRequestCode);
-            var pendingIntent = stackBuilder.GetPendingIntent(requestCode, flags)!;
-            return pendingIntent;
+            return stackBuilder.GetPendingIntent(requestCode, flags)!;
         }
 
         // Returns null when the JSON is blank or cannot be parsed.

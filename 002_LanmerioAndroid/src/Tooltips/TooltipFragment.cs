@@ -249,9 +249,7 @@ internal class TooltipFragment : BaseDialogFragment<TooltipViewModel>, IDialogIn
         }
 
         var actualActivity = RequireActivity();
-        var view = actualActivity.FindViewById<ViewGroup>(targetKey.Value);
-
-        return view;
+        return actualActivity.FindViewById<ViewGroup>(targetKey.Value);
     }
 
     private NestedScrollView GetScrollView()
@@ -264,9 +262,7 @@ internal class TooltipFragment : BaseDialogFragment<TooltipViewModel>, IDialogIn
         }
 
         var actualActivity = RequireActivity();
-        var scrollView = actualActivity.FindViewById<NestedScrollView>(scrollKey.Value);
-
-        return scrollView;
+        return actualActivity.FindViewById<NestedScrollView>(scrollKey.Value);
     }
 
     private void DrawTooltip(TooltipTargetType target)

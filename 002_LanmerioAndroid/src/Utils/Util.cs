@@ -12,15 +12,13 @@ namespace Lanmerio.Android.Utils
 		{
 			DisplayMetrics metrics = GetDisplayMetrics();
 			// The float is truncated toward zero, so 3 px at density 2.0 gives 1 dp, not 1.5.
-			int dp = (int)(pixelValue / metrics.Density);
-			return dp;
+			return (int)(pixelValue / metrics.Density);
 		}
 
 		public static float ConvertPixelsToDp(int pixelValue)
 		{
 			DisplayMetrics metrics = GetDisplayMetrics();
-			float dp = pixelValue / metrics.Density;
-			return dp;
+			return pixelValue / metrics.Density;
 		}
 
 		/// <summary>
@@ -29,8 +27,7 @@ namespace Lanmerio.Android.Utils
 		public static int ConvertDpToPixels(float dpValue)
 		{
 			DisplayMetrics metrics = GetDisplayMetrics();
-			int px = (int)(dpValue * metrics.Density);
-			return px;
+			return (int)(dpValue * metrics.Density);
 		}
 
 		/// <summary>

@@ -132,8 +132,7 @@ namespace Lanmerio.Common.Ecom
                 return Result.Success<bool, DomainError>(false);
             }
 
-            Result<bool, DomainError> basketChanged = await _storeService().SetCurrentStore(store.Id, receivingMethod);
-            return basketChanged;
+            return await _storeService().SetCurrentStore(store.Id, receivingMethod);
         }
 
         public Task SyncReceiveMethodQueued(bool forceSyncCurrent = true)

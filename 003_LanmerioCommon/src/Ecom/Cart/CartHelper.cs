@@ -18,8 +18,7 @@ namespace Lanmerio.Common.Ecom.Cart
             var stockDecimal = (decimal)realStock;
             var basketStepDecimal = (decimal)basketStepDouble;
             var remaider = stockDecimal % basketStepDecimal;
-            var computedStock = stockDecimal - remaider;
-            return computedStock;
+            return stockDecimal - remaider;
         }
     }
 }

@@ -53,8 +53,7 @@ namespace Lanmerio.Common.Ecom.Cart
             {
                 return null;
             }
-            var dto = modifications.Select(c => new SelectedModificationDto { Code = c.Code, Value = c.Value?.Key ?? string.Empty }).ToList();
-            return dto;
+            return modifications.Select(c => new SelectedModificationDto { Code = c.Code, Value = c.Value?.Key ?? string.Empty }).ToList();
         }
     }
 }

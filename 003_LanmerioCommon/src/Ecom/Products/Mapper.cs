@@ -30,9 +30,7 @@ namespace Lanmerio.Common.Ecom.Products
 
             // TotalCount comes from the server's Range, not from the number of mapped items, so it
             // can be larger than Items.Count.
-            var result = new ProductResult() {Items = items, TotalCount = dto.Range, IsAdult = isAdult};
-
-            return result;
+            return new ProductResult() {Items = items, TotalCount = dto.Range, IsAdult = isAdult};
         }
 
         public static Product Map(this ProductDto dto)

@@ -100,8 +100,7 @@ namespace Lanmerio.Common.PersonalCabinet.Interactors
             if (hasFail)
                 return Result.Failure<Unit, DomainError>(tokenError);
             
-            var verifyResult = await _personalCabinetService.VerifyPhone(tokenResult.Token, phone, pin);
-            return verifyResult;
+            return await _personalCabinetService.VerifyPhone(tokenResult.Token, phone, pin);
         }
 
         private async Task AfterLoggedIn() => await _profileInteractor.SyncProfile();

@@ -23,10 +23,7 @@ namespace Lanmerio.Common.LoyaltyProgram.ViewModels.MyPurchase.TransactionDetail
         /// </summary>
         public async Task<Result<LoyaltyTransactionDetails, DomainError>> GetPurchaseDetails(string transactionId)
         {
-            var transDe = await _transactionDetailsService.GetTransactionDetails(transactionId);
-            return transDe.IsFailure
-                ? Result.Failure<LoyaltyTransactionDetails, DomainError>(transDe.Error)
-                : Result.Success<LoyaltyTransactionDetails, DomainError>(transDe.Value);
+            return await _transactionDetailsService.GetTransactionDetails(transactionId);
         }
     }
 }
