@@ -21,7 +21,7 @@ namespace Lanmerio.Android.Base
     [Register("lanmerio.Android.Base.BottomNavigationNotAuthHostFragment")]
     internal class BottomNavigationNotAuthHostFragment : BaseFragment<BottomNavigationNotAuthViewModel>
     {
-        protected override int LayoutId => 2131492953;
+        protected override int LayoutId => Resource.Layout.fragment_bottom_navigation_not_auth_host;
 
         private const string CATALOG_CONTAINER_TAG = "CATALOG_CONTAINER_TAG";
         private const string AUTH_CONTAINER_TAG = "AUTH_CONTAINER_TAG";
@@ -46,7 +46,7 @@ namespace Lanmerio.Android.Base
             if (savedInstanceState is null)
             {
                 ChildFragmentManager.BeginTransaction()
-                    .Add(2131297096, _catalogContainerFragment, CATALOG_CONTAINER_TAG)
+                    .Add(Resource.Id.not_auth_catalog_container, _catalogContainerFragment, CATALOG_CONTAINER_TAG)
                     .Commit();
             }
         }
@@ -55,9 +55,9 @@ namespace Lanmerio.Android.Base
         {
             base.OnViewCreated(view, savedInstanceState);
 
-            _bottomNavigation = view.FindViewById<BottomNavigationView>(2131296492);
+            _bottomNavigation = view.FindViewById<BottomNavigationView>(Resource.Id.not_auth_bottom_navigation);
             // The catalogue item is preselected so the bar shows where the user is.
-            _bottomNavigation.SelectedItemId = 2131297352;
+            _bottomNavigation.SelectedItemId = Resource.Id.not_auth_catalog_item;
 
             // The handler is removed when the view lifecycle is destroyed, so recreated views do
             // not stack handlers.

@@ -209,7 +209,7 @@ namespace Lanmerio.Android.Deeplinks
             // instead of hiding the current fragment. Going back therefore depends on the back
             // stack entry, not on a hidden fragment.
             Fragment.Activity.SupportFragmentManager
-                .Replace<PriceCheckerFragment>(2131296491)
+                .Replace<PriceCheckerFragment>(Resource.Id.mainContainer)
                 .AddToBackStack(null)
                 .Commit();
 

@@ -17,7 +17,7 @@ namespace Lanmerio.Android.Extensions
 
             try
             {
-                if ((int)global::Android.OS.Build.VERSION.SdkInt >= 29)
+                if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.Q)
                 {
                     editText.TextSelectHandle = handle;
                     editText.TextSelectHandleLeft = handle;

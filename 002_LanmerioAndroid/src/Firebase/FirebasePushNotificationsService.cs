@@ -196,7 +196,7 @@ namespace Lanmerio.Android.Firebase
 
             // Channels exist from API 26; if the user set this channel's importance to None,
             // nothing is posted.
-            if ((int)global::Android.OS.Build.VERSION.SdkInt >= 26)
+            if (global::Android.OS.Build.VERSION.SdkInt >= global::Android.OS.BuildVersionCodes.O)
             {
                 var notificationChannel = notificationManager.GetNotificationChannel("lanmerio_notification_channel");
 

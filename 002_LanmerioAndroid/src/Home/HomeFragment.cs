@@ -748,7 +748,7 @@ namespace Lanmerio.Android.Home
         {
             ViewModel.OnSearchClicked();
             ParentFragmentManager.BeginTransaction()
-                .Add<SearchProductsResultFragment>(this, containerId: 2131297019)
+                .Add<SearchProductsResultFragment>(this, containerId: Resource.Id.fullTabFrameLayout)
                 .AddToBackStack(null)
                 .Commit();
         }
@@ -800,12 +800,12 @@ namespace Lanmerio.Android.Home
         {
             var builder = new TooltipBuilder();
 
-            builder = builder.AddView(2131297243, TooltipTargetType.SaleAndNews, 0f)
-                .AddView(2131296680, TooltipTargetType.SeasonOffers, -8f)
-                .AddView(2131297586, TooltipTargetType.Offer, -8f)
-                .AddView(2131296938, TooltipTargetType.Recommendations, -8f)
-                .AddView(2131297273, TooltipTargetType.Banner, -8f)
-                .AddView(2131296577, TooltipTargetType.LoyaltyCard, -8f)
+            builder = builder.AddView(Resource.Id.salesAndNewsBtn, TooltipTargetType.SaleAndNews, 0f)
+                .AddView(Resource.Id.seasonOffersList, TooltipTargetType.SeasonOffers, -8f)
+                .AddView(Resource.Id.suggestionBtn, TooltipTargetType.Offer, -8f)
+                .AddView(Resource.Id.recommendationsView, TooltipTargetType.Recommendations, -8f)
+                .AddView(Resource.Id.first_carousel, TooltipTargetType.Banner, -8f)
+                .AddView(Resource.Id.loyalty_card_view, TooltipTargetType.LoyaltyCard, -8f)
                 .AddView(Resource.Id.price_checker_button, TooltipTargetType.Search, -8f, 12)
                 .SetScrollView(Resource.Id.nested_scroll_view)
                 .SetTargetView(Resource.Id.coordinator_layout);

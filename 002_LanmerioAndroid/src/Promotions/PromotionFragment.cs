@@ -211,7 +211,7 @@ namespace Lanmerio.Android.Promotions
             // and the back stack entry lets Back bring the promotion page back.
             ParentFragmentManager.BeginTransaction()
                 .Hide(this)
-                .Add<ProductDetailsFragment>(ParentFragment, parameter.ToNavBundle(), containerId: 2131297019)
+                .Add<ProductDetailsFragment>(ParentFragment, parameter.ToNavBundle(), containerId: Resource.Id.fullTabFrameLayout)
                 .AddToBackStack(null)
                 .Commit();
         }

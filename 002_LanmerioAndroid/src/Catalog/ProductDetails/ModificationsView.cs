@@ -108,7 +108,7 @@ namespace Lanmerio.Android.Catalog.ProductDetails
             eBinder.Add(() => modificationValueTextView.Text == vm.ModificationValue);
             // Swaps to the resource colour while the warning flag is on and keeps the original
             // text colour otherwise.
-            eBinder.Add(() => modificationValueTextView.SetTextColor(vm.IsNotSelectedWarningEnabled ? ContextCompat.GetColorStateList(Context, 2131099949) : originalValueColor));
+            eBinder.Add(() => modificationValueTextView.SetTextColor(vm.IsNotSelectedWarningEnabled ? ContextCompat.GetColorStateList(Context, Resource.Color.modificationValueWarning) : originalValueColor));
 
             eBinder.AddTo(disposable);
         }

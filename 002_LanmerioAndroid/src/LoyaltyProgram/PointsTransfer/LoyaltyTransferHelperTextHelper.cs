@@ -28,7 +28,7 @@ namespace Lanmerio.Android.LoyaltyProgram.PointsTransfer
 
             // Bold typeface spans are only applied above SDK level 27. Older devices take the
             // other branch.
-            if ((int)Build.VERSION.SdkInt > 27)
+            if (Build.VERSION.SdkInt > BuildVersionCodes.OMr1)
             {
                 foreach (string partOfInputString in attributedText.Highlights)
                 {

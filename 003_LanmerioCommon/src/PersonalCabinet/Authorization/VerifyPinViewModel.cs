@@ -148,7 +148,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 			{
 				// Input is cut to four characters to match PinLength. Reaching exactly four
 				// characters triggers verification in Start.
-				value = value.Length > 4 ? value.Substring(0, 4) : value;
+				value = value.Length > PinLength ? value.Substring(0, PinLength) : value;
 				if (_pinText == value)
 					return;
 
@@ -232,7 +232,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 			// Sampling runs verification once per complete four-digit code. Rapid changes while a
 			// check is running do not start overlapping requests.
 			this.OnPropertyChanges(p => p.PinText)
-				.Where(p => p.Length == 4)
+				.Where(p => p.Length == PinLength)
 				.PerformSamplingTask(() => VerifyPinAsync())
 				.Subscribe()
 				.AddTo(CloseDisposable);
@@ -258,7 +258,7 @@ namespace Lanmerio.Common.PersonalCabinet.Authorization
 		{
 			// Only the first four characters of an incoming SMS are used. This assumes the message
 			// starts with the code; a text shorter than four characters would throw.
-			_onSmsReceivedAction = sms => PinText = sms.Substring(0, 4);
+			_onSmsReceivedAction = sms => PinText = sms.Substring(0, PinLength);
 			_authPushListener.OnPinReceivedAction = pin => PinText = pin;
 
 			StartCantSendSmsTimerIfNeed();
