@@ -3,11 +3,10 @@ using Android.App;
 using Android.Widget;
 using Lanmerio.Android;
 using Lanmerio.Tests.Account;
-using Lanmerio.Tests.Home;
 using Xunit;
-using static Lanmerio.Tests.Home2.Home2Steps;
+using static Lanmerio.Tests.Home.HomePopupSteps;
 
-namespace Lanmerio.Tests.Home2
+namespace Lanmerio.Tests.Home
 {
     public class TourTests
     {

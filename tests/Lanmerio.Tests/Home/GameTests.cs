@@ -9,12 +9,11 @@ using Lanmerio.Android.Common;
 using Lanmerio.Backend;
 using Lanmerio.Common.AdminTool.Models;
 using Lanmerio.Tests.Account;
-using Lanmerio.Tests.Home;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
-using static Lanmerio.Tests.Home2.Home2Steps;
+using static Lanmerio.Tests.Home.HomePopupSteps;
 
-namespace Lanmerio.Tests.Home2
+namespace Lanmerio.Tests.Home
 {
     public class GameTests
     {
@@ -140,7 +139,7 @@ namespace Lanmerio.Tests.Home2
             }
             finally
             {
-                Lanmerio.Tests.Home2.Home2Steps.Admin.GamePopupDontShowFlag = false;
+                Lanmerio.Tests.Home.HomePopupSteps.Admin.GamePopupDontShowFlag = false;
                 EndTheGame();
             }
         }

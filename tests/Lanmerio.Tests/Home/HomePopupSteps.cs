@@ -9,12 +9,12 @@ using Lanmerio.Tests.Account;
 using Xunit;
 using Prefs = Xamarin.Essentials.Preferences;
 
-namespace Lanmerio.Tests.Home2
+namespace Lanmerio.Tests.Home
 {
     /// <summary>
     /// Steps the tests of the tooltip tour, the game and the cart's highlight share.
     /// </summary>
-    internal static class Home2Steps
+    internal static class HomePopupSteps
     {
         /// <summary>
         /// How many sessions the device showed the tour on, as AdminContext stores it.

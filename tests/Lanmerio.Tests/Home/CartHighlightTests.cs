@@ -5,9 +5,9 @@ using Lanmerio.Android;
 using Lanmerio.Common.Ecom.AddressStoreSelection;
 using Xunit;
 using static Lanmerio.Tests.Cart.CartSteps;
-using static Lanmerio.Tests.Home2.Home2Steps;
+using static Lanmerio.Tests.Home.HomePopupSteps;
 
-namespace Lanmerio.Tests.Home2
+namespace Lanmerio.Tests.Home
 {
     public class CartHighlightTests
     {
