@@ -43,13 +43,7 @@ namespace Lanmerio.Tests.Catalog
             OpenSearch();
             try
             {
-                Search("ы");
-                var products = List(Resource.Id.productsRecyclerView);
-                Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 6));
-
-                AfterLastTap();
-                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.filtersButton).PerformClick();
-                WaitForScreen("SearchFiltersFragment");
+                SearchSixProducts_AndOpenTheFilters();
                 var filters = TestApp.CurrentScreen().RequireView().FindViewById<ListView>(Resource.Id.filtersListView);
                 var brand = Enumerable.Range(0, filters.ChildCount).Select(filters.GetChildAt)
                     .First(v => v.FindViewById<TextView>(Resource.Id.title)?.Text == "Бренд");
@@ -69,7 +63,7 @@ namespace Lanmerio.Tests.Catalog
                 AfterLastTap();
                 TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.applyButton).PerformClick();
                 WaitForScreen("SearchProductsResultFragment");
-                products = List(Resource.Id.productsRecyclerView);
+                var products = List(Resource.Id.productsRecyclerView);
                 Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 2));
                 Assert.Equal(new[] { "Апельсины", "Огурцы гладкие" }, Texts(products, Resource.Id.TitleLabel));
             }
@@ -77,6 +71,57 @@ namespace Lanmerio.Tests.Catalog
             {
                 CloseSearch();
             }
+        }
+
+        [Fact]
+        public void SearchFilters_TheSaleCheckNarrowsTheResults_AndIsShownCheckedWhenTheFiltersOpenAgain()
+        {
+            OpenSearch();
+            try
+            {
+                SearchSixProducts_AndOpenTheFilters();
+                var sale = SaleCheck();
+                Assert.False(sale.Checked);
+                sale.PerformClick();
+                AfterLastTap();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.applyButton).PerformClick();
+                WaitForScreen("SearchProductsResultFragment");
+                var products = List(Resource.Id.productsRecyclerView);
+                Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 1), "the sale check did not narrow the results");
+                Assert.Equal(new[] { "Апельсины" }, Texts(products, Resource.Id.TitleLabel));
+
+                AfterLastTap();
+                TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.filtersButton).PerformClick();
+                WaitForScreen("SearchFiltersFragment");
+                Assert.True(SaleCheck().Checked, "the applied sale check is not shown checked");
+                AndroidHost.PressBack();
+                WaitForScreen("SearchProductsResultFragment");
+            }
+            finally
+            {
+                CloseSearch();
+            }
+        }
+
+        /// <summary>
+        /// The six products whose titles hold "ы" found, and the filters opened over them.
+        /// </summary>
+        private static void SearchSixProducts_AndOpenTheFilters()
+        {
+            Search("ы");
+            var products = List(Resource.Id.productsRecyclerView);
+            Assert.True(TestApp.WaitFor(() => Loaded(products) && products.Holders.Count == 6));
+
+            AfterLastTap();
+            TestApp.CurrentScreen().RequireView().FindViewById(Resource.Id.filtersButton).PerformClick();
+            WaitForScreen("SearchFiltersFragment");
+        }
+
+        private static CheckBox SaleCheck()
+        {
+            var filters = TestApp.CurrentScreen().RequireView().FindViewById<ListView>(Resource.Id.filtersListView);
+            return Enumerable.Range(0, filters.ChildCount).Select(i => filters.GetChildAt(i).FindViewById<CheckBox>(Resource.Id.check_box))
+                .First(c => c?.Text == "Со скидкой");
         }
     }
 }

@@ -103,9 +103,9 @@ namespace Lanmerio.Android.Catalog.Search.FilterItemViews
 
             new EBinding
                 {
-                    // NoInitialTrigger means nothing is copied when the binding is created. Only
-                    // later changes are carried over.
-                    EqualityFlag.OneWay | EqualityFlag.NoInitialTrigger,
+                    // Two-way: the filter's state is shown when the row is bound, and the user's
+                    // taps reach the view model.
+                    EqualityFlag.TwoWay,
                     () => _checkBox.Checked == ViewModel.IsChecked,
                 }
                 .AddTo(Disposables);
