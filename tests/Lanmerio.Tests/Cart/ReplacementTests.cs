@@ -77,6 +77,7 @@ namespace Lanmerio.Tests.Cart
 
                 var items = CatalogSteps.List(Resource.Id.productsReplacement_rvItems);
                 Wait(() => items.Holders.Count == 1, "the unavailable product is not listed");
+                Assert.True(items.IsShown, "the replacement list is not shown");
                 var row = items.Holders[0].ItemView;
                 Assert.Equal("Груша сочная", row.FindViewById<TextView>(Resource.Id.cartReplacementListitem_tvName).Text);
                 Assert.Equal(4, Rows(row, Resource.Id.cartReplacementListitem_rvRecommendations).Holders.Count);

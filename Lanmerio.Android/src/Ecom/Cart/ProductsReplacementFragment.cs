@@ -77,7 +77,7 @@ namespace Lanmerio.Android.Ecom.Cart
             // Only the view registered for the current state is visible; states without a
             // registered view show none of the three.
             var viewSwitch = new VisibilitySwitch<VisualState>(ViewModel.State);
-            viewSwitch.Add(VisualState.Preparing, content);
+            viewSwitch.Add(VisualState.Default, content);
             viewSwitch.Add(VisualState.Empty, empty);
             viewSwitch.Add(VisualState.Error, error);
 
