@@ -41,8 +41,8 @@ namespace Lanmerio.Android.InfoPages
             base.OnViewCreated(view, savedInstanceState);
 
 			var loadingView       = view.FindViewById(Resource.Id.loading_success);
-			var sucessView        = view.FindViewById(Resource.Id.loading_error);
-			var errorView         = view.FindViewById(Resource.Id.screen_content);
+			var sucessView        = view.FindViewById(Resource.Id.screen_content);
+			var errorView         = view.FindViewById(Resource.Id.loading_error);
             var errorMessage      = errorView.FindViewById<TextView>(Resource.Id.error_message);
 			var errorHint         = errorView.FindViewById<TextView>(Resource.Id.error_hint);
 			var retryButton       = errorView.FindViewById<Button>(Resource.Id.retry_button2);

@@ -86,7 +86,7 @@ namespace Lanmerio.Tests.Profile
                 using (TestApp.ServerUnreachable())
                 {
                     faq = Tap(Resource.Id.ncv_frequently_asked_questions, "FAQFragment");
-                    error = faq.RequireView().FindViewById(Resource.Id.screen_content);
+                    error = faq.RequireView().FindViewById(Resource.Id.loading_error);
                     Assert.True(TestApp.WaitFor(() => error.Visibility == ViewStates.Visible));
                     Assert.Equal("Нет подключения.", error.FindViewById<TextView>(Resource.Id.error_message).Text);
                 }
