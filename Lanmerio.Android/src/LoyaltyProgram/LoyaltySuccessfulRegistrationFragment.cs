@@ -44,7 +44,6 @@ internal class LoyaltySuccessfulRegistrationFragment : BaseFragment<LoyaltySucce
     {
         base.OnViewCreated(view, savedInstanceState);
 
-        // Looked up by a raw numeric id, not a Resource.Id constant.
         var welcomeDescriptionText = view.FindViewById<TextView>(Resource.Id.welcomeDescriptionText);
         var continueButton = view.FindViewById<MaterialButton>(Resource.Id.continueButton);
         var goToProfileButton = view.FindViewById<TextView>(Resource.Id.goToProfileButton);
