@@ -36,11 +36,9 @@ namespace Lanmerio.Common.Cashback
                 return Result.Failure<CashbackBalance, DomainError>(savedToken.Error);
             }
 
-            // With a null profile this stays default; whether IsFailure is then true depends on
-            // the default struct of Result, so the service call is skipped and the outcome rests
-            // on that.
+            // With a null profile the service call is skipped and the result stays a failure.
             var balanceResult =
-                default(Result<CashbackBalance, DomainError>);
+                Result.Failure<CashbackBalance, DomainError>(new NoDataError());
             if (_userContext.Profile != null)
             {
                 balanceResult =  await _cahsbackService.GetAwailableCashbackBalanceAsync(savedToken.Value.Token, 
