@@ -129,18 +129,12 @@ namespace Lanmerio.Common.Ecom.Products.ViewModels.Filters
 
 		public override void SetSelectedFilter(Tuple<string, object> selectedValues)
 		{
-			// Values are applied only to sides already flagged as changed, so a fresh instance
-			// ignores them and keeps its bounds.
+			// Both sides are applied; their setters flag a side that lies inside the bounds as
+			// changed, so a fresh instance (a copy, a restored filter) keeps the selection.
 			if (selectedValues is { Item2: int[] values } && values.Length == 2)
 			{
-				if (_isMinChanged)
-				{
-					SelectedMin = values[0];
-				}
-				if (_isMaxChanged)
-				{
-					SelectedMax = values[1];
-				}
+				SelectedMin = values[0];
+				SelectedMax = values[1];
 				// The text is clamped into the bounds even when the stored value lies outside
 				// them.
 				SelectedMinText = $"{Math.Max(Min, SelectedMin)}{Suffix}";
