@@ -9,7 +9,8 @@ using Lanmerio.Common.Common;
 namespace Lanmerio.Android.Base
 {
     /// <summary>
-    /// Full-screen error: the texts and buttons come from the view model; next and close dismiss it.
+    /// Full-screen error: the texts and buttons come from the view model; next and close dismiss it,
+    /// and next then runs the caller's follow-up.
     /// </summary>
     internal class ErrorFullscreenDialogFragment : BaseDialogFragment<ErrorFullscreenViewModel>
     {
@@ -42,7 +43,11 @@ namespace Lanmerio.Android.Base
                 { qrCodeButton, nameof(qrCodeButton.Click), ViewModel.OnQRCodeCommand.Trigger }
             }.AutoDisposeOnDestroy(ViewLifecycleOwner);
 
-            ViewModel.OnNextCommand.SafeSubscribe(_ => Dismiss(), ViewLifecycleOwner);
+            ViewModel.OnNextCommand.SafeSubscribe(_ =>
+            {
+                Dismiss();
+                this.NavParam<ErrorFullscreenViewModel.Parameter>()?.OnNext?.Invoke();
+            }, ViewLifecycleOwner);
             ViewModel.OnCloseCommand.SafeSubscribe(_ => Dismiss(), ViewLifecycleOwner);
         }
     }

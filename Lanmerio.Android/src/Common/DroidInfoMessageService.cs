@@ -93,7 +93,7 @@ namespace Lanmerio.Android.Common
                     activity.SupportFragmentManager.FragmentFactory.Instantiate(activity.ClassLoader,
                         Class.FromType(typeof(Base.ErrorFullscreenDialogFragment)).Name) as Base.ErrorFullscreenDialogFragment;
 
-                var parameter = new ErrorFullscreenViewModel.Parameter(errorType, closeable);
+                var parameter = new ErrorFullscreenViewModel.Parameter(errorType, closeable) { OnNext = onNext };
                 errorDialog.Arguments = parameter.ToNavBundle();
                 
                 // Each call shows a new dialog; nothing here checks whether an error screen is

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Lanmerio.Common.Base;
 using Lanmerio.Common.Common.Binding;
@@ -21,7 +22,7 @@ namespace Lanmerio.Common.Common
             
             public FullscreenErrorType ErrorType { get; }
             public bool IsCloseButtonVisible { get; }
-
+            public Action OnNext { get; set; }
         }
         
         private readonly IUserContext _userContext;
