@@ -111,13 +111,22 @@ public sealed class ImagesAndCashbackView : ConstraintLayout
         // touch before scrolling again.
         pagerTouchInterceptor.AddTouchListener(autoScroller);
 
-        pager.RegisterOnPageChangeCallback(new ViewPager2OnPageChangeCallback(position =>
+        var pageChangeCallback = new ViewPager2OnPageChangeCallback(position =>
         {
             // With the endless adapter, pager positions run past the data count, so they must be
             // mapped back to an index within the photo list before the indicator uses them.
             var realPosition = adapter.RealPosition(position);
             bannersIndicator.AnimatePageSelected(realPosition);
-        }));
+        });
+        pager.RegisterOnPageChangeCallback(pageChangeCallback);
+
+        // A rebind or the screen's close stops this pager setup, so setups do not pile up.
+        Disposable.Create(() =>
+        {
+            autoScroller.Stop();
+            pagerTouchInterceptor.RemoveTouchListener(autoScroller);
+            pager.UnregisterOnPageChangeCallback(pageChangeCallback);
+        }).AddTo(_disposables);
 
 
         return adapter;
